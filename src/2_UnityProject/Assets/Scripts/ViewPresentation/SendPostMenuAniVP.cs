@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SendPostMenuAniVP : PopupVP
+{
+	[Header ("ViewPresentation")] public SendPostMenuVP SendPostMenuVP;
+}

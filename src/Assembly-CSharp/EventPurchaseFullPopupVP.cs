@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EventPurchaseFullPopupVP : FSPopupVP
+{
+    public UITexture EventPageTexture;
+	public UIButtonX PurchaseButton;
+	public GameObject LoadingAnimation;
+}

@@ -1,0 +1,4 @@
+public class ObtainCashFullPopupModel
+{
+    public int CashAmount;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Arena ranking popup model.
+/// </summary>
+public class ArenaRankingPopupModel {
+	
+}

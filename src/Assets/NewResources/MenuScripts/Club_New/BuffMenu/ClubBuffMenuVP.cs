@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ClubBuffMenuVP : ViewPresentation {
+    [Header ("ClubBuffMenuVP")]
+    public UpgradeCardVP BuffCardsVP;
+}

@@ -1,0 +1,4 @@
+public class ManagementMenuModel {
+	public bool IsDataEdited;
+    public bool IsEmblemEdited;
+}

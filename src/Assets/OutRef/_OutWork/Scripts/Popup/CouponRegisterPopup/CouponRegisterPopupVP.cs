@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CouponRegisterPopupVP : PopupVP {
+	public UIButtonX CouponRegisterButton;
+
+	public UILabel CouponRegisterLabel;
+	public UIInput CouponRegisterInput;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using LordeTec;
+
+public class MyClubBattleListController : WrapContentController
+{
+    public MyClubBattleListController(WrapContentVP wrapContentVP) : base(wrapContentVP) { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ClubGachaMenuVP : ViewPresentation
+{
+    [Header("ViewPresentation")]
+    public ShopUpgradeCardsVP ShopUpgradeCardsVP;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FriendReversePopupVP : PopupVP
+{
+	public Transform MyRankCard;
+	public Transform FriendRankCard;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MyCuesPopupVP : PopupVP
+{
+  public MyCuesVP GridVP;
+}
+
+public class MyCuesVP : ListVP
+{
+  public GameObject CueTemplate;
+}

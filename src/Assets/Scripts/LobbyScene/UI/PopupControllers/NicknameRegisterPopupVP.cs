@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NicknameRegisterPopupVP : PopupVP
+{
+    public UIButtonX NicknameRegisterButton;
+
+    public UILabel NicknameLabel;
+    public UIInput NicknameInput;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LeftTopRSVP : LobbyMenuVP
+{
+	[Header("Buttons")]
+	public UIButtonX BackButton;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MessageOrderPopupVP : PopupVP
+{
+    public WrapContentVP MessageOrderVP;
+}

@@ -1,0 +1,7 @@
+public class TermsPopupModel
+{
+    public TermsPopupModel()
+    {
+    
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[AddComponentMenu("NGUI/Interaction/CheckBox LabelColor")]
+public class UICheckBoxLabelColor : MonoBehaviour
+{
+
+}

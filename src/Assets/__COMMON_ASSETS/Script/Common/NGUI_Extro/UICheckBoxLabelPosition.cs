@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu("NGUI/Interaction/CheckBox LabelPosition")]
+public class UICheckBoxLabelPosition : MonoBehaviour
+{
+}

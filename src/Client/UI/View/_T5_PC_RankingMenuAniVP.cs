@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RankingMenuAniVP : PopupVP
+{
+    [Header("ViewPresentation")]
+    public RankingMenuVP RankingMenuVP;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ReceivePostMenuAniVP : PopupVP
+{
+    [Header("ViewPresentation")]
+    public ReceivePostMenuVP ReceivePostMenuVP;
+}

@@ -1,0 +1,4 @@
+public class FriendMenuAniVP : PopupVP 
+{
+	public FriendMenuAniVP() {} 
+}

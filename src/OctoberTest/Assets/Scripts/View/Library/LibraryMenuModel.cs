@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public sealed class LibraryMenuModel
+{
+
+    public LibraryMenuModel()
+    { }
+
+}

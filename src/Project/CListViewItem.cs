@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CListViewItem{
+	public int m_Index;
+	public GameObject m_GameObject;
+}

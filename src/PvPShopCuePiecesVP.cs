@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PvPShopCuePiecesVP : ShopCueVP
+{
+    [Header("Trophy Grids")]
+    public UIGrid GoldTrophyGrid;
+}

@@ -1,0 +1,6 @@
+public class ShareLinkPopupModel
+{
+	public ShareLinkPopupModel()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CrystalPurchasePopupVP : PopupVP
+{
+	public GameObject LoadingAnimation;
+	public UITexture HelpInfoTexture;
+}

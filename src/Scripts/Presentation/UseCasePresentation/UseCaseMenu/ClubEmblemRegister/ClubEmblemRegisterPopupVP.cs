@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ClubEmblemRegisterPopupVP : PopupVP
+{
+    [Header("ViewPresentations")]
+    public ClubEmblemPopupListVP ClubEmblemPopupListVP;
+}

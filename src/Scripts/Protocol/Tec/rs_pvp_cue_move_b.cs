@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+public class rs_pvp_cue_move_b : XProtocol
+{
+    public Int64 userSerial;
+    public List<Byte> cueDir;
+
+    public rs_pvp_cue_move_b()
+    {
+        m_Protocol = -6555;
+    }
+
+    public override void Sync()
+    {
+        SyncBegin(true);
+        Sync(ref userSerial);
+        Sync(ref cueDir);
+        SyncEnd(true);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LeftTopCBVP : LobbyMenuVP
+{
+    [Header("Buttons")]
+    public UIButtonX BackButton;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoginBonusDetailVP : ViewPresentation {
+
+  public UIButtonX detailPopupExitButton;
+
+}

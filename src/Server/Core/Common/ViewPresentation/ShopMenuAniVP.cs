@@ -1,0 +1,5 @@
+public class ShopMenuAniVP : PopupVP {
+
+  public UIButtonX ReturnButton;
+
+}

@@ -1,0 +1,8 @@
+using LordeTec;
+
+public class LeagueInformationPopupModel 
+{
+	public LeagueInformationPopupModel()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using LordeTec;
+
+public class CuePartUpgradePopupModel
+{
+    public int ClickedPartIndex;
+    public CueData CurrentCueData;
+}

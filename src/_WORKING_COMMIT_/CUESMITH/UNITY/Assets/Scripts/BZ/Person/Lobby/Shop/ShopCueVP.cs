@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopCueVP : ListVP
+{
+    public GameObject CueTemplate;
+}
