@@ -132,6 +132,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToChar(data, 0);
     }
 
     public void GetValue(ref Int16 Value)
@@ -139,6 +140,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToInt16(data, 0);
     }
 
     public void GetValue(ref Int32 Value)
@@ -146,6 +148,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToInt32(data, 0);
     }
 
     public void GetValue(ref Int64 Value)
@@ -153,6 +156,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToInt64(data, 0);
     }
 
     public void GetValue(ref double Value)
@@ -160,6 +164,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToDouble(data, 0);
     }
 
     public void GetValue(ref byte Value)
@@ -167,6 +172,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes((Int16)Value);
 
         Decrypt(data);
+        Value = (byte)BitConverter.ToInt16(data, 0);
     }
 
     public void GetValue(ref ushort Value)
@@ -174,6 +180,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToUInt16(data, 0);
     }
 
     public void GetValue(ref uint Value)
@@ -181,6 +188,7 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToUInt32(data, 0);
     }
 
     public void GetValue(ref ulong Value)
@@ -188,5 +196,6 @@ public class Cryptogram
         byte[] data = BitConverter.GetBytes(Value);
 
         Decrypt(data);
+        Value = BitConverter.ToUInt64(data, 0);
     }
 }
