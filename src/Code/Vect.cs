@@ -9,7 +9,7 @@ public struct Vect {
 	
 	public double z;
 
-	public Vect(double x, double y, double z) {
+	public Vect(double x, double y, double z = 0) {
 		this.x = x;
 		this.y = y;
 		this.z = z;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using LordeTec;
-using JsonFx.Json;
-using UnityEngine.Networking.Match;
 
 public class MyProfileController : ComponentMenuController
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PROTOCOL;
 
 public class LobbyScene : MonoBehaviour {
 	public delegate void _AddFriendSuccess();
@@ -114,16 +113,16 @@ public class LobbyScene : MonoBehaviour {
 		}
 	}
 
-	public void Lobby_rs_pvp_matched(PROTOCOL.rs_pvp_matched Protocol) {
+	public void Lobby_rs_pvp_matched(rs_pvp_matched Protocol) {
 		StartCoroutine(SendPvpReady(LordeTec.GlobalGameData.Instant.isGeoMatch ? GEOMATCH_READY_WAIT_TIME : NORMATCH_READY_WAIT_TIME));
 	}
 
-	public void Lobby_rs_pvp_register(PROTOCOL.rs_pvp_register Protocol) {
+	public void Lobby_rs_pvp_register(rs_pvp_register Protocol) {
 		if(LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.Exercise)
 			GeneralUtils.GameStart(false, false);
 	}
 
-	public void Lobby_rs_pvp_reentry(PROTOCOL.rs_pvp_reentry Protocol) {
+	public void Lobby_rs_pvp_reentry(rs_pvp_reentry Protocol) {
 		// Show reentry status
 		if(MonoSingleton<LordeTec.NetData>.Instant.isMySerialID(Protocol.userSerial))
 			UIControllerManager.Instant.Matching1v1Controller.OnClickReplayMatching1v1Success();
@@ -134,13 +133,13 @@ public class LobbyScene : MonoBehaviour {
         }
 	}
 
-	public void Lobby_rs_pvp_closed(PROTOCOL.rs_pvp_closed Protocol) {
+	public void Lobby_rs_pvp_closed(rs_pvp_closed Protocol) {
 		UIControllerManager.Instant.Matching1v1Controller.OpponentLeft();
         if (UIControllerManager.Instant.MyMatchCardVP.ReplayTextBubbleGO.activeSelf)
             UIControllerManager.Instant.Matching1v1Controller.ShowOpponentReplayText(false);
     }
 
-	public void Lobby_rs_pvp_match_info(PROTOCOL.rs_pvp_match_info Protocol) {
+	public void Lobby_rs_pvp_match_info(rs_pvp_match_info Protocol) {
 		if (LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.OneVSOne || LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.AllIn)
 			UIModelManager.Matching1v1.MatchFound();
 		else if(LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.Tournament) {
@@ -148,7 +147,7 @@ public class LobbyScene : MonoBehaviour {
         }
 	}
 
-	public void Lobby_rs_pvp_match_info_b(PROTOCOL.rs_pvp_match_info_b Protocol) {
+	public void Lobby_rs_pvp_match_info_b(rs_pvp_match_info_b Protocol) {
 		if(LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.OneVSOne || LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.AllIn)
 			UIModelManager.Matching1v1.MatchFound();
 		else if(LordeTec.GlobalGameData.Instant.matchType == LordeTec.MatchType.Tournament) {
@@ -156,13 +155,13 @@ public class LobbyScene : MonoBehaviour {
 		}
 	}
 
-	public void Lobby_rs_group_match_user_count(PROTOCOL.rs_group_match_user_count Protocol) {
+	public void Lobby_rs_group_match_user_count(rs_group_match_user_count Protocol) {
 		// Tournament loading screen, display number of connected users
 		if(MatchingRaceUI.Instant.isActive)
 			MatchingRaceUI.Instant.UpdateLoadingScreen();
 	}
 
-	public void Lobby_rs_group_match_user_info(PROTOCOL.rs_group_match_user_info Protocol) {
+	public void Lobby_rs_group_match_user_info(rs_group_match_user_info Protocol) {
 
 		float ready_wait_time = 0.0f;
 		if (LordeTec.GlobalGameData.Instant.isGeoMatch) {
@@ -178,7 +177,7 @@ public class LobbyScene : MonoBehaviour {
 		}
 	}
 
-	public void Lobby_rs_tournament_match_info(PROTOCOL.rs_tournament_match_info Protocol) {
+	public void Lobby_rs_tournament_match_info(rs_tournament_match_info Protocol) {
 	}
 
 	IEnumerator SendPvpReady(float delay) {
@@ -201,35 +200,35 @@ public class LobbyScene : MonoBehaviour {
 
 	}
 
-	public void Lobby_rs_tournament_result(PROTOCOL.rs_tournament_result Protocol) {
+	public void Lobby_rs_tournament_result(rs_tournament_result Protocol) {
 	}
 
 	public event LobbyScene._AddFriendSuccess AddFriendSuccess;
-	public void Lobby_rs_invite_friend_serial(PROTOCOL.rs_invite_friend_serial Protocol) {
+	public void Lobby_rs_invite_friend_serial(rs_invite_friend_serial Protocol) {
 		if(AddFriendSuccess != null)
 			AddFriendSuccess();
 	}
 
-	public void Lobby_rs_friend_invited(PROTOCOL.rs_friend_invited Protocol) {
+	public void Lobby_rs_friend_invited(rs_friend_invited Protocol) {
 		FriendPopupMenu.Instant.OpenFriendAddNotification(Protocol.userSerial, Protocol.nickname);
 	}
 
-	public void Lobby_rs_remove_friend(PROTOCOL.rs_remove_friend Protocol) {
+	public void Lobby_rs_remove_friend(rs_remove_friend Protocol) {
 		ReferenceManager.ReceivedDeleteFriendData(Protocol);
 	}
 
-	public void Lobby_rs_pvp_invite(PROTOCOL.rs_pvp_invite Protocol) {
+	public void Lobby_rs_pvp_invite(rs_pvp_invite Protocol) {
 		ReferenceManager.ReceivedFriendPvPInviteData(Protocol);
 	}
 
-	public void Lobby_rs_pvp_invited(PROTOCOL.rs_pvp_invited Protocol) {
+	public void Lobby_rs_pvp_invited(rs_pvp_invited Protocol) {
 		ReferenceManager.ReceivedFriendPvPInvitedData(Protocol);
 	}
 
-	public void Lobby_rs_pvp_accept(PROTOCOL.rs_pvp_accept Protocol) {
+	public void Lobby_rs_pvp_accept(rs_pvp_accept Protocol) {
 	}
 
-	public void Lobby_rs_purchase_item(PROTOCOL.rs_purchase_item Protocol) {
+	public void Lobby_rs_purchase_item(rs_purchase_item Protocol) {
 		int ShopIndex = Protocol.shopIndex;
 		switch (ShopIndex) {
 		case 100500:
@@ -244,37 +243,37 @@ public class LobbyScene : MonoBehaviour {
 	}
 
 	public event LobbyScene._ChatPackLoad ChatPackLoad;
-	public void Lobby_rs_message_pack_load(PROTOCOL.rs_message_pack_load Protocol) {
+	public void Lobby_rs_message_pack_load(rs_message_pack_load Protocol) {
 		if(ChatPackLoad != null)
 			ChatPackLoad();
 	}
 
-	public void Lobby_rs_cue_load(PROTOCOL.rs_cue_load Protocol) {
+	public void Lobby_rs_cue_load(rs_cue_load Protocol) {
 		ReferenceManager.ReceivedCueData();
 	}
 
-	public void Lobby_rs_cue_change(PROTOCOL.rs_cue_change Protocol) {
+	public void Lobby_rs_cue_change(rs_cue_change Protocol) {
         Debug.Log("Lobby_rs_cue_change");
         Debug.Log(Protocol.cueSerial);
 		ReferenceManager.ReceivedCueChangeData();
 	}
 
-	public void Lobby_rs_table_load(PROTOCOL.rs_billiard_table_load Protocol) {
+	public void Lobby_rs_table_load(rs_billiard_table_load Protocol) {
 		ReferenceManager.ReceivedTableData();
 	}
 
-	public void Lobby_rs_table_change(PROTOCOL.rs_billiard_table_change Protocol) {
+	public void Lobby_rs_table_change(rs_billiard_table_change Protocol) {
 		ReferenceManager.ReceivedTableChangeData();
 	}
 
-	public void Lobby_rs_user_update(PROTOCOL.rs_user_update Protocol) {
+	public void Lobby_rs_user_update(rs_user_update Protocol) {
 		GlobalProfileInfo.Instant.UpdateUserInfo();
 	}
 
-	public void Lobby_rs_option(PROTOCOL.rs_option Protocol) {
+	public void Lobby_rs_option(rs_option Protocol) {
 	}
 
-	public void Lobby_rs_user_info(PROTOCOL.rs_user_info Protocol) {
+	public void Lobby_rs_user_info(rs_user_info Protocol) {
 		if(MonoSingleton<LordeTec.NetData>.Instant.isMySerialID(Protocol.userSerial))
 			ReferenceManager.ReceivedMyData();
 		else
@@ -282,7 +281,7 @@ public class LobbyScene : MonoBehaviour {
 	}
 
 	List<PostDatas> PostData = new List<PostDatas>();
-	public void Lobby_rs_post_list(PROTOCOL.rs_post_list Protocol) {
+	public void Lobby_rs_post_list(rs_post_list Protocol) {
 		for(int i = 0; i < Protocol.postSerial.Count; i++)  {
 			PostDatas pd = new PostDatas();
 			pd.PostSerial = Protocol.postSerial[i];
@@ -306,7 +305,7 @@ public class LobbyScene : MonoBehaviour {
 		}
 	}
 
-	public void Lobby_rs_post_list_end(PROTOCOL.rs_post_list_end Protocol) {
+	public void Lobby_rs_post_list_end(rs_post_list_end Protocol) {
 
 		ReferenceManager.ReceivedPostData(PostData);
 		MonoSingleton<LordeTec.NetData>.Instant.PostCount = PostData.Count;
@@ -314,20 +313,20 @@ public class LobbyScene : MonoBehaviour {
 
 	}
 
-	public void Lobby_rs_read_post(PROTOCOL.rs_read_post Protocol) {
+	public void Lobby_rs_read_post(rs_read_post Protocol) {
 		UIModelManager.ReceivePostMenu.ReceiveReadPostData(Protocol);
 	}
 
-	public void Lobby_rs_read_post_list(PROTOCOL.rs_read_post_list Protocol) {
+	public void Lobby_rs_read_post_list(rs_read_post_list Protocol) {
 		UIModelManager.ReceivePostMenu.ReceiveReadPostDatas(Protocol);
 	}
 
-	public void Lobby_rs_send_post(PROTOCOL.rs_send_post Protocol) {
+	public void Lobby_rs_send_post(rs_send_post Protocol) {
 		UIModelManager.SendPostMenu.UpdatePresentData(Protocol.presentFriendCount);
 		ReferenceManager.ReceivedSendPostSuccess();
 	}
 
-	public void Lobby_rs_send_post_all(PROTOCOL.rs_send_post_all Protocol) {
+	public void Lobby_rs_send_post_all(rs_send_post_all Protocol) {
 		for(int i = 0; i < Protocol.toUserSerial.Count; i++) {
 			int index = MonoSingleton<LordeTec.NetData>.Instant.KAppFriends.userSerial.IndexOf(Protocol.toUserSerial[i]);
 			MonoSingleton<LordeTec.NetData>.Instant.KAppFriends.elapsePresentTime[index] = Protocol.elapsePresentTime[i];
@@ -335,11 +334,11 @@ public class LobbyScene : MonoBehaviour {
 		UIModelManager.SendPostMenu.SendAllPost();
 	}
 
-	public void Lobby_rs_post_count(PROTOCOL.rs_post_count Protocol) {
+	public void Lobby_rs_post_count(rs_post_count Protocol) {
 		MonoSingleton<LordeTec.NetData>.Instant.PostCount = Protocol.postCount;
 	}
 
-	public void Lobby_rs_error(PROTOCOL.rs_error Protocol) {
+	public void Lobby_rs_error(rs_error Protocol) {
 		MonoSingleton<PopupManager>.Instant.HideLoadingScreen();
 
 		switch (Protocol.cmd) {
@@ -393,6 +392,6 @@ public class LobbyScene : MonoBehaviour {
 		}
 	}
 
-	public void Lobby_rs_time_event(PROTOCOL.rs_time_event Protocol) {
+	public void Lobby_rs_time_event(rs_time_event Protocol) {
 	}
 }

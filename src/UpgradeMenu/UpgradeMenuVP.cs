@@ -1,7 +1,5 @@
 using UnityEngine;
-using JsonFx.Json;
 using LordeTec;
-using FluentBehaviourTree;
 
 public class UpgradeMenuVP : ViewPresentation
 {

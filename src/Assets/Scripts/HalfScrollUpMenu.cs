@@ -1,10 +1,6 @@
 using UnityEngine;
 
 using LordeTec;
-using Spine.Unity;
-using QueueUp;
-using UnityEngine.UI;
-using Spine;
 using System.Linq;
 
 

@@ -1,7 +1,5 @@
 using LordeTec;
 using UnityEngine;
-using QueueUp;
-using UnityEngine.UI;
 
 /// <summary>
 ///  - FEATURE : 로비 > 미션 > 모든 와장창 모션

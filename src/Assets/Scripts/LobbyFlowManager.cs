@@ -7,7 +7,7 @@ public static class LobbyFlowManager
         if (ScriptSingleton<AGSceneManager>.Instant.PrevScene == AGSceneManager.SceneType.TitleScene)
         {
             ReferenceManager.ShowMainLobbyMenu();
-            QueueUp.QueueManager.AfterLogin();
+            QueueManager.AfterLogin();
         }
         else if (GlobalGameData.Instant.matchType == MatchType.Null)
         {
@@ -27,7 +27,7 @@ public static class LobbyFlowManager
             {
                 // 싱글 미션 하고 돌아온 경우
                 ReferenceManager.ShowSingleMissionMenu();
-                QueueUp.QueueManager.AfterSingleMission();
+                QueueManager.AfterSingleMission();
             }
         }
         else if (GlobalGameData.Instant.matchType == MatchType.ClubRace)
@@ -39,7 +39,7 @@ public static class LobbyFlowManager
         else
         {
             ReferenceManager.HideMainLobbyMenu();
-            QueueUp.QueueManager.AfterMatch();
+            QueueManager.AfterMatch();
         }
     }
 }

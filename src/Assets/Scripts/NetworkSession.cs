@@ -1,7 +1,6 @@
 using System;
-using XSNet;
 using System.Collections.Generic;
-using BS_DATA;
+using static LordeTec.BS_DATA;
 
 namespace LordeTec
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LordeTec.MsgChannel;
 using LordeTec;
 
 public class ShareInfoModel

@@ -1,4 +1,3 @@
-using Message = LordeTec.Message;
 using System;
 using System.Globalization;
 using UnityEngine;

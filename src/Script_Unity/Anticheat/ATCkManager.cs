@@ -73,7 +73,7 @@ public class ATCkManager
     {
     }
 
-    private void ReceiveServerFeature(protocol.game.rs_server_features Protocol)
+    private void ReceiveServerFeature(rs_server_features Protocol)
     {                      
         watchLevel = (ObscuredInt)Protocol.memCheckLevel;
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using AGFoundation;
 
 namespace LordeTec
 {

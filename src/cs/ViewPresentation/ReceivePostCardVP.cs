@@ -1,6 +1,5 @@
 using UnityEngine;
 using LordeTec;
-using LordeTec.Object;
 
 public class ReceivePostCardVP : ViewPresentation
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FixedPoints;
 using LordeTec;
 
 public class CuePowerUI : MonoBehaviour 

@@ -1,6 +1,3 @@
-using Network;
-using Network.Alarm;
-using AssetBundles;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,9 +21,16 @@ namespace LordeTec
             eAbortLogin,
             eAccountMoved,
             eUnderMaintenance,
+            DUPLICATE_LOGIN,
+            VERSION_IS_OLD,
+            DUPLICATE_ACCOUNT,
+            KICK_PUNISH01,
+            KICK_PUNISH02,
+            AUTO_LOGOUT,
+            USER_INIT,
+            DUPLICATE_STATUS,
+            KR_SHUTDOWN,
         }
-        public delegate void DelegateConnected(bool connected);
-        public delegate void DelegateDisonnected();
         public static bool DisconnectBtnActive = true;
 
         // member Function

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BS_DATA;
+using static LordeTec.BS_DATA;
 
 namespace LordeTec
 {

@@ -3,11 +3,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Timers;
 
-using Common;
 
 using LordeTec;
 
-using BallMathConf;
 
 
 namespace LordeTec
@@ -359,7 +357,7 @@ public sealed partial class NetworkSession : MonoSingleton<NetworkSession>
 
 	public void On_rq_pvp_shot_b(double cueBallPosX, double cueBallPosY, double spinX, double spinY,
 								 double cueAngle, double cuePower, double shotParam,
-								 Vect lineParam, double cutShotValue, double masseAngle)
+								 Vect lineParam, double cutShotValue = 0.5, double masseAngle = -83.0)
 	{
 		if (MatchHelper.isGameReplay())
 		{

@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 using LordeTec;
-using LordeTec.BS_DATA;
+using static LordeTec.BS_DATA;
 
 public class ShopEventPopupVP : PopupVP
 {

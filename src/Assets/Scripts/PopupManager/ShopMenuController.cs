@@ -1,6 +1,6 @@
 using UnityEngine;
 using LordeTec;
-using LordeTec.BS_DATA;
+using static LordeTec.BS_DATA;
 
 public class ShopMenuController : ComponentMenuController
 {
@@ -207,7 +207,7 @@ public class ShopMenuController : ComponentMenuController
 		this.VP.MiniCategory.SetActive(true);
 		this.VP.CueTabCategory.SetActive(true);
 		this.VP.DailyTabCategory.SetActive(false);
-		TweenUtils.Set(this.VP.MiniCategoryAnimation, this.MiniCategoryStartPos, Vector3.zero, this.AnimationDuration, UITweener.Method.EaseIn);
+		TweenUtils.Set(this.VP.MiniCategoryAnimation, this.MiniCategoryStartPos, Vector3.zero, AnimationDuration, UITweener.Method.EaseIn);
 		this.VP.MiniCategoryAnimation.SetOnFinished(delegate
 		{
 		});
@@ -232,7 +232,7 @@ public class ShopMenuController : ComponentMenuController
 		this.VP.MiniCategory.SetActive(true);
 		this.VP.CueTabCategory.SetActive(false);
 		this.VP.DailyTabCategory.SetActive(true);
-		TweenUtils.Set(this.VP.MiniCategoryAnimation, this.MiniCategoryStartPos, Vector3.zero, this.AnimationDuration, UITweener.Method.EaseIn);
+		TweenUtils.Set(this.VP.MiniCategoryAnimation, this.MiniCategoryStartPos, Vector3.zero, AnimationDuration, UITweener.Method.EaseIn);
 		this.VP.MiniCategoryAnimation.SetOnFinished(delegate
 		{
 		});

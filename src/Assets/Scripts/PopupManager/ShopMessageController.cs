@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LordeTec;
-using LordeTec.BS_DATA;
+using static LordeTec.BS_DATA;
 
 public class ShopMessageController : Controller
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LordeTec.BS_DATA;
+using static LordeTec.BS_DATA;
 
 public class ShopRareCueController : ShopCueController
 {

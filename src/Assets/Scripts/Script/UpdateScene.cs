@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Security.Cryptography;
+using ICSharpCode.SharpZipLib.Checksum;
 using UnityEngine;
 
 public class UpdateScene : MonoBehaviour
@@ -50,7 +51,11 @@ public class UpdateScene : MonoBehaviour
 		string text = string.Empty;
 		using (FileStream inputStream = File.Open(filePath, FileMode.Open))
 		{
-			byte[] array = crc32.ComputeHash(inputStream);
+			MemoryStream memoryStream = new MemoryStream();
+			inputStream.CopyTo(memoryStream);
+			crc32.Reset();
+			crc32.Update(memoryStream.ToArray());
+			byte[] array = BitConverter.GetBytes((uint)crc32.Value);
 			foreach (byte b in array)
 			{
 				text += b.ToString("x2").ToLower();

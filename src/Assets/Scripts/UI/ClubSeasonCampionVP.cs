@@ -61,7 +61,7 @@ public class ClubSeasonCampionVP : ComponentMenuVP
 	{
 		base.Show();
 
-		LordeTec.MonoSingleton<LordeTec.BackButtonManager>.Instant.ClubBattleMenuSwitch = LordeTec.BackButtonManager.ClubBattleMenu.ClubTournamentPage;
+		LordeTec.MonoSingleton<BackButtonManager>.Instant.ClubBattleMenuSwitch = BackButtonManager.ClubBattleMenu.ClubTournamentPage;
 
         TitleLabel.text = Localization.Get("22047000");
 

@@ -1,4 +1,3 @@
-using BlackJack.BJFramework.Runtime;
 using UnityEngine;
 
 public class RankingMenuAniController : MenuController

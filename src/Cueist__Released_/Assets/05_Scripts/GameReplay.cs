@@ -205,7 +205,7 @@ public class GameReplay
 			double hitPointX = BallMathConverter.ConvertByteListToDouble(rs_pvp_shot_b.hitPointX);
 			double hitPointY = BallMathConverter.ConvertByteListToDouble(rs_pvp_shot_b.hitPointY);
 			double cuePower = BallMathConverter.ConvertByteListToDouble(rs_pvp_shot_b.cuePower);
-			LordeTec.Vect vect = BallMathConverter.ConvertByteListToVect(rs_pvp_shot_b.lineParam);
+			Vect vect = BallMathConverter.ConvertByteListToVect(rs_pvp_shot_b.lineParam);
 			double cutShotValue = BallMathConverter.ConvertByteListToDouble(rs_pvp_shot_b.additionalParam1);
 			double masseAngle = BallMathConverter.ConvertByteListToDouble(rs_pvp_shot_b.additionalParam2);
 			LordeTec.CueController.Instant.NetSyncFreeBallPosFinish();
@@ -218,7 +218,7 @@ public class GameReplay
 			LordeTec.GameManager.Instant.CueAngle(cueDir);
 			LordeTec.GameManager.Instant.SetSpinStrength(hitPointX, hitPointY);
 			LordeTec.GameManager.Instant.SetCuePower(cuePower);
-			LordeTec.Vect fcv = new LordeTec.Vect(vect.x, vect.y, vect.z);
+			Vect fcv = new Vect(vect.x, vect.y, vect.z);
 			LordeTec.GameManager.Instant.SetWhiteBallFCV(fcv);
 			LordeTec.GameManager.Instant.SetCutShotValue(cutShotValue);
 			LordeTec.GameManager.Instant.CueMasseAngle(masseAngle);

@@ -1,4 +1,3 @@
-using ClubBattle;
 using UnityEngine;
 using LordeTec;
 

@@ -1,5 +1,3 @@
-using ClubBattle;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using LordeTec;
 

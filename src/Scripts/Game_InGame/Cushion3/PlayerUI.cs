@@ -1715,7 +1715,7 @@ public class PlayerUI : MonoBehaviour
         MonoSingleton<JukeBox>.Instant.Play("POOL_MSG_ALARM", false);
     }
 
-    public void Show3CushionEffect(int addScore, bool showEffVisible, bool rejoinEnter)
+    public void Show3CushionEffect(int addScore, bool showEffVisible = true, bool rejoinEnter = false)
     {
         int originalAddScore = addScore;        // 연출적인 효과
 

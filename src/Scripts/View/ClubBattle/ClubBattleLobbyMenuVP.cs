@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Rendering;
 using LordeTec;
 using DayOfWeek = System.DayOfWeek;
 

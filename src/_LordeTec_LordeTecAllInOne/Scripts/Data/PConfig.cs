@@ -1,5 +1,3 @@
-using BestHTTP.JSON;
-using Bosses.Legend;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 

@@ -224,7 +224,7 @@ namespace LordeTec
             {
                 var currTurnPlayer = GetCurrTurnPlayer();
                 if (currTurnPlayer != null)
-                    cueBallIndex = currTurnPlayer.cushionBall;
+                    cueBallIndex = (int)currTurnPlayer.cushionBall;
             }
 
             return cueBallIndex;

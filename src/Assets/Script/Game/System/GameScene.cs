@@ -997,11 +997,11 @@ namespace LordeTec
                 {
                     if (GlobalGameData.Instant.gameMode == GameMode.Mode3Cushion)
                     {
-                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, Cushion3Match.Instant.GetPatternName(), (Protocol.cushionBall != Ball3CushionType.Foul), null);
+                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, Cushion3Match.Instant.GetPatternName(), (Protocol.cushionBall != (int)Ball3CushionType.Foul), null);
                     }
                     else
                     {
-                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, string.Empty, (Protocol.cushionBall != Ball3CushionType.Foul), null);
+                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, string.Empty, (Protocol.cushionBall != (int)Ball3CushionType.Foul), null);
                     }
                 }
             }
@@ -1032,11 +1032,11 @@ namespace LordeTec
                 {
                     if (GlobalGameData.Instant.gameMode == GameMode.Mode3Cushion)
                     {
-                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, Cushion3Match.Instant.GetPatternName(), (Protocol.cushionBall != Ball3CushionType.Foul), null);
+                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, Cushion3Match.Instant.GetPatternName(), (Protocol.cushionBall != (int)Ball3CushionType.Foul), null);
                     }
                     else
                     {
-                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, string.Empty, (Protocol.cushionBall != Ball3CushionType.Foul), null);
+                        ShotClipManager.Instant.SetResult(Protocol.cushionBall, string.Empty, (Protocol.cushionBall != (int)Ball3CushionType.Foul), null);
                     }
                 }
             }

@@ -1,5 +1,4 @@
 using Facebook.Unity;
-using NTS.GoogleA;
 using UnityEngine;
 using LordeTec;
 

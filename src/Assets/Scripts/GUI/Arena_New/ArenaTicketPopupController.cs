@@ -80,7 +80,7 @@ public class ArenaTicketPopupController : PopupController
 			case aStatus.TICKET:
 			{
 				// 캐시가 모자라다면
-				if(NetData.Instant.AccountProfile.money.Cash < (ulong)TableUtil.shopTable(ArenaTicketIndex).shop_PaymentCost)
+				if(NetData.Instant.AccountProfile.money.Cash < (int)TableUtil.shopTable(ArenaTicketIndex).shop_PaymentCost)
 				{
 					PopupManager.Instant.AddToastMsg(null, Localization.Get("22000151"));
 					
@@ -97,7 +97,7 @@ public class ArenaTicketPopupController : PopupController
 			case aStatus.FAIL:
 			{
 				// 캐시가 모자라다면
-				if(NetData.Instant.AccountProfile.money.Cash < (ulong)TableUtil.shopTable(ArenaEntryIndex).shop_PaymentCost)
+				if(NetData.Instant.AccountProfile.money.Cash < (int)TableUtil.shopTable(ArenaEntryIndex).shop_PaymentCost)
 				{
 					PopupManager.Instant.AddToastMsg(null, Localization.Get("22000151"));
 					

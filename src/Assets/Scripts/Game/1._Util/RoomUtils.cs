@@ -145,7 +145,7 @@ public static class RoomUtils
 	/// <param name="leagueState">League state.</param>
 	public static void SetClubLeague(int leagueState)
 	{
-		BS_CLUBTABLE data = TableUtil.clubLeagueTable(leagueState);
+		BS_CLUB_LEAGUE data = TableUtil.clubLeagueTable(leagueState);
 		switch (data.GameRule1)
 		{
 			case BS_DATA.ClubLeague_Rule1.Standard_8Ball:

@@ -56,7 +56,7 @@ namespace LordeTec
 				for (int i = 0; i < 5; i++)
 				{
 					this.rewardType[i] = (BS_DATA.SINGLE_MISSION_REWARD_TYPE)reader.ReadInt32();
-					if (this.rewardType[i] != BS_DATA.SINGLE_MISSION_REWARD_TYPE.REWARD_NONE)
+					if (this.rewardType[i] != BS_DATA.SINGLE_MISSION_REWARD_TYPE.None)
 					{
 						this.rewardCount++;
 					}

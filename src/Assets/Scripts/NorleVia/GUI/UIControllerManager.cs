@@ -1,4 +1,3 @@
-using NorleVia.MVP;
 using UnityEngine;
 
 public class UIControllerManager : MonoBehaviour {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LordeTec;
 using System.Collections.Generic;
-using UI;
 
 public class NotifyDisplayUI : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Message = LordeTec.Message;
 
 public class AreementUI : MonoBehaviour
 {

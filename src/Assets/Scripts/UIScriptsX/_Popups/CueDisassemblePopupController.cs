@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using System.Collections.Generic;
 
 public class CueDisassemblePopupController : PopupController

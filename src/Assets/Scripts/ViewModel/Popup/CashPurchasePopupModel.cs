@@ -1,4 +1,3 @@
-using GoogleData;
 using System;
 using UnityEngine;
 using LordeTec;

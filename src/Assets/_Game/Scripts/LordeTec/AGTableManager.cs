@@ -43,7 +43,7 @@ namespace LordeTec
         void Start()
         {
             CreateBallShadow();
-            if (GlobalGameData.Instant.gameMode == eGameModeType.ThreeCushion) 
+            if (GlobalGameData.Instant.gameMode == GameMode.Mode3Cushion) 
             {
                 holeInRail.SetActive(false);
                 tableCTHole.SetActive(false);

@@ -2540,7 +2540,7 @@ namespace LordeTec
 
             switch (nTable.shop_PaymentType)
             {
-                case BS_DATA.ESHOP_PAYMENT_TYPE.COIN:
+                case BS_DATA.ESHOP_PAYMENT_TYPE.GOLD:
                     break;
                 case BS_DATA.ESHOP_PAYMENT_TYPE.REALMONEY:
                     switch (nTable.shop_Group)
@@ -2592,7 +2592,7 @@ namespace LordeTec
                             break;
                     }
                     break;
-                case BS_DATA.ESHOP_PAYMENT_TYPE.CASH:
+                case BS_DATA.ESHOP_PAYMENT_TYPE.GEM:
                     break;
             }
 

@@ -1,5 +1,4 @@
 using LordeTec;
-using LordeTec.User;
 
 public sealed class CashPurchaseModel
 {

@@ -1586,10 +1586,10 @@ public class MyCharacterVP : ComponentMenuVP
 	}
 	#endregion
 	
-	private void Set_MainPage(PageState state)
+	private void Set_MainPage(PageState pageState)
 	{
 		
-		_PageState = state;
+		_PageState = pageState;
 		
 		BasicPage.gameObject.SetActive(_PageState == PageState.BASIC);
 		LvUpPage.gameObject.SetActive(_PageState == PageState.LVUP);

@@ -91,7 +91,7 @@ public class ClubShopMenuController : Controller
         }
     }
 
-    private void OnReceiveLeaveClubResult(LordeTec.rs_leave_guild Data)
+    private void OnReceiveLeaveClubResult(rs_leave_guild Data)
     {
         if (!IsActive) return;
 

@@ -87,7 +87,7 @@ public class MyClubInfoController : Controller
         MonoSingleton<PopupManager>.Instant.AddLoadingScreen(true);
     }
 
-    private void OnReceiveLeaveClubResult(LordeTec.rs_leave_guild Data)
+    private void OnReceiveLeaveClubResult(rs_leave_guild Data)
     {
         if (!IsActive) return;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Defines;
 
 public class RankingMenuController : WrapContentController
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BlackJack.BJFramework.Runtime.Unity;
 
 public class RankingsList
 {

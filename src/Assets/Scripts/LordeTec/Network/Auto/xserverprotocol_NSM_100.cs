@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LordeTec;
-using ion_protocol;
 
 // rs_error(-27135)
 public class rs_error : XProtocol

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LordeTec;
-using LOBBY;
+using static LOBBY;
 
 public class ShopCharacterCardController : Controller
 {

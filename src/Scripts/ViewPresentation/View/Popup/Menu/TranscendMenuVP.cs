@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LordeTec;
-using Protocol;
 
 public class TranscendMenuVP : ViewPresentation
 {

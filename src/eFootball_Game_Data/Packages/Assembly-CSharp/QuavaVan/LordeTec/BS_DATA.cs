@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace LordeTec
 {
-    public abstract class BS_DATA
+    public abstract partial class BS_DATA
     {
         public static readonly int MAX_ERRORTEXT_LEN = 0xff;
         public static readonly int MAX_DATA_STRING = 0xff;

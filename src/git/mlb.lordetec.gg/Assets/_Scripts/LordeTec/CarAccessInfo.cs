@@ -209,8 +209,8 @@ namespace LordeTec
 							{
 								if (_rotationtype != PatternDef.ROTATION_DONTCARE)
 								{
-									bool anticlockwise0 = eventList[_eventid].rotation;
-									bool anticlockwise1 = eventList[_eventid].linkedEvent.rotation;
+									bool anticlockwise0 = eventList[_eventid].rotation == ROTATIONTYPE.ROTATE_CCW;
+									bool anticlockwise1 = eventList[_eventid].linkedEvent.rotation == ROTATIONTYPE.ROTATE_CCW;
 									if ((anticlockwise0 == anticlockwise1) != (_rotationtype == PatternDef.ROTATION_SAMEDIR))
 									{
 										_matchFailed = true;

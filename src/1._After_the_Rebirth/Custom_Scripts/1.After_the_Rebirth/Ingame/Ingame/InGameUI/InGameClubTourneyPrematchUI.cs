@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using LordeTec;
-using Common;
 
 public class InGameClubTourneyPrematchUI : MonoBehaviour
 {

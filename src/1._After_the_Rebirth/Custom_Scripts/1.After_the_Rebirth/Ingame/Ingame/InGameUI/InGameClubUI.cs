@@ -1,6 +1,5 @@
 using UnityEngine;
 using LordeTec;
-using Common;
 
 public class InGameClubUI : MonoBehaviour
 {

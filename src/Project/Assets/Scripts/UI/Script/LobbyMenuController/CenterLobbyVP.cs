@@ -1,4 +1,3 @@
-using drawRT;
 using UnityEngine;
 
 public class CenterLobbyVP : LobbyMenuVP

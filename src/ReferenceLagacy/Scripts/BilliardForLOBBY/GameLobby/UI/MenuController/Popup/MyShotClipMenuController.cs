@@ -385,8 +385,8 @@ public class MyShotClipMenuController : PopupController
                     if (RoomUtils.Is3CushionChampion() == true)
                     {
                         NetData.Instant.AssionChampionMatchInfo(
-                              shotData: ShotRecordManager.Instant.GetRoomRule(node)
-                            , goalScore: ShotRecordManager.Instant.GetGoalScore(node) );
+                              roomRule: ShotRecordManager.Instant.GetRoomRule(node)
+                            , targetSocre: ShotRecordManager.Instant.GetGoalScore(node) );
                     }
                     GeneralUtils.GameStart(true, false);
 

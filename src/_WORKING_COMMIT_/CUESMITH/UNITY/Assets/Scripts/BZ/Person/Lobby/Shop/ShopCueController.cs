@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BZ;
 using UnityEngine;
 using LordeTec;
-using LordeTec.BS_DATA;
-using LordeTec.Network;
-using LordeTec.Util;
+using static LordeTec.BS_DATA;
 
 public class ShopCueController : Controller
 {

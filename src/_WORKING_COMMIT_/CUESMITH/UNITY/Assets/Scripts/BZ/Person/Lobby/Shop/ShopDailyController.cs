@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LordeTec;
-using LordeTec.BS_DATA;
-using LordeTec.Network;
-using LordeTec.Util;
+using static LordeTec.BS_DATA;
 using Object = UnityEngine.Object;
 
 public class ShopDailyController : Controller

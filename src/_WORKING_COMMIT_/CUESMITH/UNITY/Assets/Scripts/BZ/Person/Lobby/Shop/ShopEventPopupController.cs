@@ -1,4 +1,3 @@
-using LordeTec.Util;
 
 public class ShopEventPopupController : PopupController
 {

@@ -1,0 +1,34 @@
+// Protocol ids and values that code names outside the rq_/rs_ classes.
+public static class NetProtocolProfile
+{
+	public const short rs_pvp_shot_b = -6553;
+	public const short rs_pvp_shot_result_b = -6545;
+	public const short rs_pvp_turn_start = -6629;
+}
+
+public static class ProtocolManager
+{
+	public const short rq_pvp_start = -6649;
+	public const short rq_pvp_rejoinable_match = -6609;
+	public const short rq_pvp_rejoin_match = -6607;
+}
+
+public static class protocol
+{
+	// rs_register_attendance.result
+	public enum result_type
+	{
+		RESULT_SUCCESS = 0,
+		RESULT_NO_TODAY_ATTENDANCE = 1,
+	}
+
+	// rq/rs_register_attendance.type
+	public enum attendance_type
+	{
+		TYPE_ODD_DAYLY_ATTENDANCE = 1,
+		TYPE_EVEN_DAYLY_ATTENDANCE = 2,
+		TYPE_EVEN_DAYLY_ATTENDANCE_EVENT = 200,
+		TYPE_ATTENDANCE_EVENT_DAY01 = 301,
+		TYPE_ATTENDANCE_EVENT_DAY99 = 399,
+	}
+}

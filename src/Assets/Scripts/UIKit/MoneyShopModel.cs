@@ -1,0 +1,4 @@
+// 재화 상점 모델
+public class MoneyShopModel
+{
+}
