@@ -374,6 +374,9 @@ public class TutorialManager : MonoSingleton<TutorialManager> {
 
 	public static bool IsTutorialCharacterClear { get; set; }
 
+	// 계정 eventMask 의 비트 번호 (rq_set_event)
+	public enum TutorialEvent { RECEIVE_GIFT_BOX_ITEM = 1, FINISH_MILESTONE_TUTORIAL = 2, PHASE_UP_CHARACTER = 5, COMPLETETUTORAIL_NORMAL = 6 }
+
 	public static bool IsTutorialMode { get; private set; }
 
 	/// <summary>

@@ -335,6 +335,8 @@ public class rs_new_post : XProtocol
 	
 public class rq_send_chat : XProtocol
 {
+	public enum chat_type { club = 4 }
+
 	public string message;
 
 	public rq_send_chat() { m_Protocol = -9172; }
@@ -348,6 +350,8 @@ public class rq_send_chat : XProtocol
 	
 public class rs_send_chat : XProtocol
 {
+	public enum ChatType { SHOP_GACHA = 8, SPECIAL_GACHA = 9 }
+
 	public int chatType;
 	public int chatIndex;
 	public List<int> intArgs;
@@ -408,6 +412,8 @@ public class rq_create_nickname : XProtocol
 	
 public class rs_create_nickname : XProtocol
 {
+	public enum Result { RS_NewAccount = 1, RS_ExistAccount, RS_ValidNickname, RS_DuplicatedNickname, RS_QueryError }
+
 	public int result;
 	public string nickName;
 
@@ -984,6 +990,8 @@ public class rs_guild_chat_list : XProtocol
 	
 public class rs_guild_chat_list_end : XProtocol
 {
+	public enum result_flag { OK, fail, no_Guild }
+
 	public int result;
 
 	public rs_guild_chat_list_end() { m_Protocol = -9107; }

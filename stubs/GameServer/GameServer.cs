@@ -42,11 +42,10 @@ namespace GameServerStandIn
 			script = JsonDocument.Parse(scriptJson).RootElement;
 			this.dataFolder = dataFolder;
 			this.log = log ?? TextWriter.Null;
-			FieldInfo id = typeof(XProtocol).GetField("m_Protocol", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 			foreach (Type t in typeof(XProtocol).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(XProtocol)) && !t.IsAbstract))
 			{
 				protocolTypes[t.Name] = t;
-				requestTypes[Convert.ToInt16(id.GetValue(Activator.CreateInstance(t)))] = t;
+				requestTypes[((XProtocol)Activator.CreateInstance(t)).ProtocolID] = t;
 			}
 		}
 

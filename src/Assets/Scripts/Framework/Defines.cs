@@ -24,6 +24,13 @@ public static class GameDefine
     }
 }
 
+// 서버 응답(rs_*.result) 공통 결과 코드: 0 이 성공
+public enum eResultCode
+{
+    RESULT_OK = 0,
+    RESULT_UNKNOWN = 1,
+}
+
 // NetworkSession.InApp_enterBackgroundParam (1 : 결제)
 public static class InAp_enterBackground
 {

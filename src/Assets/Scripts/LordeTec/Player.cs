@@ -7,6 +7,12 @@ namespace LordeTec
 {
 	public class Player
 	{
+		public enum ArrayIndex
+		{
+			ArrayIndex_Local = 0,
+			ArrayIndex_Opponent = 1
+		}
+
 		// 아바타
 		public long serialID { get; set; }
 		public string nickName { get; set; }

@@ -47,6 +47,7 @@ public class BackButtonManager : MonoSingleton<BackButtonManager>
         , RETURN_DAILYSHOP
         , INFO_CHAR_LIBRARY
         , LIBRARY_CHAR_INFO
+        , INACTIVE = NONE
     }
     public enum TrophyShop
     {
@@ -63,6 +64,7 @@ public class BackButtonManager : MonoSingleton<BackButtonManager>
         NONE = 0
         , RoomSelectionToMyProfile
         , MyProfileToRoomSelection
+        , INACTIVE = NONE
     }
 
     public bool ActiveClubTournamentBlock = false;

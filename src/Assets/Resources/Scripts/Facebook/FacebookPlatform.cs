@@ -360,7 +360,7 @@ public class FacebookPlatform : MonoSingleton<FacebookPlatform>
 
         if (IsPublish())
         {
-            PopupManager.Instant.AddMsgBoxOkCancel(PostVideo_Step1, null, Localization.Get("22010139"), Localization.Get("22010140"), Localization.Get("22010141"), useCountDown:true);
+            PopupManager.Instant.AddMsgBoxOkCancel(PostVideo_Step1, null, Localization.Get("22010139"), Localization.Get("22010140"), Localization.Get("22010141"));
         }
         else
         {

@@ -1144,6 +1144,8 @@ public class rq_register_recommender : XProtocol
 
 public class rs_register_recommender : XProtocol
 {
+	public enum Result { RS_Success = 1, RS_FailenRecommender, RS_QueryError, RS_InvalidNickname }
+
 	public sbyte result;
 	
 	public rs_register_recommender() 

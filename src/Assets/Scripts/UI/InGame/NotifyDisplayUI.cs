@@ -34,7 +34,8 @@ public class NotifyDisplayUI : MonoBehaviour {
 		Sorry,
 		Best,
 		Flat,
-		Smile
+		Smile,
+		Good
 	};
 
 	public enum ExtraTimeType{

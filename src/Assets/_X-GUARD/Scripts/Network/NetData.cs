@@ -101,6 +101,7 @@ namespace LordeTec
         private List<sbyte> player2CardList = new List<sbyte>();
         public bool[] BasicOptionState = new bool[4];
         public bool[] CommunityOptionState = new bool[4];
+        public enum CommunityOption { TYPE_ANNOUNCEMENT = 0, TYPE_AD3TIMES = 1 }
         private KakaoAppFriendsRawData kakaoAppFriendsRawData = new KakaoAppFriendsRawData();
         private KakaoNoAppFriends kakaoNoAppFriends = new KakaoNoAppFriends();
         private List<MyCueData> myCueData = new List<MyCueData>();

@@ -33,6 +33,12 @@ public sealed class AttendanceModel {
         EVENT = 100,
     }
 
+    // BS_ATTENDANCE.Attendance_Reward_Type 값
+    public enum AttendanceRewardType
+    {
+        CUE = 2,
+    }
+
     public enum AttedanceEventType : int {
         NONE = 0,
         ATTEND_EVENT = 200,

@@ -125,7 +125,7 @@ public sealed class LibraryCharacterController : Controller
 
 	private void OnClickCharDetail()
 	{
-		this.infoController.UpdateCharacterInfo(this.characterData.LibraryCharDatas[this.currentIndex][UIButtonX.current.ID]);
+		this.infoController.UpdateCharacterInfo(this.characterData.LibraryCharDatas[this.currentIndex][(int)UIButtonX.current.ID]);
 	}
 
 	private LibraryCharacterVP VP;

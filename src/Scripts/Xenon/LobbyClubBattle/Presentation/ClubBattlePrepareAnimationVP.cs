@@ -1,4 +1,5 @@
 using UnityEngine;
+using LordeTec;
 
 public class ClubBattlePrepareAnimationVP : ViewPresentation {
     public TweenRotation FrontToMiddle;

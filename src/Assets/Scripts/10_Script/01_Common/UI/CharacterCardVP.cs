@@ -214,7 +214,7 @@ public class CharacterCardVP : ViewPresentation
 		}
 	}
 
-	public void CustomModifyMetaData(bool equip, bool materialSelect, bool newCard, bool levelup, bool evol, bool transcend)
+	public void CustomModifyMetaData(bool equip, bool materialSelect, bool newCard, bool levelup, bool evol, bool transcend = false)
 	{
 		if (isEquip != null)
 		{

@@ -345,7 +345,7 @@ public class ClubRepresentMenuVP : ComponentMenuVP
 
                 UITexture userImg = newMember.FindChild("userImg").GetComponent<UITexture>();
                 if (NetData.Instant.isMySerialID(long.Parse(SelectMember.name))) { NetData.Instant.GetMyMainPicture(userImg); }
-                else { NetData.Instant.GetOtherPricture(userImg, avatar: ((UITexture)SelectMember.FindChild("userImg").GetComponent<UITexture>()).name, profile: 0); }
+                else { int m = p_ClubMemberList.memberSerials.IndexOf(long.Parse(SelectMember.name)); NetData.Instant.GetOtherPricture(userImg, p_ClubMemberList.memberAvatars[m], p_ClubMemberList.memberProfiles[m]); }
 
                 newMember.FindChild("profileBorder").GetComponent<UISprite>().spriteName =
                     SelectMember.FindChild("profileBorder").GetComponent<UISprite>().spriteName;

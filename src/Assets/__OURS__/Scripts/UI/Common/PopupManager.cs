@@ -144,7 +144,7 @@ public class PopupManager : MonoSingleton<PopupManager>
     /// <param name="playEndAnimation">Ok 버튼 클릭시 종료 트위닝 애니메이션 재생여부</param>
     /// <param name="instantCallback">true면 Ok버튼 클릭즉시 callback 실행, false이면 종료 트위닝 애니메이션 후 callback 실행</param>
     /// <returns></returns>
-    public GenericPopup AddMsgBoxOk(EventDelegate.Callback callback, string noteText, string okText, bool playEndAnimation, bool instantCallback)
+    public GenericPopup AddMsgBoxOk(EventDelegate.Callback callback, string noteText, string okText, bool playEndAnimation = false, bool instantCallback = true)
     {
         if (GlobalUIRoot.Instant == null)
             return null;
@@ -208,7 +208,7 @@ public class PopupManager : MonoSingleton<PopupManager>
     /// <param name="instantCallback">true면 버튼 클릭즉시 callback 실행, false이면 종료 트위닝 애니메이션 후 callback 실행</param>
     /// <returns>추가된 팝업 객체</returns>
     public GenericPopup AddMsgBoxOkCancel(EventDelegate.Callback okCallback, EventDelegate.Callback cancelCallback, string noteText,
-                                                string okText, string cancelText, bool playEndAnimation, bool instantCallback)
+                                                string okText, string cancelText, bool playEndAnimation = true, bool instantCallback = true)
     {
         if (GlobalUIRoot.Instant == null)
             return null;
@@ -263,7 +263,7 @@ public class PopupManager : MonoSingleton<PopupManager>
     /// <param name="playEndAnimation">버튼 클릭시 종료 트위닝 애니메이션 재생여부</param>
     /// <param name="instantCallback">true면 버튼 클릭즉시 callback 실행, false이면 종료 트위닝 애니메이션 후 callback 실행</param>
     /// <returns>추가된 팝업 객체</returns>
-    public GenericPopup AddMsgBoxOkCancel(EventDelegate.Callback okCallback, EventDelegate.Callback cancelCallback, string noteText, bool playEndAnimation, bool instantCallback)
+    public GenericPopup AddMsgBoxOkCancel(EventDelegate.Callback okCallback, EventDelegate.Callback cancelCallback, string noteText, bool playEndAnimation = true, bool instantCallback = true)
     {
         return AddMsgBoxOkCancel(okCallback, cancelCallback, noteText, GeneralUtils.OK, GeneralUtils.CANCEL, playEndAnimation, instantCallback);
     }
@@ -458,7 +458,7 @@ public class PopupManager : MonoSingleton<PopupManager>
     }
 
     //LoadingScreen 추가하여준다.
-    public GenericLoading AddLoadingScreen(bool blockInput)
+    public GenericLoading AddLoadingScreen(bool blockInput = true)
     {
         if (GlobalUIRoot.Instant == null)
             return null;

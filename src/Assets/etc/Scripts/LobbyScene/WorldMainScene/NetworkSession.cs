@@ -282,7 +282,7 @@ public sealed partial class NetworkSession : MonoSingleton<NetworkSession>,
 			return;
 
 		if( UnityADSManager.Instant.unityState == UnityADSManager.UnityADS_State.DONE ||
-			UnityADSManager.Instant.unityState == UnityADSManager.UnityADS_State.NONE )
+			UnityADSManager.Instant.unityState == UnityADSManager.UnityADS_State.INIT )
 			return;
 
 		const int defaultWaitTime = 1800;

@@ -1,3 +1,5 @@
+using LordeTec;
+
 public class PurchasePopupController : PopupController
 {
 	private static PurchasePopupModel purchasePopup;

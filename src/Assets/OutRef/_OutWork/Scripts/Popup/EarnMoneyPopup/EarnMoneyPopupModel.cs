@@ -6,13 +6,15 @@ public class EarnMoneyPopupModel{
 	public enum PrizeType{
 		Coin,
 		Cash,
-		FreeSpin
+		FreeSpin,
+		None
 	}
 
 	public enum MoneySource {
 		Roulette,
 		Hilo,
-		FreeCoin
+		FreeCoin,
+		None
 	};
 
 	public EarnMoneyPopupModel () {

@@ -122,7 +122,7 @@ public class MyEquipmentMenuController : ComponentMenuController
         }
 
 		// 카드보유 모드에서 나왔을 때
-        if (MonoSingleton<BackButtonManager>.Instant.CardModeMenuSwitch != BackButtonManager.CardModeSwitch.Idle)
+        if (MonoSingleton<BackButtonManager>.Instant.CardModeMenuSwitch != BackButtonManager.CardModeMenu.NONE)
         {
             upgradeMenu.HideView();
             transcendMenu.HideView();
@@ -277,7 +277,7 @@ public class MyEquipmentMenuController : ComponentMenuController
 
         TweenUtils.Set(VP.MyEquipmentAnimation, myEquipmentToPos, UnityEngine.Vector3.zero, UpgradeMenuAnimationDuration, UITweener.Method.EaseInOut);
 
-        if (MonoSingleton<BackButtonManager>.Instant.CardModeMenuSwitch == BackButtonManager.CardModeSwitch.Idle)
+        if (MonoSingleton<BackButtonManager>.Instant.CardModeMenuSwitch == BackButtonManager.CardModeMenu.NONE)
             defaultMenu.ShowView();
 
         upgradeMenu.HideView();

@@ -1,0 +1,195 @@
+// The host example: it does the Unity player's part. It reads the settings, starts the game server stand-in, creates the
+// first scene, registers a builder for each later scene, runs frames, makes the taps a new player makes (agree to the
+// terms, guest login) through the buttons' own handlers, and prints each scene change and what the screen shows.
+//   dotnet run --project start -- [--script server-script.json] [--data folder] [--seconds 120]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GameServerStandIn;
+using LordeTec;
+using UnityEngine;
+
+namespace Start
+{
+	public static class Program
+	{
+		static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+		static DateTime lastOutput;
+
+		public static int Main(string[] args)
+		{
+			string script = Option(args, "--script", Path.Combine(AppContext.BaseDirectory, "default-script.json"));
+			string data = Option(args, "--data", Environment.GetEnvironmentVariable("UNITY_DATA_PATH"));
+			double seconds = double.Parse(Option(args, "--seconds", "120"));
+			string src = FindSource();
+
+			// settings: the player's data folder, the asset root (src/), the server stand-in on this machine
+			if (data != null)
+				UnityHost.DataRoot = data;
+			UnityHost.AssetRoots.Add(src);
+			UnityHost.Log = Environment.GetEnvironmentVariable("BILLIARDS_LOG") == null ? null : Console.Error;
+			UnityHost.Realtime = true;
+			var server = new GameServer(File.ReadAllText(script), Path.Combine(src, "Assets", "[Main]"), Console.Out);
+			server.Start(GameServer.DefaultPort, GameServer.DefaultHttpPort);
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.HttpPort);
+			Console.WriteLine("player data: " + Application.persistentDataPath);
+
+			RegisterScenes();
+			Console.WriteLine("== scene: ApplicationStartScene");
+			new GameObject("ApplicationStartScene").AddComponent<ApplicationStartScene>();
+
+			int result = Run(server, seconds);
+			server.Stop();
+			return result;
+		}
+
+		static string Option(string[] args, string name, string fallback)
+		{
+			int i = Array.IndexOf(args, name);
+			return i >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+		}
+
+		static string FindSource()
+		{
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+					if (Directory.Exists(Path.Combine(dir.FullName, "src", "Assets", "[Main]")))
+						return Path.Combine(dir.FullName, "src");
+			throw new DirectoryNotFoundException("src/Assets/[Main] not found above " + Directory.GetCurrentDirectory());
+		}
+
+		// What each scene's file held: its root scripts, wired as views are; objects that start hidden are switched off.
+		static void RegisterScenes()
+		{
+			Register("SplashScene", () => Scene("SplashUI",
+				".: SplashUI\nAgreementUI: AreementUI, TweenPosition\n",
+				"MainBG", "AgreementUI", "AgreementUI/SAButtonPressed", "AgreementUI/PPButtonPressed", "AgreementUI/LOButtonPressed"));
+			Register("TitleScene", () =>
+			{
+				GameObject title = Scene("TitleScene",
+					".: TitleScene, TitleUI\nIntroUI: IntroUI\nobjGuestLoginButton: UIButton\nobjKakaoLoginButton: UIButton\nobjKakaoLogoutButton: UIButton\n",
+					"IntroUI");
+				var ui = title.GetComponent<TitleUI>();
+				EventDelegate.Add(ui.objGuestLoginButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnGuestLogin"));
+				EventDelegate.Add(ui.objKakaoLoginButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnKakaoLogin"));
+				EventDelegate.Add(ui.objKakaoLogoutButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnKakaoLogout"));
+			});
+			Register("LobbyScene", () =>
+			{
+				Scene("GlobalProfileInfo", ".: GlobalProfileInfo\n");
+				Scene("PopupMenu", ".: PopupMenu\n");
+				Scene("UIControllerManager", ".: UIControllerManager\n");
+			});
+			Register("GameScene", () => Scene("GameScene", ".: GameScene\n"));
+		}
+
+		static void Register(string name, Action build)
+		{
+			UnityHost.RegisterScene(name, () =>
+			{
+				Console.WriteLine("== scene: " + name);
+				build();
+			});
+		}
+
+		static GameObject Scene(string name, string view, params string[] hidden)
+		{
+			GameObject asset = ViewWiring.Build(name, view);
+			foreach (string path in hidden)
+				asset.transform.Find(path).gameObject.SetActive(false);
+			GameObject scene = UnityEngine.Object.Instantiate(asset);
+			scene.name = name;
+			return scene;
+		}
+
+		// Frames until the lobby stands, the game quits, or nothing new happens for a while.
+		static int Run(GameServer server, double seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			lastOutput = DateTime.Now;
+			int lobbyFrames = 0;
+			while (DateTime.Now < end)
+			{
+				UnityHost.RunFrames(1);
+				Show();
+				try
+				{
+					Tap();
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine("  script error: " + (e.InnerException ?? e).GetType().Name + ": " + (e.InnerException ?? e).Message);
+				}
+				if (UnityHost.QuitRequested)
+					return Stop("the game quit");
+				if (ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene && ++lobbyFrames == 60)
+				{
+					NetData net = MonoSingleton<NetData>.Instant;
+					string sent;
+					lock (server.Received)
+						sent = string.Join(", ", server.Received.Distinct());
+					Console.WriteLine("requests the server got: " + sent);
+					Console.WriteLine("Reached the lobby as {0} (serial {1})", net.AccountProfile.account.nickName, net.AccountProfile.account.serialID);
+					return 0;
+				}
+				if (DateTime.Now - lastOutput > TimeSpan.FromSeconds(20))
+					return Stop("nothing happened for 20 seconds");
+			}
+			return Stop("out of time");
+		}
+
+		static int Stop(string reason)
+		{
+			Console.WriteLine("Stopped in {0}: {1}", ScriptSingleton<AGSceneManager>.Instant.CurrScene, reason);
+			foreach (Exception e in UnityHost.Errors.Take(5))
+				Console.WriteLine("  script error: " + e.GetType().Name + ": " + e.Message);
+			return 1;
+		}
+
+		// What the screen shows: every label's new text (message boxes and toasts are labels too).
+		static void Show()
+		{
+			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+			{
+				if (!label.gameObject.activeInHierarchy || string.IsNullOrEmpty(label.text))
+					continue;
+				string path = PathOf(label.transform), text = label.text.Replace("\n", " ");
+				string old;
+				if (shown.TryGetValue(path, out old) && old == text)
+					continue;
+				shown[path] = text;
+				Console.WriteLine("  [{0}] {1}", path, text.Length > 100 ? text.Substring(0, 100) + "…" : text);
+				lastOutput = DateTime.Now;
+			}
+		}
+
+		static string PathOf(Transform t)
+		{
+			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		// The taps a new player makes, through the buttons' own handlers.
+		static void Tap()
+		{
+			AreementUI terms = UnityEngine.Object.FindObjectOfType<AreementUI>();
+			if (terms != null && terms.gameObject.activeInHierarchy && terms.SAButton.gameObject.activeInHierarchy && Time.frameCount % 15 == 0)
+			{
+				Console.WriteLine("tap: agree to the terms of service and the privacy policy");
+				terms.SAButton.OnClick();
+				terms.PPButton.OnClick();
+				lastOutput = DateTime.Now;
+			}
+			TitleUI title = TitleUI.Instant;
+			if (title != null && title.objGuestLoginButton.activeInHierarchy && !title.isNetRecvWait && Time.frameCount % 15 == 0)
+			{
+				Console.WriteLine("tap: guest login");
+				title.objGuestLoginButton.GetComponent<UIButton>().OnClick();
+				title.objGuestLoginButton.SetActive(false);
+				lastOutput = DateTime.Now;
+			}
+		}
+	}
+}
