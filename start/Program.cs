@@ -42,6 +42,7 @@ namespace Start
 			new GameObject("ApplicationStartScene").AddComponent<ApplicationStartScene>();
 
 			int result = Run(server, seconds);
+			UnityHost.SendApplicationQuit();	// the player closes the game: OnApplicationQuit, PlayerPrefs written
 			server.Stop();
 			return result;
 		}
@@ -81,7 +82,10 @@ namespace Start
 			{
 				Scene("GlobalProfileInfo", ".: GlobalProfileInfo\n");
 				Scene("PopupMenu", ".: PopupMenu\n");
-				Scene("UIControllerManager", ".: UIControllerManager\n");
+				Scene("MenuSelectRoom", ".: MenuSelectRoom\n");
+				// the lobby's root (what its code looks up by path is in LobbyScene.view); its popups and menus start hidden
+				Scene("UIControllerManager", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LobbyScene.view")), typeof(UIControllerManager).GetFields()
+					.Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP").Select(f => f.Name).ToArray());
 			});
 			Register("GameScene", () => Scene("GameScene", ".: GameScene\n"));
 		}

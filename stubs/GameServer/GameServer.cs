@@ -237,16 +237,17 @@ namespace GameServerStandIn
 				if (patch != null)
 					return patch;
 				var bundle = new MemoryStream();
+				var files = new List<string>();
 				using (var zip = new ZipArchive(bundle, ZipArchiveMode.Create, true))
 				{
-					var files = new List<string>();
 					if (File.Exists(Path.Combine(dataFolder, "BPConfig.txt")))
 						files.Add(Path.Combine(dataFolder, "BPConfig.txt"));
 					if (Directory.Exists(Path.Combine(dataFolder, "Table")))
-						files.AddRange(Directory.GetFiles(Path.Combine(dataFolder, "Table")));
+						files.AddRange(Directory.GetFiles(Path.Combine(dataFolder, "Table")).OrderBy(f => f, StringComparer.Ordinal));
 					foreach (string file in files)
 					{
 						ZipArchiveEntry entry = zip.CreateEntry(Path.GetFileNameWithoutExtension(file));
+						entry.LastWriteTime = File.GetLastWriteTime(file);	// the same files give the same patch (and crc)
 						using (Stream s = entry.Open())
 						{
 							byte[] data = File.ReadAllBytes(file);
@@ -256,8 +257,12 @@ namespace GameServerStandIn
 				}
 				var outer = new MemoryStream();
 				using (var zip = new ZipArchive(outer, ZipArchiveMode.Create, true))
-				using (Stream s = zip.CreateEntry("gamedatapatch").Open())
-					s.Write(bundle.ToArray(), 0, (int)bundle.Length);
+				{
+					ZipArchiveEntry entry = zip.CreateEntry("gamedatapatch");
+					entry.LastWriteTime = files.Count == 0 ? new DateTime(2000, 1, 1) : files.Max(f => File.GetLastWriteTime(f));
+					using (Stream s = entry.Open())
+						s.Write(bundle.ToArray(), 0, (int)bundle.Length);
+				}
 				patch = outer.ToArray();
 				return patch;
 			}

@@ -173,6 +173,8 @@ public class UITable : UIWidgetContainer
 	}
 }
 
+// A scroll view moves the panel it sits on.
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }

@@ -210,13 +210,14 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
 		public string ClassName { get; }
-		// No Java side: calls do nothing and return defaults.
+		// No Java side: calls do nothing and return defaults; a Java object asked for (e.g. currentActivity) is such an object.
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) => default(T);
+		public T Call<T>(string methodName, params object[] args) => Default<T>(methodName);
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) => default(T);
-		public T Get<T>(string fieldName) => default(T);
-		public T GetStatic<T>(string fieldName) => default(T);
+		public T CallStatic<T>(string methodName, params object[] args) => Default<T>(methodName);
+		public T Get<T>(string fieldName) => Default<T>(fieldName);
+		public T GetStatic<T>(string fieldName) => Default<T>(fieldName);
+		static T Default<T>(string name) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T);
 		public void Set<T>(string fieldName, T val) { }
 		public void SetStatic<T>(string fieldName, T val) { }
 		public void Dispose() { }

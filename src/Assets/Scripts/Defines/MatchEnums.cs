@@ -71,11 +71,12 @@ namespace LordeTec
 	}
 
 	// 3쿠션 샷 판정. Rule1Cushion + n, Rule3OutsideRail + n 으로 계산하므로 연속값
+	// (Rule1Cushion + 0..2쿠션 = Rule1Cushion, Rule0Cushion, Rule2Cushion: 모두 Rule3Cushion 아래, 무득점)
 	public enum Rule3CushionType
 	{
 		RuleNone = 0,
-		Rule0Cushion = 1,
-		Rule1Cushion = 2,
+		Rule1Cushion = 1,
+		Rule0Cushion = 2,
 		Rule2Cushion = 3,
 		Rule3Cushion = 4,
 		Rule4Cushion = Rule3Cushion,		// 득점 판정 시작

@@ -51,9 +51,10 @@ public class PlayerSetting : ScriptSingleton<PlayerSetting>
 
     public short GetServerPort()
     {
-        short port;
-        if (short.TryParse(Environment.GetEnvironmentVariable("BILLIARDS_SERVER_PORT"), out port))
-            return port;
+        // 포트는 0~65535 : short 로 넘기면 MDSocket 이 (ushort) 로 되돌린다.
+        ushort port;
+        if (ushort.TryParse(Environment.GetEnvironmentVariable("BILLIARDS_SERVER_PORT"), out port))
+            return (short)port;
         return DefaultServerPort;
     }
 

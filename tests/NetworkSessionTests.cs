@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using GameServerStandIn;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// The client's own session over TCP: requests go out framed through ClientSocket/MDSocket, answers come back through the
+// frame loop to the handlers NetworkSession registered; and the guest login against the game server stand-in.
+public class NetworkSessionTests : IDisposable
+{
+	static readonly string Repo = FindRepo();
+	GameServer server;
+
+	public NetworkSessionTests()
+	{
+		UnityHost.Reset();
+		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "netsession-" + Guid.NewGuid().ToString("N"));
+		UnityHost.Log = null;
+		UnityHost.Realtime = true;
+		if (!UnityHost.AssetRoots.Contains(Path.Combine(Repo, "src")))
+			UnityHost.AssetRoots.Add(Path.Combine(Repo, "src"));
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+	}
+
+	public void Dispose()
+	{
+		if (server != null)
+			server.Stop();
+		UnityHost.Reset();
+		UnityHost.Realtime = false;
+	}
+
+	static string FindRepo()
+	{
+		for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+			if (Directory.Exists(Path.Combine(dir.FullName, "src", "Assets")) && Directory.Exists(Path.Combine(dir.FullName, "stubs")))
+				return dir.FullName;
+		throw new DirectoryNotFoundException("repository root not found");
+	}
+
+	static void PointAt(int port)
+	{
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", port.ToString());
+		ScriptSingleton<PlayerSetting>.Instant.ToString(); // NetworkSession takes the address from PlayerSetting once it exists
+	}
+
+	[Fact]
+	public void RequestGoesOutFramedAndTheAnswerReachesItsRegisteredEvent()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		try
+		{
+			PointAt(((IPEndPoint)listener.LocalEndpoint).Port);
+			NetworkSession session = MonoSingleton<NetworkSession>.Instant;
+			session.Initialize();
+			bool connected = false;
+			session.EventConnected += c => connected = c;
+			session.Connect();
+			Assert.True(UnityHost.RunUntil(() => connected, 150));
+			TcpClient peer = listener.AcceptTcpClient();
+			NetworkStream stream = peer.GetStream();
+			stream.ReadTimeout = 5000;
+			var reader = new BinaryReader(stream);
+
+			session.On_rq_uid_login(new List<sbyte> { 1, -2, 3, 4 }, new List<sbyte> { -128, 127 });
+			byte[] frame = reader.ReadBytes(reader.ReadInt32());
+			Assert.Equal((short)-255, new MDProtocol(frame).Cmd);
+			var rq = new rq_uid_login();
+			rq.ProcessPacket(new MDPacket(frame));
+			Assert.Equal(new sbyte[] { 1, -2, 3, 4 }, rq.publicId);
+			Assert.Equal(new sbyte[] { -128, 127 }, rq.privateId);
+			Assert.Equal(ScriptSingleton<PlayerSetting>.Instant.GetDeviceModel(), rq.deviceModel);
+			Assert.Equal(ScriptSingleton<PlayerSetting>.Instant.MinorVersion, rq.clientMinorVer);
+
+			rs_version received = null;
+			session.Event.rs_version_event += rs => received = rs;
+			var answer = new MDPacket();
+			new rs_version { clientMajorVer = new List<int> { 1, 2 }, clientMinorVer = new List<int> { 3, 40000 } }.ProcessPacket(answer);
+			stream.Write(BitConverter.GetBytes(answer.Size), 0, 4);
+			stream.Write(answer.GetBuffer(), 0, answer.Size);
+			Assert.True(UnityHost.RunUntil(() => received != null, 150));
+			Assert.Equal(new[] { 1, 2 }, received.clientMajorVer);
+			Assert.Equal(new[] { 3, 40000 }, received.clientMinorVer);
+
+			bool lost = false;
+			session.EventDisconnected += () => lost = true;
+			peer.Close();
+			Assert.True(UnityHost.RunUntil(() => lost, 150));
+			Assert.False(session.isConnected());
+		}
+		finally
+		{
+			listener.Stop();
+		}
+	}
+
+	// What the first scene does (AppInstance.Initialize connects, GlobalGUI builds the UI root), the title screen, and
+	// a new player's guest login; the server stand-in answers from the given script.
+	NetData GuestLogin(string script)
+	{
+		server = new GameServer(script, Path.Combine(Repo, "src", "Assets", "[Main]"), null);
+		server.Start(0, 0);
+		PointAt(server.Port);
+		// each case is a new start of the app: the scene manager registers its scenes once per start
+		typeof(ScriptSingleton<AGSceneManager>).GetField("_instant", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		MonoSingleton<AppInstance>.Instant.Initialize();
+		MonoSingleton<GlobalGUI>.Instant.Initialize();
+		NetData net = MonoSingleton<NetData>.Instant;
+		Assert.True(UnityHost.RunUntil(() => net.versionState == 1, 150));
+		Assert.True(net.IsReceiveHandShake);
+
+		TitleUI title = ViewWiring.Create("TitleUI", typeof(TitleUI)).GetComponent<TitleUI>();
+		UnityHost.RunFrames(2);
+		title.OnGuestLogin();
+		return net;
+	}
+
+	static string DefaultScript()
+	{
+		return File.ReadAllText(Path.Combine(Repo, "stubs", "GameServer", "default-script.json"));
+	}
+
+	[Fact]
+	public void NewGuestRegistersLogsInAndKeepsTheAccount()
+	{
+		NetData net = GuestLogin(DefaultScript());
+		Assert.True(UnityHost.RunUntil(() => net.AccountProfile.account.serialID != 0, 150));
+		Assert.Equal(1001, net.AccountProfile.account.serialID);
+		Assert.Equal("Guest1001", net.AccountProfile.account.nickName);
+		Assert.True(MonoSingleton<NetworkSession>.Instant.IsLogin);
+		lock (server.Received)
+			Assert.Equal(new[] { "rq_handshake", "rq_version", "rq_device_info", "rq_regist_account", "rq_uid_login" }, server.Received.Take(5));
+		// the ids the server gave, decrypted with the handshake key and stored, are sent back encrypted as they came
+		var given = JsonNode.Parse(DefaultScript())["rq_regist_account"][0]["rs_regist_account"];
+		Assert.Equal(given["publicId"].AsArray().Select(n => (sbyte)(int)n), net.GetEncryptedPublicID());
+		Assert.Equal(given["privateId"].AsArray().Select(n => (sbyte)(int)n), net.GetEncryptedPrivateID());
+		Assert.True(PlayerPrefs.HasKey("public id"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void LoginAnsweredOldVersionShowsTheQuitMessageAndStoresNoLogin()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_uid_login"] = JsonNode.Parse("[ { \"rs_login\": { \"result\": 11, \"userSerial\": 1001, \"nickName\": \"Guest1001\" } } ]");
+		NetData net = GuestLogin(script.ToJsonString());
+		PopupManager popups = MonoSingleton<PopupManager>.Instant;
+		Assert.True(UnityHost.RunUntil(() => popups.BlockCreatePopup, 150));
+		GenericPopup box = UnityEngine.Object.FindObjectOfType<GenericPopup>();
+		Assert.NotNull(box);
+		Assert.Equal(Localization.Get("22000267"), box.PopupText.text);
+		Assert.Equal(0, net.AccountProfile.account.serialID);
+		Assert.False(MonoSingleton<NetworkSession>.Instant.IsLogin);
+		box.ConfirmButton.OnClick();
+		Assert.True(UnityHost.QuitRequested);
+		Assert.Empty(UnityHost.Errors);
+	}
+}

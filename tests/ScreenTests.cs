@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Screens driven through their NGUI buttons: the handlers run on click with UIButton.current set, labels and
+// tweens carry what the screen shows.
+public class ScreenTests
+{
+	public ScreenTests()
+	{
+		UnityHost.Reset();
+		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "screen-" + Guid.NewGuid().ToString("N"));
+		UnityHost.Log = null;
+		string src = FrameworkTests.FindSrc();
+		if (!UnityHost.AssetRoots.Contains(src))
+			UnityHost.AssetRoots.Add(src);
+		ScriptSingleton<AssetFiles>.Instant.SetAssetFilesPath("Assets/[Main]");
+	}
+
+	[Fact]
+	public void TermsScreenShowsTheTermsAndGoesToTitleWhenBothAreAgreed()
+	{
+		AGSceneManager scenes = ScriptSingleton<AGSceneManager>.Instant;
+		try { scenes.Initialize(); } catch (ArgumentException) { }   // the scene list is process-wide: another test may have made it
+		scenes.ChangeScene(AGSceneManager.SceneType.SplashScene);
+		bool titleBuilt = false;
+		UnityHost.RegisterScene("TitleScene", () => titleBuilt = true);
+
+		GameObject go = ViewWiring.Create("AgreementUI", typeof(AreementUI), typeof(TweenPosition));
+		AreementUI ui = go.GetComponent<AreementUI>();
+		ui.SAButtonPressed.gameObject.SetActive(false);
+		ui.PPButtonPressed.gameObject.SetActive(false);
+		ui.LOButtonPressed.gameObject.SetActive(false);
+		UnityHost.RunFrames(1);
+
+		string src = FrameworkTests.FindSrc();
+		Assert.Equal(File.ReadAllText(Path.Combine(src, "Assets", "[Main]", "Table", "Korean_Term.txt")), ui.SALabel.text);
+		Assert.Equal(File.ReadAllText(Path.Combine(src, "Assets", "[Main]", "Table", "Korean_Private.txt")), ui.PALabel.text);
+
+		// agree to the service terms, take it back, agree again: the pressed button stands in for the plain one
+		ui.SAButton.OnClick();
+		Assert.False(ui.SAButton.gameObject.activeSelf);
+		Assert.True(ui.SAButtonPressed.gameObject.activeSelf);
+		ui.SAButtonPressed.OnClick();
+		Assert.True(ui.SAButton.gameObject.activeSelf);
+		ui.SAButton.OnClick();
+		ui.LOButton.OnClick();
+		Assert.False(PlayerPrefsX.GetBool("agreement2", false));
+		Assert.False(titleBuilt);
+
+		// the privacy policy as well: the choice is kept and the title screen opens
+		ui.PPButton.OnClick();
+		Assert.True(PlayerPrefsX.GetBool("agreement2", false));
+		Assert.False(ui.SAButtonPressed.enabled);
+		Assert.True(titleBuilt);
+		Assert.Equal(AGSceneManager.SceneType.TitleScene, scenes.CurrScene);
+	}
+
+	[Fact]
+	public void ChatPackCardTurnsOverOnPreviewAndBackOnItsMessageButton()
+	{
+		GameObject go = ViewWiring.Create("ChatPackCard", typeof(ChatPackCardVP));
+		ChatPackCardVP card = go.GetComponent<ChatPackCardVP>();
+		card.Back.SetActive(false);
+		UnityHost.RunFrames(1);
+
+		card.PreviewButton.OnClick();
+		UnityHost.RunFrames(3);
+		card.ChatPackMessageButton.OnClick();   // ignored while the card turns
+		UnityHost.RunFrames(30);
+		Assert.False(card.Front.activeSelf);
+		Assert.True(card.Back.activeSelf);
+		Assert.Equal(180f, card.MiddleToBack.transform.localEulerAngles.y, 3);
+
+		card.ChatPackMessageButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(card.Front.activeSelf);
+		Assert.False(card.Back.activeSelf);
+		Assert.Equal(0f, card.FrontToMiddle.transform.localEulerAngles.y, 3);
+	}
+}
