@@ -16,7 +16,9 @@ public class GameRuleTests : IDisposable
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "gamerule-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		GlobalGameData.Instant.videoReplay = false;
-		GlobalGameData.Instant.CurrentRoomIndex = 0;
+		GlobalGameData.Instant.gameReplay = false;
+		if (GlobalGameData.Instant.CurrentRoomIndex != 0)
+			GlobalGameData.Instant.CurrentRoomIndex = 0;	// a practice match has no room (another test may have entered one)
 	}
 
 	public void Dispose() { UnityHost.Reset(); }

@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// The start as a user runs it: the host example in its own process, against the server stand-in.
+public class StartTests
+{
+	static string Run(string data, string script, out int exitCode)
+	{
+		string dir = AppContext.BaseDirectory;
+		var info = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --data \"{1}\" --seconds 100{2}",
+			Path.Combine(dir, "start.dll"), data, script == null ? "" : " --script \"" + script + "\""))
+		{ RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir };
+		using (Process p = Process.Start(info))
+		{
+			var error = p.StandardError.ReadToEndAsync();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			exitCode = p.ExitCode;
+			return output + error.Result;
+		}
+	}
+
+	static string TempFolder()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "billiards-start-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(path);
+		return path;
+	}
+
+	[Fact]
+	public void NewGuestReachesTheLobbyAndComesBackWithoutRegistering()
+	{
+		string data = TempFolder();
+		int exit;
+		string first = Run(data, null, out exit);
+		Assert.True(exit == 0, first);
+		Assert.Contains("tap: agree to the terms", first);
+		Assert.Contains("<- rq_regist_account", first);
+		Assert.Contains("Reached the lobby as Guest1001 (serial 1001)", first);
+		Assert.Contains("rq_post_count", first);
+
+		string second = Run(data, null, out exit);
+		Assert.True(exit == 0, second);
+		Assert.DoesNotContain("tap: agree to the terms", second);
+		Assert.DoesNotContain("<- rq_regist_account", second);
+		Assert.Contains("Reached the lobby as Guest1001", second);
+	}
+
+	[Fact]
+	public void ClientOlderThanTheServerStopsAtTheUpdateMessage()
+	{
+		string dir = AppContext.BaseDirectory, data = TempFolder();
+		string script = Path.Combine(data, "newer-version.json");
+		File.WriteAllText(script, File.ReadAllText(Path.Combine(dir, "default-script.json"))
+			.Replace("\"clientMajorVer\": [ 0, 0 ]", "\"clientMajorVer\": [ 9, 9 ]"));
+		int exit;
+		string output = Run(data, script, out exit);
+		Assert.NotEqual(0, exit);
+		Assert.Contains("GenericUpdatePopup/PopupText", output);
+		Assert.DoesNotContain("<- rq_uid_login", output);
+		Assert.DoesNotContain("Reached the lobby", output);
+	}
+}
