@@ -113,6 +113,7 @@ public class RuleTests
 	public void ThreeCushionShotIsNamedByItsPatternAndMatchesMissionTags()
 	{
 		UiKitTests.StartLobby();
+		Cushion3PatternName._patternNameMap = null;   // the names are read from the language table once, when first asked for
 		new GameManager().OnEnter(PhysicGameType.GAME_3CUSHION, 1, false);
 		GlobalGameData.Instant.matchType = MatchType.OneVSOne;
 
