@@ -298,8 +298,8 @@ public class MyCharacterSalesPopupVP : PopupVP
 	{
 		if(!IsActive) return;
 
-		UIControllerManager.Instant.CharacterSalesController.HideView();
 		PopupManager.Instant.HideLoadingScreen();
+		UIControllerManager.Instant.CharacterSalesController.HideView();
 	}
 	#endregion
 

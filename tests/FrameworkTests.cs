@@ -16,7 +16,7 @@ public class FrameworkTests
 
 	public FrameworkTests()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		dataRoot = Path.Combine(Path.GetTempPath(), "frame-" + Guid.NewGuid().ToString("N"));
 		UnityHost.DataRoot = dataRoot;
 		UnityHost.Log = null;

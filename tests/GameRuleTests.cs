@@ -12,7 +12,7 @@ public class GameRuleTests : IDisposable
 {
 	public GameRuleTests()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "gamerule-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		GlobalGameData.Instant.videoReplay = false;
@@ -21,7 +21,7 @@ public class GameRuleTests : IDisposable
 			GlobalGameData.Instant.CurrentRoomIndex = 0;	// a practice match has no room (another test may have entered one)
 	}
 
-	public void Dispose() { UnityHost.Reset(); }
+	public void Dispose() { TestWorld.Reset(); }
 
 	// white at (0.30,-1.00) cuts yellow at (0.30,-0.75) thin on its right side (contact offset 0.95 of a diameter):
 	// the white runs right, far, left cushion and back down the left half; red lies where the caller puts it

@@ -18,7 +18,7 @@ public class LibraryTests
 
 	public LibraryTests()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "lib-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		src = FrameworkTests.FindSrc();

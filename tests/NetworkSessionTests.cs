@@ -20,7 +20,7 @@ public class NetworkSessionTests : IDisposable
 
 	public NetworkSessionTests()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "netsession-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		UnityHost.Realtime = true;
@@ -33,7 +33,7 @@ public class NetworkSessionTests : IDisposable
 	{
 		if (server != null)
 			server.Stop();
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.Realtime = false;
 	}
 

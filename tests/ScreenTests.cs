@@ -9,7 +9,7 @@ public class ScreenTests
 {
 	public ScreenTests()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "screen-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		string src = FrameworkTests.FindSrc();

@@ -21,7 +21,7 @@ public class UiKitTests
 	// What GlobalInstance and TitleUI do before the lobby: asset root, localization, tables, popups' root, network, models.
 	internal static void StartLobby()
 	{
-		UnityHost.Reset();
+		TestWorld.Reset();
 		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "billiards-tests-" + Guid.NewGuid().ToString("N"));
 		UnityHost.Log = null;
 		string src = Src();

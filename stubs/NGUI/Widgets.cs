@@ -12,6 +12,8 @@ public class UIDrawCall
 	public int sortingOrder;
 	public UIPanel panel;
 	public int finalRenderQueue { get { return renderQueue; } }
+	Material mDynamicMat;
+	public Material dynamicMaterial { get { if (mDynamicMat == null) mDynamicMat = new Material(); mDynamicMat.renderQueue = renderQueue; return mDynamicMat; } }
 }
 
 public class UIRect : MonoBehaviour
@@ -111,6 +113,9 @@ public class UIWidget : UIRect
 			return c;
 		}
 	}
+
+	// Its draw call renders a visible widget each frame: whoever waits for that (onRender) hears of it then.
+	protected virtual void LateUpdate() { if (mOnRender != null && isVisible) mOnRender(drawCall.dynamicMaterial); }
 
 	public virtual void MakePixelPerfect() { }
 	public virtual void MarkAsChanged() { }

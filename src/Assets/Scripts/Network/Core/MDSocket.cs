@@ -95,11 +95,11 @@ public class MDSocket : MonoBehaviour
 	private void Receive(object state)
 	{
 		TcpClient client = (TcpClient)state;
-		NetworkStream stream = client.GetStream();
 		byte[] header = new byte[4];
 		bool failed = false;
 		try
 		{
+			NetworkStream stream = client.GetStream();	// the client may already be closed (Close from the main thread)
 			while (ReadFull(stream, header))
 			{
 				byte[] data = new byte[BinaryPrimitives.ReadInt32LittleEndian(header)];

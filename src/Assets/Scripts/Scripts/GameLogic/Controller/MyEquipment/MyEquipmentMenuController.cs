@@ -70,6 +70,7 @@ public class MyEquipmentMenuController : ComponentMenuController
         messageController.Unsubscribe();
         consuamblesController.Unsubscribe();
         upgradeMenu.Unsubscribe();
+        transcendMenu.Unsubscribe();
     }
 
     public override void ShowView()

@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using GameServerStandIn;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// Club jobs I1–I7, driven in the lobby the program builds (start/LobbyScene.view) as its buttons drive them, with the
+// server stand-in answering the club requests.
+public class ClubJobTests : IDisposable
+{
+	GameServer server;
+
+	public void Dispose()
+	{
+		if (server != null)
+			server.Stop();
+		TestWorld.Reset();
+	}
+
+	// The server stand-in answering each named request with the given responses (their own declared fields), connected.
+	void Serve(params (string rq, XProtocol rs)[] answers)
+	{
+		var script = new Dictionary<string, List<Dictionary<string, Dictionary<string, object>>>>();
+		foreach (var a in answers)
+		{
+			if (!script.ContainsKey(a.rq))
+				script[a.rq] = new List<Dictionary<string, Dictionary<string, object>>>();
+			script[a.rq].Add(new Dictionary<string, Dictionary<string, object>> { { a.rs.GetType().Name,
+					a.rs.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+						.Where(f => f.GetValue(a.rs) != null).ToDictionary(f => f.Name, f => f.GetValue(a.rs)) } });
+		}
+		server = new GameServer(JsonSerializer.Serialize(script), Path.Combine(UiKitTests.Src(), "Assets", "[Main]"), null);
+		server.Start(0, 0);
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+		NetworkSession.Instant.Connect();
+		Assert.True(EventJobTests.Wait(() => NetworkSession.Instant.isConnected()));
+	}
+
+	int Sent(string request)
+	{
+		lock (server.Received)
+			return server.Received.Count(r => r == request);
+	}
+
+	static GenericPopup MessageBox()
+	{
+		return GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).LastOrDefault();
+	}
+
+	// The lobby with me (serial 1001) in the given club.
+	static UIControllerManager Lobby(int guildSerial)
+	{
+		UIControllerManager ui = EventJobTests.EnterLobby();
+		MonoSingleton<DepthManager>.Instant.Initialize();    // what GlobalInstance starts before the lobby
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		ScriptSingleton<ShopProducts>.Instant.Initialize();
+		NetData.Instant.AccountProfile.account.guildSerial = guildSerial;
+		// the models are loaded once per process and keep the account of the NetData of that time: give them this one
+		foreach (object model in new object[] { UIModelManager.MyClub, UIModelManager.ClubBattle })
+			model.GetType().GetField("myAccount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(model, NetData.Instant.AccountProfile.account);
+		return ui;
+	}
+
+	static rs_guildlist Recommended(params string[] names)
+	{
+		int n = names.Length;
+		Func<int, List<int>> ints = v => Enumerable.Repeat(v, n).ToList();
+		return new rs_guildlist
+		{
+			type = (byte)ClubDataType.Recommended, guildSerial = Enumerable.Range(71, n).ToList(), name = names.ToList(),
+			desc = names.Select(s => s + " desc").ToList(), level = ints(3), membercount = ints(12), maxMembercount = ints(30),
+			emblem = ints(1001), totalScore = ints(500), weeklyScore = ints(50), totalRank = Enumerable.Range(1, n).ToList(),
+			weeklyRank = ints(1), lastWeekRank = ints(0), lastWeekRankOrder = ints(0), isAutoJoin = Enumerable.Repeat((byte)1, n).ToList(),
+			emblemBorder = ints(0)
+		};
+	}
+
+	// I1: with no club the club button shows the recommended clubs; joining one takes me into my club.
+	[Fact]
+	public void NoClubListsRecommendedClubsAndJoiningOneOpensMyClub()
+	{
+		UIControllerManager ui = Lobby(0);
+		Serve(("rq_guildlist", Recommended("Cue Kings", "Break Point")),
+			("rq_join_guild", new rs_join_guild { result = 0, guildSerial = 72 }));
+		ReferenceManager.ShowClubMenu();
+		ClubListVP list = ui.ClubMenuVP.NoClubMenuVP.ClubListVP;
+		Assert.True(EventJobTests.Wait(() => list.ClubCards()[1].ClubName.text == "Break Point"));
+		Assert.True(ui.ClubMenuVP.NoClubMenuVP.gameObject.activeSelf);
+		Assert.Equal("Cue Kings", list.ClubCards()[0].ClubName.text);
+		Assert.Equal(string.Format(Localization.Get("22000629"), 12, 30), list.ClubCards()[0].ClubMemberCount.text);
+
+		list.ClubCards()[1].JoinButton.OnClick();
+		GenericPopup box = MessageBox();
+		Assert.Equal(string.Format(Localization.Get("22000566"), "Break Point"), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 72));
+		Assert.Equal(Localization.Get("22000704"), EventJobTests.Toast());
+		UnityHost.RunFrames(10);
+		Assert.True(ui.ClubMenuVP.MyClubMenuVP.gameObject.activeSelf);
+		Assert.False(ui.ClubMenuVP.NoClubMenuVP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I1: a new club needs a name of its own: the default name is refused; named, it is created and becomes my club.
+	[Fact]
+	public void ClubCreationRefusesTheDefaultNameAndCreatesTheNamedClub()
+	{
+		UIControllerManager ui = Lobby(0);
+		Serve(("rq_guildlist", Recommended("Cue Kings")),
+			("rq_create_guild", new rs_create_guild { result = 0, guildSerial = 88 }));
+		ReferenceManager.ShowClubMenu();
+		UnityHost.RunFrames(10);
+		ui.ClubMenuVP.NoClubMenuVP.CreateClubButton.OnClick();
+		UnityHost.RunFrames(10);
+		CreationMenuVP creation = ui.ClubMenuVP.CreationMenuVP;
+		Assert.True(creation.gameObject.activeSelf);
+		Assert.Equal(UIDefine.DefaultClubName, creation.CreationInfoVP.ClubName.text);
+		creation.CreateClubButton.OnClick();
+		Assert.Equal(Localization.Get("22000590"), EventJobTests.Toast());
+
+		creation.CreationInfoVP.ClubNameChangeButton.OnClick();
+		ClubNameChangePopupVP popup = ui.ClubNameChangePopupVP;
+		Assert.True(popup.gameObject.activeSelf);
+		popup.ClubNameLabel.text = " Night Owls ";
+		popup.ClubNameRegisterButton.OnClick();
+		Assert.Equal("Night Owls", creation.CreationInfoVP.ClubName.text);
+		creation.CreationListVP.GridTransform.Find("1003").GetComponent<ClubEmblemCardVP>().SelectedButton.OnClick();
+		creation.CreationListVP.ChangeEmblemButton.OnClick();
+		Assert.Equal(GeneralUtils.ClubEmblemSprite(1003), creation.CreationInfoVP.ClubSprite.spriteName);
+		creation.CreateClubButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 88));
+		Assert.Equal(Localization.Get("22000451"), EventJobTests.Toast());
+		Assert.Equal(1, Sent("rq_create_guild"));
+		UnityHost.RunFrames(10);
+		Assert.True(ui.ClubMenuVP.MyClubMenuVP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// My club 77 (me 1001 leading, agent none) with Rival 2002; I have not attended yet.
+	static (string, XProtocol)[] MyClub()
+	{
+		return new (string, XProtocol)[]
+		{
+			("rq_guild_info", new rs_guild_info { guildSerial = 77, guildName = "Cue Kings", guildDesc = "We play", guildNotice = "Play daily",
+				guildLevel = 3, memberCount = 2, maxMemberCount = 30, guildEmblem = 1001, leaderSerial = 1001, totalScore = 900,
+				weeklyScore = 90, totalRank = 4, weeklyRank = 2, isAutoJoin = 1, currDonateCount = 5 }),
+			("rq_guild_members", new rs_guild_member_list { memberSerials = new List<long> { 2002, 1001 },
+				memberNames = new List<string> { "Rival", "Me" }, memberProfiles = new List<string> { "", "" },
+				memberGrades = new List<int> { 102, 101 }, memberLevels = new List<int> { 2, 1 }, memberLocations = new List<int> { 0, 0 },
+				memberLogins = new List<byte> { 1, 1 }, loginElapseDate = new List<long> { 0, 0 }, totalScores = new List<int> { 40, 30 },
+				weeklyScores = new List<int> { 4, 3 }, lastWeekScores = new List<int> { 2, 1 }, donateCheck = new List<byte> { 0, 1 },
+				memberProfileBorders = new List<int> { 0, 0 }, memberAvatars = new List<int> { 0, 0 } }),
+			("rq_guild_members", new rs_guild_member_list_end()),
+		};
+	}
+
+	// I2: my club shows its info and members; I attend (donate) and then leave the club.
+	[Fact]
+	public void MyClubShowsInfoAndMembersTakesAttendanceAndLeaves()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(MyClub().Concat(new (string, XProtocol)[] {
+			("rq_donate_guild", new rs_donate_guild { result = 0, gainGuildPoint = 10, gainGold = 500 }),
+			("rq_leave_guild", new rs_leave_guild { result = 0 }) }).ToArray());
+		ReferenceManager.ShowClubMenu();
+		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
+		ClubMemberCardVP[] cards = my.MyClubMemberListVP.ClubMemberCards();
+		Assert.True(EventJobTests.Wait(() => cards[1].NameLabel.text == "Rival"));
+		Assert.Equal("Cue Kings", my.MyClubInfoVP.ClubName.text);
+		Assert.Equal("Play daily", my.MyClubInfoVP.ClubMessage.text);
+		Assert.Equal("Me", cards[0].NameLabel.text);                // me first, then by this week's points
+		Assert.True(cards[0].Attendance.activeSelf);
+		Assert.True(my.ManageClubButton.gameObject.activeSelf);     // I lead the club
+
+		cards[0].AttendanceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == string.Format(Localization.Get("22000591"), 10, 500)));
+
+		my.MyClubInfoVP.LeaveClubButton.OnClick();
+		Assert.Equal(Localization.Get("22000548"), MessageBox().PopupText.text);
+		MessageBox().AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 0));
+		Assert.Equal(Localization.Get("22000549"), EventJobTests.Toast());
+		UnityHost.RunFrames(10);
+		Assert.True(ui.ClubMenuVP.NoClubMenuVP.gameObject.activeSelf);
+		Assert.Equal(1, Sent("rq_donate_guild"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I3: as leader I open management from my club; I can't kick myself, and I make Rival my agent.
+	[Fact]
+	public void LeaderAppointsAnAgentButCannotKickHimself()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_set_agent", new rs_set_agent { result = 0, userSerial = 2002 }) }).ToArray());
+		ReferenceManager.ShowClubMenu();
+		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
+		Assert.True(EventJobTests.Wait(() => my.ManageClubButton.gameObject.activeSelf));
+		my.ManageClubButton.OnClick();
+		UnityHost.RunFrames(10);
+		ManagementListVP list = ui.ClubMenuVP.ManagementMenuVP.ManagementListVP;
+		Assert.True(ui.ClubMenuVP.ManagementMenuVP.gameObject.activeSelf);
+		Assert.Equal("Me", list.ManagementMemberCards()[0].NameLabel.text);
+		Assert.Equal("Rival", list.ManagementMemberCards()[1].NameLabel.text);
+
+		list.ManagementMemberCards()[0].CardButton.OnClick();
+		list.KickMemberButton.OnClick();
+		Assert.Equal(Localization.Get("22000480"), EventJobTests.Toast());
+
+		list.ManagementMemberCards()[1].CardButton.OnClick();
+		list.AppointAgentButton.OnClick();
+		Assert.Equal(string.Format(Localization.Get("22001001"), "Rival"), MessageBox().PopupText.text);
+		MessageBox().AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22001003")));
+		UnityHost.RunFrames(10);
+		Assert.True(my.gameObject.activeSelf);
+		Assert.Equal(0, Sent("rq_kick_guild_member"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
+	// a buff with 25 days left can't be bought again (it would pass 30 days).
+	[Fact]
+	public void ClubShopCountsGachaBuysAndSellsThePointBuffUpToThirtyDays()
+	{
+		UIControllerManager ui = Lobby(77);
+		PopupMenu.Instant.PurchaseConfirmPopup = ViewWiring.Build("PurchaseConfirmPopup", ".: PurchaseConfirmPopupVP\nPopup/CancelButton:\nAcceptButton/Label: UILabel\n");
+		NetData.Instant.AccountProfile.money.Cash = 100;
+		var sale = new rs_item_sale_data_list { shopIndex = new List<int> { 120001, 120002 }, shopSerial = new List<long> { 9001, 9002 },
+			shopGroupType = new List<int> { 7, 7 }, remainBuyCount = new List<int> { 2, 0 }, remainUpdateTime = new List<long> { 0, 0 },
+			remainPeriodTime = new List<long> { 0, 0 }, hotSale = new List<sbyte> { 0, 0 } };
+		NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(sale));
+		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
+		Serve(MyClub().Concat(new (string, XProtocol)[] {
+			("rq_purchase_item", new rs_purchase_item { shopIndex = 110006 }),
+			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
+		ReferenceManager.ShowClubMenu();
+		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
+		Assert.True(EventJobTests.Wait(() => my.ManageClubButton.gameObject.activeSelf));
+		my.ShopClubButton.OnClick();
+		UnityHost.RunFrames(10);
+		ClubShopMenuVP shop = ui.ClubMenuVP.ClubShopMenuVP;
+		Assert.True(shop.ClubGachaMenuVP.gameObject.activeSelf);
+		UpgradeCardVP gacha = shop.ClubGachaMenuVP.ShopUpgradeCardsVP.SmallUpgradeCardVP;
+		Assert.Equal(string.Format(Localization.Get("22000146"), 2, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
+
+		shop.SecondButton.OnClick();
+		UpgradeCardVP buff = shop.ClubBuffMenuVP.BuffCardsVP;
+		Assert.True(buff.gameObject.activeInHierarchy);
+		Assert.Equal("50", buff.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
+		buff.PurchaseButton.OnClick();
+		PurchaseConfirmPopupVP confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
+		Assert.Equal(string.Format(Localization.Get("22000152"), 50), confirm.PriceLabel.text);
+		confirm.AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22000131")));
+		Assert.True(EventJobTests.Wait(() => buff.PurchaseTimerLabel.text == string.Format(Localization.Get("22000433"), 25)));
+		UnityHost.RunFrames(30);
+
+		buff.PurchaseButton.OnClick();
+		confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
+		Assert.Equal(Localization.Get("22000434"), confirm.PriceLabel.text);
+		confirm.AcceptButton.OnClick();
+		UnityHost.RunFrames(10);
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I6: the club battle choice shows the club race's round from the server and my tournament qualification; its
+	// club battle button leads on to the league menu.
+	[Fact]
+	public void ClubBattleChoiceShowsTheRaceRoundAndLeadsToTheLeague()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(("rq_clubmtr_remain_time", new rs_clubmtr_remain_time { state = 3, subState = 1, remainTime = 600 }),
+			("rq_clubtm_info", new rs_clubtm_info { state = 2, qualifier = 1 }));
+		ReferenceManager.ShowClubBattleChoiceMenu();
+		ClubBattleChoiceMenuVP choice = ui.ClubBattleChoiceMenuVP;
+		Assert.True(EventJobTests.Wait(() => choice.ClubTournamentQualifier.activeSelf
+			&& choice.TournamentStateLabel.text == string.Format(Localization.Get("22040019"), "32")));
+		UnityHost.RunFrames(10);    // the menu has moved in
+
+		choice.ClubBattleButton.OnClick();
+		UnityHost.RunFrames(15);
+		Assert.False(choice.gameObject.activeSelf);
+		Assert.True(ui.ClubBattleLobbyMenuVP.gameObject.activeSelf);
+		Assert.True(EventJobTests.Wait(() => Sent("rq_guild_league_info") > 0));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I5: in a running round of 32 my club's board shows its rank and members; I register for the league match and leave it.
+	[Fact]
+	public void ClubLeagueBoardRegistersForTheMatchAndLeavesIt()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(("rq_guild_league_info", new rs_guild_league_info { leagueID = 1, roundID = 1, leagueState = 32, elapseOpenTime = 60,
+				remainTime = 3600, currRank = 5, currScore = 7, myScore = 3, joinMemberSerial = new List<long> { 2002 },
+				memberNickname = new List<string> { "Rival" }, memberProfile = new List<string> { "" }, memberLocation = new List<int> { 0 },
+				memberGrade = new List<int> { 102 }, memberLv = new List<int> { 2 }, memberScore = new List<int> { 4 } }),
+			("rq_league_guildlist", new rs_league_guildlist { type = 0, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
+				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
+				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 5 },
+				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),
+			("rq_league_match_register", new rs_league_match_register { result = 0 }));
+		ReferenceManager.ShowClubBattleMenu();
+		ClubBattleInProgressVP board = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleInfoVP.ClubBattleInProgressVP;
+		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.BattleStatusData.BattleStatus == BattleStatusType.Rank32_Progress));
+		UnityHost.RunFrames(15);
+		Assert.Equal(Localization.Get("22000603"), board.BattleStatus.text);     // round of 32 under way
+		Assert.Equal(string.Format(Localization.Get("22000618"), 5), board.CurrentRank.text);
+		Assert.True(board.JoinButton.IsEnabled);
+
+		board.JoinButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.IsJoinGameState));
+		Assert.False(board.JoinButton.IsEnabled);
+		Assert.True(board.LeaveButton.IsEnabled);
+
+		board.LeaveButton.OnClick();
+		Assert.Equal(Localization.Get("22000627"), MessageBox().PopupText.text);
+		MessageBox().AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_leave") == 1));
+		Assert.False(UIModelManager.ClubBattle.IsJoinGameState);
+		Assert.True(board.JoinButton.IsEnabled);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I7: the tournament's representatives: my club's members load with the current representatives marked; I add
+	// Rival, and adding one who already represents the club is refused without asking the server.
+	[Fact]
+	public void ClubTournamentRepresentativesAreLoadedAndOneIsAdded()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(MyClub().Where(a => a.Item1 == "rq_guild_members").Concat(new (string, XProtocol)[] {
+			("rq_clubtm_members", new rs_clubtm_members { memberSerials = new List<long> { 1001 } }),
+			("rq_set_clubtm_member", new rs_set_clubtm_member { result = 1 }) }).ToArray());
+		ReferenceManager.ShowClubRepresent();
+		ClubRepresentMenuVP menu = ui.ClubRepresentMenuVP;
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") != null));
+		UnityHost.RunFrames(10);
+		Transform rival = menu.ClubMemberGrid.transform.Find("2002");
+		Assert.Equal("Rival", rival.Find("userName").GetComponent<UILabel>().text);
+		Assert.True(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
+		Assert.False(rival.Find("Represent").gameObject.activeSelf);
+
+		EventDelegate.Execute(menu.ClubMemberGrid.transform.Find("1001").GetComponent<UIEventTrigger>().onClick);
+		menu.OnClick_AddRepresentMember();
+		Assert.Equal(Localization.Get("22040039"), EventJobTests.Toast());
+
+		EventDelegate.Execute(rival.GetComponent<UIEventTrigger>().onClick);
+		menu.OnClick_AddRepresentMember();
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") != null));
+		Assert.Equal("Rival", menu.RepresentGrid.transform.Find("2002/userName").GetComponent<UILabel>().text);
+		Assert.Equal(1, Sent("rq_set_clubtm_member"));
+		Assert.Empty(UnityHost.Errors);
+	}
+}

@@ -1,0 +1,537 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using GameServerStandIn;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// The in-game jobs: the game scene as a match loads it (table, HUD, cue input), driven by the server's answers
+// through the session and by the player's input through the cue controls.
+public class InGameJobTests : IDisposable
+{
+	GameServer server;
+
+	public void Dispose()
+	{
+		TestWorld.Reset();
+		if (server != null)
+			server.Stop();
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
+	}
+
+	// The session connected to the server stand-in (which answers only the keep-alive): what the client sends lands in server.Received.
+	void Connect()
+	{
+		server = new GameServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }", UiKitTests.Src(), null);
+		server.Start(0, 0);
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+		NetworkSession.Instant.Connect();
+		UnityHost.Realtime = true;
+		try { Assert.True(UnityHost.RunUntil(() => NetworkSession.Instant.isConnected(), 150)); }
+		finally { UnityHost.Realtime = false; }
+		Thread.Sleep(100);
+		lock (server.Received)
+			server.Received.Clear();	// the handshake sent on connecting; what follows is the test's
+	}
+
+	// the requests the server has read (but the keep-alive), once the last one named has arrived
+	List<string> Received(string last)
+	{
+		SpinWait.SpinUntil(() => { lock (server.Received) return server.Received.Contains(last); }, 3000);
+		lock (server.Received)
+			return server.Received.Where(r => r != "rq_alive").ToList();
+	}
+
+	// the parts of player panel i (1: me, 2: the opponent) that PlayerUI finds by name
+	static string PlayerView(string p, int i)
+	{
+		string v = p + ": PlayerUI\n" + p + "/Profile/ProfileUser" + i + ": UITexture\n" + p + "/Profile/TurnOffImage" + i + ":\n"
+			+ p + "/Profile/LuckyGauge" + i + ": UISprite\n" + p + "/Profile/LevelMark: UISprite\n" + p + "/Profile/LevelText: UILabel\n"
+			+ p + "/NickName/NicknameBg:\n" + p + "/NickName/NicknameBg(Cover):\n" + p + "/NickName/NicknameText: UILabel\n"
+			+ p + "/Abacus" + i + "/ScoreLabel" + i + ": UILabel\n" + p + "/MoneySet" + i + "/UserMoney: UILabel\n"
+			+ p + "/MoneySet" + i + "/WinMoney: UILabel\n" + p + "/MoneySet" + i + "/WinMark: UISprite\nInGameUI." + p + " = " + p + "\n";
+		for (int n = 1; n <= PlayerUI.MAX_3CUSHION_CHIP; n++)
+			v += p + "/Abacus" + i + "/Abacus_Num" + i + "_" + n + ": TweenPosition\n";
+		for (int n = 1; n <= 8; n++)
+			v += p + "/Balls" + i + "/Ball" + i + "_" + n + ": UISprite\n" + p + "/Balls" + i + "/Ball" + i + "_" + n + "(Bg):\n"
+				+ p + "/Balls" + i + "/Ball" + i + "_" + n + "(Cover):\n" + p + "/NickName/TimeGauge" + Math.Min(n, 4) + ": UISprite\n";
+		return v + p + "/Balls" + i + "/Ball" + i + "_8(Effect):\n";
+	}
+
+	// The game scene loaded as a match enters it (AGSceneManager), its scene holding the root scripts and HUD:
+	// notify texts, HUD and player panels, cue controls, the table, GameScene.
+	internal static void LoadGameScene(GameMode mode, LordeTec.MatchType type)
+	{
+		GlobalGameData.Instant.gameMode = mode;
+		GlobalGameData.Instant.matchType = type;
+		UnityHost.RegisterScene("GameScene", BuildGameScene);
+		GeneralUtils.GameStart(false, false);
+		UnityHost.RunFrames(1);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	static void BuildGameScene()
+	{
+		GameObject notify = ViewWiring.Build("NotifyDisplayUI", ".: NotifyDisplayUI\nplayNotify: TweenPosition\nplayNotify/PlayNotifyTime/TimeSec1: UISprite\nplayNotify/PlayNotifyTime/TimeSec2: UISprite\nNotifyDisplayUI.playNotify = playNotify\n"
+			+ "objBallNarration: TweenScale, TweenAlpha\nobjBallNarration/MsgText: UILabel\nobjBallNarration/MsgIcon: UISprite\nNotifyDisplayUI.objBallNarration = objBallNarration\n"
+			+ "ballGroupText: UILabel\nNotifyDisplayUI.ballGroupText = ballGroupText\n"
+			+ "winText: UILabel, TweenScale\nloseText: UILabel, TweenScale\nsuccessText: UILabel, TweenScale\nfailText: UILabel, TweenScale\n"
+			+ "NotifyDisplayUI.winText = winText\nNotifyDisplayUI.loseText = loseText\nNotifyDisplayUI.successText = successText\nNotifyDisplayUI.failText = failText\n");
+		notify.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
+		UnityEngine.Object.Instantiate(notify);
+		GameObject hud = ViewWiring.Build("InGameUI", ".: InGameUI\nobjCueButton: UIButton\nInGameUI.objCueButton = objCueButton\n"
+			+ "objIntroUI: InGameIntroUI, TweenRotation\nInGameUI.objIntroUI = objIntroUI\n"
+			+ "objSingleMissionUI: InGameSingleMissionUI\nInGameUI.objSingleMissionUI = objSingleMissionUI\n"
+			+ "objResultUI: InGameResultUI\nInGameUI.objResultUI = objResultUI\nInGameResultUI.objRankPlayer = \n"
+			+ "objResultUI/objLeague/LeagueGrade: UISprite\nobjResultUI/objLeague/LeagueName: UILabel\nInGameResultUI.objLeague = objResultUI/objLeague\n"
+			+ "objResultUI/objResultNotify/ResultMsg: UILabel\nobjResultUI/objResultNotify/ResultMsgDesc:\nobjResultUI/objResultNotify/WinMsg:\nobjResultUI/objResultNotify/LoseMsg:\n"
+			+ "objResultUI/objResultNotify/LineEffect:\nobjResultUI/objResultNotify/CircleLight:\nobjResultUI/objResultNotify/StarEffect1:\nobjResultUI/objResultNotify/StarEffect2:\n"
+			+ "InGameResultUI.objResultNotify = objResultUI/objResultNotify\n"
+			+ "objBallSpinInput: BallSpinUI\nobjBallSpinInput/objSpinBliend: UIEventListener\nobjBallSpinInput/objBallImage: UIEventListener\nInGameUI.objBallSpinInput = objBallSpinInput\n"
+			+ "BallSpinUI.objSpinBliend = objBallSpinInput/objSpinBliend\nBallSpinUI.objBallImage = objBallSpinInput/objBallImage\n"
+			+ "objLuckyEffController: InGameLuckyEffectController\nInGameUI.objLuckyEffController = objLuckyEffController\n"
+			+ "objLuckyEffController/objMaterialItem: InGameLuckyMaterialItem\nInGameLuckyEffectController.objMaterialItem = objLuckyEffController/objMaterialItem\n"
+			+ LuckyItemView(0) + LuckyItemView(1)
+			+ PlayerView("objPlayer1", 1) + PlayerView("objPlayer2", 2));
+		hud.transform.Find("objPlayer2").GetComponent<PlayerUI>().playerIndex = 2;
+		hud.transform.Find("objPlayer1").GetComponent<PlayerUI>().playerIndex = 1;
+		Transform lucky = hud.transform.Find("objLuckyEffController");
+		lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff = new GameObject[0];
+		lucky.Find("objMaterialItem").GetComponent<InGameLuckyMaterialItem>().objArrayItem = new[] { lucky.Find("objMaterialItem/Item0").gameObject, lucky.Find("objMaterialItem/Item1").gameObject };
+		UnityEngine.Object.Instantiate(hud);
+		GameObject pause = ViewWiring.Build("PauseUI", ".: PauseUI, TweenPosition\n");
+		pause.GetComponent<PauseUI>().objTweenAni = new GameObject[0];
+		UnityEngine.Object.Instantiate(pause);
+		ViewWiring.Create("PauseButtonUI", typeof(PauseButtonUI));
+		ViewWiring.Create("InGameCardModeDC", typeof(InGameCardModeDC));
+		GameObject cards = ViewWiring.Build("CardModeManager", ".: CardModeManager\nCardPrefab: CardModeCardHandler\nCardModeManager.CardPrefab = CardPrefab\n"
+			+ "Player1CardGrid: UIGrid\nPlayer2CardGrid: UIGrid\nCardModeManager.Player1CardGrid = Player1CardGrid\nCardModeManager.Player2CardGrid = Player2CardGrid\n"
+			+ "P1_Background: TweenWidth, UISprite, TweenAlpha\nP2_Background: TweenWidth, UISprite, TweenAlpha\n"
+			+ "CardModeManager.P1_Background = P1_Background\nCardModeManager.P2_Background = P2_Background\nCardModeButtons: TweenPosition\nCardModeManager.CardModeButtons = CardModeButtons\n");
+		cards.transform.Find("CardPrefab").gameObject.SetActive(false);
+		UnityEngine.Object.Instantiate(cards);
+		UnityEngine.Object.Instantiate(ViewWiring.Build("InGameWinPrize", ".: InGameWinPrize\nobjLabel: UILabel\nInGameWinPrize.objLabel = objLabel\n"
+			+ "objCushionCombo/LightStar1:\nobjCushionCombo/LightStar2:\nobjCushionCombo/MulMark: UISprite\nobjCushionCombo/ComboNum1: UISprite\nobjCushionCombo/ComboNum2: UISprite\n"
+			+ "InGameWinPrize.objCushionCombo = objCushionCombo\n"));
+		string arrows = "";
+		for (int i = 0; i < 7; i++)
+			arrows += "objPowerTutorial/TutorialArrow" + i + ":\n";
+		UnityEngine.Object.Instantiate(ViewWiring.Build("CuePowerUI", ".: CuePowerUI, UIEventListener\nobjGaugeBack: UISprite\nCuePowerUI.objGaugeBack = objGaugeBack\n"
+			+ arrows + "CuePowerUI.objPowerTutorial = objPowerTutorial\n"));
+		ViewWiring.Create("BallSpinButtonUI", typeof(BallSpinButtonUI));
+		string cue = ".: CueController\nobjMasseCue/MasseCue1: UITexture\nobjMasseCue/MasseCue2: UITexture\nobjMasseCue/MasseCue3: UITexture\nCueController.objMasseCue = objMasseCue\n";
+		foreach (string line in new[] { "objCue", "objCueLine", "objTargetNextLine", "objSourceNextLine", "objCollisionELine", "objCollisionDLine",
+			"objCueWhiteLine", "objTargetNextWhiteLine", "objSourceNextWhiteLine", "objCollisionEWhiteLine", "objCollisionDWhiteLine" })
+			cue += line + ": UITexture\nCueController." + line + " = " + line + "\n";
+		UnityEngine.Object.Instantiate(ViewWiring.Build("CueController", cue));
+		UnityEngine.Object.Instantiate(ViewWiring.Build("CueMasseUI", ".: CueMasseUI\nobjLockLabel1: UILabel\nobjLockLabel2: UILabel\nCueMasseUI.objLockLabel1 = objLockLabel1\nCueMasseUI.objLockLabel2 = objLockLabel2\n"
+			+ "objCutShotSliderBack: UIEventListener\nCueMasseUI.objCutShotSliderBack = objCutShotSliderBack\n"));
+		ViewWiring.Create("CueInputUI", typeof(UIEventListener), typeof(CueInputUI));
+		GameObject table = ViewWiring.Build("AGGameManager", ".: AGGameManager\nball: AGBallController, MeshRenderer\nball/reflect: MeshRenderer\nAGBallController.ballReflaction = ball/reflect\nAGGameManager.ballControllerPrefab = ball\n"
+			+ "mainCamera: Camera\nAGGameManager.mainCamera = mainCamera\nuiCamera: Camera\nAGGameManager.uiCamera = uiCamera\n");
+		AGGameManager view = table.GetComponent<AGGameManager>();
+		// the table camera looks down on the table (foo +y is up the screen); the UI camera shows one unit a pixel, as NGUI's root does
+		view.mainCamera.transform.position = new Vector3(0, 50, 0);
+		view.mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
+		view.mainCamera.orthographic = true;
+		view.uiCamera.orthographic = true;
+		view.uiCamera.orthographicSize = Screen.height / 2;
+		view.ballTextures = new Texture2D[16];
+		view.cushionBallTextures = new Texture2D[4];
+		view.tableCushionSpriteRender = TableSprites(5);
+		view.tableSpriteRender = TableSprites(10);
+		UnityEngine.Object.Instantiate(table);
+		ViewWiring.Create("GameScene", typeof(GameScene));
+	}
+
+	// a slot of the lucky item panel (InGameLuckyMaterialItem.objArrayItem)
+	static string LuckyItemView(int i)
+	{
+		string item = "objLuckyEffController/objMaterialItem/Item" + i;
+		return item + ": TweenScale\n" + item + "/ItemType: UISprite\n" + item + "/ItemIcon: UISprite\n" + item + "/ItemCount: UILabel\n";
+	}
+
+	static SpriteRenderer[] TableSprites(int n)
+	{
+		var list = new SpriteRenderer[n];
+		for (int i = 0; i < n; i++)
+		{
+			list[i] = new GameObject("table sprite").AddComponent<SpriteRenderer>();
+			list[i].sprite = Sprite.Create(null, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+		}
+		return list;
+	}
+
+	// In the lobby (what GlobalInstance and TitleUI set up), connected to the server stand-in.
+	void InLobby()
+	{
+		UiKitTests.StartLobby();
+		BallMathConverter.Initialize();	// the rest of GlobalInstance's start
+		MonoSingleton<DepthManager>.Instant.Initialize();
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		Connect();
+		MyCue();
+		GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
+		UnityEngine.Random.InitState(7);	// the same random table and AI choices each run
+	}
+
+	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData.
+	void MatchedPlayers()
+	{
+		InLobby();
+		GlobalGameData.Instant.CurrentRoomIndex = 2101;	// the 3-cushion 1:1 room
+		NetData net = NetData.Instant;
+		net.AccountProfile.account.serialID = 1001;
+		net.AccountProfile.account.nickName = "Me";
+		net.MatchPlayer1.serialID = 1001;
+		net.MatchPlayer1.nickName = "Me";
+		net.MatchPlayer2.serialID = 2002;
+		net.MatchPlayer2.nickName = "Rival";
+	}
+
+	// the player's cue, as the lobby has it
+	static void MyCue()
+	{
+		NetworkSession.Instant.On_rs_cue_create(UiKitTests.Packet(new rs_cue_create { cueSerial = 5001, cueIndex = 1001, grade = 1, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
+		CueModel.SetMyCue(5001);
+	}
+
+	// the match started and turned over to player serial
+	static Cushion3Match StartedMatch(long serial)
+	{
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
+		NetworkSession.Instant.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
+		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = serial, turnTime = 30000, remainTime = 600000 }));
+		UnityHost.RunFrames(60, 0.02f);
+		return match;
+	}
+
+	// the player pulls the power bar's cue down by pull and lets go
+	static void PullPowerBar(float pull)
+	{
+		UIEventListener power = CuePowerUI.Instant.GetComponent<UIEventListener>();
+		Transform grip = CuePowerUI.Instant.objPowerCueInput.transform;
+		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(Vector3.zero));
+		power.onDragStart(power.gameObject);
+		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(new Vector3(0, -pull, 0)));
+		power.onDrag(power.gameObject, new Vector2(0, -pull));
+		power.onDragEnd(power.gameObject);
+	}
+
+	static List<byte> D(double d) { return BallMathConverter.ConvertDoubleToByteList(d); }
+
+	// A 1:1 match as the game scene plays it: start asked of the server, the turn given to the rival, the rival's drop-out
+	// and return with a shot (rs_pvp_shot_b) that plays on the table.
+	[Fact]
+	public void OpponentsShotFromTheServerPlaysOnTheTable()
+	{
+		MatchedPlayers();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		Cushion3Match match = Cushion3Match.Instant;
+		// the balls roll out at random, then the match asks the server to start
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
+		Assert.Equal(new[] { "rq_pvp_start" }, Received("rq_pvp_start"));
+		NetworkSession session = NetworkSession.Instant;
+		session.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
+		Assert.Equal("Rival", match.GetPlayer(1).nickName);
+		Assert.Equal(MatchState.Start, match.GetMatchState());
+
+		session.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 2002, turnTime = 30000, remainTime = 600000 }));
+		UnityHost.RunFrames(5, 0.02f);
+		Assert.Equal(2002, match.GetCurrTurnSerialID());
+
+		// the rival drops out (the server waits 30 s for them), then comes back with a shot: aimed straight up the table
+		session.On_rs_pvp_disconnect(UiKitTests.Packet(new rs_pvp_disconnect { userSerial = 2002, watingTime = 30000 }));
+		Player rival = match.GetPlayer(1);
+		Assert.True(rival.NetStatus.netDisconnect);
+		Assert.Equal(30f, rival.NetStatus.RemainWaitingTime());
+		GameManager gm = GameManager.Instant;
+		int cue = gm.GetCueBallIndex();
+		Vect start = gm.GetBall(cue).r;
+		session.On_rs_pvp_shot_b(UiKitTests.Packet(new rs_pvp_shot_b
+		{
+			userSerial = 2002, hitPointX = D(0), hitPointY = D(0), cueBallPosX = D(start.x), cueBallPosY = D(start.y), cueDir = D(0),
+			cuePower = D(0.5), shotParam = D(3.0), lineParam = BallMathConverter.ConvertVectToByteList(new Vect(0, 0, 0)),
+			additionalParam1 = D(0.5), additionalParam2 = D(-83.0)
+		}));
+		Assert.False(rival.NetStatus.netDisconnect);
+		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		UnityHost.RunFrames(10, 0.02f);
+		Vect now = gm.GetBall(cue).r;
+		Assert.True(now.y - start.y > 0.05 && Math.Abs(now.x - start.x) < 0.01, "cue ball at " + now.x + "," + now.y);
+		// the ball on the table shows where the simulation has it
+		Assert.Equal(BPCoordinateConverter.FooToUnityPosition(gm.GetBall(cue)), AGGameManager.Instant.ballControllers[cue].transform.localPosition);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The player's own turn: aim by dragging round the cue ball (CueInputUI -> CueController), spin on the spin ball,
+	// shoot by pulling the power bar (CuePowerUI); each is sent to the server.
+	[Fact]
+	public void PlayerAimsSpinsAndPullsThePowerBarToShoot()
+	{
+		MatchedPlayers();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		Cushion3Match match = StartedMatch(1001);
+		Assert.Equal(MatchState.ShotWait, match.GetMatchState());
+		lock (server.Received)
+			server.Received.Clear();
+		GameManager gm = GameManager.Instant;
+		double angle = gm.GetCurrentCueAngle();
+
+		// aim: drag on the table a quarter turn round the cue ball, then let go
+		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
+		Vector2 ball = BPUIHelper.BallToScreenPosition(gm.GetCueBallIndex());
+		UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
+		table.onPress(table.gameObject, true);
+		table.onDragStart(table.gameObject);
+		for (int i = 1; i <= 9; i++)
+		{
+			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
+			table.onDrag(table.gameObject, Vector2.zero);
+			UnityHost.RunFrames(1, 0.02f);
+		}
+		table.onPress(table.gameObject, false);
+		UnityHost.RunFrames(30, 0.02f);
+		double aimed = gm.GetCurrentCueAngle();
+		Assert.True(Math.Abs(aimed - angle) > 10, "cue angle " + angle + " -> " + aimed);
+
+		// spin: the cue button opens the spin ball (turned with the cue); a touch on its top puts the tip above centre
+		InGameUI.Instant.objCueButton.GetComponent<UIButton>().OnClick();
+		Assert.True(BallSpinUI.Instant.isActive());
+		GameObject spinBall = BallSpinUI.Instant.objBallImage;
+		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(spinBall.transform.TransformPoint(new Vector3(0, 60, 0)));
+		spinBall.GetComponent<UIEventListener>().onPress(spinBall, false);
+		Assert.True(gm.GetCurrentCueSpinY() < 0 && Math.Abs(gm.GetCurrentCueSpinX()) < 1e-3 * -gm.GetCurrentCueSpinY(), "spin " + gm.GetCurrentCueSpinX() + "," + gm.GetCurrentCueSpinY());
+		Assert.False(BallSpinUI.Instant.isActive());
+
+		// power: pull the power cue down 150 and let go
+		PullPowerBar(150);
+		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		Assert.Equal(aimed, gm.GetCurrentCueAngle());
+		Assert.True(gm.GetCurrentCuePower() > 0.3 && gm.GetCurrentCuePower() < 0.9, "power " + gm.GetCurrentCuePower());
+		Assert.Equal(new[] { "rq_pvp_cue_move_b", "rq_pvp_cue_spin_b", "rq_pvp_shot_b" }, Received("rq_pvp_shot_b").Where(r => r != "rq_pvp_shot_move_b").Distinct());
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The server gives an AI opponent: on its turn the client plays it (PlayerAI) and sends its shot for it.
+	[Fact]
+	public void AIOpponentAimsAtABallAndShoots()
+	{
+		MatchedPlayers();
+		NetData.Instant.MatchPlayer2.aiPlayer = true;
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		Cushion3Match match = StartedMatch(2002);
+		Assert.True(match.isCurrTurnAIPlayer());
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.Shot, 3000, 0.02f));
+		GameManager gm = GameManager.Instant;
+		Assert.InRange(gm.GetCurrentCuePower(), 0.4, 0.8);
+		Assert.True(UnityHost.RunUntil(() => BallPhysic.first_collision_ball_id() >= 0 || gm.isShotFinish(), 1000, 0.02f));
+		Assert.NotEqual(gm.GetCueBallIndex(), BallPhysic.first_collision_ball_id());
+		Assert.InRange(BallPhysic.first_collision_ball_id(), 0, 2);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// Practice (MatchType.Exercise): two local players on one table; a shot that scores nothing passes the turn.
+	[Fact]
+	public void PracticeShotThatMissesPassesTheTurnAndLeavingTellsTheServer()
+	{
+		InLobby();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.Exercise);
+		Assert.Contains("rq_enter_single_game", Received("rq_enter_single_game"));
+		Cushion3Match match = Cushion3Match.Instant;
+		Player first = match.GetPlayer(0), second = match.GetPlayer(1);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(first.serialID, match.GetCurrTurnSerialID());
+		UnityHost.RunFrames(60, 0.02f);
+
+		// the other balls lie behind the cue ball: a soft shot along the cue touches none
+		GameManager gm = GameManager.Instant;
+		int cue = gm.GetCueBallIndex();
+		double a = gm.GetCurrentCueAngle() * Math.PI / 180;
+		Vect back = new Vect(-Math.Sin(a), -Math.Cos(a), 0), side = new Vect(Math.Cos(a), -Math.Sin(a), 0);
+		BallPhysic.ResetBall(gm.GetBall(cue), new Vect(0, 0, 0));
+		BallPhysic.ResetBall(gm.GetBall((cue + 1) % 3), back * 0.3 + side * 0.2);
+		BallPhysic.ResetBall(gm.GetBall((cue + 2) % 3), back * 0.3 - side * 0.2);
+		PullPowerBar(40);
+		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(-1, BallPhysic.first_collision_ball_id());
+		Assert.Equal(second.serialID, match.GetCurrTurnSerialID());
+		Assert.Equal(0, first.CushionScore);
+
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		UnityHost.RunFrames(2);
+		Assert.Contains("rq_leave_single_game", Received("rq_leave_single_game"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
+	[Fact]
+	public void LuckyDropShowsItsMaterialsWithIconAndCount()
+	{
+		MatchedPlayers();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(1001);
+		GameObject lucky = InGameUI.Instant.objLuckyEffController;
+		Assert.False(lucky.activeSelf);
+		NetworkSession.Instant.On_rs_pvp_lucky_item(UiKitTests.Packet(new rs_pvp_lucky_item
+		{
+			itemType = new List<int> { 9, 7 }, itemIndex = new List<int> { 5, 1 }, itemAmount = new List<int> { 1, 3 },
+			param1 = new List<int> { 0, 0 }, param2 = new List<int> { 0, 0 }
+		}));
+		Assert.True(lucky.activeSelf);
+		GameObject[] slots = lucky.GetComponent<InGameLuckyEffectController>().objMaterialItem.GetComponent<InGameLuckyMaterialItem>().objArrayItem;
+		UnityHost.RunFrames(10);
+		Assert.False(slots[1].activeSelf);	// shown after a moment
+		UnityHost.RunFrames(60);
+		Assert.False(slots[0].activeSelf);	// not a material
+		Assert.True(slots[1].activeSelf);
+		Assert.Equal(TableUtil.materialTable(1).Icon_Name, slots[1].transform.Find("ItemIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("icon_pure", slots[1].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
+		Assert.Equal("x3", slots[1].transform.Find("ItemCount").GetComponent<UILabel>().text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The pause menu's quit: only on one's own turn, after a confirmation; then the server is told and the lobby loads.
+	[Fact]
+	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
+	{
+		MatchedPlayers();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(2002);
+		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().OnClickPause();
+		Assert.True(PauseUI.Instant.isShow);
+		PauseUI.Instant.OnClickQuit();
+		Assert.False(PauseUI.Instant.isShow);
+		Assert.Equal(Localization.Get("11110015"), UnityEngine.Object.FindObjectOfType<GenericToast>().PopupText.text);
+		Assert.Null(GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true));
+
+		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }));
+		UnityHost.RunFrames(5, 0.02f);
+		PauseUI.Instant.OnClickQuit();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		UnityHost.RunFrames(2);
+		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
+		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.Lobby, GlobalGameData.Instant.matchType);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The single-mission stage menu (CushionStageMenuVP): its 8 stage cards, 5 reward cards, 4 single-play buttons.
+	static CushionStageMenuVP StageMenu()
+	{
+		string v = ".: CushionStageMenuVP\n";
+		for (int i = 0; i < 5; i++)
+			v += "MissionRewardTransform/Card" + i + ": SingleMissionItemCardVP\n";
+		for (int i = 0; i < 8; i++)
+		{
+			string card = "MissionStageTransform/Stage" + i;
+			v += card + ": MissionStageCardVP\n" + card + "/Stars/Star0: UISprite\n" + card + "/Stars/Star1: UISprite\n" + card + "/Stars/Star2: UISprite\n"
+				+ card + ">MissionStageCardVP.StageStarTransform = " + card + "/Stars\n";
+		}
+		for (int i = 0; i < 4; i++)
+			v += "SinglePlayerButtonsTransform/Button" + i + "/Lock:\n";
+		v += "CushionStageMenuVP.MissionRewardTransform = MissionRewardTransform\nCushionStageMenuVP.MissionStageTransform = MissionStageTransform\n"
+			+ "CushionStageMenuVP.SinglePlayerButtonsTransform = SinglePlayerButtonsTransform\n";
+		return ((GameObject)UnityEngine.Object.Instantiate(ViewWiring.Build("CushionStageMenuVP", v))).GetComponent<CushionStageMenuVP>();
+	}
+
+	// The stage menu opens on the stage after the last one cleared, shows it with its rewards, and starts it as a mission match.
+	[Fact]
+	public void StageMenuOffersTheNextStageAndStartsItsMission()
+	{
+		InLobby();
+		NetworkSession.Instant.On_rs_load_mission_stages(UiKitTests.Packet(new rs_load_mission_stages { groupid = 1, stages = new List<short> { 1 }, stars = new List<sbyte> { 3 } }));
+		CushionStageMenuVP vp = StageMenu();
+		var menu = new CushionStageMenuController(vp);
+		menu.ShowView();
+		Assert.Equal("3쿠션 뱅크샷", vp.MissionTitleLabel.text);
+		Assert.Equal("두 번 안에 뱅크샷으로 득점하세요.", vp.MissionDescLabel.text);
+		SingleMissionItemCardVP reward = vp.MissionRewardItemCards()[0];
+		Assert.Equal(Localization.Get(TableUtil.materialTable(1).Material_Name.ToString()), reward.NameLabel.text);
+		Assert.Equal("x2", reward.CountLabel.text);
+		Assert.False(vp.MissionRewardItemCards()[1].gameObject.activeSelf);
+		Assert.Equal(new[] { "1", "2" }, vp.StageVPs().Where(c => c.gameObject.activeSelf).Select(c => c.StageLvlLabel.text));
+		Assert.Equal(Color.white, vp.StageVPs()[0].StageCompletionSprites()[2].color);	// three stars on the cleared stage
+
+		UnityHost.RegisterScene("GameScene", BuildGameScene);
+		vp.StartMissionButton.OnClick();
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
+		Assert.Equal("stage_3c_02", GlobalGameData.Instant.missionStageInfo.missionPath);
+		UnityHost.RunFrames(30, 0.02f);
+		Assert.Equal(new[] { "rq_enter_single_game", "rq_step_mission_stage" }, Received("rq_step_mission_stage").Where(r => r.StartsWith("rq_enter") || r.StartsWith("rq_step")));
+		// the intro over, the stage's first wave sets its balls and waits for the shot
+		UnityHost.RunUntil(() => Cushion3Match.Instant.GetMatchState() == MatchState.ShotWait, 500, 0.02f);
+		Assert.Equal(MatchState.ShotWait, Cushion3Match.Instant.GetMatchState());
+		GameManager gm = GameManager.Instant;
+		Assert.True(Vect.Distance(new Vect(-0.4, 0.6, 0), gm.GetBall(2).r) < 1e-6);
+
+		// a soft shot scores nothing: the step goes to the server as failed; it answers that the tries are used up
+		UnityHost.RunFrames(30, 0.02f);
+		PullPowerBar(30);
+		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 1000, 0.02f));
+		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 2, stepid = 1, tryremains = 0, result = 20 }));
+		GenericPopup retry = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal("보석 5개로 이 단계를 다시 도전하시겠습니까?", retry.PopupText.text);
+		retry.AcceptButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.Contains("rq_retry_mission_stage", Received("rq_retry_mission_stage"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
+	[Fact]
+	public void CardModeDealsTheServersCardsThenStartsTheMatch()
+	{
+		MatchedPlayers();
+		GlobalGameData.Instant.CurrentRoomIndex = 2191;
+		Assert.True(MatchHelper.isCardMode());
+		UIModelManager.CardModeDataModel.Clear_All_Data();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		NetworkSession.Instant.On_rs_pvp_card_list(UiKitTests.Packet(new rs_pvp_card_list
+		{
+			serial = new List<short> { 11, 12, 21, 22 }, index = new List<short> { 1, 3, 2, 2 }, turn = new List<short> { 0, 0, 0, 0 },
+			type = new List<sbyte> { 1, 1, 0, 0 }, owner = new List<sbyte> { 0, 0, 1, 1 },
+			eventOwner = new List<sbyte>(), eventType = new List<sbyte>(), eventParam1 = new List<short>(), eventParam2 = new List<sbyte>(), eventParam3 = new List<sbyte>(),
+			rune = new List<short>(), runeValue = new List<short>()
+		}));
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
+		CardModeManager manager = CardModeManager.Instant;
+		Assert.True(manager.isEndCardProc());
+		Assert.Equal(new[] { "card_clover_1", "card_heart_3" }, manager.Player1_Cards.Select(c => c.FrontImg.spriteName));
+		Assert.Equal(new short[] { 21, 22 }, manager.Player2_Cards.Select(c => c._Data.serial));
+		Assert.All(manager.Player2_Cards, c => Assert.Equal(CardModeCardHandler.CardDetected.NotDetected, c.currDetected));
+		Assert.Empty(UIModelManager.CardModeDataModel.new_p1CardInfo);
+		Assert.Contains("rq_pvp_start", Received("rq_pvp_start"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The server ends the match (rs_pvp_result): the result screen tells the loser why, then the lobby loads.
+	[Fact]
+	public void MatchResultShowsTheLossByTimeOutThenReturnsToTheLobby()
+	{
+		MatchedPlayers();
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(1001);
+		NetworkSession.Instant.On_rs_pvp_result(UiKitTests.Packet(new rs_pvp_result { winnerSerial = 2002, result = 3 }));
+		Assert.Equal(2002, GlobalGameData.Instant.winSerialID);
+		Transform notify = InGameResultUI.Instant.objResultNotify.transform;
+		UnityHost.RunFrames(20);
+		Assert.True(notify.gameObject.activeSelf);
+		Assert.True(notify.Find("LoseMsg").gameObject.activeSelf);
+		Assert.False(notify.Find("WinMsg").gameObject.activeSelf);
+		Assert.Equal(Localization.Get("11110001"), notify.Find("ResultMsg").GetComponent<UILabel>().text);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		UnityHost.RunFrames(120);
+		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Empty(UnityHost.Errors);
+	}
+}

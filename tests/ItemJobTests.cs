@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// Cue and character jobs (D1-D6, E1-E3) and the library (F1), driven in the lobby the program builds
+// (start/LobbyScene.view); what a button sends is read off the wire, the server's answer comes through the session.
+public class ItemJobTests : IDisposable
+{
+	TcpListener listener;
+	TcpClient peer;
+	BinaryReader wire;
+
+	public void Dispose()
+	{
+		if (peer != null) peer.Close();
+		if (listener != null) listener.Stop();
+		TestWorld.Reset();
+	}
+
+	// The lobby as start/ builds it, with my cues (serial, index, grade, level[, option slots]) and characters (serial, index,
+	// grade, level) loaded as the server sends them; the first of each equipped.
+	internal static UIControllerManager EnterLobby(long[][] cues, long[][] chars)
+	{
+		UiKitTests.StartLobby();
+		Profile me = NetData.Instant.AccountProfile;
+		me.account.serialID = 1001;
+		me.account.nickName = "Me";
+		me.account.grade = 101;
+		me.account.lv = 1;
+		me.money.Coin = 100000;
+		me.money.Cash = 1000;
+		LoadCues(cues);
+		LoadCharacters(chars);
+		NetworkSession.Instant.On_rs_equip_info(UiKitTests.Packet(new rs_equip_info
+			{ cueSerial = cues[0][0], charSerial = new List<long> { chars.Length > 0 ? chars[0][0] : 0, 0, 0 } }));
+		me.account.equippedCueSerial = cues[0][0];
+		MonoSingleton<DepthManager>.Instant.Initialize();            // as GlobalInstance's singletons start
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
+		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
+		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
+		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
+		string view = File.ReadAllText(Path.Combine(UiKitTests.Src(), "..", "start", "LobbyScene.view"));
+		GameObject asset = ViewWiring.Build("UIControllerManager", view);
+		foreach (var f in typeof(UIControllerManager).GetFields().Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP"))
+			asset.transform.Find(f.Name).gameObject.SetActive(false);
+		UnityEngine.Object.Instantiate(asset);
+		UnityHost.RunFrames(1);
+		UnityHost.Errors.Clear();      // the other lobby screens' start is not these jobs'
+		return UIControllerManager.Instant;
+	}
+
+	internal static void LoadCues(params long[][] cues)
+	{
+		Func<Func<long[], int>, List<int>> ints = f => cues.Select(f).ToList();
+		NetworkSession.Instant.On_rs_cue_load(UiKitTests.Packet(new rs_cue_load
+		{
+			pageIndex = 0, cueSerial = cues.Select(c => c[0]).ToList(), cueIndex = ints(c => (int)c[1]), cueGrade = ints(c => (int)c[2]),
+			cueLevel = ints(c => (int)c[3]), cueExp = cues.Select(c => 0L).ToList(), cueAdvStat1 = ints(c => 1), cueAdvStat2 = ints(c => 1),
+			cueAdvStat3 = ints(c => 1), cueAdvStat4 = ints(c => 1), createDate = cues.Select(c => 0L).ToList(), destroyType = ints(c => 0),
+			destroyTime = cues.Select(c => 0L).ToList(), cueSlot1 = ints(c => c.Length > 4 ? (int)c[4] : 0),
+			cueSlot2 = ints(c => c.Length > 5 ? (int)c[5] : 0), cueSlot3 = ints(c => c.Length > 6 ? (int)c[6] : 0)
+		}));
+		NetworkSession.Instant.On_rs_cue_load_end(UiKitTests.Packet(new rs_cue_load_end()));
+	}
+
+	internal static void LoadCharacters(params long[][] chars)
+	{
+		NetworkSession.Instant.On_rs_char_load(UiKitTests.Packet(new rs_char_load
+		{
+			pageIndex = 0, charSerial = chars.Select(c => c[0]).ToList(), charIndex = chars.Select(c => (int)c[1]).ToList(),
+			charGrade = chars.Select(c => (int)c[2]).ToList(), charLevel = chars.Select(c => (int)c[3]).ToList(),
+			charExp = chars.Select(c => 0L).ToList(), createDate = chars.Select(c => 0L).ToList()
+		}));
+		NetworkSession.Instant.On_rs_char_load_end(UiKitTests.Packet(new rs_char_load_end()));
+	}
+
+	// Connects the session to a listener standing in for the server: Sent<T>() reads what the client sent.
+	void Connect()
+	{
+		listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+		NetworkSession.Instant.Connect();
+		peer = listener.AcceptTcpClient();
+		peer.GetStream().ReadTimeout = 5000;
+		wire = new BinaryReader(peer.GetStream());
+		Assert.True(UnityHost.RunUntil(() => NetworkSession.Instant.isConnected(), 1000));
+	}
+
+	T Sent<T>() where T : XProtocol, new()
+	{
+		short id = new T().ProtocolID;
+		while (true)
+		{
+			byte[] frame = wire.ReadBytes(wire.ReadInt32());
+			if (BitConverter.ToInt16(frame, 0) != id)
+				continue;
+			var rq = new T();
+			rq.ProcessPacket(new MDPacket(frame));
+			return rq;
+		}
+	}
+
+	static string Toast()
+	{
+		GenericToast toast = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericToast>(true).LastOrDefault();
+		return toast == null ? null : toast.PopupText.text;
+	}
+
+	static long[] Cue(long serial, int grade, int level) { return new long[] { serial, 1001, grade, level }; }
+	static long[] Char(long serial, int grade, int level) { return new long[] { serial, 3100, grade, level }; }
+
+	static CueMyEquipmentCardVP[] CueCards(UIControllerManager ui)
+	{
+		return ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>();
+	}
+
+	static void LoadMaterials(params int[] indexAmount)
+	{
+		var load = new rs_material_load { materialSerial = new List<long>(), materialIndex = new List<int>(), materialAmount = new List<int>(), createDate = new List<long>() };
+		for (int i = 0; i < indexAmount.Length; i += 2)
+		{
+			load.materialSerial.Add(9000 + indexAmount[i]);
+			load.materialIndex.Add(indexAmount[i]);
+			load.materialAmount.Add(indexAmount[i + 1]);
+			load.createDate.Add(0);
+		}
+		NetworkSession.Instant.On_rs_material_load(UiKitTests.Packet(load));
+	}
+
+	[Fact]
+	public void MyEquipmentListsMyCuesAndEquipsTheChosenOneWhenTheServerAgrees()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
+		Connect();
+		ReferenceManager.ShowMyEquipmentMenu();
+		CueMyEquipmentCardVP[] cards = CueCards(ui);
+		Assert.Equal(new[] { "5001", "5002" }, cards.Select(c => c.name));
+		Assert.True(cards[0].Using.activeSelf);
+		Assert.False(cards[0].UseButton.gameObject.activeSelf);
+		Assert.Equal("Lv. 5", cards[1].LvlLabel.text);
+
+		cards[1].UseButton.OnClick();
+		Assert.Equal(5002, Sent<rq_cue_change>().cueSerial);
+		Assert.Equal(5001, NetData.Instant.AccountProfile.account.equippedCueSerial);   // not before the server's answer
+
+		NetworkSession.Instant.On_rs_cue_change(UiKitTests.Packet(new rs_cue_change
+			{ userSerial = 1001, cueSerial = 5002, cueIndex = 1001, cueGrade = 2, cueLevel = 5, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
+		Assert.Equal(5002, CueModel.MyCue.ThisCueData.Serial);
+		cards = CueCards(ui);
+		Assert.Equal(new[] { "5002", "5001" }, cards.Select(c => c.name));
+		Assert.True(cards[0].Using.activeSelf);
+		Assert.True(cards[1].UseButton.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void CueLevelUpFillsGrowthCardsSendsThemAndShowsTheNewLevel()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2000, 3);
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
+		Assert.Equal("Lv. 1", upgrade.CueTopLvl.text);
+
+		upgrade.AutoFillButton.OnClick();
+		Assert.Equal("300", upgrade.UpgradeCost.text);         // three small cards, 100 gold each
+		Assert.Equal("2", upgrade.LvlUpReadyLvlLabel.text);    // 150 exp: level 2
+		upgrade.LevelUpButton.OnClick();
+		rq_cue_enhance sent = Sent<rq_cue_enhance>();
+		Assert.Equal(5001, sent.cueSerial);
+		Assert.Equal(new long[] { 11000 }, sent.materialSerial);
+		Assert.Equal(new[] { 3 }, sent.materialAmount);
+
+		NetworkSession.Instant.On_rs_cue_enhance(UiKitTests.Packet(new rs_cue_enhance { result = 0, cueSerial = 5001, cueLevel = 2, cueExp = 50 }));
+		UnityHost.RunFrames(120);
+		Assert.Equal(2, CueModel.MyCueData[5001].CurrLvl);
+		Assert.Equal("Lv. 2", upgrade.CueTopLvl.text);
+		Assert.Equal("50/200", upgrade.CueExp.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// Opens the upgrade menu of a cue as its card in My Equipment does.
+	static UpgradeMenuVP OpenUpgradeMenu(UIControllerManager ui, string serial)
+	{
+		ReferenceManager.ShowMyEquipmentMenu();
+		CueCards(ui).First(c => c.name == serial).CardButton.OnClick();
+		UnityHost.RunFrames(30);
+		return ui.MyEquipmentMenuVP.UpgradeMenuVP;
+	}
+
+	[Fact]
+	public void CuePartUpgradeSpendsPartsAndAutoUpgradeStepsUpToTheServersLevel()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 5) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2003, 5);
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
+		upgrade.UpgradePowerButton.OnClick();
+		CuePartUpgradePopupVP popup = ui.CuePartUpgradePopupVP;
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal("1", popup.CuePartLvlLabel.text);
+		Assert.Equal("100", popup.LvlUpPriceLabel.text);
+
+		popup.LvlUpButton.OnClick();
+		rq_cue_advstat_enhance one = Sent<rq_cue_advstat_enhance>();
+		Assert.Equal(5001, one.cueSerial);
+		Assert.Equal(0, one.statType);
+		NetworkSession.Instant.On_rs_cue_advstat_enhance(UiKitTests.Packet(new rs_cue_advstat_enhance { result = 0, cueSerial = 5001, cueAdvStatType = 0, cueAdvStatLevel = 2 }));
+		Assert.Equal("2", popup.CuePartLvlLabel.text);
+		Assert.Equal("Lv.2", upgrade.PowerLvl.text);
+
+		popup.AutoLvlUpButton.OnClick();
+		Assert.Equal(0, Sent<rq_cue_advstat_enhance_auto>().statType);
+		NetworkSession.Instant.On_rs_cue_advstat_enhance_auto(UiKitTests.Packet(new rs_cue_advstat_enhance_auto { result = 0, cueSerial = 5001, cueAdvStatType = 0, cueAdvStatLevel = 4 }));
+		Assert.Equal("3", popup.CuePartLvlLabel.text);       // one level a step
+		UnityHost.RunFrames(30);
+		Assert.Equal("4", popup.CuePartLvlLabel.text);
+		Assert.Equal(4, CueModel.MyCueData[5001].CurrStatLvs[0]);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void MythCueOpensAnOptionSlotForCrystalsAndEquipsAnOptionItemInIt()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5003, 1122, 1, 1, 2, 1, 0 } }, new[] { Char(7001, 1, 1) });
+		NetData.Instant.AccountProfile.money.Crystal = 500;
+		LoadMaterials(3001, 1);
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5003");
+		Transform slot = upgrade.OptionSocket[1];
+		Assert.True(slot.Find("Lock").gameObject.activeSelf);
+		Assert.Equal("100", slot.Find("Lock/PurchaseButton/PriceLabel").GetComponent<UILabel>().text);
+
+		upgrade.OnClick_CueOptionSocket(slot);
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22090017"), 100), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		rq_cue_slot_open open = Sent<rq_cue_slot_open>();
+		Assert.Equal(new long[] { 5003, 1 }, new long[] { open.cueSerial, open.cueSlotNum });
+		NetworkSession.Instant.On_rs_cue_slot_open(UiKitTests.Packet(new rs_cue_slot_open { result = 0, cueSerial = 5003, cueSlotNum = 1 }));
+		Assert.True(slot.Find("UnLock").gameObject.activeSelf);
+		Assert.False(slot.Find("Lock").gameObject.activeSelf);
+
+		// the open slot offers my option items; equipping one goes to the server, its answer puts it in the slot
+		upgrade.OnClick_CueOptionSocket(slot);
+		UnityHost.RunFrames(30);
+		CueOptionItemPopupVP items = ui.CueOptionItemVP;
+		Assert.True(items.gameObject.activeSelf);
+		Transform item = items.OptionItemGrid.transform.GetChild(0);
+		Assert.Equal(Localization.Get("90103001"), item.Find("ItemName").GetComponent<UILabel>().text);
+		items.OnClick_Equip_OptionItem(item);
+		rq_cue_slot_set set = Sent<rq_cue_slot_set>();
+		Assert.Equal(new long[] { 5003, 1, 3001 }, new long[] { set.cueSerial, set.cueSlotNum, set.itemIndex });
+		NetworkSession.Instant.On_rs_cue_slot_set(UiKitTests.Packet(new rs_cue_slot_set { result = 0, cueSerial = 5003, cueSlotNum = 1, itemIndex = 3001 }));
+		UnityHost.RunFrames(30);
+		Assert.Equal(3001, CueModel.MyCueData[5003].CardmodeSlot[1]);
+		Assert.False(items.gameObject.activeSelf);
+		Assert.Equal("Rune_C", slot.Find("UnLock/ItemImage").GetComponent<UISprite>().spriteName);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void MaxedMythCueTranscendsWithTranscendStonesToTheNextGrade()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5004, 1122, 6, 60 } }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2100, 5);
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5004");
+		upgrade.TranscendButton.OnClick();
+		UnityHost.RunFrames(30);
+		TranscendMenuVP transcend = ui.MyEquipmentMenuVP.TranscendMenuVP;
+		Assert.True(transcend.gameObject.activeSelf);
+		transcend.Toggle_TranscendTap(transcend.TranscendTaps[0]);   // the cue tab: the first ready cue is chosen
+		UnityHost.RunFrames(30);
+		Assert.Equal(5004, transcend.currCueData.Serial);
+		Assert.Equal("3", transcend.transcendValue.text);
+		Assert.Equal("5", transcend.ItemCount.text);
+
+		transcend.transcendButton.OnClick();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22021012"), 3, Localization.Get("90031122")), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		Assert.Equal(5004, Sent<rq_cue_transcend>().cueSerial);
+
+		NetworkSession.Instant.On_rs_cue_transcend(UiKitTests.Packet(new rs_cue_transcend { result = 0, cueSerial = 5004, cueGrade = 7 }));
+		UnityHost.RunFrames(30);
+		CueData cue = CueModel.MyCueData[5004];
+		Assert.Equal(new[] { 7, 1, 70 }, new[] { cue.Grade, cue.TranscendRank, cue.MaxLvl });
+		Assert.Equal(1, cue.CardmodeSlot[1]);                           // a myth cue's second option slot can now be bought
+		Assert.Empty(CueModel.MyTranscendReadyCueSerials);
+		Assert.True(transcend.noTargetItemList.activeSelf);
+		Assert.Equal(Localization.Get("22021004"), ui.CueUpgradeFullPopupVP.TitleLabel.text);   // the transcended cue is shown
+		Assert.Equal("70", ui.CueUpgradeFullPopupVP.CueUpgradeVP.MaxLevelLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void DisassemblingACueShowsWhatItGivesBackAndRemovesItOnceTheServerAgrees()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2000, 1, 2001, 1);
+		Connect();
+		ReferenceManager.ShowMyEquipmentMenu();
+		CueDisassemblePopupVP popup = ui.CueDisassemblePopupVP;
+		CueCards(ui)[0].DisassembleButton.OnClick();                 // the equipped cue stays
+		Assert.Equal(Localization.Get("22000377"), Toast());
+		Assert.False(popup.gameObject.activeSelf);
+
+		CueCards(ui)[1].DisassembleButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal("x50", popup.CrystalAmount.text);               // the crystals of level 5
+		Assert.Equal(new[] { "x1", "x8" }, popup.DisassembledPartsCountLabels().Take(2).Select(l => l.text));  // 30% of its exp as cards
+		Assert.False(popup.DisassembledPartsBGSprites()[2].gameObject.activeSelf);
+
+		popup.DisassembleButton.OnClick();
+		Assert.Equal(5002, Sent<rq_cue_deconstruct>().cueSerial);
+		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11001, materialAmount = 2 }));
+		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11000, materialAmount = 9 }));
+		NetworkSession.Instant.On_rs_cue_deconstruct(UiKitTests.Packet(new rs_cue_deconstruct
+			{ result = 0, cueSerial = 5002, materialSerial = new List<int> { 11001, 11000 }, materialAmount = new List<int> { 1, 8 } }));
+		UnityHost.RunFrames(30);
+		Assert.False(popup.gameObject.activeSelf);
+		ObtainItemsFullPopupVP obtained = ui.ObtainItemsFullPopupVP;
+		Assert.True(obtained.Disassemble.activeInHierarchy);
+		Assert.Equal(new[] { "x1", "x8" }, obtained.DisassembledPartsCountLabels().Take(2).Select(l => l.text));
+		Assert.Equal(9, InventoryModel.MaterialCount(2000));
+		Assert.False(CueModel.MyCueData.ContainsKey(5002));
+		Assert.Equal(new[] { "5001" }, CueCards(ui).Select(c => c.name));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	static CharacterCardMiniVP[] CharacterCards(UIScrollView list)
+	{
+		return list.GetComponentsInChildren<CharacterCardMiniVP>();
+	}
+
+	[Fact]
+	public void MyCharactersEquipsTheChosenCharacterAsMateOnceTheServerAgrees()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 2, 3) });
+		Connect();
+		ReferenceManager.ShowMyCharacterMenu();
+		MyCharacterVP vp = ui.MyCharacterVP;
+		CharacterCardMiniVP[] cards = CharacterCards(vp.CharScrollView);
+		Assert.Equal(new long[] { 7001, 7002 }, cards.Select(c => c.CharData.charSerial));    // the equipped one first
+		Assert.True(cards[0].Equip.gameObject.activeSelf);
+		Assert.False(cards[1].Equip.gameObject.activeSelf);
+
+		vp.OnClick_CharacterCard(cards[1].transform);
+		Assert.Equal("Lv.3", vp.CharLv.text);
+		vp.OnClick_EquipCharCard();
+		UnityHost.RunFrames(30);
+		CharacterEquipPopupVP popup = ui.CharacterEquipVP;
+		Assert.True(popup.EquipChars[0].gameObject.activeSelf);      // the main slot holds 7001, the mate slots are free
+		Assert.False(popup.EquipChars[1].gameObject.activeSelf);
+		popup.OnClick_EquipChar(popup.EquipChars[1]);
+		rq_char_equip rq = Sent<rq_char_equip>();
+		Assert.Equal(new long[] { 1, 7002 }, new long[] { rq.equipSlot, rq.charSerial });
+
+		NetworkSession.Instant.On_rs_char_equip(UiKitTests.Packet(new rs_char_equip { result = 0, equipSlot = 1, charSerial = 7002 }));
+		UnityHost.RunFrames(30);
+		Assert.False(popup.gameObject.activeSelf);
+		Assert.Equal(new long[] { 7001, 7002, 0 }, NetData.Instant.AccountProfile.account.equippedcharSerial);
+		Sent<rq_char_load>();                                        // the list is reloaded from the server
+		LoadCharacters(Char(7001, 1, 1), Char(7002, 2, 3));
+		UnityHost.RunFrames(30);
+		Assert.True(CharacterCards(vp.CharScrollView)[1].Equip.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void EvolvingAMaxLevelCharacterConsumesItsTwinAndRaisesItsGrade()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 10), Char(7003, 1, 10) });
+		Connect();
+		ReferenceManager.ShowMyCharacterMenu();
+		MyCharacterVP vp = ui.MyCharacterVP;
+		vp.OnClick_CharacterCard(CharacterCards(vp.CharScrollView)[0].transform);
+		vp.OnClick_ShowEvolvePopup();
+		UnityHost.RunFrames(30);
+		CharacterEvolPopupVP popup = PopupMenu.Instant.GetComponentInChildren<CharacterEvolPopupVP>();
+		Assert.Equal(7001, popup.LeftCard.CharData.charSerial);
+		Assert.Equal(7003, popup.RightCard.CharData.charSerial);       // the same character at its max level is consumed
+		Assert.Equal(Localization.Get("22010045"), popup.EvolButton.transform.Find("L_AcceptButtonLabel").GetComponent<UILabel>().text);
+
+		popup.EvolButton.OnClick();
+		rq_char_upgrade rq = Sent<rq_char_upgrade>();
+		Assert.Equal(7001, rq.charSerial);
+		Assert.Equal(new long[] { 7003 }, rq.materialCharSerial);
+		NetworkSession.Instant.On_rs_char_upgrade(UiKitTests.Packet(new rs_char_upgrade { result = 0, charSerial = 7001, charGrade = 2 }));
+		CharacterData evolved = NetData.Instant.MyCharacterData[7001];
+		Assert.Equal(new[] { 2, 20 }, new[] { evolved.charGrade, evolved.MaxLvl });
+		Sent<rq_char_load>();
+		UnityHost.RunFrames(150);                                      // the evolution effect plays, then the card shows the new grade
+		Assert.False(popup.RightCard.gameObject.activeSelf);
+		Assert.Equal(2, popup.LeftCard.CharData.charGrade);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void LibraryListsEveryCueOfTheTableAndOpensACuesDetails()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5004, 1122, 6, 60 } }, new[] { Char(7001, 1, 1) });
+		ReferenceManager.ShowLibraryMenu();
+		UnityHost.RunFrames(30);
+		LibraryMenuVP library = ui.LibraryMenuVP;
+		Assert.Equal(GeneralUtils.GetMenuTitle(UIDefine.LibraryTitle, UIDefine.Cue), library.TitleLabel.text);
+		CueLibraryCardVP[] cards = library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>();
+		Assert.Equal(Enumerable.Range(0, TableUtil.cueTableListCount()).Select(i => TableUtil.cueTableList(i).index.ToString()).OrderBy(n => n),
+			cards.Select(c => c.name).OrderBy(n => n));
+		CueLibraryCardVP myth = cards.First(c => c.name == "1122");
+		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
+		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
+		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
+
+		myth.CardButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
+		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void SellingCharactersSumsTheirPriceWarnsForGrownOnesAndSendsTheChosen()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 2, 5), Char(7003, 1, 1) });
+		Connect();
+		ReferenceManager.ShowCharacterSalesPopup();
+		UnityHost.RunFrames(30);
+		MyCharacterSalesPopupVP sales = ui.CharacterSalesVP;
+		CharacterCardMiniVP[] cards = CharacterCards(sales.CharScroll);
+		Assert.Equal(new long[] { 7002, 7003 }, cards.Select(c => c.CharData.charSerial).OrderBy(s => s));   // not the equipped one
+
+		foreach (CharacterCardMiniVP card in cards)
+			sales.OnClick_CharCard(card.transform);
+		Assert.Equal("410", sales.Gold_Amount.text);                   // grade 2 at level 5: 200 + 200*5/10; grade 1 at level 1: 100 + 10
+		sales.OnClick_CharCard(cards.First(c => c.CharData.charSerial == 7003).transform);
+		Assert.Equal("300", sales.Gold_Amount.text);
+		sales.OnClick_CharCard(cards.First(c => c.CharData.charSerial == 7003).transform);
+
+		sales.OnClick_CharCard_Sale();                                 // 7002 has grown: a warning first
+		GenericPopup warning = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
+		Assert.Equal(Localization.Get("22220004"), warning.PopupText.text);
+		warning.AcceptButton.OnClick();
+		GenericPopup confirm = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
+		Assert.Equal(Localization.Get("22220005"), confirm.PopupText.text);
+		confirm.AcceptButton.OnClick();
+		Assert.Equal(new long[] { 7002, 7003 }, Sent<rq_char_deconstruct>().charSerial);
+
+		NetworkSession.Instant.On_rs_char_deconstruct(UiKitTests.Packet(new rs_char_deconstruct
+			{ result = 0, charSerial = new List<long> { 7002, 7003 }, materialIndex = new List<int>(), materialAmount = new List<int>() }));
+		Assert.Equal(Localization.Get("22220006"), Toast());
+		Sent<rq_char_load>();
+		LoadCharacters(Char(7001, 1, 1));
+		UnityHost.RunFrames(30);
+		Assert.False(sales.gameObject.activeSelf);
+		Assert.Equal(new long[] { 7001 }, NetData.Instant.MyCharacterData.Keys);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+}

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// Lobby jobs: options, back key and exit, currency bar, the after-match/after-login popup queue, the tutorial, achievements.
+public class LobbyJobTests : IDisposable
+{
+	TcpListener listener;
+
+	public void Dispose()
+	{
+		if (listener != null)
+			listener.Stop();
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
+		UnityHost.Realtime = false;
+	}
+
+	// The lobby scene as the program builds it (start/: LobbyScene.view, popups and menus hidden) plus the root scripts the
+	// lobby's back-key flow looks up (LobbyScene, FriendPopupMenu, MatchingRaceUI); the player logged in, coming from the
+	// given scene (the lobby's start differs after login and after a match); beforeScene: what happened before that.
+	internal static UIControllerManager EnterLobby(AGSceneManager.SceneType from = AGSceneManager.SceneType.GameScene, Action beforeScene = null)
+	{
+		UiKitTests.StartLobby();
+		// the rest of what GlobalInstance starts that the lobby's popups use
+		MonoSingleton<DepthManager>.Instant.Initialize();
+		PAM.Instant.Initialize();
+		ScriptSingleton<ShopProducts>.Instant.Initialize();
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		NetData.Instant.SerializeOptions();
+		Profile me = NetData.Instant.AccountProfile;
+		me.account.serialID = 1001;
+		me.account.nickName = "Me";
+		me.account.grade = 101;
+		me.account.lv = 1;
+		me.account.equippedcharSerial = new List<long> { 0, 0, 0 };
+		GlobalGameData.Instant.matchType = LordeTec.MatchType.Null;
+		if (beforeScene != null)
+			beforeScene();
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(from);
+		UnityHost.RunFrames(1);
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		UnityHost.RunFrames(1);
+		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
+		ViewWiring.Create("FriendPopupMenu", typeof(FriendPopupMenu));
+		UnityEngine.Object.Instantiate(ViewWiring.Build("MatchingRaceUI", RaceView()));
+		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
+		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
+		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
+		GameObject asset = ViewWiring.Build("UIControllerManager", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LobbyScene.view")));
+		foreach (var f in typeof(UIControllerManager).GetFields())
+			if (typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP")
+				asset.transform.Find(f.Name).gameObject.SetActive(false);
+		UnityEngine.Object.Instantiate(asset).name = "UIControllerManager";
+		UnityHost.RunFrames(1);
+		return UIControllerManager.Instant;
+	}
+
+	// The race matching screen: what its Awake looks up (four start and four finish portraits, the two tweens).
+	static string RaceView()
+	{
+		string view = ".: MatchingRaceUI\nLoadingScreen: TweenPosition\nMatchingRace: TweenPosition\n";
+		foreach (string side in new[] { "StartPortraits", "FinishPortraits" })
+			for (int i = 0; i < 4; i++)
+			{
+				string p = side + "/P" + i + "/";
+				view += p + "UserProfile: UITexture\n" + p + "UserProfile/ProfileBorder: UISprite\n" + p + "MyBG:\n" + p + "UsernameLabel: UILabel\n"
+					+ p + "UserProfile/UserLvLBG: UISprite\n" + p + "UserProfile/UserLvLBG/UserLvLLabel: UILabel\n";
+			}
+		return view;
+	}
+
+	// The session connected to a plain listener: what the client sends is read back frame by frame.
+	BinaryReader Connect()
+	{
+		listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+		NetworkSession session = MonoSingleton<NetworkSession>.Instant;
+		session.Connect();
+		UnityHost.Realtime = true;                                          // the socket connects on its own thread
+		Assert.True(UnityHost.RunUntil(session.isConnected, 150));
+		UnityHost.Realtime = false;
+		NetworkStream stream = listener.AcceptTcpClient().GetStream();
+		stream.ReadTimeout = 5000;
+		return new BinaryReader(stream);
+	}
+
+	// The next request of type T the client sent (others are skipped).
+	static T Sent<T>(BinaryReader reader) where T : XProtocol, new()
+	{
+		T rq = new T();
+		while (true)
+		{
+			byte[] frame = reader.ReadBytes(reader.ReadInt32());
+			if (new MDProtocol(frame).Cmd == rq.ProtocolID)
+			{
+				rq.ProcessPacket(new MDPacket(frame));
+				return rq;
+			}
+		}
+	}
+
+	// A5: the back key closes the top popup first; at the lobby's root it opens the exit popup, whose button quits.
+	[Fact]
+	public void BackKeyClosesTheTopPopupThenOffersToQuitAtTheLobbyRoot()
+	{
+		UIControllerManager ui = EnterLobby();
+		ReferenceManager.ShowGameOptionPopup();
+		UnityHost.RunFrames(15);
+		Assert.True(ui.GameOptionVP.gameObject.activeSelf);
+
+		UnityHost.PressKey(KeyCode.Escape);
+		UnityHost.RunFrames(20);
+		Assert.False(ui.GameOptionVP.gameObject.activeSelf);
+		Assert.False(ui.ExitPopupVP.gameObject.activeSelf);
+
+		UnityHost.PressKey(KeyCode.Escape);
+		UnityHost.RunFrames(20);
+		Assert.True(ui.ExitPopupVP.gameObject.activeSelf);
+		Assert.False(UnityHost.QuitRequested);
+		ui.ExitPopupVP.ExitGameButton.OnClick();
+		Assert.True(UnityHost.QuitRequested);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// A4: the option switches show the kept options; a switch flips its option, keeps it and tells the server
+	// (invite option -> rq_option), and is held for half a second; CS mail opens a mailto, withdrawal asks and sends.
+	[Fact]
+	public void OptionSwitchesKeepTheChoiceTellTheServerAndWithdrawalAsksFirst()
+	{
+		UIControllerManager ui = EnterLobby();
+		BinaryReader sent = Connect();
+		Application.OpenedUrls.Clear();
+		ReferenceManager.ShowGameOptionPopup();
+		GameOptionVP vp = ui.GameOptionVP;
+		Func<Transform, string> sprite = t => t.Find("switch").GetComponent<UISprite>().spriteName;
+		Assert.Equal("btn_switch_on", sprite(vp.BasicOptions[0]));       // first run: music on, auto-rotation off
+		Assert.Equal("btn_switch_off", sprite(vp.BasicOptions[3]));
+
+		vp.OnClick_CommunityOptionSwitch(vp.CommunityOptions[2]);          // invite option off
+		Assert.Equal("btn_switch_off", sprite(vp.CommunityOptions[2]));
+		Assert.Equal(new[] { true, true, false, true }, PlayerPrefsX.GetBoolArray("CommunityOption"));
+		Assert.Equal(0, Sent<rq_option>(sent).inviteFriendDeny);
+		vp.OnClick_BasicGameOptionSwitch(vp.BasicOptions[0]);              // within half a second: ignored
+		Assert.True(NetData.Instant.BasicOptionState[0]);
+		UnityHost.RunFrames(16);
+		vp.OnClick_BasicGameOptionSwitch(vp.BasicOptions[0]);
+		Assert.Equal("btn_switch_off", sprite(vp.BasicOptions[0]));
+		Assert.Equal(new[] { false, true, true, false }, PlayerPrefsX.GetBoolArray("BasicGameOption"));
+
+		UnityHost.RunFrames(16);
+		vp.OnClick_OtherButtonSwitch(vp.CoService);
+		Assert.StartsWith("mailto:support@mail.example?subject=", Application.OpenedUrls.Single());
+		UnityHost.RunFrames(16);
+		vp.OnClick_OtherButtonSwitch(vp.LeaveGame);
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(Localization.Get("22000387"), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		Assert.NotNull(Sent<rq_unregist_account>(sent));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// B2: the money the server sends (rs_user_update) shows on every bar; the bar's + buttons open the coin and gem pages
+	// of the purchase popup and the crystal shop.
+	[Fact]
+	public void CurrencyBarShowsTheServersMoneyAndItsPlusButtonsOpenTheShops()
+	{
+		UIControllerManager ui = EnterLobby();
+		NetworkSession.Instant.On_rs_user_update(UiKitTests.Packet(new rs_user_update { coin = 123456, cash = 78, crystal = 9, grade = 101, lv = 2 }));
+		GlobalProfileInfo bar = GlobalProfileInfo.Instant;
+		Assert.Equal("123456", bar.mainCoinLabel.text);
+		Assert.Equal("123456", bar.RoomSelectionCoinLabel.text);
+		Assert.Equal("78", bar.storeCashLabel.text);
+		Assert.Equal("9", bar.MainCrystalLabel.text);
+		Assert.Equal("Lv. 2", bar.MainlvlLabel.text);
+
+		var gold = new[] { 101, 102 };                                          // the coin packs on sale, as sent after login
+		NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(new rs_item_sale_data_list
+		{
+			shopSerial = gold.Select(i => (long)i).ToList(), shopIndex = gold.ToList(), shopGroupType = gold.Select(i => 1).ToList(),
+			remainUpdateTime = gold.Select(i => 0L).ToList(), remainPeriodTime = gold.Select(i => 0L).ToList(),
+			remainBuyCount = gold.Select(i => 0).ToList(), hotSale = gold.Select(i => (sbyte)0).ToList()
+		}));
+		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
+		MoneyLobbyVP money = ui.MainLobbyVP.MoneyLobbyVP;
+		money.CoinButton.OnClick();
+		Assert.True(ui.PurchaseGroupVP.gameObject.activeSelf);
+		Assert.Equal(Localization.Get("22105002"), ui.PurchaseGroupVP.TitleLabel.text);
+		money.CashButton.OnClick();
+		Assert.Equal(Localization.Get("22105001"), ui.PurchaseGroupVP.TitleLabel.text);
+		money.CrystalButton.OnClick();
+		Assert.True(ui.CrystalPurchasePopupVP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// B4: a level-up won in a 1:1 match waits in the queue; back in the lobby it shows first (new level, prize, new title),
+	// and closing it lets the queue go on to the matching screen's result.
+	[Fact]
+	public void AfterAMatchTheQueuedLevelUpShowsFirstThenTheMatchResult()
+	{
+		UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.GameScene, () =>
+		{
+			GlobalGameData.Instant.matchType = LordeTec.MatchType.OneVSOne;
+			GlobalGameData.Instant.CurrentRoomIndex = 2101;
+			NetworkSession.Instant.On_rs_level_up(UiKitTests.Packet(new rs_level_up { level = 11 }));
+		});
+		LevelUpPopupVP levelUp = ui.LevelUpPopupVP;
+		Assert.True(levelUp.gameObject.activeSelf);
+		Assert.Equal("1", levelUp.Level1.spriteName);
+		Assert.Equal("1", levelUp.Level2.spriteName);
+		Assert.Equal("X 5500", levelUp.PrizeLabel.text);
+		Assert.True(levelUp.TitleChange.activeSelf);
+		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+
+		UnityHost.RunFrames(15);
+		levelUp.ExitButton.OnClick();
+		UnityHost.RunFrames(15);
+		Assert.False(levelUp.gameObject.activeSelf);
+		Assert.Equal(Matching1v1Model.MatchState.Replay, UIModelManager.Matching1v1.CurrMatchState);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M12: a new player with the tutorial's materials comes from the title: after the login queue's attendance check the
+	// lobby guide starts (Tutorial_Table): the NPC's lines, then an arrow on the single mission button, lifted onto the
+	// tutorial layer; tapping it puts it back, and the end of the guide tells the server (rq_set_event tutorial_complete).
+	[Fact]
+	public void FirstLoginRunsTheLobbyGuideAndReportsItsEnd()
+	{
+		BinaryReader sent = null;
+		bool cleared = TutorialManager.IsTutorialClear;                 // process-wide: given back at the end
+		try
+		{
+			UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.TitleScene, () =>
+			{
+				sent = Connect();
+				TutorialManager.IsTutorialClear = false;
+				NetworkSession.Instant.On_rs_check_attendance(UiKitTests.Packet(new rs_check_attendance   // today's reward taken
+				{
+					type = new List<int> { 1 }, count = new List<int> { 1 }, received = new List<int> { 1 },
+					beginDate = new List<long> { 0 }, endDate = new List<long> { 0 }
+				}));
+				NetworkSession.Instant.On_rs_material_load(UiKitTests.Packet(new rs_material_load
+				{
+					materialSerial = new List<long> { 1, 2 }, materialIndex = new List<int> { 2000, 2006 },
+					materialAmount = new List<int> { 1, 1 }, createDate = new List<long> { 0, 0 }
+				}));
+			});
+			Assert.False(TutorialManager.IsTutorialMode);
+			UnityHost.RunFrames(20);                                           // the attendance check waits half a second
+			Assert.True(TutorialManager.IsTutorialMode);
+			Transform center = GameObject.Find("UI Root Tutorial(Clone)/GUICamera/CenterAnchor").transform;
+			Transform npc = center.Find("MessageBoxNPC/Tweener");
+			Assert.True(npc.gameObject.activeSelf);
+			Assert.Equal(Localization.Get("23000002"), npc.Find("MessageLabel").GetComponent<UILabel>().text);
+
+			npc.Find("AcceptButton").GetComponent<UIButtonX>().OnClick();
+			Assert.False(npc.gameObject.activeSelf);
+			UnityHost.RunFrames(10);
+			UIButtonX target = ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton;
+			Assert.Same(center.Find("MovePoint"), target.transform.parent);
+			Assert.True(center.Find("Arrow").gameObject.activeSelf);
+			Assert.Equal(Localization.Get("23000020"), center.Find("Arrow/TouchMeBox/Label").GetComponent<UILabel>().text);
+
+			target.OnClick();
+			Assert.Same(ui.MainLobbyVP.CenterLobbyVP.transform, target.transform.parent);
+			Assert.Equal((int)On_rq_set_event_code.tutorial_complete, Sent<rq_set_event>(sent).eventId);
+			Assert.True(TutorialManager.IsTutorialClear);
+			Assert.False(TutorialManager.IsTutorialMode);
+			UnityHost.RunFrames(1);
+			Assert.Null(GameObject.Find("UI Root Tutorial(Clone)"));
+			Assert.Empty(UnityHost.Errors);
+		}
+		finally
+		{
+			TutorialManager.IsTutorialClear = cleared;
+		}
+	}
+
+	// P6: the Google Play stand-in never signs in: a registered achievement whose level is reached is marked done, but
+	// nothing is reported to the service.
+	[Fact]
+	public void AchievementsAreNotReportedWithoutAGooglePlaySignIn()
+	{
+		TestWorld.Reset();
+		UnityHost.DataRoot = Path.Combine(Path.GetTempPath(), "billiards-tests-" + Guid.NewGuid().ToString("N"));
+		UnityHost.Log = null;
+		MonoSingleton<GooglePlay>.Instant.Initialize();
+		AchievementManager achievements = ScriptSingleton<AchievementManager>.Instant;
+		var level10 = new GooglePlayData(false, new AchievementStruct(1, 10, 0, 0, "achievement_level_10", 0));
+		achievements.RegisterAchievement(level10);
+
+		Assert.False(achievements.SendAchievement(AchievementData.DataTypes.LevelUp, 9));
+		Assert.False(level10.IsCompleted);
+		Assert.False(achievements.SendAchievement(AchievementData.DataTypes.LevelUp, 10));
+		Assert.True(level10.IsCompleted);
+	}
+}

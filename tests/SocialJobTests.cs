@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GameServerStandIn;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// Social and mail jobs (G1–G6, H1–H2) in the lobby the program builds (start/LobbyScene.view): menus opened through
+// ReferenceManager as the lobby's buttons open them, requests going to the game server stand-in and its answers
+// coming back through the session to the screens.
+public class SocialJobTests : IDisposable
+{
+	GameServer server;
+	readonly string oldIp = Environment.GetEnvironmentVariable("BILLIARDS_SERVER_IP");
+	readonly string oldPort = Environment.GetEnvironmentVariable("BILLIARDS_SERVER_PORT");
+
+	public void Dispose()
+	{
+		if (server != null)
+			server.Stop();
+		TestWorld.Reset();
+		UnityHost.Realtime = false;
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", oldIp);
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", oldPort);
+	}
+
+	// The lobby as start/ builds it (its menus and popups hidden), connected first to a server stand-in that answers
+	// from the script (the lobby's start already sends requests).
+	UIControllerManager Lobby(string script)
+	{
+		UiKitTests.StartLobby();
+		ProfileAccount me = NetData.Instant.AccountProfile.account;
+		me.serialID = 1001;
+		me.nickName = "Me";
+		me.lv = 1;
+		me.equippedcharSerial = new List<long> { 0, 0, 0 };   // as rs_equip_info leaves it
+		MonoSingleton<DepthManager>.Instant.Initialize();
+		ScriptSingleton<ShopProducts>.Instant.Initialize();
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		server = new GameServer(script, null, null);
+		server.Start(0, 0);
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+		UnityHost.Realtime = true;
+		NetworkSession.Instant.Connect();
+		Assert.True(Wait(() => NetworkSession.Instant.isConnected()));
+		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
+		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
+		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
+		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
+		GameObject asset = ViewWiring.Build("UIControllerManager", File.ReadAllText(Path.Combine(UiKitTests.Src(), "..", "start", "LobbyScene.view")));
+		foreach (var f in typeof(UIControllerManager).GetFields().Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP"))
+			asset.transform.Find(f.Name).gameObject.SetActive(false);
+		UnityEngine.Object.Instantiate(asset);
+		UnityHost.RunFrames(1);
+		Assert.Empty(UnityHost.Errors);
+		return UIControllerManager.Instant;
+	}
+
+	// Real-time frames (the server answers on its own thread) until the condition holds, at most five seconds.
+	static bool Wait(Func<bool> condition)
+	{
+		return UnityHost.RunUntil(condition, 150);
+	}
+
+	int Requests(string name)
+	{
+		lock (server.Received)
+			return server.Received.Count(r => r == name);
+	}
+
+	static string Toast()
+	{
+		GenericToast toast = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericToast>(true).LastOrDefault();
+		return toast == null ? null : toast.PopupText.text;
+	}
+
+	static string[] Active<T>(IEnumerable<T> cards, Func<T, string> text) where T : Component
+	{
+		return cards.Where(c => c.gameObject.activeSelf).Select(text).ToArray();
+	}
+
+	const string FriendAnswers = @"
+		""rq_friend_list"": [
+			{ ""rs_friend_list"": { ""userSerial"": [2002, 2003], ""nickName"": [""Kim"", ""Lee""], ""profile"": ["""", """"],
+				""location"": [0, 0], ""grade"": [101, 102], ""lv"": [1, 2], ""score"": [300, 400], ""lastBattleTime"": [0, 0],
+				""profileBorder"": [0, 0], ""avatar"": [0, 0] } },
+			{ ""rs_friend_list_end"": {} } ]";
+
+	// The friend menu on its game-friends tab, with the server's list shown on the cards.
+	static GameFriendCardVP[] OpenGameFriends(FriendMenuVP menu)
+	{
+		ReferenceManager.ShowFriendMenu();
+		menu.GameFriendButton.OnClick();
+		Assert.True(Wait(() => NetData.Instant.GameFriends.nickName.Count == 2));
+		UnityHost.RunFrames(2);
+		return menu.GameFriendMenuVP.FriendCards();
+	}
+
+	[Fact]
+	public void G1_GameFriendsAreListedAddedByNicknameAndRemoved()
+	{
+		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
+			""rq_invite_friend_nickname"": [ { ""rs_invite_friend_nickname"": { ""nickname"": ""Park"", ""userSerial"": 2004 } } ],
+			""rq_remove_friend"": [ { ""rs_remove_friend"": { ""userSerial"": 2002 } } ] }");
+		FriendMenuVP menu = ui.FriendMenuVP;
+		GameFriendCardVP[] cards = OpenGameFriends(menu);
+		Assert.Equal(new[] { "Kim", "Lee" }, Active(cards, c => c.FriendName.text));
+		Assert.False(menu.GameFriendMenuVP.NoFriendLabel.activeSelf);
+
+		// add by nickname: an empty name is refused; the trimmed name is sent, the answer closes the popup and reloads
+		menu.GameFriendMenuVP.FriendRegisterButton.OnClick();
+		FriendRegisterPopupVP register = ui.FriendRegisterPopupVP;
+		Assert.True(register.gameObject.activeSelf);
+		UnityHost.RunFrames(15);   // the popup moves in while the name is typed
+		register.FriendLabel.text = "";
+		register.FriendRegisterButton.OnClick();
+		Assert.Equal(Localization.Get("22000124"), Toast());
+		register.FriendLabel.text = " Park ";
+		register.FriendRegisterButton.OnClick();
+		Assert.Equal("Park", register.FriendLabel.text);
+		Assert.True(Wait(() => Requests("rq_friend_list") == 2 && NetData.Instant.GameFriends.nickName.Count == 2));
+		Assert.Equal(Localization.Get("22000371"), Toast());
+		Assert.Equal(1, Requests("rq_invite_friend_nickname"));
+		Assert.True(Wait(() => !register.gameObject.activeSelf));
+
+		// edit mode shows the delete buttons; a card's delete removes that friend from the list
+		menu.GameFriendMenuVP.FriendEditButton.OnClick();
+		Assert.True(cards[0].DeleteButton.gameObject.activeSelf);
+		cards[0].DeleteButton.OnClick();
+		Assert.True(Wait(() => !NetData.Instant.GameFriends.userSerial.Contains(2002)));
+		Assert.Equal(new[] { "Lee" }, NetData.Instant.GameFriends.nickName);
+		Assert.Equal(new[] { "Lee" }, Active(cards, c => c.FriendName.text));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G2_FacebookTabOfALoggedOutPlayerOffersLoginAndACancelledLoginSendsNothing()
+	{
+		UIControllerManager ui = Lobby("{}");
+		UIModelManager.SendPostMenu.sentPresentFBFriendCount = 3;
+		UIModelManager.SendPostMenu.sentTotalFBFriendCount = 20;
+		ReferenceManager.ShowFriendMenu();   // opens on the Facebook tab
+		FacebookFriendMenuVP facebook = ui.FriendMenuVP.FacebookFriendMenuVP;
+		Assert.True(facebook.NotLoggedIn.activeSelf);
+		Assert.False(facebook.LoggedIn.activeSelf);
+		Assert.Equal(string.Format(Localization.Get("22000312"), 3, 20), facebook.SendableCountLabel.text);
+
+		// the stand-in's login answers cancelled: no verify request, no error toast, the loading screen is gone
+		facebook.FBLoginButton.OnClick();
+		facebook.AddFriendButton.OnClick();   // the invite dialog is cancelled as well
+		UnityHost.RunFrames(10);
+		Assert.False(FacebookPlatform.Instant.IsLoggedIn);
+		Assert.False(PopupManager.Instant.InputBlocked);
+		Assert.Null(Toast());
+		lock (server.Received)
+			Assert.DoesNotContain(server.Received, r => r.Contains("facebook"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G3_ShareLinkPopupShowsInviteRewardsCappedAtTheMaximumAndSharesThroughTheServerLink()
+	{
+		UIControllerManager ui = Lobby(@"{
+			""rq_invite_info"": [ { ""rs_invite_info"": { ""inviteCount"": 7, ""maxInviteCount"": 5, ""inviteRewardType"": 2, ""inviteRewardAmount"": 100 } } ],
+			""rq_invite_link"": [ { ""rs_invite_link"": { ""result"": 1, ""type"": 14, ""invitelink"": ""K3Y"", ""todaycount"": 1 } } ] }");
+		ShareLinkPopupVP share = ui.ShareLinkPopupVP;
+		ReferenceManager.ShowShareLinkPopup();
+		Assert.True(share.LoadingAnimation.activeSelf);
+		Assert.True(Wait(() => share.FinishedLoading.activeSelf));
+		Assert.False(share.LoadingAnimation.activeSelf);
+		Assert.Equal(1f, share.InviteRateSprite.fillAmount);
+		Assert.Equal(string.Format(Localization.Get("22000297"), 100), share.PerPersonRewardLabel.text);
+		Assert.Equal("500", share.CurrentRewardCountLabel.text);
+		Assert.Equal("500", share.TotalRewardCountLabel.text);
+
+		// Google share: the loading screen stays until the server's link arrives
+		share.GoogleInviteButton.OnClick();
+		GenericLoading loading = GlobalUIRoot.Instant.GetComponentsInChildren<GenericLoading>(true).Single();
+		Assert.True(loading.gameObject.activeSelf);
+		Assert.True(Wait(() => !loading.gameObject.activeSelf));
+		Assert.Equal(1, Requests("rq_invite_link"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G4_WinnerBoastPopupOffersItsSharesAndAPublishRefusedByFacebookKeepsItOpen()
+	{
+		UIControllerManager ui = Lobby("{}");
+		MonoSingleton<FacebookPlatform>.Instant.Initialize();   // as GlobalInstance does: it takes the Kakao Story posts
+		BoastMenuVP boast = ui.SendPostMenuAniVP.transform.parent.GetComponentsInChildren<BoastMenuVP>(true).Single();
+		boast.BackButton.gameObject.SetActive(false);   // hidden in the prefab until the friends list is switched to
+		ui.BoastAniController.ShowView(true);           // the match result's share button
+		Assert.True(boast.gameObject.activeSelf);
+		Assert.True(boast.BoastWinnerPopup.activeSelf);
+		Assert.False(boast.transform.Find("Menu/SendToAllButton").gameObject.activeSelf);
+		Assert.Equal(Localization.Get("12500031"), boast.transform.Find("Menu/BGObjects/L_SendPostLabel").GetComponent<UILabel>().text);
+		Assert.False(boast.LoadingAnimation.activeSelf);
+		UnityHost.RunFrames(15);
+
+		// Kakao Story: the stand-in refuses the publish permission, so nothing is posted and the popup stays
+		boast.BoastWinnerPopup.transform.Find("ButtonKakaoStory").GetComponent<UIButtonX>().OnClick();
+		UnityHost.RunFrames(15);
+		Assert.True(boast.gameObject.activeSelf);
+		Assert.Null(Toast());
+
+		boast.MainBottomButton.OnClick();
+		Assert.True(Wait(() => !boast.gameObject.activeSelf));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G5_MyProfileShowsStatsAndOwnedAvatarsAndAFriendsProfileOffersTheClubInvite()
+	{
+		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
+			""rq_avatar_load"": [ { ""rs_avatar_load"": { ""avatarSerial"": [9001], ""avatarIndex"": [1], ""createDate"": [0] } } ],
+			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 2002, ""grade"": 101, ""lv"": 2, ""profile"": """", ""nickname"": ""Kim"",
+				""location"": 0, ""winCnt"": [3, 0, 1], ""playCnt"": [4, 0, 4], ""wonPrize"": 12000, ""consWinCnt"": 2, ""equippedCueIndex"": 1001,
+				""equippedCueGrade"": 1, ""equippedCueLv"": 1, ""cueAdvStat"": [1, 1, 1, 1], ""myWinCount"": 1, ""myLoseCount"": 2 } } ],
+			""rq_guild_invite"": [ { ""rs_guild_invite"": { ""result"": 0 } } ] }");
+		ProfileAccount me = NetData.Instant.AccountProfile.account;
+		me.winCnt = new List<int> { 0, 0, 3 };
+		me.playCnt = new List<int> { 0, 0, 4 };
+		ReferenceManager.ShowMyProfileMenu();
+		MyProfileVP mine = ui.MyProfileVP;
+		Assert.Equal("Me", mine.MyName.text);
+		Assert.Equal(string.Format(Localization.Get("22200004"), 3, 1, 75), mine.CaromRate.text);
+		Assert.Equal(string.Format(Localization.Get("22200006"), 0, 0, 0), mine.PocketRate.text);
+		Assert.True(Wait(() => mine.AvatarGrid.transform.childCount == 2));   // every avatar of the table; the owned one unlocked
+		Assert.False(mine.AvatarGrid.transform.Find("01/Disable").gameObject.activeSelf);
+		Assert.True(mine.AvatarGrid.transform.Find("02/Disable").gameObject.activeSelf);
+
+		// a friend's picture opens his profile; as my club's leader I may invite him, as he has no club
+		UIModelManager.MyClub.MyClubData.LeaderSerial = 1001;
+		GameFriendCardVP[] cards = OpenGameFriends(ui.FriendMenuVP);
+		cards[0].ProfileImage.transform.GetChild(0).GetComponent<UIButton>().OnClick();
+		ProfilePopupVP profile = ui.ProfilePopupVP;
+		Assert.True(Wait(() => profile.ProfileInfo.activeSelf));
+		Assert.Equal("Kim", profile.UserNameLabel.text);
+		Assert.Equal("1" + Localization.Get("22000195") + " / 2" + Localization.Get("22000196"), profile.OpponentScoreLabel.text);
+		Assert.Equal(Localization.Get("22010093"), profile.ClubNameLabel.text);
+		Assert.True(profile.InviteClubButton.gameObject.activeSelf);
+		profile.InviteClubButton.OnClick();
+		Assert.True(Wait(() => Toast() == "Kim 님이 클럽에 초대되었습니다"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G6_ClubChatRestoresTheServersHistoryAndSendsWhatIsTyped()
+	{
+		Lobby(@"{
+			""rq_guild_chat_list"": [
+				{ ""rs_guild_chat_list"": { ""chatSerial"": [11], ""nickname"": [""Kim""], ""profile"": [""""], ""message"": [""hi all""], ""level"": [3],
+					""elapseTime"": [60], ""profileBorder"": [0], ""avatar"": [0] } },
+				{ ""rs_guild_chat_list_end"": { ""result"": 0 } } ],
+			""rq_guild_chat"": [ { ""rs_send_chat"": { ""chatType"": 4, ""chatIndex"": 6, ""intArgs"": [1, 0, 0], ""strArgs"": ["""", ""Me"", ""hello""],
+				""chatSerial"": 12 } } ] }");
+		GlobalChattingVP chat = PopupMenu.Instant.GetComponentInChildren<GlobalChattingVP>(true);
+		Transform grid = chat.transform.Find("Main/ChattingLineGroup/Grid");
+		Func<string[]> lines = () => grid.Cast<Transform>().Select(t => t.Find("Label_Message").GetComponent<UILabel>().text).Where(m => m != "").ToArray();
+		Assert.True(Wait(() => lines().Length == 1));   // the lobby asked for the history when it started
+		Assert.Equal("hi all", lines()[0]);
+
+		ScriptSingleton<GlobalChattingManager>.Instant.OpenMainUI();
+		Assert.True(chat.gameObject.activeSelf);
+		UnityHost.RunFrames(10);   // typing
+		chat.ChatInput.value = "hello";
+		chat.ChatInput.Submit();
+		Assert.Equal("", chat.ChatInput.value);
+		Assert.True(Wait(() => lines().Length == 2));
+		Assert.Equal(new[] { "hi all", "hello" }, lines());
+		Assert.Equal(12, ScriptSingleton<GlobalChattingManager>.Instant.RecentChatSerial);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G6_ChatPackOrderMovesAMessageAndKeepsTheOrderAndHiddenOnesOnClose()
+	{
+		UIControllerManager ui = Lobby("{}");
+		PlayerPrefsX.SetIntArray("MessageOrderIndexs", new[] { 1, 2, 3 });
+		PlayerPrefsX.SetBoolArray("MessageOrderHidden", new[] { false, false, false });
+		ReferenceManager.ShowChatPackOrderPopup();
+		ChatMoveCardVP[] cards = ((MessageOrderVP)ui.MessageOrderPopupVP.MessageOrderVP).ChatMoveCardVP();
+		Assert.Equal(new[] { "1", "2", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
+
+		cards[0].MoveButton.OnClick();   // pick the first message up: the others offer their place
+		Assert.Equal(Localization.Get("11900103"), cards[0].MoveButtonLabel.text);
+		Assert.Equal(Localization.Get("11900104"), cards[1].MoveButtonLabel.text);
+		cards[2].MoveButton.OnClick();   // put it before the third
+		Assert.Equal(new[] { "2", "1", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
+		cards[0].HideButton.OnClick();
+		Assert.Equal("btn_common_red", cards[0].HideButton.normalSprite);
+
+		UnityHost.RunFrames(15);
+		ui.MessageOrderPopupVP.ExitButton.OnClick();
+		Assert.Equal(new[] { 2, 1, 3 }, PlayerPrefsX.GetIntArray("MessageOrderIndexs"));
+		Assert.Equal(new[] { true, false, false }, PlayerPrefsX.GetBoolArray("MessageOrderHidden"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void H1_PostBoxListsPostsClaimsOneThenTheRestAndCountsWhatIsLeft()
+	{
+		UIControllerManager ui = Lobby(@"{
+			""rq_post_list"": [
+				{ ""rs_post_list"": { ""postSerial"": [501, 502, 503], ""fromSerial"": [0, 2002, 2002], ""fromNickName"": [""GM"", ""Kim"", ""Kim""],
+					""fromProfile"": ["""", """", """"], ""message"": [""gift"", ""gift"", ""gift""], ""grade"": [101, 101, 101], ""lv"": [1, 1, 1],
+					""sendType"": [0, 0, 0], ""postType"": [1, 1, 1], ""itemIndex"": [1, 1, 1], ""itemParam1"": [500, 25, 10], ""itemParam2"": [0, 0, 0],
+					""remainTime"": [86400, 86400, 86400], ""fromProfileBorder"": [0, 0, 0], ""fromAvatar"": [0, 0, 0] } },
+				{ ""rs_post_list_end"": {} } ],
+			""rq_read_post"": [ { ""rs_read_post"": { ""postSerial"": 501, ""postType"": 1, ""itemIndex"": 1, ""itemParam1"": 500 } } ],
+			""rq_read_post_list"": [ { ""rs_read_post_list"": { ""result"": [0, 0], ""postSerial"": [502, 503], ""postType"": [1, 1],
+				""itemIndex"": [1, 1], ""itemParam1"": [25, 10], ""itemParam2"": [0, 0] } } ] }");
+		ReferenceManager.ShowReceivePostMenu();
+		ReceivePostMenuVP box = ui.ReceivePostMenuAniVP.ReceivePostMenuVP;
+		ReceivePostCardVP[] cards = box.ReceivePostCards();
+		Assert.True(Wait(() => cards[0].gameObject.activeSelf && cards[0].FriendNameLabel.text == "GM"));
+		Assert.Equal(new[] { "x 500", "x 25", "x 10" }, Active(cards, c => c.AmountLabel.text));
+		Assert.Equal(3, NetData.Instant.PostCount);
+		Func<string[]> toasts = () => PopupMenu.Instant.GetComponentsInChildren<PostReceiveToastVP>().Select(t => t.PopupText.text).ToArray();
+		string gold = Localization.Get("12100205") + " {0} " + Localization.Get("12100203");
+
+		cards[0].ReceiveButton.OnClick();
+		Assert.True(Wait(() => cards[0].ReceivedBG.activeSelf));
+		Assert.Contains(string.Format(gold, 500), toasts());
+		Assert.False(cards[1].ReceivedBG.activeSelf);
+
+		box.ReceiveAllPostsButton.OnClick();   // only the two not yet received are asked for
+		Assert.True(Wait(() => cards.Take(3).All(c => c.ReceivedBG.activeSelf)));
+		Assert.Contains(string.Format(gold, 35), toasts());
+		Assert.Equal(1, Requests("rq_read_post_list"));
+		box.ReceiveAllPostsButton.OnClick();   // nothing left to receive
+		Assert.Equal(Localization.Get("12100301"), Toast());
+
+		UnityHost.RunFrames(15);
+		ui.ReceivePostMenuAniVP.ExitButton.OnClick();
+		Assert.Equal(0, NetData.Instant.PostCount);
+		Assert.Equal(1, Requests("rq_read_post_list"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void H2_GiftsGoToFriendsWhoseDailyCooldownIsOverAndSendAllDisablesEveryButton()
+	{
+		UIControllerManager ui = Lobby(@"{
+			""rq_facebook_friend_list_end"": [
+				{ ""rs_facebook_friend_list"": { ""userSerial"": [2002, 2003], ""facebookID"": [7002, 7003], ""nickName"": [""Kim"", ""Lee""],
+					""profile"": ["""", """"], ""location"": [0, 0], ""grade"": [101, 101], ""lv"": [1, 2], ""score"": [0, 0], ""lastBattleTime"": [0, 0],
+					""elapsePresentTime"": [90000, 3600], ""profileBorder"": [0, 0], ""avatar"": [0, 0] } },
+				{ ""rs_facebook_friend_list_end"": { ""presentFacebookFriendCount"": 1, ""presentRewardValue"": 25, ""maxDailyPresentCount"": 20 } } ],
+			""rq_send_post"": [ { ""rs_send_post"": { ""presentFriendCount"": 2 } } ],
+			""rq_send_post_all"": [ { ""rs_send_post_all"": { ""toUserSerial"": [2002], ""elapsePresentTime"": [0] } } ] }");
+		ReferenceManager.ShowSendPostMenu();
+		SendPostMenuVP menu = ui.SendPostMenuAniVP.SendPostMenuVP;
+		UIButtonX[] send = menu.SendButtons();
+		Func<int, string> name = i => menu.WrapContentTransform.GetChild(i).Find("GO/labels/friendName").GetComponent<UILabel>().text;
+		Func<int, string> label = i => send[i].transform.GetChild(0).GetComponent<UILabel>().text;
+		Assert.True(Wait(() => name(1) == "Lee"));
+		Assert.Equal("Kim", name(0));
+		Assert.Equal(Localization.Get("12100103"), label(0));   // last gift a day and more ago
+		Assert.Equal(Localization.Get("12100104"), label(1));   // an hour ago: not yet
+		Assert.True(send[0].IsEnabled);
+		Assert.False(send[1].IsEnabled);
+
+		send[0].OnClick();
+		Assert.True(Wait(() => UIModelManager.SendPostMenu.sentPresentFBFriendCount == 2));
+		menu.SendAllButton.OnClick();
+		Assert.True(Wait(() => NetData.Instant.KAppFriends.elapsePresentTime[0] == 0));
+		Assert.Equal(new[] { Localization.Get("12100104"), Localization.Get("12100104") }, new[] { label(0), label(1) });
+		Assert.False(send[0].IsEnabled);
+		Assert.Empty(UnityHost.Errors);
+	}
+}
