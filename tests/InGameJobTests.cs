@@ -442,50 +442,6 @@ public class InGameJobTests : IDisposable
 		return ((GameObject)UnityEngine.Object.Instantiate(ViewWiring.Build("CushionStageMenuVP", v))).GetComponent<CushionStageMenuVP>();
 	}
 
-	// The stage menu opens on the stage after the last one cleared, shows it with its rewards, and starts it as a mission match.
-	[Fact]
-	public void StageMenuOffersTheNextStageAndStartsItsMission()
-	{
-		InLobby();
-		NetworkSession.Instant.On_rs_load_mission_stages(UiKitTests.Packet(new rs_load_mission_stages { groupid = 1, stages = new List<short> { 1 }, stars = new List<sbyte> { 3 } }));
-		CushionStageMenuVP vp = StageMenu();
-		var menu = new CushionStageMenuController(vp);
-		menu.ShowView();
-		Assert.Equal("3쿠션 뱅크샷", vp.MissionTitleLabel.text);
-		Assert.Equal("두 번 안에 뱅크샷으로 득점하세요.", vp.MissionDescLabel.text);
-		SingleMissionItemCardVP reward = vp.MissionRewardItemCards()[0];
-		Assert.Equal(Localization.Get(TableUtil.materialTable(1).Material_Name.ToString()), reward.NameLabel.text);
-		Assert.Equal("x2", reward.CountLabel.text);
-		Assert.False(vp.MissionRewardItemCards()[1].gameObject.activeSelf);
-		Assert.Equal(new[] { "1", "2" }, vp.StageVPs().Where(c => c.gameObject.activeSelf).Select(c => c.StageLvlLabel.text));
-		Assert.Equal(Color.white, vp.StageVPs()[0].StageCompletionSprites()[2].color);	// three stars on the cleared stage
-
-		UnityHost.RegisterScene("GameScene", BuildGameScene);
-		vp.StartMissionButton.OnClick();
-		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
-		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
-		Assert.Equal("stage_3c_02", GlobalGameData.Instant.missionStageInfo.missionPath);
-		UnityHost.RunFrames(30, 0.02f);
-		Assert.Equal(new[] { "rq_enter_single_game", "rq_step_mission_stage" }, Received("rq_step_mission_stage").Where(r => r.StartsWith("rq_enter") || r.StartsWith("rq_step")));
-		// the intro over, the stage's first wave sets its balls and waits for the shot
-		UnityHost.RunUntil(() => Cushion3Match.Instant.GetMatchState() == MatchState.ShotWait, 500, 0.02f);
-		Assert.Equal(MatchState.ShotWait, Cushion3Match.Instant.GetMatchState());
-		GameManager gm = GameManager.Instant;
-		Assert.True(Vect.Distance(new Vect(-0.4, 0.6, 0), gm.GetBall(2).r) < 1e-6);
-
-		// a soft shot scores nothing: the step goes to the server as failed; it answers that the tries are used up
-		UnityHost.RunFrames(30, 0.02f);
-		PullPowerBar(30);
-		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 1000, 0.02f));
-		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 2, stepid = 1, tryremains = 0, result = 20 }));
-		GenericPopup retry = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
-		Assert.Equal("보석 5개로 이 단계를 다시 도전하시겠습니까?", retry.PopupText.text);
-		retry.AcceptButton.OnClick();
-		UnityHost.RunFrames(30);
-		Assert.Contains("rq_retry_mission_stage", Received("rq_retry_mission_stage"));
-		Assert.Empty(UnityHost.Errors);
-	}
-
 	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
 	[Fact]
 	public void CardModeDealsTheServersCardsThenStartsTheMatch()

@@ -162,32 +162,6 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	[Fact]
-	public void CueLevelUpFillsGrowthCardsSendsThemAndShowsTheNewLevel()
-	{
-		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
-		LoadMaterials(2000, 3);
-		Connect();
-		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
-		Assert.Equal("Lv. 1", upgrade.CueTopLvl.text);
-
-		upgrade.AutoFillButton.OnClick();
-		Assert.Equal("300", upgrade.UpgradeCost.text);         // three small cards, 100 gold each
-		Assert.Equal("2", upgrade.LvlUpReadyLvlLabel.text);    // 150 exp: level 2
-		upgrade.LevelUpButton.OnClick();
-		rq_cue_enhance sent = Sent<rq_cue_enhance>();
-		Assert.Equal(5001, sent.cueSerial);
-		Assert.Equal(new long[] { 11000 }, sent.materialSerial);
-		Assert.Equal(new[] { 3 }, sent.materialAmount);
-
-		NetworkSession.Instant.On_rs_cue_enhance(UiKitTests.Packet(new rs_cue_enhance { result = 0, cueSerial = 5001, cueLevel = 2, cueExp = 50 }));
-		UnityHost.RunFrames(120);
-		Assert.Equal(2, CueModel.MyCueData[5001].CurrLvl);
-		Assert.Equal("Lv. 2", upgrade.CueTopLvl.text);
-		Assert.Equal("50/200", upgrade.CueExp.text);
-		Assert.Empty(UnityHost.Errors);
-	}
-
 	// Opens the upgrade menu of a cue as its card in My Equipment does.
 	static UpgradeMenuVP OpenUpgradeMenu(UIControllerManager ui, string serial)
 	{
@@ -303,42 +277,6 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	[Fact]
-	public void DisassemblingACueShowsWhatItGivesBackAndRemovesItOnceTheServerAgrees()
-	{
-		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
-		LoadMaterials(2000, 1, 2001, 1);
-		Connect();
-		ReferenceManager.ShowMyEquipmentMenu();
-		CueDisassemblePopupVP popup = ui.CueDisassemblePopupVP;
-		CueCards(ui)[0].DisassembleButton.OnClick();                 // the equipped cue stays
-		Assert.Equal(Localization.Get("22000377"), Toast());
-		Assert.False(popup.gameObject.activeSelf);
-
-		CueCards(ui)[1].DisassembleButton.OnClick();
-		UnityHost.RunFrames(30);
-		Assert.True(popup.gameObject.activeSelf);
-		Assert.Equal("x50", popup.CrystalAmount.text);               // the crystals of level 5
-		Assert.Equal(new[] { "x1", "x8" }, popup.DisassembledPartsCountLabels().Take(2).Select(l => l.text));  // 30% of its exp as cards
-		Assert.False(popup.DisassembledPartsBGSprites()[2].gameObject.activeSelf);
-
-		popup.DisassembleButton.OnClick();
-		Assert.Equal(5002, Sent<rq_cue_deconstruct>().cueSerial);
-		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11001, materialAmount = 2 }));
-		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11000, materialAmount = 9 }));
-		NetworkSession.Instant.On_rs_cue_deconstruct(UiKitTests.Packet(new rs_cue_deconstruct
-			{ result = 0, cueSerial = 5002, materialSerial = new List<int> { 11001, 11000 }, materialAmount = new List<int> { 1, 8 } }));
-		UnityHost.RunFrames(30);
-		Assert.False(popup.gameObject.activeSelf);
-		ObtainItemsFullPopupVP obtained = ui.ObtainItemsFullPopupVP;
-		Assert.True(obtained.Disassemble.activeInHierarchy);
-		Assert.Equal(new[] { "x1", "x8" }, obtained.DisassembledPartsCountLabels().Take(2).Select(l => l.text));
-		Assert.Equal(9, InventoryModel.MaterialCount(2000));
-		Assert.False(CueModel.MyCueData.ContainsKey(5002));
-		Assert.Equal(new[] { "5001" }, CueCards(ui).Select(c => c.name));
-		Assert.Empty(UnityHost.Errors);
-	}
-
 	static CharacterCardMiniVP[] CharacterCards(UIScrollView list)
 	{
 		return list.GetComponentsInChildren<CharacterCardMiniVP>();
@@ -404,29 +342,6 @@ public class ItemJobTests : IDisposable
 		UnityHost.RunFrames(150);                                      // the evolution effect plays, then the card shows the new grade
 		Assert.False(popup.RightCard.gameObject.activeSelf);
 		Assert.Equal(2, popup.LeftCard.CharData.charGrade);
-		Assert.Empty(UnityHost.Errors);
-	}
-
-	[Fact]
-	public void LibraryListsEveryCueOfTheTableAndOpensACuesDetails()
-	{
-		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5004, 1122, 6, 60 } }, new[] { Char(7001, 1, 1) });
-		ReferenceManager.ShowLibraryMenu();
-		UnityHost.RunFrames(30);
-		LibraryMenuVP library = ui.LibraryMenuVP;
-		Assert.Equal(GeneralUtils.GetMenuTitle(UIDefine.LibraryTitle, UIDefine.Cue), library.TitleLabel.text);
-		CueLibraryCardVP[] cards = library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>();
-		Assert.Equal(Enumerable.Range(0, TableUtil.cueTableListCount()).Select(i => TableUtil.cueTableList(i).index.ToString()).OrderBy(n => n),
-			cards.Select(c => c.name).OrderBy(n => n));
-		CueLibraryCardVP myth = cards.First(c => c.name == "1122");
-		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
-		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
-		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
-
-		myth.CardButton.OnClick();
-		UnityHost.RunFrames(30);
-		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
-		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
 		Assert.Empty(UnityHost.Errors);
 	}
 

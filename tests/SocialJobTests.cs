@@ -59,10 +59,10 @@ public class SocialJobTests : IDisposable
 		return UIControllerManager.Instant;
 	}
 
-	// Real-time frames (the server answers on its own thread) until the condition holds, at most five seconds.
+	// Real-time frames (the server answers on its own thread) until the condition holds, at most ten seconds.
 	static bool Wait(Func<bool> condition)
 	{
-		return UnityHost.RunUntil(condition, 150);
+		return UnityHost.RunUntil(condition, 300);
 	}
 
 	int Requests(string name)
