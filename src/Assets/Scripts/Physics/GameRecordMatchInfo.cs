@@ -92,17 +92,7 @@ public class GameRecordMatchInfo
 		BallsType ballsType = GameManager.Instant.GetBallsType();
 		for (int i = 0; i < ballsType.nr; i++)
 		{
-			BallType b = ballsType.ball[i];
-			KeepBallsData k = new KeepBallsData();
-			k.r = b.r;
-			for (int j = 0; j < 3; j++)
-				k.b[j] = b.b[j];
-			k.nr = b.nr;
-			k.in_game = b.in_game;
-			k.in_hole = b.in_hole;
-			k.in_hole_store = b.in_hole_store;
-			k.in_outlet = b.in_outlet;
-			balls.Add(k.MakeJsonRecord());
+			balls.Add(ShotRecordManager.KeepBall(ballsType.ball[i]).MakeJsonRecord());
 		}
 		JsonStringBalls = "\"balls\" : [" + string.Join(",", balls.ToArray()) + "\n],";
 

@@ -30,6 +30,21 @@ public class ShotRecordManager
 		}
 	}
 
+	// 시뮬레이션 공 하나의 상태를 기록용으로 옮긴다.
+	public static KeepBallsData KeepBall(BallType b)
+	{
+		KeepBallsData k = new KeepBallsData();
+		k.r = b.r;
+		for (int j = 0; j < 3; j++)
+			k.b[j] = b.b[j];
+		k.nr = b.nr;
+		k.in_game = b.in_game;
+		k.in_hole = b.in_hole;
+		k.in_hole_store = b.in_hole_store;
+		k.in_outlet = b.in_outlet;
+		return k;
+	}
+
 	private List<JSONNode> records = new List<JSONNode>();
 	private JSONNode replayRootNode = null;
 
@@ -96,17 +111,7 @@ public class ShotRecordManager
 		BallsType balls = GameManager.Instant.GetBallsType();
 		for (int i = 0; i < balls.nr; i++)
 		{
-			BallType b = balls.ball[i];
-			KeepBallsData k = new KeepBallsData();
-			k.r = b.r;
-			for (int j = 0; j < 3; j++)
-				k.b[j] = b.b[j];
-			k.nr = b.nr;
-			k.in_game = b.in_game;
-			k.in_hole = b.in_hole;
-			k.in_hole_store = b.in_hole_store;
-			k.in_outlet = b.in_outlet;
-			keepBalls.Add(k);
+			keepBalls.Add(KeepBall(balls.ball[i]));
 		}
 
 		keepPlayers.Clear();
