@@ -2,27 +2,9 @@ using UnityEngine;
 using LordeTec;
 
 // 매칭 화면 상대 카드 (오른쪽)
-public class OpponentMatchCardVP : ViewPresentation
+public class OpponentMatchCardVP : MatchCardVP
 {
-	public UITexture ProfilePicture;
-	public UILabel NameLabel;
-	public UISprite GradeSprite;
-	public UILabel PrizeMoney;
-	public TweenAlpha PrizeMoneyFadeAnimation;
-	public GameObject ReplayTextBubbleGO;
-	public UILabel ReplayTextLabel;
-	public TweenPosition PositionAnimation;
-
-	[HideInInspector] public Vector3 InsidePos;
-	[HideInInspector] public Vector3 OutsidePos;
 	[HideInInspector] public bool IsMoveIn;
-
-	protected override void UnityAwake()
-	{
-		base.UnityAwake();
-		OutsidePos = PositionAnimation.from;
-		InsidePos = PositionAnimation.to;
-	}
 
 	public void MoveIn()
 	{
@@ -33,7 +15,7 @@ public class OpponentMatchCardVP : ViewPresentation
 		GradeSprite.spriteName = GeneralUtils.GradeSprite(opponent.grade);
 		LordeTec.NetData.Instant.GetOtherPricture(ProfilePicture, opponent.avatar, opponent.profileURL);
 		ReplayTextBubbleGO.SetActive(false);
-		TweenUtils.Set(PositionAnimation, OutsidePos, InsidePos, 0.25f, UITweener.Method.EaseOut);
+		Slide(true);
 	}
 
 	public void MoveOut()
@@ -41,22 +23,12 @@ public class OpponentMatchCardVP : ViewPresentation
 		if (!IsMoveIn)
 			return;
 		IsMoveIn = false;
-		TweenUtils.Set(PositionAnimation, InsidePos, OutsidePos, 0.25f, UITweener.Method.EaseIn);
+		Slide(false);
 	}
 
 	public override void Hide()
 	{
 		IsMoveIn = false;
 		base.Hide();
-	}
-
-	// 승리 : 상금, 패배 : 참가비
-	public void PrizeMoneyAnimation(bool won)
-	{
-		if (won)
-			PrizeMoney.text = "+" + LordeTec.NetData.Instant.MatchPrizeMoney;
-		else
-			PrizeMoney.text = "-" + GeneralUtils.MoneyLimitParse(LordeTec.NetData.Instant.MatchEntryFee);
-		TweenUtils.Set(PrizeMoneyFadeAnimation, 0f, 1f, 0.5f, UITweener.Method.EaseIn);
 	}
 }
