@@ -37,7 +37,7 @@ namespace Start
 			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.HttpPort);
 			Console.WriteLine("player data: " + Application.persistentDataPath);
 
-			RegisterScenes();
+			Scenes.Register();
 			Console.WriteLine("== scene: ApplicationStartScene");
 			new GameObject("ApplicationStartScene").AddComponent<ApplicationStartScene>();
 
@@ -62,53 +62,6 @@ namespace Start
 			throw new DirectoryNotFoundException("src/Assets/[Main] not found above " + Directory.GetCurrentDirectory());
 		}
 
-		// What each scene's file held: its root scripts, wired as views are; objects that start hidden are switched off.
-		static void RegisterScenes()
-		{
-			Register("SplashScene", () => Scene("SplashUI",
-				".: SplashUI\nAgreementUI: AreementUI, TweenPosition\n",
-				"MainBG", "AgreementUI", "AgreementUI/SAButtonPressed", "AgreementUI/PPButtonPressed", "AgreementUI/LOButtonPressed"));
-			Register("TitleScene", () =>
-			{
-				GameObject title = Scene("TitleScene",
-					".: TitleScene, TitleUI\nIntroUI: IntroUI\nobjGuestLoginButton: UIButton\nobjKakaoLoginButton: UIButton\nobjKakaoLogoutButton: UIButton\n",
-					"IntroUI");
-				var ui = title.GetComponent<TitleUI>();
-				EventDelegate.Add(ui.objGuestLoginButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnGuestLogin"));
-				EventDelegate.Add(ui.objKakaoLoginButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnKakaoLogin"));
-				EventDelegate.Add(ui.objKakaoLogoutButton.GetComponent<UIButton>().onClick, new EventDelegate(ui, "OnKakaoLogout"));
-			});
-			Register("LobbyScene", () =>
-			{
-				Scene("GlobalProfileInfo", ".: GlobalProfileInfo\n");
-				Scene("PopupMenu", ".: PopupMenu\n");
-				Scene("MenuSelectRoom", ".: MenuSelectRoom\n");
-				// the lobby's root (what its code looks up by path is in LobbyScene.view); its popups and menus start hidden
-				Scene("UIControllerManager", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LobbyScene.view")), typeof(UIControllerManager).GetFields()
-					.Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP").Select(f => f.Name).ToArray());
-			});
-			Register("GameScene", () => Scene("GameScene", ".: GameScene\n"));
-		}
-
-		static void Register(string name, Action build)
-		{
-			UnityHost.RegisterScene(name, () =>
-			{
-				Console.WriteLine("== scene: " + name);
-				build();
-			});
-		}
-
-		static GameObject Scene(string name, string view, params string[] hidden)
-		{
-			GameObject asset = ViewWiring.Build(name, view);
-			foreach (string path in hidden)
-				asset.transform.Find(path).gameObject.SetActive(false);
-			GameObject scene = UnityEngine.Object.Instantiate(asset);
-			scene.name = name;
-			return scene;
-		}
-
 		// Frames until the lobby stands, the game quits, or nothing new happens for a while.
 		static int Run(GameServer server, double seconds)
 		{
@@ -125,7 +78,7 @@ namespace Start
 				}
 				catch (Exception e)
 				{
-					Console.WriteLine("  script error: " + (e.InnerException ?? e).GetType().Name + ": " + (e.InnerException ?? e).Message);
+					Console.WriteLine("  script error: " + (e.InnerException ?? e));
 				}
 				if (UnityHost.QuitRequested)
 					return Stop("the game quit");

@@ -27,33 +27,18 @@ public class ItemJobTests : IDisposable
 	// grade, level) loaded as the server sends them; the first of each equipped.
 	internal static UIControllerManager EnterLobby(long[][] cues, long[][] chars)
 	{
-		UiKitTests.StartLobby();
-		Profile me = NetData.Instant.AccountProfile;
-		me.account.serialID = 1001;
-		me.account.nickName = "Me";
-		me.account.grade = 101;
-		me.account.lv = 1;
-		me.money.Coin = 100000;
-		me.money.Cash = 1000;
-		LoadCues(cues);
-		LoadCharacters(chars);
-		NetworkSession.Instant.On_rs_equip_info(UiKitTests.Packet(new rs_equip_info
-			{ cueSerial = cues[0][0], charSerial = new List<long> { chars.Length > 0 ? chars[0][0] : 0, 0, 0 } }));
-		me.account.equippedCueSerial = cues[0][0];
-		MonoSingleton<DepthManager>.Instant.Initialize();            // as GlobalInstance's singletons start
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
-		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
-		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
-		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
-		string view = File.ReadAllText(Path.Combine(UiKitTests.Src(), "..", "start", "LobbyScene.view"));
-		GameObject asset = ViewWiring.Build("UIControllerManager", view);
-		foreach (var f in typeof(UIControllerManager).GetFields().Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP"))
-			asset.transform.Find(f.Name).gameObject.SetActive(false);
-		UnityEngine.Object.Instantiate(asset);
-		UnityHost.RunFrames(1);
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			Profile me = NetData.Instant.AccountProfile;
+			me.money.Cash = 1000;
+			LoadCues(cues);
+			LoadCharacters(chars);
+			NetworkSession.Instant.On_rs_equip_info(UiKitTests.Packet(new rs_equip_info
+				{ cueSerial = cues[0][0], charSerial = new List<long> { chars.Length > 0 ? chars[0][0] : 0, 0, 0 } }));
+			me.account.equippedCueSerial = cues[0][0];
+		});
 		UnityHost.Errors.Clear();      // the other lobby screens' start is not these jobs'
-		return UIControllerManager.Instant;
+		return ui;
 	}
 
 	internal static void LoadCues(params long[][] cues)

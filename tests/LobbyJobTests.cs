@@ -26,39 +26,7 @@ public class LobbyJobTests : IDisposable
 	// given scene (the lobby's start differs after login and after a match); beforeScene: what happened before that.
 	internal static UIControllerManager EnterLobby(AGSceneManager.SceneType from = AGSceneManager.SceneType.GameScene, Action beforeScene = null)
 	{
-		UiKitTests.StartLobby();
-		// the rest of what GlobalInstance starts that the lobby's popups use
-		MonoSingleton<DepthManager>.Instant.Initialize();
-		PAM.Instant.Initialize();
-		ScriptSingleton<ShopProducts>.Instant.Initialize();
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		NetData.Instant.SerializeOptions();
-		Profile me = NetData.Instant.AccountProfile;
-		me.account.serialID = 1001;
-		me.account.nickName = "Me";
-		me.account.grade = 101;
-		me.account.lv = 1;
-		me.account.equippedcharSerial = new List<long> { 0, 0, 0 };
-		GlobalGameData.Instant.matchType = LordeTec.MatchType.Null;
-		if (beforeScene != null)
-			beforeScene();
-		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(from);
-		UnityHost.RunFrames(1);
-		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
-		UnityHost.RunFrames(1);
-		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
-		ViewWiring.Create("FriendPopupMenu", typeof(FriendPopupMenu));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("MatchingRaceUI", RaceView()));
-		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
-		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
-		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
-		GameObject asset = ViewWiring.Build("UIControllerManager", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LobbyScene.view")));
-		foreach (var f in typeof(UIControllerManager).GetFields())
-			if (typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP")
-				asset.transform.Find(f.Name).gameObject.SetActive(false);
-		UnityEngine.Object.Instantiate(asset).name = "UIControllerManager";
-		UnityHost.RunFrames(1);
-		return UIControllerManager.Instant;
+		return TestWorld.EnterLobby(beforeScene, from);
 	}
 
 	// The race matching screen: what its Awake looks up (four start and four finish portraits, the two tweens).

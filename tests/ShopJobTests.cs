@@ -75,32 +75,11 @@ public class ShopJobTests : IDisposable
 	// The lobby scene as the start builds it (start/LobbyScene.view), after what GlobalInstance starts and a login.
 	internal static UIControllerManager EnterLobby()
 	{
-		UiKitTests.StartLobby();
-		Profile me = NetData.Instant.AccountProfile;
-		me.account.serialID = 1001;
-		me.account.nickName = "Me";
-		me.account.lv = 1;
-		me.account.grade = 101;
-		me.account.equippedcharSerial = new List<long> { 0, 0, 0 };
-		ScriptSingleton<ShopProducts>.Instant.Initialize();   // as GlobalInstance does at start
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		MonoSingleton<DepthManager>.Instant.Initialize();
-		PAM.Instant.Initialize();
-		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
-		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
-		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
-		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
-		string view = File.ReadAllText(Path.Combine(UiKitTests.Src(), "..", "start", "LobbyScene.view"));
-		GameObject asset = ViewWiring.Build("UIControllerManager", view);
-		foreach (var f in typeof(UIControllerManager).GetFields().Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP"))
-			asset.transform.Find(f.Name).gameObject.SetActive(false);
-		// in the lobby scene the views sit under the scene's UI Root (the gacha reveal scales its effects by it)
-		UnityEngine.Object.Instantiate(asset, ViewWiring.Create("UI Root", typeof(UIRoot)).transform);
-		UnityHost.RunFrames(1);
+		UIControllerManager ui = TestWorld.EnterLobby();
 		UnityHost.Errors.Clear();
 		// the purchase confirmation prefab the lobby's PopupMenu holds
 		PopupMenu.Instant.PurchaseConfirmPopup = ViewWiring.Build("PurchaseConfirmPopup", ".: PurchaseConfirmPopupVP\nPopup/CancelButton:\nAcceptButton/Label: UILabel\n");
-		return UIControllerManager.Instant;
+		return ui;
 	}
 
 	// The shop's sale list as the server sends it after login: (table index, serial, remaining buys) per item.

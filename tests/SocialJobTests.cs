@@ -30,33 +30,18 @@ public class SocialJobTests : IDisposable
 	// from the script (the lobby's start already sends requests).
 	UIControllerManager Lobby(string script)
 	{
-		UiKitTests.StartLobby();
-		ProfileAccount me = NetData.Instant.AccountProfile.account;
-		me.serialID = 1001;
-		me.nickName = "Me";
-		me.lv = 1;
-		me.equippedcharSerial = new List<long> { 0, 0, 0 };   // as rs_equip_info leaves it
-		MonoSingleton<DepthManager>.Instant.Initialize();
-		ScriptSingleton<ShopProducts>.Instant.Initialize();
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		server = new GameServer(script, null, null);
-		server.Start(0, 0);
-		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
-		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
-		UnityHost.Realtime = true;
-		NetworkSession.Instant.Connect();
-		Assert.True(Wait(() => NetworkSession.Instant.isConnected()));
-		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
-		ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo));
-		ViewWiring.Create("PopupMenu", typeof(PopupMenu));
-		ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom));
-		GameObject asset = ViewWiring.Build("UIControllerManager", File.ReadAllText(Path.Combine(UiKitTests.Src(), "..", "start", "LobbyScene.view")));
-		foreach (var f in typeof(UIControllerManager).GetFields().Where(f => typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP"))
-			asset.transform.Find(f.Name).gameObject.SetActive(false);
-		UnityEngine.Object.Instantiate(asset);
-		UnityHost.RunFrames(1);
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			server = new GameServer(script, null, null);
+			server.Start(0, 0);
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+			UnityHost.Realtime = true;
+			NetworkSession.Instant.Connect();
+			Assert.True(Wait(() => NetworkSession.Instant.isConnected()));
+		});
 		Assert.Empty(UnityHost.Errors);
-		return UIControllerManager.Instant;
+		return ui;
 	}
 
 	// Real-time frames (the server answers on its own thread) until the condition holds, at most ten seconds.

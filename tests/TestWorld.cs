@@ -41,6 +41,33 @@ internal static class TestWorld
 		ScriptSingleton<PlayerSetting>.Instant.GetServerIp();   // the setting that points the client at this machine
 	}
 
+	// The lobby as the program builds it (start/LobbyScene.view through Start.Scenes), entered by a logged-in player
+	// ("Me", serial 1001) coming from the given scene; beforeScene: what the login gave before the lobby loads.
+	internal static UIControllerManager EnterLobby(Action beforeScene = null, AGSceneManager.SceneType from = AGSceneManager.SceneType.GameScene)
+	{
+		UiKitTests.StartLobby();
+		Profile me = NetData.Instant.AccountProfile;
+		me.account.serialID = 1001;
+		me.account.nickName = "Me";
+		me.account.grade = 101;
+		me.account.lv = 1;
+		me.money.Coin = 100000;
+		me.account.equippedcharSerial = new System.Collections.Generic.List<long> { 0, 0, 0 };   // three empty character slots
+		MonoSingleton<DepthManager>.Instant.Initialize();   // as GlobalInstance's singletons start
+		ScriptSingleton<ShopProducts>.Instant.Initialize();
+		PAM.Instant.Initialize();
+		ScriptSingleton<FirebaseManager>.Instant.Initialize();
+		NetData.Instant.SerializeOptions();
+		GlobalGameData.Instant.matchType = LordeTec.MatchType.Null;
+		if (beforeScene != null)
+			beforeScene();
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(from);
+		Start.Scenes.Register();
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		UnityHost.RunFrames(1);
+		return UIControllerManager.Instant;
+	}
+
 	// A handler some object added (not a lambda the class itself set up when it was loaded).
 	static bool Subscribed(Delegate d)
 	{
