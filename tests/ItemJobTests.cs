@@ -103,6 +103,18 @@ public class ItemJobTests : IDisposable
 	static long[] Cue(long serial, int grade, int level) { return new long[] { serial, 1001, grade, level }; }
 	static long[] Char(long serial, int grade, int level) { return new long[] { serial, 3100, grade, level }; }
 
+	// A tap on a control of the lobby's view, then the frames its screen needs to move in.
+	static void Tap(UIButton button)
+	{
+		button.OnClick();
+		UnityHost.RunFrames(30);
+	}
+
+	static void Tap(Transform control)
+	{
+		Tap(control.GetComponent<UIButton>());
+	}
+
 	static CueMyEquipmentCardVP[] CueCards(UIControllerManager ui)
 	{
 		return ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>();
@@ -126,7 +138,8 @@ public class ItemJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
 		Connect();
-		ReferenceManager.ShowMyEquipmentMenu();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
+		Assert.True(ui.MyEquipmentMenuVP.MyEquipmentCueVP.gameObject.activeSelf);
 		CueMyEquipmentCardVP[] cards = CueCards(ui);
 		Assert.Equal(new[] { "5001", "5002" }, cards.Select(c => c.name));
 		Assert.True(cards[0].Using.activeSelf);
@@ -150,9 +163,8 @@ public class ItemJobTests : IDisposable
 	// Opens the upgrade menu of a cue as its card in My Equipment does.
 	static UpgradeMenuVP OpenUpgradeMenu(UIControllerManager ui, string serial)
 	{
-		ReferenceManager.ShowMyEquipmentMenu();
-		CueCards(ui).First(c => c.name == serial).CardButton.OnClick();
-		UnityHost.RunFrames(30);
+		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
+		Tap(CueCards(ui).First(c => c.name == serial).CardButton);
 		return ui.MyEquipmentMenuVP.UpgradeMenuVP;
 	}
 
@@ -199,7 +211,7 @@ public class ItemJobTests : IDisposable
 		Assert.True(slot.Find("Lock").gameObject.activeSelf);
 		Assert.Equal("100", slot.Find("Lock/PurchaseButton/PriceLabel").GetComponent<UILabel>().text);
 
-		upgrade.OnClick_CueOptionSocket(slot);
+		Tap(slot);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(string.Format(Localization.Get("22090017"), 100), box.PopupText.text);
 		box.AcceptButton.OnClick();
@@ -210,13 +222,12 @@ public class ItemJobTests : IDisposable
 		Assert.False(slot.Find("Lock").gameObject.activeSelf);
 
 		// the open slot offers my option items; equipping one goes to the server, its answer puts it in the slot
-		upgrade.OnClick_CueOptionSocket(slot);
-		UnityHost.RunFrames(30);
+		Tap(slot);
 		CueOptionItemPopupVP items = ui.CueOptionItemVP;
 		Assert.True(items.gameObject.activeSelf);
 		Transform item = items.OptionItemGrid.transform.GetChild(0);
 		Assert.Equal(Localization.Get("90103001"), item.Find("ItemName").GetComponent<UILabel>().text);
-		items.OnClick_Equip_OptionItem(item);
+		Tap(item.Find("EquipButton"));
 		rq_cue_slot_set set = Sent<rq_cue_slot_set>();
 		Assert.Equal(new long[] { 5003, 1, 3001 }, new long[] { set.cueSerial, set.cueSlotNum, set.itemIndex });
 		NetworkSession.Instant.On_rs_cue_slot_set(UiKitTests.Packet(new rs_cue_slot_set { result = 0, cueSerial = 5003, cueSlotNum = 1, itemIndex = 3001 }));
@@ -238,8 +249,7 @@ public class ItemJobTests : IDisposable
 		UnityHost.RunFrames(30);
 		TranscendMenuVP transcend = ui.MyEquipmentMenuVP.TranscendMenuVP;
 		Assert.True(transcend.gameObject.activeSelf);
-		transcend.Toggle_TranscendTap(transcend.TranscendTaps[0]);   // the cue tab: the first ready cue is chosen
-		UnityHost.RunFrames(30);
+		Assert.True(transcend.TranscendTaps[0].value);              // the cue tab opens first: the first ready cue is chosen
 		Assert.Equal(5004, transcend.currCueData.Serial);
 		Assert.Equal("3", transcend.transcendValue.text);
 		Assert.Equal("5", transcend.ItemCount.text);
@@ -272,21 +282,20 @@ public class ItemJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 2, 3) });
 		Connect();
-		ReferenceManager.ShowMyCharacterMenu();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
 		MyCharacterVP vp = ui.MyCharacterVP;
 		CharacterCardMiniVP[] cards = CharacterCards(vp.CharScrollView);
 		Assert.Equal(new long[] { 7001, 7002 }, cards.Select(c => c.CharData.charSerial));    // the equipped one first
 		Assert.True(cards[0].Equip.gameObject.activeSelf);
 		Assert.False(cards[1].Equip.gameObject.activeSelf);
 
-		vp.OnClick_CharacterCard(cards[1].transform);
+		Tap(cards[1].transform);
 		Assert.Equal("Lv.3", vp.CharLv.text);
-		vp.OnClick_EquipCharCard();
-		UnityHost.RunFrames(30);
+		Tap(vp.CharEquip);
 		CharacterEquipPopupVP popup = ui.CharacterEquipVP;
 		Assert.True(popup.EquipChars[0].gameObject.activeSelf);      // the main slot holds 7001, the mate slots are free
 		Assert.False(popup.EquipChars[1].gameObject.activeSelf);
-		popup.OnClick_EquipChar(popup.EquipChars[1]);
+		Tap(popup.EquipChars[1]);
 		rq_char_equip rq = Sent<rq_char_equip>();
 		Assert.Equal(new long[] { 1, 7002 }, new long[] { rq.equipSlot, rq.charSerial });
 
@@ -306,11 +315,10 @@ public class ItemJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 10), Char(7003, 1, 10) });
 		Connect();
-		ReferenceManager.ShowMyCharacterMenu();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
 		MyCharacterVP vp = ui.MyCharacterVP;
-		vp.OnClick_CharacterCard(CharacterCards(vp.CharScrollView)[0].transform);
-		vp.OnClick_ShowEvolvePopup();
-		UnityHost.RunFrames(30);
+		Tap(CharacterCards(vp.CharScrollView)[0].transform);
+		Tap(vp.CanEvolve);
 		CharacterEvolPopupVP popup = PopupMenu.Instant.GetComponentInChildren<CharacterEvolPopupVP>();
 		Assert.Equal(7001, popup.LeftCard.CharData.charSerial);
 		Assert.Equal(7003, popup.RightCard.CharData.charSerial);       // the same character at its max level is consumed
@@ -335,20 +343,20 @@ public class ItemJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 2, 5), Char(7003, 1, 1) });
 		Connect();
-		ReferenceManager.ShowCharacterSalesPopup();
-		UnityHost.RunFrames(30);
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		Tap(ui.MyCharacterVP.transform.Find("SaleButton"));
 		MyCharacterSalesPopupVP sales = ui.CharacterSalesVP;
 		CharacterCardMiniVP[] cards = CharacterCards(sales.CharScroll);
 		Assert.Equal(new long[] { 7002, 7003 }, cards.Select(c => c.CharData.charSerial).OrderBy(s => s));   // not the equipped one
 
 		foreach (CharacterCardMiniVP card in cards)
-			sales.OnClick_CharCard(card.transform);
+			Tap(card.transform);
 		Assert.Equal("410", sales.Gold_Amount.text);                   // grade 2 at level 5: 200 + 200*5/10; grade 1 at level 1: 100 + 10
-		sales.OnClick_CharCard(cards.First(c => c.CharData.charSerial == 7003).transform);
+		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
 		Assert.Equal("300", sales.Gold_Amount.text);
-		sales.OnClick_CharCard(cards.First(c => c.CharData.charSerial == 7003).transform);
+		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
 
-		sales.OnClick_CharCard_Sale();                                 // 7002 has grown: a warning first
+		Tap(sales.transform.Find("SaleButton"));                                 // 7002 has grown: a warning first
 		GenericPopup warning = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(Localization.Get("22220004"), warning.PopupText.text);
 		warning.AcceptButton.OnClick();
