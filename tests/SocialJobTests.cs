@@ -7,9 +7,10 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Social and mail jobs (G1–G6, H1–H2) in the lobby the program builds (start/LobbyScene.view): menus opened through
-// ReferenceManager as the lobby's buttons open them, requests going to the game server stand-in and its answers
-// coming back through the session to the screens.
+// Social and mail jobs (G1–G6, H1–H2) in the lobby the program builds (start/LobbyScene.view), done by the player's
+// taps and typing: requests go to the game server stand-in and its answers come back through the session to the screens.
+// No tap reaches the gift menu (H2: ReferenceManager.ShowSendPostMenu) nor the boast menu (G4: the match result's
+// share handler has no button): those open through their public calls, then act by taps.
 public class SocialJobTests : IDisposable
 {
 	GameServer server;
@@ -28,10 +29,12 @@ public class SocialJobTests : IDisposable
 
 	// The lobby as start/ builds it (its menus and popups hidden), connected first to a server stand-in that answers
 	// from the script (the lobby's start already sends requests).
-	UIControllerManager Lobby(string script)
+	UIControllerManager Lobby(string script, Action login = null)
 	{
 		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
+			if (login != null)
+				login();
 			server = new GameServer(script, null, null);
 			server.Start(0, 0);
 			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
@@ -74,10 +77,11 @@ public class SocialJobTests : IDisposable
 				""profileBorder"": [0, 0], ""avatar"": [0, 0] } },
 			{ ""rs_friend_list_end"": {} } ]";
 
-	// The friend menu on its game-friends tab, with the server's list shown on the cards.
-	static GameFriendCardVP[] OpenGameFriends(FriendMenuVP menu)
+	// The lobby's friend button, then the game-friends tab, with the server's list shown on the cards.
+	static GameFriendCardVP[] OpenGameFriends(UIControllerManager ui)
 	{
-		ReferenceManager.ShowFriendMenu();
+		FriendMenuVP menu = ui.FriendMenuVP;
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();
 		menu.GameFriendButton.OnClick();
 		Assert.True(Wait(() => NetData.Instant.GameFriends.nickName.Count == 2));
 		UnityHost.RunFrames(2);
@@ -85,31 +89,42 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G1_GameFriendsAreListedAddedByNicknameAndRemoved()
+	public void G1_GameFriendsAreListedAddedByATypedNicknameRemovedAndChallenged()
 	{
 		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
 			""rq_invite_friend_nickname"": [ { ""rs_invite_friend_nickname"": { ""nickname"": ""Park"", ""userSerial"": 2004 } } ],
 			""rq_remove_friend"": [ { ""rs_remove_friend"": { ""userSerial"": 2002 } } ] }");
 		FriendMenuVP menu = ui.FriendMenuVP;
-		GameFriendCardVP[] cards = OpenGameFriends(menu);
+		GameFriendCardVP[] cards = OpenGameFriends(ui);
 		Assert.Equal(new[] { "Kim", "Lee" }, Active(cards, c => c.FriendName.text));
 		Assert.False(menu.GameFriendMenuVP.NoFriendLabel.activeSelf);
 
-		// add by nickname: an empty name is refused; the trimmed name is sent, the answer closes the popup and reloads
+		// add by nickname: a name typed and wiped out is refused; the trimmed name is sent, the answer closes the popup
 		menu.GameFriendMenuVP.FriendRegisterButton.OnClick();
 		FriendRegisterPopupVP register = ui.FriendRegisterPopupVP;
 		Assert.True(register.gameObject.activeSelf);
 		UnityHost.RunFrames(15);   // the popup moves in while the name is typed
-		register.FriendLabel.text = "";
+		register.FriendInput.value = "P";
+		register.FriendInput.value = "";
 		register.FriendRegisterButton.OnClick();
 		Assert.Equal(Localization.Get("22000124"), Toast());
-		register.FriendLabel.text = " Park ";
+		Assert.Equal(0, Requests("rq_invite_friend_nickname"));
+		register.FriendInput.value = " Park ";
 		register.FriendRegisterButton.OnClick();
 		Assert.Equal("Park", register.FriendLabel.text);
 		Assert.True(Wait(() => Requests("rq_friend_list") == 2 && NetData.Instant.GameFriends.nickName.Count == 2));
 		Assert.Equal(Localization.Get("22000371"), Toast());
 		Assert.Equal(1, Requests("rq_invite_friend_nickname"));
 		Assert.True(Wait(() => !register.gameObject.activeSelf));
+
+		// a friend's challenge button offers the rooms; a room sends him the invitation
+		cards[1].ChallengeButton.OnClick();
+		Assert.True(Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
+		UnityHost.RunFrames(15);
+		RoomMenuFriendVP room = ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().First(r => r.name != "RoomTemplate");
+		room.FrontFaceButton.OnClick();
+		Assert.True(Wait(() => Requests("rq_pvp_invite") == 1));
+		Assert.Equal(2003, UIModelManager.FriendMenu.ChanllengeFriendUserSerial);
 
 		// edit mode shows the delete buttons; a card's delete removes that friend from the list
 		menu.GameFriendMenuVP.FriendEditButton.OnClick();
@@ -127,7 +142,7 @@ public class SocialJobTests : IDisposable
 		UIControllerManager ui = Lobby("{}");
 		UIModelManager.SendPostMenu.sentPresentFBFriendCount = 3;
 		UIModelManager.SendPostMenu.sentTotalFBFriendCount = 20;
-		ReferenceManager.ShowFriendMenu();   // opens on the Facebook tab
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();   // opens on the Facebook tab
 		FacebookFriendMenuVP facebook = ui.FriendMenuVP.FacebookFriendMenuVP;
 		Assert.True(facebook.NotLoggedIn.activeSelf);
 		Assert.False(facebook.LoggedIn.activeSelf);
@@ -146,13 +161,16 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G3_ShareLinkPopupShowsInviteRewardsCappedAtTheMaximumAndSharesThroughTheServerLink()
+	public void G3_ShareLinkPopupOpensWithTheFriendMenuShowsInviteRewardsCappedAtTheMaximumAndSharesThroughTheServerLink()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_invite_info"": [ { ""rs_invite_info"": { ""inviteCount"": 7, ""maxInviteCount"": 5, ""inviteRewardType"": 2, ""inviteRewardAmount"": 100 } } ],
 			""rq_invite_link"": [ { ""rs_invite_link"": { ""result"": 1, ""type"": 14, ""invitelink"": ""K3Y"", ""todaycount"": 1 } } ] }");
 		ShareLinkPopupVP share = ui.ShareLinkPopupVP;
-		ReferenceManager.ShowShareLinkPopup();
+		Assert.True(ui.MainLobbyVP.CenterLobbyVP.FriendInviteAlarm.activeSelf);   // BPConfig's ENABLE_LINKFRIEND_NEW
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();   // the friend menu opens the share popup over it
+		Assert.True(ui.FriendMenuVP.InviteFriendButton.gameObject.activeSelf);
+		Assert.True(share.gameObject.activeSelf);
 		Assert.True(share.LoadingAnimation.activeSelf);
 		Assert.True(Wait(() => share.FinishedLoading.activeSelf));
 		Assert.False(share.LoadingAnimation.activeSelf);
@@ -176,8 +194,8 @@ public class SocialJobTests : IDisposable
 		UIControllerManager ui = Lobby("{}");
 		MonoSingleton<FacebookPlatform>.Instant.Initialize();   // as GlobalInstance does: it takes the Kakao Story posts
 		BoastMenuVP boast = ui.SendPostMenuAniVP.transform.parent.GetComponentsInChildren<BoastMenuVP>(true).Single();
-		boast.BackButton.gameObject.SetActive(false);   // hidden in the prefab until the friends list is switched to
-		ui.BoastAniController.ShowView(true);           // the match result's share button
+		Assert.False(boast.BackButton.gameObject.activeSelf);   // off in the prefab until the friends list is switched to
+		ui.BoastAniController.ShowView(true);   // what the match result's share handler calls (no button reaches it)
 		Assert.True(boast.gameObject.activeSelf);
 		Assert.True(boast.BoastWinnerPopup.activeSelf);
 		Assert.False(boast.transform.Find("Menu/SendToAllButton").gameObject.activeSelf);
@@ -208,8 +226,9 @@ public class SocialJobTests : IDisposable
 		ProfileAccount me = NetData.Instant.AccountProfile.account;
 		me.winCnt = new List<int> { 0, 0, 3 };
 		me.playCnt = new List<int> { 0, 0, 4 };
-		ReferenceManager.ShowMyProfileMenu();
+		ui.MainLobbyVP.CenterLobbyVP.ProfileButton.OnClick();   // the lobby moves out, then my profile opens
 		MyProfileVP mine = ui.MyProfileVP;
+		Assert.True(Wait(() => mine.gameObject.activeSelf));
 		Assert.Equal("Me", mine.MyName.text);
 		Assert.Equal(string.Format(Localization.Get("22200004"), 3, 1, 75), mine.CaromRate.text);
 		Assert.Equal(string.Format(Localization.Get("22200006"), 0, 0, 0), mine.PocketRate.text);
@@ -219,7 +238,10 @@ public class SocialJobTests : IDisposable
 
 		// a friend's picture opens his profile; as my club's leader I may invite him, as he has no club
 		UIModelManager.MyClub.MyClubData.LeaderSerial = 1001;
-		GameFriendCardVP[] cards = OpenGameFriends(ui.FriendMenuVP);
+		UnityHost.RunFrames(15);   // my profile has moved in
+		mine.ExitButton.OnClick();
+		Assert.True(Wait(() => !mine.gameObject.activeSelf && ui.MainLobbyVP.CenterLobbyVP.gameObject.activeInHierarchy));
+		GameFriendCardVP[] cards = OpenGameFriends(ui);
 		cards[0].ProfileImage.transform.GetChild(0).GetComponent<UIButton>().OnClick();
 		ProfilePopupVP profile = ui.ProfilePopupVP;
 		Assert.True(Wait(() => profile.ProfileInfo.activeSelf));
@@ -233,22 +255,22 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G6_ClubChatRestoresTheServersHistoryAndSendsWhatIsTyped()
+	public void G6_TheLobbysChatButtonOpensTheClubChatWithTheServersHistoryAndSendsWhatIsTyped()
 	{
-		Lobby(@"{
+		UIControllerManager ui = Lobby(@"{
 			""rq_guild_chat_list"": [
 				{ ""rs_guild_chat_list"": { ""chatSerial"": [11], ""nickname"": [""Kim""], ""profile"": [""""], ""message"": [""hi all""], ""level"": [3],
 					""elapseTime"": [60], ""profileBorder"": [0], ""avatar"": [0] } },
 				{ ""rs_guild_chat_list_end"": { ""result"": 0 } } ],
 			""rq_guild_chat"": [ { ""rs_send_chat"": { ""chatType"": 4, ""chatIndex"": 6, ""intArgs"": [1, 0, 0], ""strArgs"": ["""", ""Me"", ""hello""],
-				""chatSerial"": 12 } } ] }");
+				""chatSerial"": 12 } } ] }", () => NetData.Instant.AccountProfile.account.guildSerial = 77);   // a member of club 77
 		GlobalChattingVP chat = PopupMenu.Instant.GetComponentInChildren<GlobalChattingVP>(true);
 		Transform grid = chat.transform.Find("Main/ChattingLineGroup/Grid");
 		Func<string[]> lines = () => grid.Cast<Transform>().Select(t => t.Find("Label_Message").GetComponent<UILabel>().text).Where(m => m != "").ToArray();
 		Assert.True(Wait(() => lines().Length == 1));   // the lobby asked for the history when it started
 		Assert.Equal("hi all", lines()[0]);
 
-		ScriptSingleton<GlobalChattingManager>.Instant.OpenMainUI();
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();
 		Assert.True(chat.gameObject.activeSelf);
 		UnityHost.RunFrames(10);   // typing
 		chat.ChatInput.value = "hello";
@@ -256,7 +278,20 @@ public class SocialJobTests : IDisposable
 		Assert.Equal("", chat.ChatInput.value);
 		Assert.True(Wait(() => lines().Length == 2));
 		Assert.Equal(new[] { "hi all", "hello" }, lines());
+		Assert.Equal(1, Requests("rq_guild_chat"));
 		Assert.Equal(12, ScriptSingleton<GlobalChattingManager>.Instant.RecentChatSerial);
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();   // the same button closes it
+		Assert.False(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
+	public void G6_WithoutAClubTheChatButtonSaysSoAndOpensNothing()
+	{
+		UIControllerManager ui = Lobby("{}");
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();
+		Assert.Equal(Localization.Get("22000589"), Toast());
+		Assert.False(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -266,7 +301,11 @@ public class SocialJobTests : IDisposable
 		UIControllerManager ui = Lobby("{}");
 		PlayerPrefsX.SetIntArray("MessageOrderIndexs", new[] { 1, 2, 3 });
 		PlayerPrefsX.SetBoolArray("MessageOrderHidden", new[] { false, false, false });
-		ReferenceManager.ShowChatPackOrderPopup();
+		ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton.OnClick();   // the lobby moves out, then my equipment opens
+		Assert.True(Wait(() => ui.MyEquipmentMenuVP.gameObject.activeSelf));
+		UnityHost.RunFrames(15);
+		ui.MyEquipmentMenuVP.MessageOrderButton.OnClick();
+		Assert.True(ui.MessageOrderPopupVP.gameObject.activeSelf);
 		ChatMoveCardVP[] cards = ((MessageOrderVP)ui.MessageOrderPopupVP.MessageOrderVP).ChatMoveCardVP();
 		Assert.Equal(new[] { "1", "2", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
 
@@ -286,7 +325,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void H1_PostBoxListsPostsClaimsOneThenTheRestAndCountsWhatIsLeft()
+	public void H1_PostBoxListsPostsClaimsOneThenTheRestAndTheBadgesCountDown()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_post_list"": [
@@ -295,15 +334,20 @@ public class SocialJobTests : IDisposable
 					""sendType"": [0, 0, 0], ""postType"": [1, 1, 1], ""itemIndex"": [1, 1, 1], ""itemParam1"": [500, 25, 10], ""itemParam2"": [0, 0, 0],
 					""remainTime"": [86400, 86400, 86400], ""fromProfileBorder"": [0, 0, 0], ""fromAvatar"": [0, 0, 0] } },
 				{ ""rs_post_list_end"": {} } ],
-			""rq_read_post"": [ { ""rs_read_post"": { ""postSerial"": 501, ""postType"": 1, ""itemIndex"": 1, ""itemParam1"": 500 } } ],
+			""rq_read_post"": [ { ""rs_read_post"": { ""postSerial"": 501, ""postType"": 1, ""itemIndex"": 1, ""itemParam1"": 500 } },
+				{ ""rs_post_count"": { ""postCount"": 2 } } ],
 			""rq_read_post_list"": [ { ""rs_read_post_list"": { ""result"": [0, 0], ""postSerial"": [502, 503], ""postType"": [1, 1],
 				""itemIndex"": [1, 1], ""itemParam1"": [25, 10], ""itemParam2"": [0, 0] } } ] }");
-		ReferenceManager.ShowReceivePostMenu();
+		PostCountVP[] badges = ui.PostCountManagerVP.PostCountVP();
+		Assert.True(ui.PostCountManagerVP.gameObject.activeSelf);
+		ui.MainLobbyVP.CenterLobbyVP.PostMenuButton.OnClick();
 		ReceivePostMenuVP box = ui.ReceivePostMenuAniVP.ReceivePostMenuVP;
 		ReceivePostCardVP[] cards = box.ReceivePostCards();
 		Assert.True(Wait(() => cards[0].gameObject.activeSelf && cards[0].FriendNameLabel.text == "GM"));
 		Assert.Equal(new[] { "x 500", "x 25", "x 10" }, Active(cards, c => c.AmountLabel.text));
 		Assert.Equal(3, NetData.Instant.PostCount);
+		Assert.All(badges, b => Assert.True(b.gameObject.activeSelf));
+		Assert.All(badges, b => Assert.Equal("3", b.PostCountLabel.text));
 		Func<string[]> toasts = () => PopupMenu.Instant.GetComponentsInChildren<PostReceiveToastVP>().Select(t => t.PopupText.text).ToArray();
 		string gold = Localization.Get("12100205") + " {0} " + Localization.Get("12100203");
 
@@ -311,6 +355,7 @@ public class SocialJobTests : IDisposable
 		Assert.True(Wait(() => cards[0].ReceivedBG.activeSelf));
 		Assert.Contains(string.Format(gold, 500), toasts());
 		Assert.False(cards[1].ReceivedBG.activeSelf);
+		Assert.True(Wait(() => badges.All(b => b.PostCountLabel.text == "2")));   // the server's count
 
 		box.ReceiveAllPostsButton.OnClick();   // only the two not yet received are asked for
 		Assert.True(Wait(() => cards.Take(3).All(c => c.ReceivedBG.activeSelf)));
@@ -322,6 +367,7 @@ public class SocialJobTests : IDisposable
 		UnityHost.RunFrames(15);
 		ui.ReceivePostMenuAniVP.ExitButton.OnClick();
 		Assert.Equal(0, NetData.Instant.PostCount);
+		Assert.All(badges, b => Assert.False(b.gameObject.activeSelf));   // nothing left: the badges go
 		Assert.Equal(1, Requests("rq_read_post_list"));
 		Assert.Empty(UnityHost.Errors);
 	}

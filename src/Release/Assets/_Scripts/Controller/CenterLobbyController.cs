@@ -49,6 +49,7 @@ public class CenterLobbyController : LobbyMenuController
 		VP.PostMenuButton.Clicked += ReferenceManager.ShowReceivePostMenu;
 		VP.FriendMenuButton.Clicked += ReferenceManager.ShowFriendMenu;
 		VP.CouponButton.Clicked += ReferenceManager.ShowCouponRegisterPopup;
+		VP.ClubChatButton.Clicked += OnClickClubChat;
 		VP.TranscendButton.Clicked += OnclickTranscendButton;
 		UIButtonX[] array = new UIButtonX[15]
 		{

@@ -36,6 +36,7 @@ public class CenterLobbyVP : LobbyMenuVP
     public UIButtonX TranscendButton;
     public UIButtonX ArenaShop;
     public UIButtonX ClubTournament;
+    public UIButtonX ClubChatButton;
 
     [Header("Right Center Buttons")]
     public UIButtonX Match3Cushion1V1Button;
