@@ -109,13 +109,13 @@ public class SeasonEndPopupController : PopupController
 				VP.NewLeagueSprite.spriteName = GeneralUtils.MyGradeSprite();
 				VP.NewLeagueInfoLabel.text = Localization.Get("11100029");
 				VP.NewLeagueNameLabel.text =  GeneralUtils.MyLeagueName() + Localization.Get("11100030");
-				VP.NewLeaguePrizeLabel.text = Localization.Get("11100031 ");
+				VP.NewLeaguePrizeLabel.text = Localization.Get("11100031");
 				break;
 				case SeasonEndPopupModel.SeasonResult.Demotion:
 				VP.NewLeagueSprite.spriteName = GeneralUtils.MyGradeSprite();
 				VP.NewLeagueInfoLabel.text = Localization.Get("11100032");
 				VP.NewLeagueNameLabel.text = GeneralUtils.MyLeagueName() + Localization.Get("11100033");
-				VP.NewLeaguePrizeLabel.text = Localization.Get("11100034 ");
+				VP.NewLeaguePrizeLabel.text = Localization.Get("11100034");
 				break;
 			}
 			
