@@ -137,6 +137,7 @@ public class ItemJobTests : IDisposable
 	public void MyEquipmentListsMyCuesAndEquipsTheChosenOneWhenTheServerAgrees()
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2003, 4);
 		Connect();
 		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
 		Assert.True(ui.MyEquipmentMenuVP.MyEquipmentCueVP.gameObject.activeSelf);
@@ -157,6 +158,21 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(new[] { "5002", "5001" }, cards.Select(c => c.name));
 		Assert.True(cards[0].Using.activeSelf);
 		Assert.True(cards[1].UseButton.gameObject.activeSelf);
+
+		// the other tabs: my materials as cards, my message packs; a cue's grade popup shows its six grades
+		MyEquipmentMenuVP menu = ui.MyEquipmentMenuVP;
+		Tap(menu.ConsumablesButton);
+		Assert.True(menu.MyEquipmentConsumablesVP.gameObject.activeSelf);
+		MaterialsCardVP material = menu.MyEquipmentConsumablesVP.GridTransform.GetComponentsInChildren<MaterialsCardVP>().Single();
+		Assert.Equal(new[] { "2003", "4" }, new[] { material.name, material.OwnAmountLabel.text });
+		Tap(menu.MessageButton);
+		Assert.True(menu.MyEquipmentMessageVP.gameObject.activeSelf);
+		Assert.False(menu.MyEquipmentConsumablesVP.gameObject.activeSelf);
+		Tap(menu.CueButton);
+		Tap(CueCards(ui)[0].CardButton);
+		Tap(menu.UpgradeMenuVP.DefaultGradeButton);
+		Assert.True(ui.CueGradePopupVP.gameObject.activeSelf);
+		Assert.Equal(6, ui.CueGradePopupVP.ScrollVP.CueDataVP().Count(g => g.OwnedLabel.text != ""));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -166,6 +182,124 @@ public class ItemJobTests : IDisposable
 		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
 		Tap(CueCards(ui).First(c => c.name == serial).CardButton);
 		return ui.MyEquipmentMenuVP.UpgradeMenuVP;
+	}
+
+	// D2: growth cards level a cue up; the code's own message when none is chosen.
+	[Fact]
+	public void CueLevelUpFillsGrowthCardsSendsThemAndShowsTheNewLevel()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2000, 3);
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
+		Assert.Equal("Lv. 1", upgrade.CueTopLvl.text);
+		Tap(upgrade.LevelUpButton);
+		Assert.Equal(Localization.Get("22000056"), Toast());
+
+		Tap(upgrade.AutoFillButton);
+		Assert.Equal("300", upgrade.UpgradeCost.text);         // three small cards, 100 gold each
+		Assert.Equal("2", upgrade.LvlUpReadyLvlLabel.text);    // 150 exp: level 2
+		Tap(upgrade.LevelUpButton);
+		rq_cue_enhance sent = Sent<rq_cue_enhance>();
+		Assert.Equal(5001, sent.cueSerial);
+		Assert.Equal(new long[] { 11000 }, sent.materialSerial);
+		Assert.Equal(new[] { 3 }, sent.materialAmount);
+
+		NetworkSession.Instant.On_rs_cue_enhance(UiKitTests.Packet(new rs_cue_enhance { result = 0, cueSerial = 5001, cueLevel = 2, cueExp = 50 }));
+		UnityHost.RunFrames(120);
+		Assert.Equal(2, CueModel.MyCueData[5001].CurrLvl);
+		Assert.Equal("Lv. 2", upgrade.CueTopLvl.text);
+		Assert.Equal("50/200", upgrade.CueExp.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// D2: a cue at its grade's top level takes the same cue at the same grade (CueEvolution's material) to grade up.
+	[Fact]
+	public void MaxLevelCueUpgradesItsGradeWithTheSameCueAsMaterial()
+	{
+		UIControllerManager ui = EnterLobby(new[] { new long[] { 5001, 1122, 1, 1 }, Cue(5002, 1, 10), Cue(5003, 1, 3), Cue(5004, 2, 1) },
+			new[] { Char(7001, 1, 1) });
+		Connect();
+		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5002");
+		Assert.True(upgrade.FullUpgrade.activeSelf);
+		Assert.Equal("1000", upgrade.UpgradeCost.text);
+		Tap(upgrade.CueUpgradeButton);
+		Assert.Equal(Localization.Get("22000057"), Toast());
+
+		Tap(upgrade.AutoFillButton);                           // the grade-1 basic cue, not the grade-2 one
+		Tap(upgrade.CueUpgradeButton);
+		rq_cue_upgrade sent = Sent<rq_cue_upgrade>();
+		Assert.Equal(5002, sent.cueSerial);
+		Assert.Equal(new long[] { 5003 }, sent.materialCueSerial);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// D6: a cue's disassemble button; the equipped one stays.
+	[Fact]
+	public void DisassemblingACueShowsWhatItGivesBackAndRemovesItOnceTheServerAgrees()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), Cue(5002, 2, 5) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(2000, 1, 2001, 1);
+		Connect();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
+		CueDisassemblePopupVP popup = ui.CueDisassemblePopupVP;
+		Tap(CueCards(ui)[0].DisassembleButton);
+		Assert.Equal(Localization.Get("22000377"), Toast());
+		Assert.False(popup.gameObject.activeSelf);
+
+		Tap(CueCards(ui)[1].DisassembleButton);
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal("x50", popup.CrystalAmount.text);               // the crystals of level 5
+		Assert.Equal(new[] { "x1", "x8" }, popup.DisassembledPartsCountLabels().Take(2).Select(l => l.text));  // 30% of its exp as cards
+		Assert.False(popup.DisassembledPartsBGSprites()[2].gameObject.activeSelf);
+
+		popup.DisassembleButton.OnClick();
+		Assert.Equal(5002, Sent<rq_cue_deconstruct>().cueSerial);
+		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11001, materialAmount = 2 }));
+		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11000, materialAmount = 9 }));
+		NetworkSession.Instant.On_rs_cue_deconstruct(UiKitTests.Packet(new rs_cue_deconstruct
+			{ result = 0, cueSerial = 5002, materialSerial = new List<int> { 11001, 11000 }, materialAmount = new List<int> { 1, 8 } }));
+		UnityHost.RunFrames(30);
+		Assert.False(popup.gameObject.activeSelf);
+		ObtainItemsFullPopupVP obtained = ui.ObtainItemsFullPopupVP;
+		Assert.True(obtained.Disassemble.activeInHierarchy);
+		Assert.Equal(new[] { "x1", "x8" }, obtained.DisassembledPartsCountLabels().Take(2).Select(l => l.text));
+		Assert.Equal(9, InventoryModel.MaterialCount(2000));
+		Assert.False(CueModel.MyCueData.ContainsKey(5002));
+		Assert.Equal(new[] { "5001" }, CueCards(ui).Select(c => c.name));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// F1: the library lists every cue of the table (a card opens its details), every character, message pack and rune.
+	[Fact]
+	public void LibraryListsEveryEntryOfEachTabAndOpensACuesDetails()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5004, 1122, 6, 60 } }, new[] { Char(7001, 1, 1) });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.LibraryButton);
+		LibraryMenuVP library = ui.LibraryMenuVP;
+		Assert.Equal(GeneralUtils.GetMenuTitle(UIDefine.LibraryTitle, UIDefine.Cue), library.TitleLabel.text);
+		CueLibraryCardVP[] cards = library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>();
+		Assert.Equal(Enumerable.Range(0, TableUtil.cueTableListCount()).Select(i => TableUtil.cueTableList(i).index.ToString()).OrderBy(n => n),
+			cards.Select(c => c.name).OrderBy(n => n));
+		CueLibraryCardVP myth = cards.First(c => c.name == "1122");
+		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
+		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
+		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
+
+		Tap(library.CharacterButton);
+		Assert.Equal(new[] { Localization.Get("90040001") }, library.LibraryCharacterVP.GridTransform.GetComponentsInChildren<CharacterCardLibraryVP>()
+			.Select(c => c.CharData.Name));
+		Tap(library.MessageButton);
+		Assert.NotEmpty(library.LibraryMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>());
+		Tap(library.OptionItemButton);
+		Transform rune = library.LibraryRuneVP.GridTransform.GetChild(0);
+		Assert.Equal(Localization.Get("90103001"), rune.Find("ItemName").GetComponent<UILabel>().text);
+
+		Tap(library.CueButton);
+		Tap(myth.CardButton);
+		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
+		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	[Fact]
@@ -203,7 +337,6 @@ public class ItemJobTests : IDisposable
 	public void MythCueOpensAnOptionSlotForCrystalsAndEquipsAnOptionItemInIt()
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5003, 1122, 1, 1, 2, 1, 0 } }, new[] { Char(7001, 1, 1) });
-		NetData.Instant.AccountProfile.money.Crystal = 500;
 		LoadMaterials(3001, 1);
 		Connect();
 		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5003");
@@ -211,9 +344,15 @@ public class ItemJobTests : IDisposable
 		Assert.True(slot.Find("Lock").gameObject.activeSelf);
 		Assert.Equal("100", slot.Find("Lock/PurchaseButton/PriceLabel").GetComponent<UILabel>().text);
 
+		NetData.Instant.AccountProfile.money.Crystal = 99;
 		Tap(slot);
-		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(string.Format(Localization.Get("22090017"), 100), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		Assert.Equal(Localization.Get("22000382"), Toast());             // too few crystals
+		NetData.Instant.AccountProfile.money.Crystal = 500;
+		Tap(slot);
+		box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		box.AcceptButton.OnClick();
 		rq_cue_slot_open open = Sent<rq_cue_slot_open>();
 		Assert.Equal(new long[] { 5003, 1 }, new long[] { open.cueSerial, open.cueSlotNum });
@@ -307,6 +446,27 @@ public class ItemJobTests : IDisposable
 		LoadCharacters(Char(7001, 1, 1), Char(7002, 2, 3));
 		UnityHost.RunFrames(30);
 		Assert.True(CharacterCards(vp.CharScrollView)[1].Equip.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E1: the chosen character levels up with the experience cards it can take; none owned: the code's message.
+	[Fact]
+	public void CharacterLevelsUpWithExperienceCards()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 1, 1) });
+		Connect();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		Tap(vp.CanLevelUp.Find("LevelUpButton"));
+		Assert.Equal(Localization.Get("22210009"), Toast());
+
+		LoadMaterials(2300, 2, 2301, 1);
+		Tap(CharacterCards(vp.CharScrollView)[1].transform);
+		Tap(vp.CanLevelUp.Find("LevelUpButton"));
+		rq_char_enhance rq = Sent<rq_char_enhance>();
+		Assert.Equal(7002, rq.charSerial);
+		Assert.Equal(new long[] { 11301, 11300 }, rq.materialSerial);
+		Assert.Equal(new[] { 1, 2 }, rq.materialAmount);
 		Assert.Empty(UnityHost.Errors);
 	}
 

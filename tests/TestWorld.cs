@@ -10,6 +10,9 @@ internal static class TestWorld
 {
 	const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 	static System.Collections.Generic.Dictionary<FieldInfo, object> initialValues;
+	// the static classes' caches (CueModel's cues, TableUtil's sorted tables, the library's and missions' lists): each made
+	// anew (an empty collection as the class loads it, or null) as in a new process
+	static System.Collections.Generic.Dictionary<FieldInfo, Type> initialCaches = new System.Collections.Generic.Dictionary<FieldInfo, Type>();
 
 	internal static void Reset()
 	{
@@ -22,6 +25,9 @@ internal static class TestWorld
 					foreach (FieldInfo f in t.GetFields(statics))
 						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
 							try { initialValues[f] = f.GetValue(null); } catch (TypeInitializationException) { }
+						else if (t.IsAbstract && t.IsSealed && !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)
+							&& !typeof(Delegate).IsAssignableFrom(f.FieldType))
+							try { initialCaches[f] = Fresh(f.GetValue(null)); } catch (TypeInitializationException) { }
 		}
 		foreach (System.Collections.Generic.KeyValuePair<FieldInfo, object> v in initialValues)
 			v.Key.SetValue(null, v.Value);   // static numbers, flags and texts as the game loaded them (e.g. ClientSocket's time-outs)
@@ -38,6 +44,8 @@ internal static class TestWorld
 		}
 		foreach (FieldInfo f in typeof(UIModelManager).GetFields(statics))
 			f.SetValue(null, null);
+		foreach (System.Collections.Generic.KeyValuePair<FieldInfo, Type> c in initialCaches)
+			c.Key.SetValue(null, c.Value == null ? null : Activator.CreateInstance(c.Value));
 		ScriptSingleton<PlayerSetting>.Instant.GetServerIp();   // the setting that points the client at this machine
 	}
 
@@ -66,6 +74,12 @@ internal static class TestWorld
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		UnityHost.RunFrames(1);
 		return UIControllerManager.Instant;
+	}
+
+	// What a static field holds when its class loads: nothing, or a new object of that type (an empty collection, a model).
+	static Type Fresh(object value)
+	{
+		return value == null || value.GetType().GetConstructor(Type.EmptyTypes) == null ? null : value.GetType();
 	}
 
 	// A handler some object added (not a lambda the class itself set up when it was loaded).
