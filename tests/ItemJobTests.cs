@@ -184,14 +184,21 @@ public class ItemJobTests : IDisposable
 		return ui.MyEquipmentMenuVP.UpgradeMenuVP;
 	}
 
+	// The upgrade menu of my only cue (a basic grade-1 cue at the given level), with the given materials (index, amount …).
+	UpgradeMenuVP UpgradeMenuOfMyCue(out UIControllerManager ui, int level, params int[] materials)
+	{
+		ui = EnterLobby(new[] { Cue(5001, 1, level) }, new[] { Char(7001, 1, 1) });
+		LoadMaterials(materials);
+		Connect();
+		return OpenUpgradeMenu(ui, "5001");
+	}
+
 	// D2: growth cards level a cue up; the code's own message when none is chosen.
 	[Fact]
 	public void CueLevelUpFillsGrowthCardsSendsThemAndShowsTheNewLevel()
 	{
-		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
-		LoadMaterials(2000, 3);
-		Connect();
-		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
+		UIControllerManager ui;
+		UpgradeMenuVP upgrade = UpgradeMenuOfMyCue(out ui, 1, 2000, 3);
 		Assert.Equal("Lv. 1", upgrade.CueTopLvl.text);
 		Tap(upgrade.LevelUpButton);
 		Assert.Equal(Localization.Get("22000056"), Toast());
@@ -305,10 +312,8 @@ public class ItemJobTests : IDisposable
 	[Fact]
 	public void CuePartUpgradeSpendsPartsAndAutoUpgradeStepsUpToTheServersLevel()
 	{
-		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 5) }, new[] { Char(7001, 1, 1) });
-		LoadMaterials(2003, 5);
-		Connect();
-		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5001");
+		UIControllerManager ui;
+		UpgradeMenuVP upgrade = UpgradeMenuOfMyCue(out ui, 5, 2003, 5);
 		upgrade.UpgradePowerButton.OnClick();
 		CuePartUpgradePopupVP popup = ui.CuePartUpgradePopupVP;
 		Assert.True(popup.gameObject.activeSelf);
