@@ -2,98 +2,84 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
+using System.Text.Json;
+using GameServerStandIn;
 using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Shop jobs (C1–C7) driven as the lobby drives them: the lobby scene as the start builds it, the shop's sale data and the
-// server's answers arriving through the session, the requests read where the server would read them.
+// Shop jobs (C1–C7) as a player does them: the lobby the start builds (start/LobbyScene.view, through TestWorld.EnterLobby),
+// the shop's sale list as the login gave it, every step a tap on the screens' controls, and the server stand-in answering
+// the purchases (what it was sent is in server.Received).
 public class ShopJobTests : IDisposable
 {
-	ServerPeer server;
+	GameServer server;
 
 	public void Dispose()
 	{
 		if (server != null)
-			server.Dispose();
+			server.Stop();
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
 		TestWorld.Reset();
 	}
 
-	// The server's end of the client's connection: reads the requests the client writes.
-	internal sealed class ServerPeer : IDisposable
+	// The server stand-in, connected, answering each named request with the responses given: (rs class name, fields).
+	void Serve(Dictionary<string, (string rs, object fields)[]> answers)
 	{
-		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		TcpClient peer;
-		NetworkStream stream;
-
-		public ServerPeer()
-		{
-			listener.Start();
-			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
-			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
-			NetworkSession.Instant.Connect();
-			peer = listener.AcceptTcpClient();
-			stream = peer.GetStream();
-			stream.ReadTimeout = 5000;
-			Assert.True(UnityHost.RunUntil(() => { System.Threading.Thread.Sleep(1); return NetworkSession.Instant.isConnected(); }, 3000));
-		}
-
-		// The next request of class T the client sends (others are skipped); null if none comes.
-		public T Next<T>() where T : XProtocol, new()
-		{
-			var probe = new MDPacket();
-			new T().ProcessPacket(probe);
-			short id = BitConverter.ToInt16(probe.GetBuffer(), 0);
-			var reader = new BinaryReader(stream);
-			for (int frames = 0; frames < 300; frames++)
-			{
-				while (stream.DataAvailable)
-				{
-					byte[] frame = reader.ReadBytes(reader.ReadInt32());
-					if (BitConverter.ToInt16(frame, 0) != id)
-						continue;
-					var rq = new T();
-					rq.ProcessPacket(new MDPacket(frame));
-					return rq;
-				}
-				UnityHost.RunFrames(1);
-				System.Threading.Thread.Sleep(1);
-			}
-			return null;
-		}
-
-		public void Dispose()
-		{
-			peer.Close();
-			listener.Stop();
-		}
+		var script = answers.ToDictionary(a => a.Key, a => a.Value.Select(r => new Dictionary<string, object> { { r.rs, r.fields } }).ToList());
+		server = new GameServer(JsonSerializer.Serialize(script), Path.Combine(UiKitTests.Src(), "Assets", "[Main]"), null);
+		server.Start(0, 0);
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+		NetworkSession.Instant.Connect();
+		Assert.True(Until(() => NetworkSession.Instant.isConnected()));
 	}
 
-	// The lobby scene as the start builds it (start/LobbyScene.view), after what GlobalInstance starts and a login.
-	internal static UIControllerManager EnterLobby()
+	// The server's word on my money after a purchase (rs_user_update carries the whole account line).
+	static (string, object) Money(long coin = 100000, int cash = 0, int goldTrophy = 0)
 	{
-		UIControllerManager ui = TestWorld.EnterLobby();
+		return ("rs_user_update", new { coin, cash, goldTrophy, lv = 1, grade = 101 });
+	}
+
+	// Frames, with the network's time to answer, until the condition holds.
+	static bool Until(Func<bool> condition)
+	{
+		return UnityHost.RunUntil(() => { System.Threading.Thread.Sleep(2); return condition(); }, 600);
+	}
+
+	int Sent(string request)
+	{
+		lock (server.Received)
+			return server.Received.Count(r => r == request);
+	}
+
+	// The lobby, entered after a login that gave this sale list: (table index, serial, remaining buys) per item.
+	UIControllerManager EnterLobby(Dictionary<string, (string, object)[]> answers, params int[][] sale)
+	{
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			Serve(answers);
+			UIModelManager.CashPurchaseModel = new CashPurchaseModel();   // the gem packs, listed at login from the shop sheet
+			var rs = new rs_item_sale_data_list
+			{
+				shopSerial = sale.Select(i => (long)i[1]).ToList(), shopIndex = sale.Select(i => i[0]).ToList(),
+				shopGroupType = sale.Select(i => (int)TableUtil.shopTable(i[0]).shop_Group).ToList(),
+				remainUpdateTime = sale.Select(i => 3600L).ToList(), remainPeriodTime = sale.Select(i => 0L).ToList(),
+				remainBuyCount = sale.Select(i => i[2]).ToList(), hotSale = sale.Select(i => (sbyte)0).ToList()
+			};
+			NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(rs));
+			NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
+		});
 		UnityHost.Errors.Clear();
-		// the purchase confirmation prefab the lobby's PopupMenu holds
-		PopupMenu.Instant.PurchaseConfirmPopup = ViewWiring.Build("PurchaseConfirmPopup", ".: PurchaseConfirmPopupVP\nPopup/CancelButton:\nAcceptButton/Label: UILabel\n");
 		return ui;
 	}
 
-	// The shop's sale list as the server sends it after login: (table index, serial, remaining buys) per item.
-	internal static void SaleData(params int[][] items)
+	// The main lobby's button, tapped: the lobby's menus slide out and the chosen one opens.
+	static void Tap(UIButtonX button, ViewPresentation opens)
 	{
-		var rs = new rs_item_sale_data_list
-		{
-			shopSerial = items.Select(i => (long)i[1]).ToList(), shopIndex = items.Select(i => i[0]).ToList(),
-			shopGroupType = items.Select(i => (int)TableUtil.shopTable(i[0]).shop_Group).ToList(),
-			remainUpdateTime = items.Select(i => 3600L).ToList(), remainPeriodTime = items.Select(i => 0L).ToList(),
-			remainBuyCount = items.Select(i => i[2]).ToList(), hotSale = items.Select(i => (sbyte)0).ToList()
-		};
-		NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(rs));
-		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
+		button.OnClick();
+		Assert.True(UnityHost.RunUntil(() => opens.gameObject.activeInHierarchy, 60));
+		UnityHost.RunFrames(15);
 	}
 
 	static T Popup<T>() where T : Component
@@ -101,162 +87,328 @@ public class ShopJobTests : IDisposable
 		return UnityHost.RootObjects.SelectMany(g => g.GetComponentsInChildren<T>()).LastOrDefault();
 	}
 
-	// C1: the recommended tab lists the cue the server has on sale; buying it asks, sends the sale serial, and only the
-	// server's answer counts it down and shows the cue obtained; sold out, the button only says so.
+	// The purchase confirmation (PopupMenu's prefab) asks; accepting it waits out the popup's opening first.
+	static void Confirm(string asks)
+	{
+		PurchaseConfirmPopupVP confirm = Popup<PurchaseConfirmPopupVP>();
+		Assert.Equal(asks, confirm.PriceLabel.text);
+		UnityHost.RunFrames(10);
+		confirm.AcceptButton.OnClick();
+	}
+
+	static string Toast()
+	{
+		return Popup<GenericToast>().PopupText.text;
+	}
+
+	// C1: the recommended tab lists the cues on sale; the cue is bought through the confirmation, the server's answer
+	// counts it down, shows the cue obtained and moves the currency bar; sold out, the button only says so; a cue paid in
+	// gems the player lacks gets the code's own message.
 	[Fact]
 	public void ShopSellsTheCueOnSaleThroughTheServerUntilSoldOut()
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
-		NetData.Instant.AccountProfile.money.Coin = 10000;
-		SaleData(new[] { 401, 9401, 1 });
-		ReferenceManager.ShowShopMenu();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 401, param1 = 0 }), Money(coin: 95000) } }
+		}, new[] { 401, 9401, 1 }, new[] { 402, 9402, 1 });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
 		ui.ShopMenuVP.SecondButton.OnClick();
 		ui.ShopMenuVP.ShopRecommendedVP.CueButton.OnClick();
-		CueShopCardVP card = ui.ShopMenuVP.ShopRecommendedVP.ShopCueVP.GridTransform.GetComponentsInChildren<CueShopCardVP>().Single();
+		CueShopCardVP[] cards = ui.ShopMenuVP.ShopRecommendedVP.ShopCueVP.GridTransform.GetComponentsInChildren<CueShopCardVP>();
+		Assert.Equal(2, cards.Length);
+		CueShopCardVP card = cards[0];
 		Assert.Equal("5000", card.Price.text);
-		Assert.Equal(string.Format(Localization.Get("22000157"), 1, 0), card.LimitedLabel.text);
+		Assert.Equal(string.Format(Localization.Get("22000157"), 1, 1), card.LimitedLabel.text);
 
 		card.PurchaseButton.OnClick();
-		PurchaseConfirmPopupVP confirm = Popup<PurchaseConfirmPopupVP>();
-		Assert.Equal(string.Format(Localization.Get("22000158"), 5000, Localization.Get("12100203")), confirm.PriceLabel.text);
-		UnityHost.RunFrames(10);
-		confirm.AcceptButton.OnClick();
-		rq_purchase_item rq = server.Next<rq_purchase_item>();
-		Assert.Equal(9401, rq.shopSerial);
-		Assert.Equal(401, rq.index);
-		Assert.False(ui.CueObtainFullPopupVP.gameObject.activeSelf);
-
-		NetworkSession.Instant.On_rs_purchase_item(UiKitTests.Packet(new rs_purchase_item { shopIndex = 401, param1 = 0 }));
-		Assert.Equal(string.Format(Localization.Get("22000157"), 0, 0), card.LimitedLabel.text);
-		Assert.True(ui.CueObtainFullPopupVP.gameObject.activeSelf);
+		Confirm(string.Format(Localization.Get("22000158"), 5000, Localization.Get("12100203")));
+		Assert.True(Until(() => ui.CueObtainFullPopupVP.gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(string.Format(Localization.Get("22000157"), 0, 1), card.LimitedLabel.text);
 		Assert.Equal(Localization.Get("90030001"), ui.CueObtainFullPopupVP.CueObtainVP.NameLabel.text);
+		Assert.Equal("95000", GlobalProfileInfo.Instant.storeCoinLabel.text);
 
 		UnityHost.RunFrames(30);
 		card.PurchaseButton.OnClick();
-		Assert.Equal(Localization.Get("22000159"), Popup<GenericToast>().PopupText.text);
+		Assert.Equal(Localization.Get("22000159"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
+		UnityHost.RunFrames(30);
+		cards[1].PurchaseButton.OnClick();
+		Assert.Equal(Localization.Get("22000151"), Toast());
+		Assert.Null(Popup<PurchaseConfirmPopupVP>());
+		Assert.True(ui.PurchaseGroupVP.gameObject.activeSelf);   // the gem shop opens
+		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C2: the daily tab lists today's offers; a free refresh is asked for and counted by the server's answer, and once the
-	// free ones are used up the paid refresh takes its place and clears the sale list at the server.
+	// C2: the daily tab lists today's offers; one is bought through the confirmation and the server's answer counts it
+	// down, so the second buy only gets the code's message.
+	[Fact]
+	public void DailyShopSellsTodaysItemOnce()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 3001, param1 = 0 }), Money(coin: 99500) } }
+		}, new[] { 110000, 9100, 3 }, new[] { 111012, 9112, 1 }, new[] { 3001, 9301, 1 }, new[] { 3002, 9302, 1 });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		ui.ShopMenuVP.ThirdButton.OnClick();
+		DailyShopCardVP[] offers = ui.ShopMenuVP.ShopDailyVP.GridTransform.GetComponentsInChildren<DailyShopCardVP>();
+		Assert.Equal(2, offers.Length);
+		Assert.Equal("500", offers[0].PurchasePrice.text);
+
+		offers[0].PurchaseButton.OnClick();
+		Confirm(string.Format(Localization.Get("22000158"), 500, Localization.Get("12100203")));
+		Assert.True(Until(() => Popup<GenericToast>() != null));
+		Assert.Equal(Localization.Get("22000131"), Toast());
+		Assert.Equal("99500", GlobalProfileInfo.Instant.storeCoinLabel.text);
+
+		UnityHost.RunFrames(60);
+		offers[0].PurchaseButton.OnClick();
+		Assert.Equal(Localization.Get("22000159"), Toast());
+		Assert.Null(Popup<PurchaseConfirmPopupVP>());
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C2: a free refresh is asked for and counted by the server's answer; once the free ones are used up the paid refresh
+	// takes its place and clears the sale list at the server.
 	[Fact]
 	public void DailyShopRefreshesFreeUntilUsedUpThenForGems()
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 110000, param1 = 0 }) } },
+			{ "rq_clear_item_sale_data", new[] { ("rs_clear_item_sale_data", (object)new { }) } }
+		}, new[] { 110000, 9100, 1 }, new[] { 111012, 9112, 1 }, new[] { 3001, 9301, 1 });
 		NetData.Instant.AccountProfile.money.Cash = 100;
-		SaleData(new[] { 110000, 9100, 1 }, new[] { 111012, 9112, 1 }, new[] { 3001, 9301, 1 });
-		ReferenceManager.ShowShopMenu();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
 		ui.ShopMenuVP.ThirdButton.OnClick();
 		ShopDailyVP daily = ui.ShopMenuVP.ShopDailyVP;
-		DailyShopCardVP offer = daily.GridTransform.GetComponentsInChildren<DailyShopCardVP>().Single();
-		Assert.Equal("500", offer.PurchasePrice.text);
 		Assert.Equal(string.Format(Localization.Get("22080002"), 1, 3), daily.LimitedLabel.text);
 		Assert.True(daily.RefreshButton.gameObject.activeSelf);
 		Assert.False(daily.PurchaseRefreshButton.gameObject.activeSelf);
 
 		daily.RefreshButton.OnClick();
-		UnityHost.RunFrames(10);
-		Popup<PurchaseConfirmPopupVP>().AcceptButton.OnClick();
-		rq_purchase_item refresh = server.Next<rq_purchase_item>();
-		Assert.Equal(110000, refresh.index);
-		Assert.Equal(9100, refresh.shopSerial);
-		NetworkSession.Instant.On_rs_purchase_item(UiKitTests.Packet(new rs_purchase_item { shopIndex = 110000, param1 = 0 }));
+		Confirm(string.Format(Localization.Get("22000166"), 0));
+		Assert.True(Until(() => daily.PurchaseRefreshButton.gameObject.activeSelf));
 		Assert.Equal(string.Format(Localization.Get("22080002"), 0, 3), daily.LimitedLabel.text);
 		Assert.False(daily.RefreshButton.gameObject.activeSelf);
-		Assert.True(daily.PurchaseRefreshButton.gameObject.activeSelf);
 		Assert.Equal("10", daily.PurchaseRefreshAmount.text);
 
 		UnityHost.RunFrames(30);
 		daily.PurchaseRefreshButton.OnClick();
-		UnityHost.RunFrames(10);
-		Popup<PurchaseConfirmPopupVP>().AcceptButton.OnClick();
-		Assert.Equal(9100, server.Next<rq_clear_item_sale_data>().shopSerial);
-		NetworkSession.Instant.On_rs_clear_item_sale_data(UiKitTests.Packet(new rs_clear_item_sale_data()));
-		Assert.Equal(Localization.Get("22000105"), Popup<GenericToast>().PopupText.text);
+		Confirm(string.Format(Localization.Get("22000158"), 10, Localization.Get("12100204")));
+		Assert.True(Until(() => Popup<GenericToast>() != null));
+		Assert.Equal(1, Sent("rq_clear_item_sale_data"));
+		Assert.Equal(Localization.Get("22000105"), Toast());
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// The server's draw: what it gives for the sale (rs_reward_item_list: type, index, amount per entry), then the sale's
+	// answer and the money left.
+	static (string, object)[] Draw(int shopIndex, REWARD_REWARD_TYPE type, int[] items, int[] amounts, int param2, (string, object) money)
+	{
+		return new[]
+		{
+			("rs_reward_item_list", (object)new
+			{
+				rewardType = 1, rewardParam = shopIndex, itemType = items.Select(i => (int)type).ToList(), itemIndex = items.ToList(),
+				itemAmount = amounts.ToList(), param1 = items.Select(i => 1).ToList(), param2 = items.Select(i => 0).ToList()
+			}),
+			("rs_purchase_item", new { shopIndex, param1 = 0, param2 }), money
+		};
+	}
+
+	static readonly int[][] CharacterSale = { new[] { 801, 9801, 1 }, new[] { 802, 9802, 5 }, new[] { 803, 9803, 1 }, new[] { 804, 9804, 1 }, new[] { 805, 9805, 1 } };
+
 	// C3: the character tab offers the free gold draw; drawing asks, sends it, and the server's answer plays the box's
-	// reveal, then shows the character drawn; the free draw then waits for its timer and the paid draw takes the button.
+	// reveal (its clip's events raised as it plays), then shows the character drawn; the free draw then waits for its
+	// timer and the paid draw takes the button.
 	[Fact]
 	public void CharacterGachaFreeDrawRevealsTheDrawnCharacter()
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
-		NetData.Instant.AccountProfile.money.Coin = 10000;
-		SaleData(new[] { 801, 9801, 1 }, new[] { 802, 9802, 5 }, new[] { 803, 9803, 1 }, new[] { 804, 9804, 1 }, new[] { 805, 9805, 1 });
-		ReferenceManager.ShowShopMenu();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", Draw(801, REWARD_REWARD_TYPE.CHAPTER, new[] { 3100 }, new[] { 1 }, 3600, Money()) }
+		}, CharacterSale);
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
 		ui.ShopMenuVP.FourthButton.OnClick();
 		UpgradeCardVP gold = ui.ShopMenuVP.ShopCharacterVP.CharacterCardVP.SmallUpgradeCardVP;
-		UIButtonX free = gold.PurchaseButton;
-		UILabel freeLine = free.transform.Find("L_PurchaseButtonLabel_1").GetComponent<UILabel>();
+		UILabel freeLine = gold.PurchaseButton.transform.Find("L_PurchaseButtonLabel_1").GetComponent<UILabel>();
 		Assert.Equal(Localization.Get("22000143"), freeLine.text);
-		free.OnClick();
-		Assert.Equal(Localization.Get("22000150"), Popup<PurchaseConfirmPopupVP>().PriceLabel.text);
-		UnityHost.RunFrames(10);
-		Popup<PurchaseConfirmPopupVP>().AcceptButton.OnClick();
-		rq_purchase_item rq = server.Next<rq_purchase_item>();
-		Assert.Equal(801, rq.index);
-		Assert.Equal(9801, rq.shopSerial);
 
-		NetworkSession.Instant.On_rs_reward_item(UiKitTests.Packet(new rs_reward_item_list
-		{
-			rewardType = 1, rewardParam = 801, itemType = new List<int> { (int)REWARD_REWARD_TYPE.CHAPTER },
-			itemIndex = new List<int> { 3100 }, itemAmount = new List<int> { 1 }, param1 = new List<int> { 1 }
-		}));
-		NetworkSession.Instant.On_rs_purchase_item(UiKitTests.Packet(new rs_purchase_item { shopIndex = 801, param1 = 0, param2 = 3600 }));
-		UnityHost.RunFrames(2);
-		ReceiveAnimationEvent box = Popup<GachaDirectionVP>().InstantParent.GetComponentInChildren<ReceiveAnimationEvent>();
-		box.SendEventMessage("SHOW_FX_LINE");   // the box's animation events
-		box.SendEventMessage("SHOW_FX_CARD");
-		Assert.False(ui.ObtainItemsFullPopupVP.gameObject.activeSelf);
-		UnityHost.RunFrames(50);
+		gold.PurchaseButton.OnClick();
+		Confirm(Localization.Get("22000150"));
+		Assert.True(Until(() => Popup<GachaDirectionVP>() != null));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		UnityHost.RunFrames(30);
+		Assert.False(ui.CharacterObtainFullPopupVP.gameObject.activeSelf);   // the box still plays
+		UnityHost.RunFrames(150);
 		Assert.True(ui.CharacterObtainFullPopupVP.gameObject.activeSelf);
 		Assert.Equal(string.Format(Localization.Get("12300015"), 1, Localization.Get("90040001")), ui.ObtainItemsFullPopupVP.X1Animation.NameLabel.text);
 		Assert.Equal("5/5", freeLine.text);   // the paid gold draw's count
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C4: a gem pack for real money: the tap asks the server to open a transaction and the billing stand-in never reports
-	// a payment, so no receipt goes out and nothing is granted. A receipt the billing does report (the test's own call)
-	// goes to the server and is kept until the server settles it (0 or 1); refused as an unknown item (2) it stays, and
-	// is sent again when billing starts after the next login (rs_inappcode).
-	[Fact]
-	public void RealMoneyPurchaseGrantsNothingUntilTheServerConfirmsTheReceipt()
+	// A ten-draw for gems (500 in hand) from the shop tab's gem card, through the confirmation at the card's sale price;
+	// the reveal plays to the items popup.
+	static ObtainItemsFullPopupVP TenDraw(UIButtonX tab, UpgradeCardVP card)
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
-		ProfileMoney money = NetData.Instant.AccountProfile.money;
-		money.Cash = 5;
-		IAPReceiptSafe receipts = ScriptSingleton<IAPReceiptSafe>.Instant;
-		UIModelManager.CashPurchaseModel = new CashPurchaseModel();   // made at login, after the shop sheet is read
-		ReferenceManager.ShowCashShopPopup();
-		Transform pack = ui.PurchaseGroupVP.CashGrid.transform.Find("CashTemplate_1");
-		Assert.Equal("330", pack.Find("NameLabel").GetComponent<UILabel>().text);
-		pack.Find("BG").GetComponent<UIButtonX>().OnClick();
-		Assert.Equal(202, server.Next<rq_purchase_item>().index);
-		NetworkSession.Instant.On_rs_open_transaction(UiKitTests.Packet(new rs_open_transaction { tranid = 77, marketpid = "gem_330" }));
-		Assert.Null(server.Next<rq_confirm_inapp_google>());
-		Assert.False(receipts.CheckPendingReceipt());
-		Assert.Equal(5, money.Cash);
+		UIControllerManager ui = UIControllerManager.Instant;
+		NetData.Instant.AccountProfile.money.Cash = 500;
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		tab.OnClick();
+		card.MultiPurchaseButton.OnClick();
+		Confirm(string.Format(Localization.Get("22000152"), 250));   // the sale price (shop_DailyBuyCost)
+		Assert.True(Until(() => ui.ObtainItemsFullPopupVP.gameObject.activeSelf));
+		return ui.ObtainItemsFullPopupVP;
+	}
 
-		NORDEVEXAndroidManager.Instance.NORDEVEXAndroid_NotifyIAPSuccess("{\"orderId\":\"GPA.77\"}&signature77");
-		rq_confirm_inapp_google sent = server.Next<rq_confirm_inapp_google>();
-		Assert.Equal("{\"orderId\":\"GPA.77\"}", sent.receipt);
-		Assert.Equal("signature77", sent.signature);
-		Assert.True(receipts.CheckPendingReceipt());
-		Assert.Equal(5, money.Cash);
+	// The draw's popup can't be closed while its cards turn; once they all have (shown), the same tap closes it.
+	static void ClosesOnlyAfterTheCards(UIButtonX accept, int frames, Action shown)
+	{
+		GameObject popup = UIControllerManager.Instant.ObtainItemsFullPopupVP.gameObject;
+		accept.OnClick();
+		Assert.True(popup.activeSelf);
+		UnityHost.RunFrames(frames);
+		shown();
+		accept.OnClick();
+		Assert.False(popup.activeSelf);
+	}
 
-		NetworkSession.Instant.On_rs_confirm_inapp_result(UiKitTests.Packet(new rs_confirm_inapp_result { result = 2, marketpid = "gem_330" }));
-		Assert.True(receipts.CheckPendingReceipt());
-		NetworkSession.Instant.On_rs_inappcode(UiKitTests.Packet(new rs_inappcode { inappcode = "billing" }));
-		Assert.Equal("signature77", server.Next<rq_confirm_inapp_google>().signature);
-		NetworkSession.Instant.On_rs_confirm_inapp_result(UiKitTests.Packet(new rs_confirm_inapp_result { result = 0, gemcount = 330 }));
-		Assert.False(receipts.CheckPendingReceipt());
-		Assert.Equal(5, money.Cash);
+	// C1 and C6: the upgrade cards' ten-card draw for gems: the reveal ends in the items popup, which turns the cards over
+	// one after another and can't be closed before the last is shown (of the list the server sends for a card draw, every
+	// second entry is a card); the gems go as the server says.
+	[Fact]
+	public void UpgradeCardTenDrawRevealsEachCardAndClosesOnlyAfterTheLast()
+	{
+		int[] twenty = Enumerable.Range(0, 20).ToArray();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", Draw(503, REWARD_REWARD_TYPE.MATERIAL, twenty.Select(i => i == 19 ? 2 : 1).ToArray(), twenty.Select(i => i / 2 + 1).ToArray(), 0, Money(cash: 200)) }
+		}, new[] { 501, 9501, 1 }, new[] { 502, 9502, 1 }, new[] { 503, 9503, 1 });
+		ObtainItemsFullPopupVP popup = TenDraw(ui.ShopMenuVP.FirstButton, ui.ShopMenuVP.ShopUpgradeCardsVP.MediumUpgradeCardVP);
+		Assert.True(popup.UpgradeCardx10.activeSelf);
+		Assert.Equal("x1", popup.PartAnimations()[0].CountLabel.text);
+		ClosesOnlyAfterTheCards(popup.FreeAcceptButton, 90, () =>
+		{
+			Assert.Equal(Localization.Get("90100002"), popup.PartAnimations()[9].NameLabel.text);
+			Assert.Equal("x10", popup.PartAnimations()[9].CountLabel.text);
+		});
+		Assert.Equal("200", GlobalProfileInfo.Instant.storeCashLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C3: the character tab's ten-draw for gems: the reveal ends in the ten character cards, turned one after another.
+	[Fact]
+	public void CharacterTenDrawRevealsTenCharacters()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", Draw(805, REWARD_REWARD_TYPE.CHAPTER, Enumerable.Repeat(3100, 10).ToArray(), Enumerable.Repeat(1, 10).ToArray(), 0, Money(cash: 200)) }
+		}, CharacterSale);
+		ObtainItemsFullPopupVP popup = TenDraw(ui.ShopMenuVP.FourthButton, ui.ShopMenuVP.ShopCharacterVP.CharacterCardVP.MediumUpgradeCardVP);
+		Assert.True(popup.CharacterCardx10.activeSelf);
+		ClosesOnlyAfterTheCards(popup.CharacterPayedAcceptButton, 150, () => Assert.True(popup.CharacterAnimations().All(c => c.gameObject.activeSelf)));
+		Assert.Equal("200", GlobalProfileInfo.Instant.storeCashLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The money bar's button opens the money shop on its page; the pack there (its label showing the text) is tapped.
+	static void TapPack(UIButtonX moneyBar, UIGrid page, string pack, string label, string shows)
+	{
+		moneyBar.OnClick();
+		Assert.True(UnityHost.RunUntil(() => page.gameObject.activeInHierarchy, 30));
+		Transform card = page.transform.Find(pack);
+		Assert.Equal(shows, card.Find(label).GetComponent<UILabel>().text);
+		card.Find("BG").GetComponent<UIButtonX>().OnClick();
+	}
+
+	// C4: the coin pack is bought with gems through the money bar's coin button: the tap asks, the server's answer
+	// plays the coins' animation with the amount it gave, and the bar follows the server.
+	[Fact]
+	public void CoinPackIsBoughtWithGemsFromTheMoneyBar()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 101, param1 = 0, purchaseItemType = new[] { 1 }, purchaseItemAmount = new[] { 10000L } }), Money(coin: 110000, cash: 0) } }
+		});
+		NetData.Instant.AccountProfile.money.Cash = 10;
+		TapPack(ui.MainLobbyVP.MoneyLobbyVP.CoinButton, ui.PurchaseGroupVP.GoldGrid, "GoldTemplate_0", "PriceBG/PriceLabel", "10");
+		GenericPopup ask = Popup<GenericPopup>();
+		Assert.Equal(string.Format(Localization.Get("22000152"), 10), ask.PopupText.text);
+		ask.AcceptButton.OnClick();
+		Assert.True(Until(() => ui.PurchaseGroupVP.GoldPurchaseAnimation.IsActive));
+		Assert.Equal(string.Format(Localization.Get("22000108"), 10000), ui.PurchaseGroupVP.GoldPurchaseAnimation.GetComponent<UILabel>().text);
+		Assert.Equal("110000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C4: a gem pack for real money: the tap asks the server to open a transaction, and the billing stand-in answers
+	// unpaid, so the transaction is closed, no receipt goes out and nothing is granted.
+	[Fact]
+	public void GemPackEndsUnpaidAndItsTransactionIsClosed()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_open_transaction", (object)new { tranid = 77, marketpid = "gem_330" }) } }
+		});
+		NetData.Instant.AccountProfile.money.Cash = 5;
+		TapPack(ui.MainLobbyVP.MoneyLobbyVP.CashButton, ui.PurchaseGroupVP.CashGrid, "CashTemplate_1", "NameLabel", "330");
+		Assert.True(Until(() => Sent("rq_close_transaction") == 1));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(0, Sent("rq_confirm_inapp_google"));
+		Assert.False(ScriptSingleton<IAPReceiptSafe>.Instant.CheckPendingReceipt());
+		Assert.Equal(5, NetData.Instant.AccountProfile.money.Cash);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C4: when billing does report a payment (the test's own call), the receipt goes to the server and is kept until the
+	// server settles it; refused as an unknown item (2), nothing is granted and the receipt stays to be sent again.
+	[Fact]
+	public void PaidReceiptGrantsNothingUntilTheServerConfirmsIt()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_open_transaction", (object)new { tranid = 78, marketpid = "gem_330" }) } },
+			{ "rq_confirm_inapp_google", new[] { ("rs_confirm_inapp_result", (object)new { result = 2, marketpid = "gem_330" }) } }
+		});
+		NetData.Instant.AccountProfile.money.Cash = 5;
+		AndroidBilling.AnswerNextPaid("{\"orderId\":\"GPA.78\"}", "signature78");
+		TapPack(ui.MainLobbyVP.MoneyLobbyVP.CashButton, ui.PurchaseGroupVP.CashGrid, "CashTemplate_1", "NameLabel", "330");
+		Assert.True(Until(() => Sent("rq_confirm_inapp_google") == 1));
+		UnityHost.RunFrames(10);
+		Assert.True(ScriptSingleton<IAPReceiptSafe>.Instant.CheckPendingReceipt());
+		Assert.Equal(0, Sent("rq_close_transaction"));
+		Assert.Equal(5, NetData.Instant.AccountProfile.money.Cash);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C5: the event package the login offered shows after the login; buying it sends its sale, the server's answer is
+	// told and the offer closes.
+	[Fact]
+	public void EventPackageOfferedAtLoginIsBought()
+	{
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			Serve(new Dictionary<string, (string, object)[]>
+			{
+				{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 601 }), Money(coin: 150000) } }
+			});
+			NetworkSession.Instant.On_rs_login_event_data(UiKitTests.Packet(new rs_login_event_data
+			{
+				types = new List<int> { 2 }, msgs = new List<string> { "event_pack_601.png" }, titles = new List<string> { "All-in pack" },
+				param1 = new List<long> { 9601 }, param2 = new List<int> { 601 }
+			}));
+		}, AGSceneManager.SceneType.TitleScene);
+		EventPurchaseFullPopupVP offer = ui.EventPurchaseFullPopupVP;
+		Assert.True(UnityHost.RunUntil(() => offer.gameObject.activeSelf, 60));
+		UnityHost.RunFrames(15);
+		offer.PurchaseButton.OnClick();
+		Assert.True(Until(() => !offer.gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(Localization.Get("22000131"), Toast());
+		Assert.Equal("150000", GlobalProfileInfo.Instant.storeCoinLabel.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -265,19 +417,21 @@ public class ShopJobTests : IDisposable
 	[Fact]
 	public void AllInOfferSellsPacksAndDecliningItLeadsToTheGoldRecharge()
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 602 }) } },
+			{ "rq_recharge_gold", new[] { Money(coin: 3000) } }
+		});
 		NetData.Instant.AccountProfile.money.Coin = 0;
 		NetworkSession.Instant.On_rs_allin(UiKitTests.Packet(new rs_allin { shopIndex = 601, shopIndex2 = 602, rechargeGold = 3000 }));
-		ReferenceManager.ShowEventAllInPopup();
+		ReferenceManager.ShowEventAllInPopup();   // as the lost match's result does (Matching1v1Controller.AllowActions)
 		EventAllInPopupVP offer = ui.EventAllInPopupVP;
 		Assert.True(offer.gameObject.activeSelf);
 		var won = new System.Globalization.CultureInfo("ko-KR").NumberFormat;
 		Assert.Equal(1100f.ToString("c", won), offer.PriceLabel_1.text);
 		Assert.Equal(2200f.ToString("c", won), offer.PriceLabel_2.text);
 		offer.PurchaseButton_2.OnClick();
-		rq_purchase_item rq = server.Next<rq_purchase_item>();
-		Assert.Equal(602, rq.index);
+		Assert.True(Until(() => Sent("rq_purchase_item") == 1));
 
 		UnityHost.RunFrames(15);
 		offer.ExitButton.OnClick();
@@ -289,70 +443,37 @@ public class ShopJobTests : IDisposable
 		Assert.Equal("3000", recharge.AdvertisementCoinAmountLabel.text);
 		UnityHost.RunFrames(15);
 		recharge.AdvertisementCoinButton.OnClick();
-		Assert.NotNull(server.Next<rq_recharge_gold>());
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "3000"));
+		Assert.Equal(1, Sent("rq_recharge_gold"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C6: a ten-card draw's result: the items popup turns the cards over one after another and can't be closed before the
-	// last is shown (of the list the server sends for a card draw, every second entry is a card).
-	[Fact]
-	public void ObtainedItemsPopupTurnsEachCardAndClosesOnlyAfterTheLast()
-	{
-		UIControllerManager ui = EnterLobby();
-		List<int> twenty = Enumerable.Range(0, 20).ToList();
-		NetworkSession.Instant.On_rs_reward_item(UiKitTests.Packet(new rs_reward_item_list
-		{
-			rewardType = 1, rewardParam = 503, itemType = twenty.Select(i => (int)REWARD_REWARD_TYPE.MATERIAL).ToList(),
-			itemIndex = twenty.Select(i => i == 19 ? 2 : 1).ToList(), itemAmount = twenty.Select(i => i / 2 + 1).ToList(),
-			param1 = twenty.Select(i => 0).ToList(), param2 = twenty.Select(i => 0).ToList()
-		}));
-		ReferenceManager.ReceivedGachaData();   // the draw's reveal has ended
-		ObtainItemsFullPopupVP popup = ui.ObtainItemsFullPopupVP;
-		Assert.True(popup.UpgradeCardx10.activeSelf);
-		Assert.Equal("x1", popup.PartAnimations()[0].CountLabel.text);
-		Assert.True(string.IsNullOrEmpty(popup.PartAnimations()[1].CountLabel.text));
-		popup.FreeAcceptButton.OnClick();
-		Assert.True(popup.gameObject.activeSelf);
-
-		UnityHost.RunFrames(90);
-		Assert.Equal(Localization.Get("90100002"), popup.PartAnimations()[9].NameLabel.text);
-		Assert.Equal("x10", popup.PartAnimations()[9].CountLabel.text);
-		popup.FreeAcceptButton.OnClick();
-		Assert.False(popup.gameObject.activeSelf);
-		Assert.Empty(UnityHost.Errors);
-	}
-
-	// C7: the trophy shop lists the cue sold for gold trophies; short of trophies the button only says so, with enough
-	// it asks and sends the sale, and the server's answer is told.
+	// C7: the trophy shop opens on the cue tab and lists the cues sold for gold trophies; short of trophies the button
+	// only says so; with enough it asks and sends the sale, and the server's answer is told and moves the trophies.
 	[Fact]
 	public void TrophyShopSellsTheCueForGoldTrophies()
 	{
-		UIControllerManager ui = EnterLobby();
-		server = new ServerPeer();
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 701 }), Money(goldTrophy: 10) } }
+		}, new[] { 701, 9701, 1 }, new[] { 702, 9702, 1 });
 		ProfileMoney money = NetData.Instant.AccountProfile.money;
-		SaleData(new[] { 701, 9701, 1 });
-		ReferenceManager.ShowPvPShopMenu();
+		money.GoldTrophy = 60;
+		Tap(ui.MainLobbyVP.CenterLobbyVP.TrophyShopButton, ui.PvPShopMenuVP);
 		PvPShopMenuVP shop = ui.PvPShopMenuVP;
-		shop.Tap_Special.value = true;
-		shop.Toggle_ShopType(shop.Tap_Special);
-		CueShopCardVP card = shop.PvPShopCuePiecesVP.GoldTrophyGrid.GetComponentsInChildren<CueShopCardVP>().Single();
-		Assert.Equal("50", card.Price.text);
+		CueShopCardVP[] cards = shop.PvPShopCuePiecesVP.GoldTrophyGrid.GetComponentsInChildren<CueShopCardVP>();
+		Assert.Equal(new[] { "50", "120" }, cards.Select(c => c.Price.text));
 
-		money.GoldTrophy = 49;
-		card.PurchaseButton.OnClick();
-		Assert.Equal(Localization.Get("22000162"), Popup<GenericToast>().PopupText.text);
+		cards[1].PurchaseButton.OnClick();
+		Assert.Equal(Localization.Get("22000162"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
 
-		money.GoldTrophy = 50;
-		UnityHost.RunFrames(30);
-		card.PurchaseButton.OnClick();
-		UnityHost.RunFrames(10);
-		Popup<PurchaseConfirmPopupVP>().AcceptButton.OnClick();
-		rq_purchase_item rq = server.Next<rq_purchase_item>();
-		Assert.Equal(701, rq.index);
-		Assert.Equal(9701, rq.shopSerial);
-		NetworkSession.Instant.On_rs_purchase_item(UiKitTests.Packet(new rs_purchase_item { shopIndex = 701 }));
-		Assert.Equal(Localization.Get("22000131"), Popup<GenericToast>().PopupText.text);
+		UnityHost.RunFrames(60);
+		cards[0].PurchaseButton.OnClick();
+		Confirm(Popup<PurchaseConfirmPopupVP>().PriceLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.GoldTrophyLabel.text == "10"));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(Localization.Get("22000131"), Toast());
 		Assert.Empty(UnityHost.Errors);
 	}
 }

@@ -362,7 +362,7 @@ namespace UnityEngine
 		public static void LoadScene(string name) => Application.LoadLevel(name);
 		public static bool QuitRequested => Application.HostQuitRequested;
 		/// <summary>Destroys everything, clears scenes, pending work, time and errors.</summary>
-		public static void Reset() { Engine.Reset(); Errors.Clear(); Input.Reset(); AssetSource.ClearCache(); }
+		public static void Reset() { Engine.Reset(); Errors.Clear(); Input.Reset(); AssetSource.ClearCache(); AndroidBilling.Reset(); }
 		public static IList<string> AssetRoots => AssetSource.Roots;
 		public static string DataRoot { get => Application.DataRoot; set => Application.DataRoot = value; }
 		public static TextWriter Log { get => Debug.Writer; set => Debug.Writer = value; }

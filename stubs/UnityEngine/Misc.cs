@@ -210,10 +210,10 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
 		public string ClassName { get; }
-		// No Java side: calls do nothing and return defaults; a Java object asked for (e.g. currentActivity) is such an object.
+		// No Java side: calls do nothing and return defaults (billing answers, AndroidBilling); a Java object asked for (e.g. currentActivity) is such an object.
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) => Default<T>(methodName);
-		public void CallStatic(string methodName, params object[] args) { }
+		public void CallStatic(string methodName, params object[] args) => AndroidBilling.CallStatic(methodName, args);
 		public T CallStatic<T>(string methodName, params object[] args) => Default<T>(methodName);
 		public T Get<T>(string fieldName) => Default<T>(fieldName);
 		public T GetStatic<T>(string fieldName) => Default<T>(fieldName);
