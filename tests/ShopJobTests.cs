@@ -449,7 +449,8 @@ public class ShopJobTests : IDisposable
 	}
 
 	// C7: the trophy shop opens on the cue tab and lists the cues sold for gold trophies; short of trophies the button
-	// only says so; with enough it asks and sends the sale, and the server's answer is told and moves the trophies.
+	// only says so; with enough it asks and sends the sale, and the server's answer is told and moves the trophies; the
+	// tabs switch the lists.
 	[Fact]
 	public void TrophyShopSellsTheCueForGoldTrophies()
 	{
@@ -474,6 +475,11 @@ public class ShopJobTests : IDisposable
 		Assert.True(Until(() => GlobalProfileInfo.Instant.GoldTrophyLabel.text == "10"));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
+
+		shop.Tap_Messege.OnClick();   // the chat messages' tab takes the cue list's place
+		Assert.True(shop.PvPShopMessageVP.gameObject.activeSelf);
+		Assert.False(shop.PvPShopCuePiecesVP.gameObject.activeSelf);
+		Assert.False(shop.Tap_Special.value);
 		Assert.Empty(UnityHost.Errors);
 	}
 }
