@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 // Issue 8 (UI kit): the labels the lobby shows from GeneralUtils, the shop's "not enough money" rule, and the 1v1 matching
-// screen moving through its states as the server's answers arrive.
+// screen's result and refusal (its way from a room to the game is MatchJobTests').
 public class UiKitTests
 {
 	internal static string Src()
@@ -123,100 +123,35 @@ public class UiKitTests
 		}
 	}
 
-	// The lobby's controller root; the matching screen's buttons fade with their own TweenAlpha (UIButtonX.FadeIn/FadeOut).
-	const string LobbyControllers = ".: UIControllerManager\n" +
-		"Matching1V1VP: Matching1v1VP\n" +
-		"Matching1V1VP/ExitButton: UIButtonX, TweenAlpha\n" +
-		"Matching1V1VP/ReadyButton: UIButtonX, TweenAlpha\n" +
-		"Matching1V1VP/ReplayButton: UIButtonX, TweenAlpha\n" +
-		"Matching1V1VP/TournamentFollowButton: UIButtonX, TweenAlpha\n" +
-		"Matching1V1VP/LvlUpButton: UIButtonX, TweenAlpha\n";
-
-	// The lobby's root scripts as the lobby scene holds them, the room logos MenuSelectRoom is given, and the player.
-	static Matching1v1Controller EnterLobby()
-	{
-		StartLobby();
-		Profile me = NetData.Instant.AccountProfile;
-		me.account.serialID = 1001;
-		me.account.nickName = "Me";
-		me.account.grade = 101;
-		me.money.Coin = 10000;
-		NetworkSession.Instant.On_rs_cue_create(Packet(new rs_cue_create { cueSerial = 5001, cueIndex = 1001, grade = 1, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
-		CueModel.SetMyCue(5001);
-		UIModelManager.Matching1v1 = new Matching1v1Model();   // as a fresh start loads it (the controller never unsubscribes)
-		ViewWiring.Create("LobbyScene", typeof(LobbyScene));
-		var rooms = ViewWiring.Create("MenuSelectRoom", typeof(MenuSelectRoom)).GetComponent<MenuSelectRoom>();
-		foreach (var f in typeof(MenuSelectRoom).GetFields().Where(f => f.FieldType == typeof(Texture2D)))
-			f.SetValue(rooms, new Texture2D(4, 4) { name = "Icon_Room" });
-		UnityEngine.Object.Instantiate(ViewWiring.Build("UIControllerManager", LobbyControllers));
-		UnityHost.RunFrames(1);
-		UnityHost.Errors.Clear();
-		return UIControllerManager.Instant.Matching1v1Controller;
-	}
-
-	[Fact]
-	public void OneVsOneMatchingScreenFollowsTheMatchResponsesIntoTheGame()
-	{
-		Matching1v1Controller matching = EnterLobby();
-		UIControllerManager ui = UIControllerManager.Instant;
-		Matching1v1Model model = UIModelManager.Matching1v1;
-
-		// tap a 3-cushion 1:1 room of the shipped table: the matching screen opens waiting, my card in
-		MenuSelectRoom.Instant.EnterMatch(TableUtil.gameTable(2101));
-		Assert.Equal(LordeTec.MatchType.OneVSOne, GlobalGameData.Instant.matchType);
-		Assert.True(matching.isActive);
-		Assert.Equal(Matching1v1Model.MatchState.Start, model.CurrMatchState);
-		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
-		Assert.Equal("Me", ui.MyMatchCardVP.NameLabel.text);
-		Assert.Equal("level_1", ui.MyMatchCardVP.GradeSprite.spriteName);
-		UnityHost.RunFrames(31);
-		Assert.Equal("00:01", ui.Matching1V1VP.MatchTimerLabel.text);
-
-		// the entry animation ends (its animation event), then the server's fee and opponent arrive
-		ui.MatchingAnimationVP.SendMessage("OnEnterMatchAnimationFinished");
-		NetworkSession.Instant.On_rs_pvp_entry_fee(Packet(new rs_pvp_entry_fee { havingMoney = 10000, entryFee = 500 }));
-		Assert.Equal("950", NetData.Instant.MatchPrizeMoney);
-		NetworkSession.Instant.On_rs_pvp_match_info(Packet(new rs_pvp_match_info
-		{
-			stageIndex = 2101, userSerial = 2002, nickname = "Rival", grade = 102, lv = 3, cueIndex = 1001, cueGrade = 1, cueLevel = 1,
-			cueAdvStat = new List<int> { 1, 1, 1, 1 }
-		}));
-		Assert.False(ui.Matching1V1VP.MatchTimerLabel.gameObject.activeSelf);
-		Assert.True(ui.OpponentMatchCardVP.IsMoveIn);
-		Assert.Equal("Rival", ui.OpponentMatchCardVP.NameLabel.text);
-		Assert.Equal("level_2", ui.OpponentMatchCardVP.GradeSprite.spriteName);
-
-		// the found-match animation ends: the game scene loads
-		UnityHost.RunFrames(15);
-		ui.MatchingAnimationVP.SendMessage("OnFoundMatchAnimationFinished");
-		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
-		Assert.Empty(UnityHost.Errors);
-	}
-
+	// The 1:1 matching screen as the lobby shows it after a 1:1 match that I won (the game's result: the room, the fee the
+	// server took): the cards come in, the finish clip plays, and its animation event shows the prize on my card and the
+	// fee on the opponent's.
 	[Fact]
 	public void MatchResultCardsShowPrizeToTheWinnerAndFeeToTheLoser()
 	{
-		Matching1v1Controller matching = EnterLobby();
-		UIControllerManager ui = UIControllerManager.Instant;
-		MenuSelectRoom.Instant.EnterMatch(TableUtil.gameTable(2101));
-		NetworkSession.Instant.On_rs_pvp_entry_fee(Packet(new rs_pvp_entry_fee { havingMoney = 10000, entryFee = 12500 }));
-		GlobalGameData.Instant.winSerialID = 1001;
-
-		matching.FinishedMatching1v1();
-		Assert.Equal(Matching1v1Model.MatchState.Replay, UIModelManager.Matching1v1.CurrMatchState);
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			GlobalGameData.Instant.matchType = LordeTec.MatchType.OneVSOne;
+			GlobalGameData.Instant.CurrentRoomIndex = 2101;
+			GlobalGameData.Instant.winSerialID = 1001;
+			NetworkSession.Instant.On_rs_pvp_entry_fee(Packet(new rs_pvp_entry_fee { havingMoney = 10000, entryFee = 12500 }));
+		});
 		UnityHost.RunFrames(15);
-		ui.MatchingAnimationVP.SendMessage("OnEnterMatchAnimationFinished");
-		Assert.Equal("+950", ui.MyMatchCardVP.PrizeMoney.text);
+		Assert.Equal(Matching1v1Model.MatchState.Replay, UIModelManager.Matching1v1.CurrMatchState);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.True(UnityHost.RunUntil(() => ui.MyMatchCardVP.PrizeMoney.text == "+950", 120));
 		Assert.Equal("-12,500", ui.OpponentMatchCardVP.PrizeMoney.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// A refused geo-match registration closes the matching screen (opened by tapping a room card) after the notice.
 	[Fact]
 	public void RefusedGeoMatchClosesTheMatchingScreenAfterTheNotice()
 	{
-		Matching1v1Controller matching = EnterLobby();
-		UIControllerManager ui = UIControllerManager.Instant;
-		MenuSelectRoom.Instant.EnterMatch(TableUtil.gameTable(2101));
+		UIControllerManager ui = TestWorld.EnterLobby();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.gameObject.activeSelf, 120));
+		ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.OnClick();
 		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
 
 		NetworkSession.Instant.On_rs_pvp_register_geomatch(Packet(new rs_pvp_register_geomatch { result = 1 }));

@@ -140,8 +140,18 @@ namespace UnityEngine
 	}
 
 	public class AudioClip : Object { public float length { get; set; } public int samples { get; set; } public int channels { get; set; } = 1; public int frequency { get; set; } = 44100; }
-	public class AnimationClip : Object { public float length { get; set; } public bool legacy { get; set; } }
-	public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips => new AnimationClip[0]; }
+	// A clip's animation events: a message sent to the animated object's scripts when the clip's time passes the event's time.
+	public class AnimationEvent { public float time { get; set; } public string functionName { get; set; } }
+	public class AnimationClip : Object
+	{
+		readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+		public float length { get; set; }
+		public bool legacy { get; set; }
+		public AnimationEvent[] events { get => m_events.OrderBy(e => e.time).ToArray(); set { m_events.Clear(); m_events.AddRange(value); } }
+		public void AddEvent(AnimationEvent evt) => m_events.Add(evt);
+	}
+	// The clips an Animator's states play (a state plays the clip of its name); the stand-in lets the clips be given.
+	public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
 	public class AnimationCurve
 	{
 		public Keyframe[] keys { get; set; }
@@ -339,9 +349,33 @@ namespace UnityEngine
 		public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
 		public void SetFloat(string name, float v) => parameters[name] = v;
 		public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-		public void Play(string stateName) { }
-		public void Play(string stateName, int layer) { }
-		public void Play(string stateName, int layer, float normalizedTime) { }
+		// Playing a state runs its clip's events as its time passes (frames advance it by speed); another Play leaves it.
+		internal static readonly List<Animator> playing = new List<Animator>();
+		AnimationClip clip;
+		float clipTime;
+		int nextEvent;
+		public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
+		public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			clip = runtimeAnimatorController == null ? null : runtimeAnimatorController.animationClips.FirstOrDefault(c => c != null && c.name == stateName);
+			clipTime = clip == null ? 0f : Mathf.Max(0f, normalizedTime) * clip.length;
+			nextEvent = clip == null ? 0 : clip.events.Count(e => e.time < clipTime);
+			if (clip != null && !playing.Contains(this)) playing.Add(this);
+		}
+		internal static void Advance(float deltaTime)
+		{
+			foreach (var a in playing.ToArray())
+			{
+				if (a.m_destroyed || a.clip == null) { playing.Remove(a); continue; }
+				if (!a.isActiveAndEnabled) continue;
+				var current = a.clip;
+				a.clipTime += deltaTime * a.speed;
+				for (var events = current.events; a.clip == current && a.nextEvent < events.Length && events[a.nextEvent].time <= a.clipTime; )
+					a.gameObject.SendMessage(events[a.nextEvent++].functionName, SendMessageOptions.DontRequireReceiver);
+				if (a.clip == current && a.clipTime >= current.length && a.nextEvent >= current.events.Length) { a.clip = null; playing.Remove(a); }
+			}
+		}
 		public void Stop() { }
 		public void Rebind() { }
 		public void StartPlayback() { }

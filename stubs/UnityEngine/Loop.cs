@@ -315,6 +315,7 @@ namespace UnityEngine
 				Pass("Update");
 				RunInvokes();
 				RunCoroutines(Stage.Update);
+				Animator.Advance(dt);
 				Pass("LateUpdate");
 				RunCoroutines(Stage.End);
 				ProcessDestroys(false);
@@ -332,7 +333,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (var g in objects.ToArray()) if (!g.m_destroyed && g.transform.parent == null) DestroyNow(g);
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); scenes.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); scenes.Clear(); Animator.playing.Clear();
 			pendingLevel = null; inFrame = false; levelLoadTime = 0;
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.fixedTime = Time.realtimeSinceStartup = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;

@@ -18,6 +18,31 @@ public class MatchingAnimationVP : ViewPresentation
 	private bool sphereRotating;
 	private bool coinRotating;
 
+	// 연출 클립의 길이 (초): 끝에서 애니메이션 이벤트가 진행을 알린다
+	public float EnterMatchLength = 1f;
+	public float FoundMatchLength = 1f;
+
+	// 애니메이터의 클립과 그 이벤트 (Unity의 애니메이션 에셋이 가졌던 것)
+	protected override void UnityAwake()
+	{
+		base.UnityAwake();
+		MatchingAnimation.runtimeAnimatorController = new RuntimeAnimatorController
+		{
+			animationClips = new[]
+			{
+				Clip(UIDefine.Ani_EnterMatch, EnterMatchLength, "OnEnterMatchAnimationFinished"),
+				Clip(UIDefine.Ani_FoundMatch, FoundMatchLength, "OnFoundMatchAnimationFinished"),
+			}
+		};
+	}
+
+	static AnimationClip Clip(string name, float length, string finished)
+	{
+		var clip = new AnimationClip { name = name, length = length };
+		clip.AddEvent(new AnimationEvent { time = length, functionName = finished });
+		return clip;
+	}
+
 	protected override void UnityUpdate()
 	{
 		base.UnityUpdate();

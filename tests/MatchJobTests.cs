@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LordeTec;
+using UnityEngine;
+using Xunit;
+
+// Jobs L1-L4 (matchmaking): from the lobby the program builds (start/LobbyScene.view through Start.Scenes), the player
+// taps a mode, a room card, the matching screen's and the notifications' buttons; the server stand-in answers.
+public class MatchJobTests : IDisposable
+{
+	GameServerStandIn.GameServer server;
+
+	public void Dispose()
+	{
+		server.Stop();
+		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
+		TestWorld.Reset();
+	}
+
+	// The lobby entered by the logged-in player, its session connected to the server stand-in answering from the script.
+	UIControllerManager EnterLobby(string script, long coins)
+	{
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
+		{
+			server = new GameServerStandIn.GameServer(script, System.IO.Path.Combine(UiKitTests.Src(), "Assets", "[Main]"), null);
+			server.Start(0, 0);
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
+			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
+			NetworkSession.Instant.Connect();
+			Assert.True(EventJobTests.Wait(() => NetworkSession.Instant.isConnected()));
+			NetData.Instant.AccountProfile.money.Coin = coins;
+			NetData.Instant.AccountProfile.account.equippedCueSerial = 5001;   // the login's cue list and the equipped cue
+			ItemJobTests.LoadCues(new long[] { 5001, 1001, 1, 1 });
+			EventJobTests.CheckAttendance(0, 0);
+		});
+		UnityHost.RunFrames(30);
+		Assert.True(UnityHost.Errors.Count == 0, string.Join("\n", UnityHost.Errors));
+		return ui;
+	}
+
+	// The room card the room list made for that room of the table.
+	static RoomMenuNormalVP Room(RSScrollMenuVP list, int index)
+	{
+		return list.UIGridTransform.Find(index.ToString()).GetComponent<RoomMenuNormalVP>();
+	}
+
+	bool Got(string request)
+	{
+		lock (server.Received)
+			return server.Received.Contains(request);
+	}
+
+	const string RoomsScript = @"
+		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2191, 2201 ],
+			""userCount"": [ 11, 12, 13, 21, 22, 23, 24, 25 ] } } ]";
+
+	// The server's answer to a 1:1 registration: the fee taken, a match found with "Rival" in the given room.
+	static string Registered(string request, int room)
+	{
+		return @"""" + request + @""": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
+			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": " + room + @", ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
+				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } } ]";
+	}
+
+	// Taps a mode button of the main lobby and waits for its room list.
+	RSScrollMenuVP OpenRooms(UIControllerManager ui, UIButtonX mode, RSScrollMenuVP list)
+	{
+		mode.OnClick();
+		Assert.True(EventJobTests.Wait(() => list.gameObject.activeSelf && Got("rq_stage_event_list")));
+		return list;
+	}
+
+	// L1, L2 (and the UI kit's matching screen): the 3-cushion button opens the room list with the players the server
+	// counts; tapping room 2101 registers for it and opens the matching screen with my card; the server's match brings
+	// the opponent's card, the client says it is ready, and once the entry and found-match clips have played (their
+	// animation events) the game scene loads.
+	[Fact]
+	public void ThreeCushionRoomIsRegisteredMatchedAndLeadsIntoTheGame()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 2101) + " }", 1500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		RoomMenuNormalVP room = Room(rooms, 2101);
+		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "21"));
+
+		room.FrontFaceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
+		Assert.Equal(LordeTec.MatchType.OneVSOne, GlobalGameData.Instant.matchType);
+		Assert.Equal(GameMode.Mode3Cushion, GlobalGameData.Instant.gameMode);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Equal("Me", ui.MyMatchCardVP.NameLabel.text);
+		Assert.Equal("level_1", ui.MyMatchCardVP.GradeSprite.spriteName);
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
+		Assert.Equal("950", NetData.Instant.MatchPrizeMoney);
+		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);   // the entry clip still plays
+
+		Assert.True(EventJobTests.Wait(() => ui.OpponentMatchCardVP.IsMoveIn));
+		Assert.Equal("Rival", ui.OpponentMatchCardVP.NameLabel.text);
+		Assert.Equal("level_2", ui.OpponentMatchCardVP.GradeSprite.spriteName);
+		Assert.False(ui.Matching1V1VP.MatchTimerLabel.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+		Assert.True(EventJobTests.Wait(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+	}
+
+	// L1: a room whose fee the player can't pay shows the code's "not enough gold" box and registers nothing; the 4-ball
+	// room of the 3-cushion list registers as a 4-ball match; leaving the matching screen cancels the registration.
+	[Fact]
+	public void RoomBeyondTheGoldIsRefusedAndAFourBallRoomRegistersUntilLeft()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } } ] }", 2500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		NetData.Instant.AccountProfile.money.Coin = 1500;
+		Room(rooms, 2102).FrontFaceButton.OnClick();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(Localization.Get("22000160"), box.PopupText.text);
+		box.DeclineButton.OnClick();
+		UnityHost.RunFrames(15);
+		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+
+		NetData.Instant.AccountProfile.money.Coin = 2500;
+		Room(rooms, 2103).FrontFaceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
+		Assert.Equal(GameMode.Mode4Ball, GlobalGameData.Instant.gameMode);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		UnityHost.RunFrames(15);
+		ui.Matching1V1VP.ExitButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_unregister")));
+		Assert.True(EventJobTests.Wait(() => !ui.Matching1V1VP.gameObject.activeSelf));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// L1, L2: the 8-ball button's list registers room 1101 as an 8-ball match, which the server's match leads into the game.
+	[Fact]
+	public void EightBallRoomIsRegisteredAndMatchedIntoTheGame()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 1101) + " }", 1500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match8Ball1V1Button, ui.RoomSelectionMenuVP.Select8Ball1V1VP);
+		Room(rooms, 1101).FrontFaceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
+		Assert.Equal(GameMode.Mode8Ball, GlobalGameData.Instant.gameMode);
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
+		Assert.True(EventJobTests.Wait(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
+	}
+
+	// L3: two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
+	// answers it and opens the matching screen for its room.
+	[Fact]
+	public void FriendInvitationIsDeclinedOrAcceptedByItsNotificationButtons()
+	{
+		UIControllerManager ui = EnterLobby("{ }", 1500);
+		NetworkSession.Instant.On_rs_pvp_invited(UiKitTests.Packet(new rs_pvp_invited
+			{ userSerial = new List<long> { 2002, 2003 }, nickname = new List<string> { "Rival", "Pal" }, battleStage = new List<int> { 2101, 1101 } }));
+		List<GameObject> notes = FriendPopupMenu.Instant.ActivePopups.ToList();
+		Assert.Equal(2, notes.Count);
+		Assert.Equal("Rival " + Localization.Get("12000300"), notes[0].transform.Find("UsernameLabel").GetComponent<UILabel>().text);
+		Assert.Equal(Localization.Get("10300007") + " " + GeneralUtils.MoneyLimitParse(TableUtil.gameTable(2101).game_RoomPrizeGold),
+			notes[0].transform.Find("PrizeMoneyLabel").GetComponent<UILabel>().text);
+
+		notes[0].transform.Find("DeclineButton").GetComponent<UIButton>().OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_accept")));
+		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+
+		notes[1].transform.Find("AcceptButton").GetComponent<UIButton>().OnClick();
+		Assert.True(EventJobTests.Wait(() => server.Received.Count(r => r == "rq_pvp_accept") == 2));
+		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
+		Assert.Equal(GameMode.Mode8Ball, GlobalGameData.Instant.gameMode);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// L4: during the server's race event the 3-cushion room 2101 holds the race 2201: tapping it registers for the race
+	// (rq_pvp_register_b) and opens the race's waiting screen.
+	[Fact]
+	public void RaceRoomRegistersForTheRaceAndShowsItsWaitingScreen()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + @",
+			""rq_stage_event_list"": [ { ""rs_stage_event_data"": { ""stageIndex"": [ 2101 ], ""eventIndex"": [ 2201 ], ""groupID"": [ 1 ], ""beginTime"": [ 0 ], ""endTime"": [ 0 ] } },
+				{ ""rs_stage_event_group_data"": { ""id"": [ 1 ], ""eventType"": [ 1 ], ""maxCount"": [ 10 ], ""count"": [ 2 ], ""beginDate"": [ 0 ], ""endDate"": [ 0 ] } } ],
+			""rq_pvp_register_b"": [ { ""rs_group_match_user_count"": { ""userCount"": 3 } } ] }", 1500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		RoomMenuNormalVP room = Room(rooms, 2101);
+		Assert.True(EventJobTests.Wait(() => room.RaceMode.activeSelf));
+
+		room.FrontFaceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register_b")));
+		Assert.False(Got("rq_pvp_register"));
+		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
+		MatchingRaceUI race = MatchingRaceUI.Instant;
+		Assert.True(race.isActive);
+		Assert.True(race.LoadingScreen.activeSelf);
+		Assert.True(EventJobTests.Wait(() => race.LoadingBalls.transform.Find("Ball3").gameObject.activeSelf));
+		Assert.False(race.LoadingBalls.transform.Find("Ball4").gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+}
