@@ -169,6 +169,31 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// L3: from the game friends' list the challenge button opens the friend room choice; tapping room 2101 invites the
+	// friend (rq_pvp_invite), and the server's answer that the friend declined shows as a result notification.
+	[Fact]
+	public void FriendIsChallengedToARoomAndTheAnswerIsShown()
+	{
+		UIControllerManager ui = EnterLobby(@"{
+			""rq_friend_list"": [ { ""rs_friend_list"": { ""userSerial"": [ 2002 ], ""nickName"": [ ""Kim"" ], ""profile"": [ """" ], ""location"": [ 0 ],
+				""grade"": [ 101 ], ""lv"": [ 1 ], ""score"": [ 300 ], ""lastBattleTime"": [ 0 ], ""profileBorder"": [ 0 ], ""avatar"": [ 0 ] } },
+				{ ""rs_friend_list_end"": { } } ],
+			""rq_pvp_invite"": [ { ""rs_pvp_invite"": { ""partnerSerial"": 2002, ""result"": 2 } } ] }", 1500);
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => ui.FriendMenuVP.gameObject.activeSelf));
+		ui.FriendMenuVP.GameFriendButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => NetData.Instant.GameFriends.nickName.Count == 1));
+		UnityHost.RunFrames(2);
+		ui.FriendMenuVP.GameFriendMenuVP.FriendCards().First(c => c.gameObject.activeSelf).ChallengeButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
+
+		ui.FriendAreaSelectPopupVP.Select3Cushion1V1FriendVP.UIGridTransform.Find("2101").GetComponent<RoomMenuFriendVP>().FrontFaceButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_invite")));
+		Assert.True(EventJobTests.Wait(() => FriendPopupMenu.Instant.ActivePopups.Count == 1));
+		Assert.Equal("Kim" + Localization.Get("22000416"), FriendPopupMenu.Instant.ActivePopups[0].transform.Find("UsernameLabel").GetComponent<UILabel>().text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// L4: during the server's race event the 3-cushion room 2101 holds the race 2201: tapping it registers for the race
 	// (rq_pvp_register_b) and opens the race's waiting screen.
 	[Fact]
