@@ -1,11 +1,13 @@
 // The host example: it does the Unity player's part. It reads the settings, starts the game server stand-in, creates the
 // first scene, registers a builder for each later scene, runs frames, makes the taps a new player makes (agree to the
-// terms, guest login) through the buttons' own handlers, and prints each scene change and what the screen shows.
-//   dotnet run --project start -- [--script server-script.json] [--data folder] [--seconds 120]
+// terms, guest login; a new player's intro: nickname, area, reward) through the controls, and prints each scene change and
+// what the screen shows.
+//   dotnet run --project start -- [--script server-script.json] [--new-player] [--data folder] [--seconds 120]
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using GameServerStandIn;
 using LordeTec;
 using UnityEngine;
@@ -16,6 +18,8 @@ namespace Start
 	{
 		static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 		static DateTime lastOutput;
+		static int introStep;
+		const string Nickname = "Newcomer";
 
 		public static int Main(string[] args)
 		{
@@ -23,6 +27,9 @@ namespace Start
 			string data = Option(args, "--data", Environment.GetEnvironmentVariable("UNITY_DATA_PATH"));
 			double seconds = double.Parse(Option(args, "--seconds", "120"));
 			string src = FindSource();
+			string scriptText = File.ReadAllText(script);
+			if (Array.IndexOf(args, "--new-player") >= 0)
+				scriptText = NewPlayer(scriptText);
 
 			// settings: the player's data folder, the asset root (src/), the server stand-in on this machine
 			if (data != null)
@@ -30,8 +37,17 @@ namespace Start
 			UnityHost.AssetRoots.Add(src);
 			UnityHost.Log = Environment.GetEnvironmentVariable("BILLIARDS_LOG") == null ? null : Console.Error;
 			UnityHost.Realtime = true;
-			var server = new GameServer(File.ReadAllText(script), Path.Combine(src, "Assets", "[Main]"), Console.Out);
-			server.Start(GameServer.DefaultPort, GameServer.DefaultHttpPort);
+			var server = new GameServer(scriptText, Path.Combine(src, "Assets", "[Main]"), Console.Out);
+			try
+			{
+				server.Start(GameServer.DefaultPort, GameServer.DefaultHttpPort);
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
+				// the default ports are taken (another start runs): free ones do as well, the client is told which below
+				server.Stop();
+				server.Start(0, 0);
+			}
 			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
 			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
 			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.HttpPort);
@@ -51,6 +67,14 @@ namespace Start
 		{
 			int i = Array.IndexOf(args, name);
 			return i >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+		}
+
+		// The server's login answer for a player who has not been through the intro yet (no area: location 0).
+		static string NewPlayer(string scriptText)
+		{
+			JsonNode node = JsonNode.Parse(scriptText);
+			node["rq_uid_login"][0]["rs_login"]["location"] = 0;
+			return node.ToJsonString();
 		}
 
 		static string FindSource()
@@ -128,25 +152,54 @@ namespace Start
 			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		// The taps a new player makes, through the buttons' own handlers.
+		// The taps a new player makes, through the controls' own delegates.
 		static void Tap()
 		{
+			if (Time.frameCount % 15 != 0)
+				return;
 			AreementUI terms = UnityEngine.Object.FindObjectOfType<AreementUI>();
-			if (terms != null && terms.gameObject.activeInHierarchy && terms.SAButton.gameObject.activeInHierarchy && Time.frameCount % 15 == 0)
+			if (terms != null && terms.gameObject.activeInHierarchy && terms.SAButton.gameObject.activeInHierarchy)
 			{
-				Console.WriteLine("tap: agree to the terms of service and the privacy policy");
-				terms.SAButton.OnClick();
-				terms.PPButton.OnClick();
-				lastOutput = DateTime.Now;
+				Tap("agree to the terms of service", terms.SAButton);
+				Tap("agree to the privacy policy", terms.PPButton);
 			}
 			TitleUI title = TitleUI.Instant;
-			if (title != null && title.objGuestLoginButton.activeInHierarchy && !title.isNetRecvWait && Time.frameCount % 15 == 0)
+			if (title != null && title.objGuestLoginButton.activeInHierarchy && !title.isNetRecvWait)
+				Tap("guest login", title.objGuestLoginButton.GetComponent<UIButton>());
+			IntroUI intro = IntroUI.Instant;
+			if (intro != null && intro.gameObject.activeInHierarchy)
+				TapIntro(intro);
+		}
+
+		// The intro, a step a tap: start, type a nickname and register it, once its card has closed pick an area and register
+		// it, then take the reward once its effect shows.
+		static void TapIntro(IntroUI intro)
+		{
+			GameObject form = intro.NicknameRegister_iOS.activeSelf ? intro.NicknameRegister_iOS : intro.NicknameRegister;
+			if (introStep == 0 && intro.IntroButton.gameObject.activeInHierarchy)
+				Tap("start", intro.IntroButton);
+			else if (introStep == 1 && form.activeSelf)
 			{
-				Console.WriteLine("tap: guest login");
-				title.objGuestLoginButton.GetComponent<UIButton>().OnClick();
-				title.objGuestLoginButton.SetActive(false);
-				lastOutput = DateTime.Now;
+				Console.WriteLine("type: nickname " + Nickname);
+				form.GetComponentInChildren<UIInput>().value = Nickname;
+				Tap("register the nickname", form.GetComponentInChildren<UIButtonX>());
 			}
+			else if (introStep == 2 && form.transform.localScale == Vector3.zero)
+				Tap("area 서울", intro.LocationButtons.transform.Find("서울").GetComponent<UIButton>());
+			else if (introStep == 3)
+				Tap("register the area", intro.SelectLocationButton);
+			else if (introStep == 4 && intro.RewardFX.gameObject.activeInHierarchy)
+				Tap("take the reward", intro.RewardButton);
+			else
+				return;
+			introStep++;
+		}
+
+		static void Tap(string what, UIButton button)
+		{
+			Console.WriteLine("tap: " + what);
+			button.OnClick();
+			lastOutput = DateTime.Now;
 		}
 	}
 }

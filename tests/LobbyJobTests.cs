@@ -21,26 +21,12 @@ public class LobbyJobTests : IDisposable
 		UnityHost.Realtime = false;
 	}
 
-	// The lobby scene as the program builds it (start/: LobbyScene.view, popups and menus hidden) plus the root scripts the
-	// lobby's back-key flow looks up (LobbyScene, FriendPopupMenu, MatchingRaceUI); the player logged in, coming from the
-	// given scene (the lobby's start differs after login and after a match); beforeScene: what happened before that.
+	// The lobby scene as the program builds it (start/LobbyScene.view through Start.Scenes, popups and menus hidden); the
+	// player logged in, coming from the given scene (the lobby's start differs after login and after a match); beforeScene:
+	// what happened before that.
 	internal static UIControllerManager EnterLobby(AGSceneManager.SceneType from = AGSceneManager.SceneType.GameScene, Action beforeScene = null)
 	{
 		return TestWorld.EnterLobby(beforeScene, from);
-	}
-
-	// The race matching screen: what its Awake looks up (four start and four finish portraits, the two tweens).
-	static string RaceView()
-	{
-		string view = ".: MatchingRaceUI\nLoadingScreen: TweenPosition\nMatchingRace: TweenPosition\n";
-		foreach (string side in new[] { "StartPortraits", "FinishPortraits" })
-			for (int i = 0; i < 4; i++)
-			{
-				string p = side + "/P" + i + "/";
-				view += p + "UserProfile: UITexture\n" + p + "UserProfile/ProfileBorder: UISprite\n" + p + "MyBG:\n" + p + "UsernameLabel: UILabel\n"
-					+ p + "UserProfile/UserLvLBG: UISprite\n" + p + "UserProfile/UserLvLBG/UserLvLLabel: UILabel\n";
-			}
-		return view;
 	}
 
 	// The session connected to a plain listener: what the client sends is read back frame by frame.
@@ -58,6 +44,16 @@ public class LobbyJobTests : IDisposable
 		NetworkStream stream = listener.AcceptTcpClient().GetStream();
 		stream.ReadTimeout = 5000;
 		return new BinaryReader(stream);
+	}
+
+	// The login's attendance answer: today's reward already taken (the lobby's queue goes on without the attendance page).
+	static void TodaysAttendanceTaken()
+	{
+		NetworkSession.Instant.On_rs_check_attendance(UiKitTests.Packet(new rs_check_attendance
+		{
+			type = new List<int> { 1 }, count = new List<int> { 1 }, received = new List<int> { 1 },
+			beginDate = new List<long> { 0 }, endDate = new List<long> { 0 }
+		}));
 	}
 
 	// The next request of type T the client sent (others are skipped).
@@ -80,7 +76,7 @@ public class LobbyJobTests : IDisposable
 	public void BackKeyClosesTheTopPopupThenOffersToQuitAtTheLobbyRoot()
 	{
 		UIControllerManager ui = EnterLobby();
-		ReferenceManager.ShowGameOptionPopup();
+		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.OnClick();
 		UnityHost.RunFrames(15);
 		Assert.True(ui.GameOptionVP.gameObject.activeSelf);
 
@@ -98,40 +94,62 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A4: the option switches show the kept options; a switch flips its option, keeps it and tells the server
-	// (invite option -> rq_option), and is held for half a second; CS mail opens a mailto, withdrawal asks and sends.
+	// A4: the option switches show the kept options; a tapped switch flips its option, keeps it and tells the server
+	// (invite option -> rq_option), and the switches are held for half a second; CS mail opens a mailto, withdrawal asks and
+	// sends.
 	[Fact]
 	public void OptionSwitchesKeepTheChoiceTellTheServerAndWithdrawalAsksFirst()
 	{
 		UIControllerManager ui = EnterLobby();
 		BinaryReader sent = Connect();
 		Application.OpenedUrls.Clear();
-		ReferenceManager.ShowGameOptionPopup();
+		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.OnClick();
 		GameOptionVP vp = ui.GameOptionVP;
 		Func<Transform, string> sprite = t => t.Find("switch").GetComponent<UISprite>().spriteName;
+		Action<Transform> tap = t => t.GetComponent<UIButton>().OnClick();
 		Assert.Equal("btn_switch_on", sprite(vp.BasicOptions[0]));       // first run: music on, auto-rotation off
 		Assert.Equal("btn_switch_off", sprite(vp.BasicOptions[3]));
 
-		vp.OnClick_CommunityOptionSwitch(vp.CommunityOptions[2]);          // invite option off
+		tap(vp.CommunityOptions[2]);                                      // invite option off
 		Assert.Equal("btn_switch_off", sprite(vp.CommunityOptions[2]));
 		Assert.Equal(new[] { true, true, false, true }, PlayerPrefsX.GetBoolArray("CommunityOption"));
 		Assert.Equal(0, Sent<rq_option>(sent).inviteFriendDeny);
-		vp.OnClick_BasicGameOptionSwitch(vp.BasicOptions[0]);              // within half a second: ignored
+		tap(vp.BasicOptions[0]);                                          // within half a second: ignored
 		Assert.True(NetData.Instant.BasicOptionState[0]);
 		UnityHost.RunFrames(16);
-		vp.OnClick_BasicGameOptionSwitch(vp.BasicOptions[0]);
+		tap(vp.BasicOptions[0]);
 		Assert.Equal("btn_switch_off", sprite(vp.BasicOptions[0]));
 		Assert.Equal(new[] { false, true, true, false }, PlayerPrefsX.GetBoolArray("BasicGameOption"));
 
 		UnityHost.RunFrames(16);
-		vp.OnClick_OtherButtonSwitch(vp.CoService);
+		tap(vp.CoService);
 		Assert.StartsWith("mailto:support@mail.example?subject=", Application.OpenedUrls.Single());
 		UnityHost.RunFrames(16);
-		vp.OnClick_OtherButtonSwitch(vp.LeaveGame);
+		tap(vp.LeaveGame);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("22000387"), box.PopupText.text);
 		box.AcceptButton.OnClick();
 		Assert.NotNull(Sent<rq_unregist_account>(sent));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// B1: the 3-cushion button opens its room list (the server's stage list asked for), whose back button leads back to the
+	// main lobby.
+	[Fact]
+	public void RoomListOpensFromTheLobbyAndItsBackButtonLeavesIt()
+	{
+		UIControllerManager ui = EnterLobby();
+		BinaryReader sent = Connect();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(ui.RoomSelectionMenuVP.gameObject.activeSelf);
+		Assert.NotNull(Sent<rq_stage_list>(sent));
+		Assert.True(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeSelf);
+
+		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.False(ui.RoomSelectionMenuVP.gameObject.activeSelf);
+		Assert.True(ui.MainLobbyVP.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -195,6 +213,56 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// B4: after login the lobby's queue shows the daily rank reward, then last season's end (its league and the other rank
+	// lists), then the new season (its rank prizes from RankPrize), each when the one before is closed.
+	[Fact]
+	public void AfterLoginTheDailyRewardSeasonEndAndNewSeasonPopupsShowInTurn()
+	{
+		UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.TitleScene, () =>
+		{
+			TodaysAttendanceTaken();
+			NetworkSession.Instant.On_rs_confirm_daily_rank_reward(UiKitTests.Packet(new rs_confirm_daily_rank_reward
+			{ result = 0, grade = 101, rank = 5, oldRank = 8, amount = 1500 }));
+			NetworkSession.Instant.On_rs_rb_confirm_weekresult(UiKitTests.Packet(new rs_rb_confirm_weekresult
+			{
+				result = 0, rewardGroup = new List<int> { 2, 5 }, rewardType = new List<int> { 1, 1 },
+				rewardValue = new List<int> { 3000, 7000 }, rewardInfo = new List<int> { 14, 3, 22, 0 }
+			}));
+		});
+		UnityHost.RunFrames(20);                                             // the attendance check waits half a second
+		DailyRewardPopupVP daily = ui.DailyRewardPopupVP;
+		Assert.True(daily.gameObject.activeSelf);
+		Assert.Equal("1500", daily.RankingPrize1Amount.text);
+		Assert.Equal("5" + Localization.Get("11100025"), daily.CurrentRankLabel.text);
+		Assert.False(ui.SeasonEndPopupVP.gameObject.activeSelf);
+
+		daily.ExitButton.OnClick();
+		UnityHost.RunFrames(20);
+		SeasonEndPopupVP end = ui.SeasonEndPopupVP;
+		Func<GameObject, string, string> text = (part, child) => part.transform.Find(child).GetComponent<UILabel>().text;
+		Assert.True(end.gameObject.activeSelf);
+		Assert.Equal("3" + Localization.Get("11100025"), text(end.LastWeekRank, "RankingLabel"));
+		Assert.Equal("X 3000", text(end.LastWeekRankPrize, "PrizeAmount"));
+		Assert.Equal("X 7000", text(end.FirstNewLeaguePrize, "PrizeAmount"));
+		Assert.Equal(Localization.Get("11100026"), end.NewLeagueInfoLabel.text);   // promoted
+		end.FriendButton.OnClick();                                          // no friend rank last week
+		Assert.True(end.OtherLeague.activeSelf);
+		Assert.True(end.NoRecordLabel.activeSelf);
+		Assert.False(ui.SeasonNewPopupVP.gameObject.activeSelf);
+
+		end.ExitButton.OnClick();
+		UnityHost.RunFrames(20);
+		SeasonNewPopupVP season = ui.SeasonNewPopupVP;
+		Assert.False(end.gameObject.activeSelf);
+		Assert.True(season.gameObject.activeSelf);
+		Assert.Equal("10000", season.RankingPrize1.text);
+		Assert.Equal("gold", season.RankingPrize1Type.spriteName);
+		season.ExitButton.OnClick();
+		UnityHost.RunFrames(20);
+		Assert.False(season.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// M12: a new player with the tutorial's materials comes from the title: after the login queue's attendance check the
 	// lobby guide starts (Tutorial_Table): the NPC's lines, then an arrow on the single mission button, lifted onto the
 	// tutorial layer; tapping it puts it back, and the end of the guide tells the server (rq_set_event tutorial_complete).
@@ -209,11 +277,7 @@ public class LobbyJobTests : IDisposable
 			{
 				sent = Connect();
 				TutorialManager.IsTutorialClear = false;
-				NetworkSession.Instant.On_rs_check_attendance(UiKitTests.Packet(new rs_check_attendance   // today's reward taken
-				{
-					type = new List<int> { 1 }, count = new List<int> { 1 }, received = new List<int> { 1 },
-					beginDate = new List<long> { 0 }, endDate = new List<long> { 0 }
-				}));
+				TodaysAttendanceTaken();
 				NetworkSession.Instant.On_rs_material_load(UiKitTests.Packet(new rs_material_load
 				{
 					materialSerial = new List<long> { 1, 2 }, materialIndex = new List<int> { 2000, 2006 },

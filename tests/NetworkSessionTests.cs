@@ -102,8 +102,8 @@ public class NetworkSessionTests : IDisposable
 		}
 	}
 
-	// What the first scene does (AppInstance.Initialize connects, GlobalGUI builds the UI root), the title screen, and
-	// a new player's guest login; the server stand-in answers from the given script.
+	// What the first scene does (AppInstance.Initialize connects, GlobalGUI builds the UI root), the title scene as the start
+	// builds it (Start.Scenes), and a new player's tap on guest login; the server stand-in answers from the given script.
 	NetData GuestLogin(string script)
 	{
 		server = new GameServer(script, Path.Combine(Repo, "src", "Assets", "[Main]"), null);
@@ -117,10 +117,29 @@ public class NetworkSessionTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => net.versionState == 1, 150));
 		Assert.True(net.IsReceiveHandShake);
 
-		TitleUI title = ViewWiring.Create("TitleUI", typeof(TitleUI)).GetComponent<TitleUI>();
-		UnityHost.RunFrames(2);
-		title.OnGuestLogin();
+		Start.Scenes.Register();
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.TitleScene);
+		TapGuestLogin();
 		return net;
+	}
+
+	static void TapGuestLogin()
+	{
+		GameObject button = TitleUI.Instant.objGuestLoginButton;
+		Assert.True(UnityHost.RunUntil(() => button.activeInHierarchy, 150));
+		button.GetComponent<UIButton>().OnClick();
+	}
+
+	// Whether the screen shows the text (a message box, a toast or a screen's label).
+	static bool Shows(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.gameObject.activeInHierarchy && l.text == text);
+	}
+
+	string[] Requests()
+	{
+		lock (server.Received)
+			return server.Received.ToArray();
 	}
 
 	static string DefaultScript()
@@ -161,6 +180,67 @@ public class NetworkSessionTests : IDisposable
 		Assert.False(MonoSingleton<NetworkSession>.Instant.IsLogin);
 		box.ConfirmButton.OnClick();
 		Assert.True(UnityHost.QuitRequested);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// A2: the server refuses the new account: the message says so, the login buttons come back and guest login can be tapped
+	// again.
+	[Fact]
+	public void RefusedRegistrationShowsItsMessageAndGuestLoginCanBeTappedAgain()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_regist_account"][0]["rs_regist_account"]["result"] = 0;
+		NetData net = GuestLogin(script.ToJsonString());
+		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("11110008")), 150));
+		Assert.False(TitleUI.Instant.isNetRecvWait);
+
+		TapGuestLogin();
+		Assert.True(UnityHost.RunUntil(() => Requests().Count(r => r == "rq_regist_account") == 2, 150));
+		Assert.DoesNotContain("rq_uid_login", Requests());
+		Assert.Equal(0, net.AccountProfile.account.serialID);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// A3: a new player (location 0) meets the intro after login: the nickname typed into its input is the one registered, an
+	// area must be chosen (the code's own message otherwise) and is registered, and the reward leads on to the lobby.
+	[Fact]
+	public void NewPlayerRegistersANicknameAndAnAreaAndTakesTheRewardIntoTheLobby()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_uid_login"][0]["rs_login"]["location"] = 0;
+		script["rq_create_nickname"][0]["rs_create_nickname"]["nickName"] = "Cue Master";   // the server takes the name sent
+		NetData net = GuestLogin(script.ToJsonString());
+		IntroUI intro = null;
+		Assert.True(UnityHost.RunUntil(() => (intro = IntroUI.Instant) != null && intro.gameObject.activeInHierarchy, 300));
+		Assert.False(TitleUI.Instant.gameObject.activeSelf);
+		Assert.True(intro.SelectLocation.activeInHierarchy);
+		Assert.False(intro.Reward.activeSelf);
+		UnityHost.RunFrames(2);
+
+		intro.IntroButton.OnClick();
+		Assert.True(intro.NicknameRegister_iOS.activeSelf);      // the server keeps the recommender off: the form without it
+		Assert.False(intro.NicknameRegister.activeSelf);
+		intro.NicknameRegister_iOS.GetComponentInChildren<UIInput>().value = " Cue Master ";
+		intro.RegisterNicknameButton_iOS.OnClick();
+		Assert.Equal("Cue Master", intro.NicknameLabel_iOS.text);   // what rq_create_nickname carries
+		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000125")), 150));
+
+		intro.SelectLocationButton.OnClick();                       // no area chosen yet
+		GenericPopup error = intro.GetComponentInChildren<GenericPopup>();
+		Assert.Equal(Localization.Get("22000175"), error.PopupText.text);
+		error.ConfirmButton.OnClick();
+		Assert.DoesNotContain("rq_set_location", Requests());
+
+		intro.LocationButtons.transform.Find("부산").GetComponent<UIButton>().OnClick();
+		intro.SelectLocationButton.OnClick();
+		Assert.True(UnityHost.RunUntil(() => intro.Reward.activeInHierarchy, 150));
+		Assert.Equal(GeneralUtils.ProcessLocation((int)WorldUserRankingAreaCode.BUSAN), intro.RewardLocationLabel.text);
+		Assert.True(UnityHost.RunUntil(() => intro.RewardFX.gameObject.activeSelf, 60));
+		intro.RewardButton.OnClick();
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant != null, 150));
+		Assert.Equal("Cue Master", net.AccountProfile.account.nickName);
+		string[] sent = Requests();
+		Assert.True(Array.IndexOf(sent, "rq_create_nickname") < Array.IndexOf(sent, "rq_set_location"));
 		Assert.Empty(UnityHost.Errors);
 	}
 }

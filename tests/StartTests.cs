@@ -6,11 +6,11 @@ using Xunit;
 // The start as a user runs it: the host example in its own process, against the server stand-in.
 public class StartTests
 {
-	static string Run(string data, string script, out int exitCode)
+	static string Run(string data, string options, out int exitCode)
 	{
 		string dir = AppContext.BaseDirectory;
-		var info = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --data \"{1}\" --seconds 100{2}",
-			Path.Combine(dir, "start.dll"), data, script == null ? "" : " --script \"" + script + "\""))
+		var info = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --data \"{1}\" --seconds 100 {2}",
+			Path.Combine(dir, "start.dll"), data, options))
 		{ RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir };
 		using (Process p = Process.Start(info))
 		{
@@ -48,6 +48,21 @@ public class StartTests
 		Assert.Contains("Reached the lobby as Guest1001", second);
 	}
 
+	// A3 from the start: the server's login says the player has no area yet; the start goes through the intro by its controls.
+	[Fact]
+	public void NewPlayerGoesThroughTheIntroToTheLobby()
+	{
+		int exit;
+		string output = Run(TempFolder(), "--new-player", out exit);
+		Assert.True(exit == 0, output);
+		Assert.Contains("type: nickname Newcomer", output);
+		Assert.Contains("<- rq_create_nickname", output);
+		Assert.Contains("<- rq_set_location", output);
+		Assert.Contains("[IntroUI/Reward/RewardLocationLabel]", output);
+		Assert.Contains("tap: take the reward", output);
+		Assert.Contains("Reached the lobby as Newcomer (serial 1001)", output);
+	}
+
 	[Fact]
 	public void ClientOlderThanTheServerStopsAtTheUpdateMessage()
 	{
@@ -56,7 +71,7 @@ public class StartTests
 		File.WriteAllText(script, File.ReadAllText(Path.Combine(dir, "default-script.json"))
 			.Replace("\"clientMajorVer\": [ 0, 0 ]", "\"clientMajorVer\": [ 9, 9 ]"));
 		int exit;
-		string output = Run(data, script, out exit);
+		string output = Run(data, "--script \"" + script + "\"", out exit);
 		Assert.NotEqual(0, exit);
 		Assert.Contains("GenericUpdatePopup/PopupText", output);
 		Assert.DoesNotContain("<- rq_uid_login", output);

@@ -213,6 +213,7 @@ namespace LordeTec
 						reservedPopupWorkList[num].currTime = 0f;
 					}
 					break;
+				case PopupWorkID.RegistAccountFail:
 				case PopupWorkID.LoginFail:
 					MonoSingleton<PopupManager>.Instant.AddToastMsg(null, Localization.Get("11110008"));
 					if (TitleUI.Instant != null)
