@@ -110,7 +110,7 @@ public class LibraryTests
 		var server = new GameServer("{}", Path.Combine(src, "Assets", "[Main]"), null);
 		byte[] patch = (byte[])server.Patch().Clone();
 		uint served = server.PatchCrc();
-		SplashUI splash = new GameObject("SplashUI").AddComponent<SplashUI>();
+		SplashUI splash = ScreenTests.EnterSplash();
 		var check = typeof(SplashUI).GetMethod("CheckCRCExistPatchFile", BindingFlags.NonPublic | BindingFlags.Instance);
 		string path = (string)typeof(SplashUI).GetMethod("GetPatchFilePath", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(splash, null);
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,20 +19,25 @@ public class ScreenTests
 		ScriptSingleton<AssetFiles>.Instant.SetAssetFilesPath("Assets/[Main]");
 	}
 
+	// The splash scene as the start builds it (start/SplashScene.view through Start.Scenes).
+	internal static SplashUI EnterSplash()
+	{
+		ScriptSingleton<AGSceneManager>.Instant.Initialize();
+		Start.Scenes.Register();
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.SplashScene);
+		return UnityEngine.Object.FindObjectOfType<SplashUI>();
+	}
+
+	// A1: the terms screen at the splash's end: both texts shown, each agreement can be taken back, and agreeing to both
+	// keeps the choice and opens the title scene.
 	[Fact]
 	public void TermsScreenShowsTheTermsAndGoesToTitleWhenBothAreAgreed()
 	{
-		AGSceneManager scenes = ScriptSingleton<AGSceneManager>.Instant;
-		try { scenes.Initialize(); } catch (ArgumentException) { }   // the scene list is process-wide: another test may have made it
-		scenes.ChangeScene(AGSceneManager.SceneType.SplashScene);
-		bool titleBuilt = false;
-		UnityHost.RegisterScene("TitleScene", () => titleBuilt = true);
-
-		GameObject go = ViewWiring.Create("AgreementUI", typeof(AreementUI), typeof(TweenPosition));
-		AreementUI ui = go.GetComponent<AreementUI>();
-		ui.SAButtonPressed.gameObject.SetActive(false);
-		ui.PPButtonPressed.gameObject.SetActive(false);
-		ui.LOButtonPressed.gameObject.SetActive(false);
+		SplashUI splash = EnterSplash();
+		// the splash ends once the patch is checked and the version answered (HTTP and the server: StartTests runs that way)
+		typeof(SplashUI).GetMethod("OnZenvezaSplashFinish", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(splash, null);
+		AreementUI ui = splash.AgreementUI.GetComponent<AreementUI>();
+		Assert.True(ui.gameObject.activeInHierarchy);
 		UnityHost.RunFrames(1);
 
 		string src = FrameworkTests.FindSrc();
@@ -47,14 +53,14 @@ public class ScreenTests
 		ui.SAButton.OnClick();
 		ui.LOButton.OnClick();
 		Assert.False(PlayerPrefsX.GetBool("agreement2", false));
-		Assert.False(titleBuilt);
+		Assert.Null(TitleUI.Instant);
 
 		// the privacy policy as well: the choice is kept and the title screen opens
 		ui.PPButton.OnClick();
 		Assert.True(PlayerPrefsX.GetBool("agreement2", false));
 		Assert.False(ui.SAButtonPressed.enabled);
-		Assert.True(titleBuilt);
-		Assert.Equal(AGSceneManager.SceneType.TitleScene, scenes.CurrScene);
+		Assert.NotNull(TitleUI.Instant);
+		Assert.Equal(AGSceneManager.SceneType.TitleScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 	}
 
 	[Fact]
