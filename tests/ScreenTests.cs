@@ -63,13 +63,18 @@ public class ScreenTests
 		Assert.Equal(AGSceneManager.SceneType.TitleScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 	}
 
+	// A message pack card of the library's message tab turns over on its preview button and back on its message button.
 	[Fact]
 	public void ChatPackCardTurnsOverOnPreviewAndBackOnItsMessageButton()
 	{
-		GameObject go = ViewWiring.Create("ChatPackCard", typeof(ChatPackCardVP));
-		ChatPackCardVP card = go.GetComponent<ChatPackCardVP>();
-		card.Back.SetActive(false);
-		UnityHost.RunFrames(1);
+		UIControllerManager ui = TestWorld.EnterLobby();
+		ui.MainLobbyVP.CenterLobbyVP.LibraryButton.OnClick();
+		UnityHost.RunFrames(30);
+		ui.LibraryMenuVP.MessageButton.OnClick();
+		UnityHost.RunFrames(30);
+		ChatPackCardVP card = ui.LibraryMenuVP.LibraryMessageVP.GridTransform.GetComponentInChildren<ChatPackCardVP>();
+		Assert.True(card.Front.activeInHierarchy);
+		Assert.False(card.Back.activeSelf);
 
 		card.PreviewButton.OnClick();
 		UnityHost.RunFrames(3);
@@ -84,5 +89,6 @@ public class ScreenTests
 		Assert.True(card.Front.activeSelf);
 		Assert.False(card.Back.activeSelf);
 		Assert.Equal(0f, card.FrontToMiddle.transform.localEulerAngles.y, 3);
+		Assert.Empty(UnityHost.Errors);
 	}
 }
