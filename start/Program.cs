@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using GameServerStandIn;
 using LordeTec;
@@ -18,7 +20,7 @@ namespace Start
 	{
 		static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 		static DateTime lastOutput;
-		static int introStep;
+		static int introStep, loginTaps;
 		const string Nickname = "Newcomer";
 
 		public static int Main(string[] args)
@@ -38,16 +40,9 @@ namespace Start
 			UnityHost.Log = Environment.GetEnvironmentVariable("BILLIARDS_LOG") == null ? null : Console.Error;
 			UnityHost.Realtime = true;
 			var server = new GameServer(scriptText, Path.Combine(src, "Assets", "[Main]"), Console.Out);
-			try
-			{
-				server.Start(GameServer.DefaultPort, GameServer.DefaultHttpPort);
-			}
-			catch (System.Net.Sockets.SocketException)
-			{
-				// the default ports are taken (another start runs): free ones do as well, the client is told which below
-				server.Stop();
-				server.Start(0, 0);
-			}
+			// the default ports, or free ones while another start holds them (the client is told which below)
+			bool defaults = Free(GameServer.DefaultPort) && Free(GameServer.DefaultHttpPort);
+			server.Start(defaults ? GameServer.DefaultPort : 0, defaults ? GameServer.DefaultHttpPort : 0);
 			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
 			Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
 			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + server.HttpPort);
@@ -67,6 +62,22 @@ namespace Start
 		{
 			int i = Array.IndexOf(args, name);
 			return i >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+		}
+
+		// Whether nothing on this machine listens on the port yet.
+		static bool Free(int port)
+		{
+			var probe = new TcpListener(IPAddress.Loopback, port);
+			try
+			{
+				probe.Start();
+				probe.Stop();
+				return true;
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
 		}
 
 		// The server's login answer for a player who has not been through the intro yet (no area: location 0).
@@ -164,8 +175,8 @@ namespace Start
 				Tap("agree to the privacy policy", terms.PPButton);
 			}
 			TitleUI title = TitleUI.Instant;
-			if (title != null && title.objGuestLoginButton.activeInHierarchy && !title.isNetRecvWait)
-				Tap("guest login", title.objGuestLoginButton.GetComponent<UIButton>());
+			if (title != null && title.objGuestLoginButton.activeInHierarchy && !title.isNetRecvWait && loginTaps++ < 3)
+				Tap("guest login", title.objGuestLoginButton.GetComponent<UIButton>());   // tried again after a failed login, three times at most
 			IntroUI intro = IntroUI.Instant;
 			if (intro != null && intro.gameObject.activeInHierarchy)
 				TapIntro(intro);
