@@ -59,7 +59,6 @@ public class ShopJobTests : IDisposable
 		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
 			Serve(answers);
-			UIModelManager.CashPurchaseModel = new CashPurchaseModel();   // the gem packs, listed at login from the shop sheet
 			var rs = new rs_item_sale_data_list
 			{
 				shopSerial = sale.Select(i => (long)i[1]).ToList(), shopIndex = sale.Select(i => i[0]).ToList(),

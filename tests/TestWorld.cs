@@ -62,7 +62,6 @@ internal static class TestWorld
 		me.money.Coin = 100000;
 		me.account.equippedcharSerial = new System.Collections.Generic.List<long> { 0, 0, 0 };   // three empty character slots
 		MonoSingleton<DepthManager>.Instant.Initialize();   // as GlobalInstance's singletons start
-		ScriptSingleton<ShopProducts>.Instant.Initialize();
 		PAM.Instant.Initialize();
 		ScriptSingleton<FirebaseManager>.Instant.Initialize();
 		NetData.Instant.SerializeOptions();

@@ -36,6 +36,7 @@ public class UiKitTests
 		try { ScriptSingleton<AGSceneManager>.Instant.Initialize(); } catch (ArgumentException) { } // registered by an earlier test
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		TableUtil.SortData();
+		ScriptSingleton<ShopProducts>.Instant.Initialize();   // as GlobalInstance does before the title loads the models
 		UIModelManager.Load();
 		GlobalGameData.Instant.videoReplay = GlobalGameData.Instant.gameReplay = false;
 	}
