@@ -9,8 +9,10 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Club jobs I1–I7, driven in the lobby the program builds (start/LobbyScene.view) as its buttons drive them, with the
-// server stand-in answering the club requests.
+// Club jobs I1–I7 in the lobby the program builds (start/LobbyScene.view), done by the player's taps and typing into the
+// inputs, with the server stand-in answering the club requests. No tap reaches the representatives screen
+// (ReferenceManager.ShowClubRepresent: nothing sets ClubBattleMenuSwitch to it) nor the club race's registration
+// (NetworkSession.On_rq_clubmtr_register): the representatives open through their public call, then act by taps.
 public class ClubJobTests : IDisposable
 {
 	GameServer server;
@@ -67,6 +69,31 @@ public class ClubJobTests : IDisposable
 		return ui;
 	}
 
+	// The lobby's club button: the lobby moves out, then the club menu opens (my club, or the club list without one).
+	static void OpenClubMenu(UIControllerManager ui)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.ClubButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => ui.ClubMenuVP.gameObject.activeSelf));
+		UnityHost.RunFrames(10);   // the menu moves in
+	}
+
+	// My club from the lobby's club button, once the server's info shows me as its leader.
+	static MyClubMenuVP OpenMyClubAsLeader(UIControllerManager ui)
+	{
+		OpenClubMenu(ui);
+		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
+		Assert.True(EventJobTests.Wait(() => my.ManageClubButton.gameObject.activeSelf));
+		return my;
+	}
+
+	// The lobby's club battle button: the lobby moves out, then the choice between the club battle and the tournament.
+	static ClubBattleChoiceMenuVP OpenClubBattleChoice(UIControllerManager ui)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.ClubBattleButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => ui.ClubBattleChoiceMenuVP.gameObject.activeSelf));
+		return ui.ClubBattleChoiceMenuVP;
+	}
+
 	static rs_guildlist Recommended(params string[] names)
 	{
 		int n = names.Length;
@@ -88,7 +115,7 @@ public class ClubJobTests : IDisposable
 		UIControllerManager ui = Lobby(0);
 		Serve(("rq_guildlist", Recommended("Cue Kings", "Break Point")),
 			("rq_join_guild", new rs_join_guild { result = 0, guildSerial = 72 }));
-		ReferenceManager.ShowClubMenu();
+		OpenClubMenu(ui);
 		ClubListVP list = ui.ClubMenuVP.NoClubMenuVP.ClubListVP;
 		Assert.True(EventJobTests.Wait(() => list.ClubCards()[1].ClubName.text == "Break Point"));
 		Assert.True(ui.ClubMenuVP.NoClubMenuVP.gameObject.activeSelf);
@@ -107,32 +134,40 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I1: a new club needs a name of its own: the default name is refused; named, it is created and becomes my club.
+	// I1: a new club needs a name of its own: the default name is refused, and so is the default typed again in the
+	// name popup; named (typed), described and with its notice typed, it is created and becomes my club.
 	[Fact]
-	public void ClubCreationRefusesTheDefaultNameAndCreatesTheNamedClub()
+	public void ClubCreationRefusesTheDefaultNameAndCreatesTheClubWithTheTypedNameAndTexts()
 	{
 		UIControllerManager ui = Lobby(0);
 		Serve(("rq_guildlist", Recommended("Cue Kings")),
 			("rq_create_guild", new rs_create_guild { result = 0, guildSerial = 88 }));
-		ReferenceManager.ShowClubMenu();
-		UnityHost.RunFrames(10);
+		OpenClubMenu(ui);
 		ui.ClubMenuVP.NoClubMenuVP.CreateClubButton.OnClick();
 		UnityHost.RunFrames(10);
 		CreationMenuVP creation = ui.ClubMenuVP.CreationMenuVP;
+		CreationInfoVP info = creation.CreationInfoVP;
 		Assert.True(creation.gameObject.activeSelf);
-		Assert.Equal(UIDefine.DefaultClubName, creation.CreationInfoVP.ClubName.text);
+		Assert.Equal(UIDefine.DefaultClubName, info.ClubName.text);
 		creation.CreateClubButton.OnClick();
 		Assert.Equal(Localization.Get("22000590"), EventJobTests.Toast());
 
-		creation.CreationInfoVP.ClubNameChangeButton.OnClick();
+		info.ClubNameChangeButton.OnClick();
 		ClubNameChangePopupVP popup = ui.ClubNameChangePopupVP;
 		Assert.True(popup.gameObject.activeSelf);
-		popup.ClubNameLabel.text = " Night Owls ";
+		popup.ClubNameInput.value = "";   // nothing typed: the popup's default name is what it reads
 		popup.ClubNameRegisterButton.OnClick();
-		Assert.Equal("Night Owls", creation.CreationInfoVP.ClubName.text);
+		Assert.Equal(Localization.Get("22000697"), EventJobTests.Toast());
+		popup.ClubNameInput.value = " Night Owls ";
+		popup.ClubNameRegisterButton.OnClick();
+		Assert.Equal("Night Owls", info.ClubName.text);
+		info.ClubDescriptionInput.value = "We play";
+		info.ClubNoticeInput.value = "Play daily";
+		Assert.Equal("We play", info.ClubDescriptionLabel.text);   // what the create button sends
+		Assert.Equal("Play daily", info.ClubNoticeLabel.text);
 		creation.CreationListVP.GridTransform.Find("1003").GetComponent<ClubEmblemCardVP>().SelectedButton.OnClick();
 		creation.CreationListVP.ChangeEmblemButton.OnClick();
-		Assert.Equal(GeneralUtils.ClubEmblemSprite(1003), creation.CreationInfoVP.ClubSprite.spriteName);
+		Assert.Equal(GeneralUtils.ClubEmblemSprite(1003), info.ClubSprite.spriteName);
 		creation.CreateClubButton.OnClick();
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 88));
 		Assert.Equal(Localization.Get("22000451"), EventJobTests.Toast());
@@ -168,7 +203,7 @@ public class ClubJobTests : IDisposable
 		Serve(MyClub().Concat(new (string, XProtocol)[] {
 			("rq_donate_guild", new rs_donate_guild { result = 0, gainGuildPoint = 10, gainGold = 500 }),
 			("rq_leave_guild", new rs_leave_guild { result = 0 }) }).ToArray());
-		ReferenceManager.ShowClubMenu();
+		OpenClubMenu(ui);
 		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
 		ClubMemberCardVP[] cards = my.MyClubMemberListVP.ClubMemberCards();
 		Assert.True(EventJobTests.Wait(() => cards[1].NameLabel.text == "Rival"));
@@ -198,9 +233,7 @@ public class ClubJobTests : IDisposable
 	{
 		UIControllerManager ui = Lobby(77);
 		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_set_agent", new rs_set_agent { result = 0, userSerial = 2002 }) }).ToArray());
-		ReferenceManager.ShowClubMenu();
-		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
-		Assert.True(EventJobTests.Wait(() => my.ManageClubButton.gameObject.activeSelf));
+		MyClubMenuVP my = OpenMyClubAsLeader(ui);
 		my.ManageClubButton.OnClick();
 		UnityHost.RunFrames(10);
 		ManagementListVP list = ui.ClubMenuVP.ManagementMenuVP.ManagementListVP;
@@ -223,6 +256,61 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// I3: as leader I type the club's new description and notice and rename it (the rename's price asked first); the
+	// save button sends what the inputs show.
+	[Fact]
+	public void LeaderChangesTheClubsDescriptionNoticeAndNameByTyping()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
+		MyClubMenuVP my = OpenMyClubAsLeader(ui);
+		my.ManageClubButton.OnClick();
+		UnityHost.RunFrames(10);
+		ManagementInfoVP info = ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
+		Assert.Equal("We play", info.ClubDescriptionLabel.text);
+		info.ClubDescriptionInput.value = "We play at night";
+		info.ClubNoticeInput.value = "Play at ten";
+		Assert.Equal("We play at night", info.ClubDescriptionLabel.text);
+		Assert.Equal("Play at ten", info.ClubNoticeLabel.text);
+
+		info.ClubNameChangeButton.OnClick();
+		ClubNameChangePopupVP popup = ui.ClubNameChangePopupVP;
+		Assert.Equal("Cue Kings", popup.ClubNameLabel.text);
+		popup.ClubNameInput.value = "Night Owls";
+		popup.ClubNameRegisterButton.OnClick();
+		BS_SHOPTABLE rename = TableUtil.shopTable(110005);
+		Assert.Equal(string.Format(Localization.Get("22000698"), GeneralUtils.ShopPaymentTypeLocalize(rename.shop_PaymentType), rename.shop_PaymentCost),
+			MessageBox().PopupText.text);
+		MessageBox().AcceptButton.OnClick();
+		Assert.Equal("Night Owls", info.ClubName.text);
+
+		ui.ClubMenuVP.ManagementMenuVP.SaveButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22000469")));
+		Assert.Equal(1, Sent("rq_guild_change_info"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I2: my club's history tab asks the server once and lists its entries, newest first as the server sends them.
+	[Fact]
+	public void MyClubHistoryListsTheServersEntries()
+	{
+		UIControllerManager ui = Lobby(77);
+		long day = (long)(new DateTime(2026, 3, 1) - new DateTime(1970, 1, 1)).TotalSeconds;
+		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_history", new rs_guild_history { result = 0,
+			historyType = new List<int> { (int)ClubHistoryDataType.ClubJoin, (int)ClubHistoryDataType.ClubLevelChange },
+			intParam = new List<int> { 0, 3 }, strParam = new List<string> { "Rival", "" }, historyDate = new List<long> { day, day } }) }).ToArray());
+		OpenClubMenu(ui);
+		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
+		my.HistoryButton.OnClick();
+		ClubHistoryCardVP[] cards = my.MyClubHistoryListVP.ClubHistoryCards();
+		Assert.True(EventJobTests.Wait(() => cards[1].MessageLabel.text == string.Format(Localization.Get("22000584"), 3)));
+		Assert.True(my.HistoryTab.activeSelf);
+		Assert.Equal(string.Format(Localization.Get("22000581"), "Rival"), cards[0].MessageLabel.text);
+		Assert.Equal(new[] { true, true, false }, cards.Select(c => c.gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_guild_history"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
 	// a buff with 25 days left can't be bought again (it would pass 30 days).
 	[Fact]
@@ -239,9 +327,7 @@ public class ClubJobTests : IDisposable
 		Serve(MyClub().Concat(new (string, XProtocol)[] {
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 110006 }),
 			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
-		ReferenceManager.ShowClubMenu();
-		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
-		Assert.True(EventJobTests.Wait(() => my.ManageClubButton.gameObject.activeSelf));
+		MyClubMenuVP my = OpenMyClubAsLeader(ui);
 		my.ShopClubButton.OnClick();
 		UnityHost.RunFrames(10);
 		ClubShopMenuVP shop = ui.ClubMenuVP.ClubShopMenuVP;
@@ -278,8 +364,7 @@ public class ClubJobTests : IDisposable
 		UIControllerManager ui = Lobby(77);
 		Serve(("rq_clubmtr_remain_time", new rs_clubmtr_remain_time { state = 3, subState = 1, remainTime = 600 }),
 			("rq_clubtm_info", new rs_clubtm_info { state = 2, qualifier = 1 }));
-		ReferenceManager.ShowClubBattleChoiceMenu();
-		ClubBattleChoiceMenuVP choice = ui.ClubBattleChoiceMenuVP;
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
 		Assert.True(EventJobTests.Wait(() => choice.ClubTournamentQualifier.activeSelf
 			&& choice.TournamentStateLabel.text == string.Format(Localization.Get("22040019"), "32")));
 		UnityHost.RunFrames(10);    // the menu has moved in
@@ -306,7 +391,9 @@ public class ClubJobTests : IDisposable
 				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 5 },
 				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),
 			("rq_league_match_register", new rs_league_match_register { result = 0 }));
-		ReferenceManager.ShowClubBattleMenu();
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubBattleButton.OnClick();
 		ClubBattleInProgressVP board = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleInfoVP.ClubBattleInProgressVP;
 		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.BattleStatusData.BattleStatus == BattleStatusType.Rank32_Progress));
 		UnityHost.RunFrames(15);
@@ -328,15 +415,52 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: the tournament's representatives: my club's members load with the current representatives marked; I add
-	// Rival, and adding one who already represents the club is refused without asking the server.
+	// I7: the tournament from the club battle choice: the bracket's round-of-32 match under way opens to observe with
+	// both players, and its observe button asks the server to watch it.
 	[Fact]
-	public void ClubTournamentRepresentativesAreLoadedAndOneIsAdded()
+	public void ClubTournamentBracketOpensAMatchToObserve()
+	{
+		UIControllerManager ui = Lobby(77);
+		Func<int, List<int>> two = v => new List<int> { v, v };
+		Serve(("rq_clubtm_info", new rs_clubtm_info { state = 3, qualifier = 1 }),   // the round of 32 is being played
+			("rq_clubtm_info", new rs_clubmtr_user_info { userSerial = new List<long> { 2002, 3003 }, lv = two(5),
+				nickname = new List<string> { "Rival", "Ace" }, profile = new List<string> { "", "" }, grade = two(101),
+				clubname = new List<string> { "Cue Kings", "Top" }, clubemblem = two(1001), clubLv = two(3), clubRank = two(1),
+				clubMemberCount = two(12), clubMaxMemberCount = two(30), emblemBorder = two(0), profileBorder = two(0), avatar = two(0) }),
+			("rq_clubtm_info", new rs_clubmtr_match_info { matchSeed = new List<sbyte> { 1 }, tournamentTier = new List<sbyte> { 1 },
+				userSerial1 = new List<long> { 2002 }, score1 = new List<int> { 0 }, userSerial2 = new List<long> { 3003 },
+				score2 = new List<int> { 0 }, state = new List<sbyte> { 1 }, winner = new List<sbyte> { 0 }, observerCnt = new List<int> { 4 } }));
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		Assert.True(EventJobTests.Wait(() => NetData.Instant.clubTournamentMatchInfo.matchSeed != null));
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubTournamentButton.OnClick();
+		ClubTournamentMenuVP tournament = ui.ClubTournamentMenuVP;
+		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
+		UnityHost.RunFrames(10);
+
+		tournament.transform.Find("Bracket/1_1").GetComponent<UIButton>().OnClick();
+		ClubObserverRoomPopupVP room = ui.ClubObserverRoomVP;
+		Assert.True(room.gameObject.activeSelf);
+		Assert.Equal("Rival", room.userName.text);
+		Assert.Equal("Ace", room.userName2.text);
+		Assert.Equal(string.Format(Localization.Get("22040018"), 32), room.MatchTitle.text);
+		Assert.True(room.ObserverButton.GetComponent<BoxCollider2D>().enabled);
+		room.ObserverButton.GetComponent<UIButton>().OnClick();
+		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_enter_match_observer") == 1));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I7: the tournament's representatives (opened through its public call): my club's members load with the current
+	// representatives marked; adding one who already represents the club is refused without asking the server; I add
+	// Rival and take myself off.
+	[Fact]
+	public void ClubTournamentRepresentativesAreLoadedAndOneIsAddedAndRemoved()
 	{
 		UIControllerManager ui = Lobby(77);
 		Serve(MyClub().Where(a => a.Item1 == "rq_guild_members").Concat(new (string, XProtocol)[] {
 			("rq_clubtm_members", new rs_clubtm_members { memberSerials = new List<long> { 1001 } }),
 			("rq_set_clubtm_member", new rs_set_clubtm_member { result = 1 }) }).ToArray());
+		Transform add = ui.ClubRepresentMenuVP.transform.Find("AddButton"), remove = ui.ClubRepresentMenuVP.transform.Find("RemoveButton");
 		ReferenceManager.ShowClubRepresent();
 		ClubRepresentMenuVP menu = ui.ClubRepresentMenuVP;
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") != null));
@@ -346,15 +470,21 @@ public class ClubJobTests : IDisposable
 		Assert.True(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
 		Assert.False(rival.Find("Represent").gameObject.activeSelf);
 
-		EventDelegate.Execute(menu.ClubMemberGrid.transform.Find("1001").GetComponent<UIEventTrigger>().onClick);
-		menu.OnClick_AddRepresentMember();
+		menu.ClubMemberGrid.transform.Find("1001").GetComponent<UIEventTrigger>().OnClick();
+		add.GetComponent<UIButton>().OnClick();
 		Assert.Equal(Localization.Get("22040039"), EventJobTests.Toast());
 
-		EventDelegate.Execute(rival.GetComponent<UIEventTrigger>().onClick);
-		menu.OnClick_AddRepresentMember();
+		rival.GetComponent<UIEventTrigger>().OnClick();
+		add.GetComponent<UIButton>().OnClick();
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") != null));
 		Assert.Equal("Rival", menu.RepresentGrid.transform.Find("2002/userName").GetComponent<UILabel>().text);
 		Assert.Equal(1, Sent("rq_set_clubtm_member"));
+
+		menu.RepresentGrid.transform.Find("1001").GetComponent<UIEventTrigger>().OnClick();
+		remove.GetComponent<UIButton>().OnClick();
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") == null));
+		Assert.False(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
+		Assert.Equal(2, Sent("rq_set_clubtm_member"));
 		Assert.Empty(UnityHost.Errors);
 	}
 }
