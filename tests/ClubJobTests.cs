@@ -59,13 +59,7 @@ public class ClubJobTests : IDisposable
 	static UIControllerManager Lobby(int guildSerial)
 	{
 		UIControllerManager ui = EventJobTests.EnterLobby();
-		MonoSingleton<DepthManager>.Instant.Initialize();    // what GlobalInstance starts before the lobby
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		ScriptSingleton<ShopProducts>.Instant.Initialize();
 		NetData.Instant.AccountProfile.account.guildSerial = guildSerial;
-		// the models are loaded once per process and keep the account of the NetData of that time: give them this one
-		foreach (object model in new object[] { UIModelManager.MyClub, UIModelManager.ClubBattle })
-			model.GetType().GetField("myAccount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(model, NetData.Instant.AccountProfile.account);
 		return ui;
 	}
 
