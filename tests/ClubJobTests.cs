@@ -306,12 +306,11 @@ public class ClubJobTests : IDisposable
 	}
 
 	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
-	// a buff with 25 days left can't be bought again (it would pass 30 days).
+	// a buff with 25 days left can't be bought again (it would pass 30 days); a club gacha is bought and counted down.
 	[Fact]
 	public void ClubShopCountsGachaBuysAndSellsThePointBuffUpToThirtyDays()
 	{
 		UIControllerManager ui = Lobby(77);
-		PopupMenu.Instant.PurchaseConfirmPopup = ViewWiring.Build("PurchaseConfirmPopup", ".: PurchaseConfirmPopupVP\nPopup/CancelButton:\nAcceptButton/Label: UILabel\n");
 		NetData.Instant.AccountProfile.money.Cash = 100;
 		var sale = new rs_item_sale_data_list { shopIndex = new List<int> { 120001, 120002 }, shopSerial = new List<long> { 9001, 9002 },
 			shopGroupType = new List<int> { 7, 7 }, remainBuyCount = new List<int> { 2, 0 }, remainUpdateTime = new List<long> { 0, 0 },
@@ -320,6 +319,7 @@ public class ClubJobTests : IDisposable
 		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
 		Serve(MyClub().Concat(new (string, XProtocol)[] {
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 110006 }),
+			("rq_purchase_item", new rs_purchase_item { shopIndex = 120001, param1 = 1 }),
 			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
 		my.ShopClubButton.OnClick();
@@ -347,6 +347,15 @@ public class ClubJobTests : IDisposable
 		confirm.AcceptButton.OnClick();
 		UnityHost.RunFrames(10);
 		Assert.Equal(1, Sent("rq_purchase_item"));
+
+		shop.FirstButton.OnClick();   // back to the gachas: one of today's two club gachas
+		gacha.PurchaseButton.OnClick();
+		confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
+		Assert.Equal(Localization.Get("22000150"), confirm.PriceLabel.text);
+		confirm.AcceptButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Sent("rq_purchase_item") == 2));
+		Assert.True(EventJobTests.Wait(() => ui.GachaDirectionController.IsActive));   // the draw is revealed
+		Assert.Equal(string.Format(Localization.Get("22000146"), 1, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
