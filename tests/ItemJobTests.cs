@@ -36,6 +36,7 @@ public class ItemJobTests : IDisposable
 			NetworkSession.Instant.On_rs_equip_info(UiKitTests.Packet(new rs_equip_info
 				{ cueSerial = cues[0][0], charSerial = new List<long> { chars.Length > 0 ? chars[0][0] : 0, 0, 0 } }));
 			me.account.equippedCueSerial = cues[0][0];
+			NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));   // the shop's counts
 		});
 		UnityHost.Errors.Clear();      // the other lobby screens' start is not these jobs'
 		return ui;
@@ -206,6 +207,12 @@ public class ItemJobTests : IDisposable
 		Tap(upgrade.AutoFillButton);
 		Assert.Equal("300", upgrade.UpgradeCost.text);         // three small cards, 100 gold each
 		Assert.Equal("2", upgrade.LvlUpReadyLvlLabel.text);    // 150 exp: level 2
+		NetData.Instant.AccountProfile.money.Coin = 299;
+		Tap(upgrade.LevelUpButton);
+		Assert.Equal(Localization.Get("10400001"), Toast());  // too little gold: the coin shop opens
+		Assert.True(ui.PurchaseGroupVP.gameObject.activeSelf);
+		Assert.Equal(TableUtil.ShopTableByType[CashShopTableType.GOLD].Count, ui.PurchaseGroupVP.GoldGrid.transform.childCount);
+		NetData.Instant.AccountProfile.money.Coin = 300;
 		Tap(upgrade.LevelUpButton);
 		rq_cue_enhance sent = Sent<rq_cue_enhance>();
 		Assert.Equal(5001, sent.cueSerial);
@@ -500,6 +507,34 @@ public class ItemJobTests : IDisposable
 		UnityHost.RunFrames(150);                                      // the evolution effect plays, then the card shows the new grade
 		Assert.False(popup.RightCard.gameObject.activeSelf);
 		Assert.Equal(2, popup.LeftCard.CharData.charGrade);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E/D5: my characters' transcend button opens the transcend menu on its character tab, with the max-level grade-6 cards;
+	// the chosen card transcends with character transcend stones.
+	[Fact]
+	public void MaxGradeCharacterTranscendsWithTranscendStones()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7004, 6, 60), Char(7005, 6, 60) });
+		LoadMaterials(2200, 3);
+		Connect();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		Tap(CharacterCards(vp.CharScrollView).First(c => c.CharData.charSerial == 7005).transform);
+		Tap(vp.CanTranscend);
+		TranscendMenuVP transcend = ui.MyEquipmentMenuVP.TranscendMenuVP;
+		Assert.True(transcend.TranscendTaps[1].value);
+		UIToggle[] cards = transcend.CharGrid.GetComponentsInChildren<UIToggle>();
+		Assert.Equal(new[] { "7004", "7005" }, cards.Select(c => c.name).OrderBy(n => n));
+		UIToggle card = cards.First(c => c.name == "7005");
+		card.value = true;
+		Assert.Equal(Localization.Get("22021002"), transcend.InfoLable_1.text);
+		Assert.Equal("3", transcend.CharTranscendCost.text);
+		Tap(transcend.CharTranscend);
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
+		Assert.Equal(string.Format(Localization.Get("22045003"), 3, Localization.Get("90040001")), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		Assert.Equal(7005, Sent<rq_char_transcend>().charSerial);
 		Assert.Empty(UnityHost.Errors);
 	}
 

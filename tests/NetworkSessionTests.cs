@@ -142,6 +142,13 @@ public class NetworkSessionTests : IDisposable
 			return server.Received.ToArray();
 	}
 
+	// The request of that class the client sent, as the server read it off the wire.
+	T Sent<T>() where T : XProtocol
+	{
+		lock (server.Received)
+			return server.Requests.OfType<T>().Single();
+	}
+
 	static string DefaultScript()
 	{
 		return File.ReadAllText(Path.Combine(Repo, "stubs", "GameServer", "default-script.json"));
@@ -222,8 +229,8 @@ public class NetworkSessionTests : IDisposable
 		Assert.False(intro.NicknameRegister.activeSelf);
 		intro.NicknameRegister_iOS.GetComponentInChildren<UIInput>().value = " Cue Master ";
 		intro.RegisterNicknameButton_iOS.OnClick();
-		Assert.Equal("Cue Master", intro.NicknameLabel_iOS.text);   // what rq_create_nickname carries
 		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000125")), 150));
+		Assert.Equal("Cue Master", Sent<rq_create_nickname>().nickName);   // trimmed
 
 		intro.SelectLocationButton.OnClick();                       // no area chosen yet
 		GenericPopup error = intro.GetComponentInChildren<GenericPopup>();
@@ -234,6 +241,7 @@ public class NetworkSessionTests : IDisposable
 		intro.LocationButtons.transform.Find("부산").GetComponent<UIButton>().OnClick();
 		intro.SelectLocationButton.OnClick();
 		Assert.True(UnityHost.RunUntil(() => intro.Reward.activeInHierarchy, 150));
+		Assert.Equal((int)WorldUserRankingAreaCode.BUSAN, Sent<rq_set_location>().location);
 		Assert.Equal(GeneralUtils.ProcessLocation((int)WorldUserRankingAreaCode.BUSAN), intro.RewardLocationLabel.text);
 		Assert.True(UnityHost.RunUntil(() => intro.RewardFX.gameObject.activeSelf, 60));
 		intro.RewardButton.OnClick();

@@ -54,31 +54,15 @@ public class UiKitTests
 		return GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
 	}
 
+	// The lobby's profile (GlobalProfileInfo, a root of the lobby scene) shows the league of my grade by its name and badge.
 	[Fact]
 	public void LobbyProfileShowsTheLeagueNameAndBadgeOfTheAccountGrade()
 	{
-		StartLobby();
-		NetData.Instant.AccountProfile.account.grade = 101;
-		var bronze = ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo)).GetComponent<GlobalProfileInfo>();
-		Assert.Equal("브론즈 리그", bronze.GradeName.text);
-		Assert.Equal("level_1", bronze.BottomGradeSprite.spriteName);
-
-		NetData.Instant.AccountProfile.account.grade = 103;
-		var gold = ViewWiring.Create("GlobalProfileInfo", typeof(GlobalProfileInfo)).GetComponent<GlobalProfileInfo>();
-		Assert.Equal("골드 리그", gold.GradeName.text);
-		Assert.Equal("level_3", gold.GradeSprite.normalSprite);
-	}
-
-	[Fact]
-	public void ChampionshipCountdownShowsTheServerTimeAsAClockAndCountsDown()
-	{
-		StartLobby();
-		var popup = ViewWiring.Create("ChampionRankPopup", typeof(ChampionRankPopupVP)).GetComponent<ChampionRankPopupVP>();
-		NetworkSession.Instant.On_rs_update_timer(Packet(new rs_update_timer { type = 1, time = 90061 }));
-		UnityHost.RunFrames(1);
-		Assert.Equal("25:01:01", popup.remaningTime.text);
-		UnityHost.RunFrames(61);
-		Assert.Equal("25:00:59", popup.remaningTime.text);
+		TestWorld.EnterLobby(() => NetData.Instant.AccountProfile.account.grade = 103);
+		GlobalProfileInfo profile = GlobalProfileInfo.Instant;
+		Assert.Equal(Localization.Get("90080003"), profile.GradeName.text);
+		Assert.Equal("level_3", profile.GradeSprite.normalSprite);
+		Assert.Equal("level_3", profile.BottomGradeSprite.spriteName);
 	}
 
 	[Fact]

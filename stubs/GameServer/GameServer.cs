@@ -36,6 +36,7 @@ namespace GameServerStandIn
 		public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 		public int HttpPort { get { return ((IPEndPoint)httpListener.LocalEndpoint).Port; } }
 		public List<string> Received = new List<string>();
+		public List<XProtocol> Requests = new List<XProtocol>();	// the same requests as read, with their fields (under Received's lock)
 
 		public GameServer(string scriptJson, string dataFolder, TextWriter log)
 		{
@@ -122,7 +123,10 @@ namespace GameServerStandIn
 					var request = (XProtocol)Activator.CreateInstance(type);
 					request.ProcessPacket(new MDPacket(frame));
 					lock (Received)
+					{
 						Received.Add(type.Name);
+						Requests.Add(request);
+					}
 					JsonElement answers;
 					if (!script.TryGetProperty(type.Name, out answers))
 					{
