@@ -29,7 +29,19 @@ namespace Start
 						if (typeof(ViewPresentation).IsAssignableFrom(f.FieldType) && f.Name != "MainLobbyVP" && f.Name != "PostCountManagerVP")
 							asset.transform.Find(f.Name).gameObject.SetActive(false);
 			});
-			Register("GameScene", null);
+			Register("GameScene", null, (name, asset) =>
+			{
+				// what the view form can't hold: playNotify's second tween (in and out), and the table's art (missing art: blanks)
+				if (name == "NotifyDisplayUI")
+					asset.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
+				if (name != "AGGameManager")
+					return;
+				var table = asset.GetComponent<LordeTec.AGGameManager>();
+				table.ballTextures = Enumerable.Range(0, 16).Select(i => (Texture2D)AssetSource.Placeholder(typeof(Texture2D), "ball" + i)).ToArray();
+				table.cushionBallTextures = Enumerable.Range(0, 4).Select(i => (Texture2D)AssetSource.Placeholder(typeof(Texture2D), "cushionball" + i)).ToArray();
+				foreach (var sprite in table.tableSpriteRender.Concat(table.tableCushionSpriteRender))
+					sprite.sprite = Sprite.Create((Texture2D)AssetSource.Placeholder(typeof(Texture2D), sprite.name), new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+			});
 		}
 
 		static void Register(string name, Action<Dictionary<string, GameObject>> link, Action<string, GameObject> prepare = null)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using GameServerStandIn;
 using LordeTec;
 using UnityEngine;
 using Xunit;
@@ -21,7 +22,12 @@ public class GameRuleTests : IDisposable
 			GlobalGameData.Instant.CurrentRoomIndex = 0;	// a practice match has no room (another test may have entered one)
 	}
 
-	public void Dispose() { TestWorld.Reset(); }
+	GameServer server;
+
+	public void Dispose()
+	{
+		InGameJobTests.Leave(server);
+	}
 
 	// white at (0.30,-1.00) cuts yellow at (0.30,-0.75) thin on its right side (contact offset 0.95 of a diameter):
 	// the white runs right, far, left cushion and back down the left half; red lies where the caller puts it
@@ -66,20 +72,16 @@ public class GameRuleTests : IDisposable
 		return (Rule3CushionType)typeof(Cushion3Match).GetField("shotRuleResult", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(match);
 	}
 
-	// the in-game views a match's turn and shot handling reach, built before the match (InGameUI's Awake reads the session)
-	static void InGameViews()
+	// The game scene as the start builds it (start/GameScene.view), entered for a practice match of the given game: its
+	// AGGameManager makes the simulation (GameManager) and the match (Cushion3Match or BallPoolMatch); no frame runs
+	// until the test runs them.
+	void EnterPractice(GameMode mode)
 	{
-		GameObject notify = ViewWiring.Build("NotifyDisplayUI", ".: NotifyDisplayUI\nplayNotify: TweenPosition\nplayNotify/PlayNotifyTime/TimeSec1: UISprite\nplayNotify/PlayNotifyTime/TimeSec2: UISprite\nNotifyDisplayUI.playNotify = playNotify\n"
-			+ "objBallNarration: TweenScale, TweenAlpha\nobjBallNarration/MsgText: UILabel\nobjBallNarration/MsgIcon: UISprite\nNotifyDisplayUI.objBallNarration = objBallNarration\n"
-			+ "ballGroupText: UILabel\nNotifyDisplayUI.ballGroupText = ballGroupText\n");
-		notify.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
-		UnityEngine.Object.Instantiate(notify);
-		UnityEngine.Object.Instantiate(ViewWiring.Build("InGameUI", ".: InGameUI\nobjCueButton: UIButton\nInGameUI.objCueButton = objCueButton\n"
-			+ PlayerView("objPlayer1") + PlayerView("objPlayer2")));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CuePowerUI", ".: CuePowerUI, UIEventListener\nobjGaugeBack: UISprite\nCuePowerUI.objGaugeBack = objGaugeBack\n"));
-		ViewWiring.Create("BallSpinButtonUI", typeof(BallSpinButtonUI));
-		ViewWiring.Create("CueController", typeof(CueController));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueMasseUI", ".: CueMasseUI\nobjLockLabel1: UILabel\nobjLockLabel2: UILabel\nCueMasseUI.objLockLabel1 = objLockLabel1\nCueMasseUI.objLockLabel2 = objLockLabel2\n"));
+		TestWorld.EnterLobby(() => server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }"));
+		GlobalGameData.Instant.gameMode = mode;
+		GlobalGameData.Instant.matchType = MatchType.Exercise;
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	// what AGGameManager.FixedUpdate does each physics frame
@@ -87,24 +89,6 @@ public class GameRuleTests : IDisposable
 	{
 		gm.UpdateFrame(0.02f);
 		match.UpdateFrame(0.02f);
-	}
-
-	// the parts of a player panel that PlayerUI finds by name
-	static string PlayerView(string p)
-	{
-		return p + ": PlayerUI\n" + p + "/Profile:\n" + p + "/Balls0/Ball0_8(Effect):\n" + p + "/MoneySet0/UserMoney: UILabel\n"
-			+ p + "/MoneySet0/WinMoney: UILabel\n" + p + "/MoneySet0/WinMark: UISprite\nInGameUI." + p + " = " + p + "\n";
-	}
-
-	static SpriteRenderer[] TableSprites(int n)
-	{
-		var list = new SpriteRenderer[n];
-		for (int i = 0; i < n; i++)
-		{
-			list[i] = new GameObject("table sprite").AddComponent<SpriteRenderer>();
-			list[i].sprite = Sprite.Create(null, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-		}
-		return list;
 	}
 
 	static List<string> WhiteEvents()
@@ -120,19 +104,15 @@ public class GameRuleTests : IDisposable
 		return list;
 	}
 
-	// A practice match (Cushion3Match in MatchType.Exercise) with the in-game views its judging touches.
+	// A practice match (Cushion3Match in MatchType.Exercise) in the game scene, judging two shots.
 	[Fact]
 	public void ThreeCushionShotScoresAndTwoCushionShotDoesNot()
 	{
 		Vect redAfter3 = WhitePathAfterCushions(3);
 		Vect redAfter2 = WhitePathAfterCushions(2);
-		InGameViews();
-		GlobalGameData.Instant.gameMode = GameMode.Mode3Cushion;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		var gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 7, false);
-		var match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
+		EnterPractice(GameMode.Mode3Cushion);
+		GameManager gm = GameManager.Instant;
+		Cushion3Match match = Cushion3Match.Instant;
 		Player player = match.GetPlayer(0);
 		match.ChangeMatchState(MatchState.Start);
 
@@ -154,17 +134,7 @@ public class GameRuleTests : IDisposable
 	[Fact]
 	public void PocketedSolidDecidesTheShootersGroup()
 	{
-		InGameViews();
-		MonoSingleton<NetworkSession>.Instant.Initialize();
-		GlobalGameData.Instant.gameMode = GameMode.Mode8Pool;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		GameObject table = ViewWiring.Build("AGGameManager", ".: AGGameManager\nball: AGBallController, MeshRenderer\nball/reflect: MeshRenderer\nAGBallController.ballReflaction = ball/reflect\nAGGameManager.ballControllerPrefab = ball\n");
-		AGGameManager view = table.GetComponent<AGGameManager>();
-		view.ballTextures = new Texture2D[16];
-		view.tableCushionSpriteRender = TableSprites(5);
-		view.tableSpriteRender = TableSprites(10);
-		UnityEngine.Object.Instantiate(table);
-		Assert.Empty(UnityHost.Errors);
+		EnterPractice(GameMode.Mode8Pool);
 		BallPoolMatch match = BallPoolMatch.Instant;
 		GameManager gm = GameManager.Instant;
 		Assert.NotNull(match);
@@ -193,19 +163,15 @@ public class GameRuleTests : IDisposable
 		Assert.Equal(PlayBallType.StripeBall, first.CurrPlayBallType);
 	}
 
-	// A practice shot saved as a shot record (ShotRecordManager, through the in-game save button) and played again
-	// by VideoReplay from the record read back from PlayerPrefs.
+	// A practice shot saved as a shot record (ShotRecordManager, through the in-game record button) and played again
+	// by VideoReplay from the record read back from PlayerPrefs, in the game scene loaded again.
 	[Fact]
 	public void SavedShotReplaysToTheSameEndPositions()
 	{
 		Vect red = WhitePathAfterCushions(3);
-		InGameViews();
-		GlobalGameData.Instant.gameMode = GameMode.Mode3Cushion;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		var gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 7, false);
-		var match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
+		EnterPractice(GameMode.Mode3Cushion);
+		GameManager gm = GameManager.Instant;
+		Cushion3Match match = Cushion3Match.Instant;
 		long serial = match.GetPlayer(0).serialID;
 		match.NextTurn(serial, 60, 600, 0, 0);
 
@@ -220,24 +186,17 @@ public class GameRuleTests : IDisposable
 		Vect[] end = { gm.GetBall(0).r, gm.GetBall(1).r, gm.GetBall(2).r };
 		match.NextTurn(serial, 60, 600, 0, 0);
 		int before = ShotRecordManager.Instant.GetShotRecordCurrentCount();
-		InGameUI.Instant.ShotRecordProc();
+		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform.Find("Button_Movie").GetComponent<UIButton>().OnClick();
 		Assert.Equal(before + 1, ShotRecordManager.Instant.GetShotRecordCurrentCount());
 
-		// the replay: the record from PlayerPrefs, a new table and match in video replay
+		// the replay: the record from PlayerPrefs, the game scene loaded again in video replay
 		ShotRecordManager.Instant.LoadJsonRecord();
 		ShotRecordManager.Instant.SetReplyRootNode(ShotRecordManager.Instant.GetShotRecordRootNode(before));
-		GlobalGameData.Instant.videoReplay = true;
-		gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 1, false);
-		match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
-		UnityHost.RunFrames(1, 0.02f);
-		for (int i = 0; i < 1000 && match.GetMatchState() != MatchState.Shot; i++)
-		{
-			gm.UpdateFrame(0.02f);
-			match.videoReplay.UpdateFrame(0.02f);
-		}
-		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		GeneralUtils.GameStart(true, false);
+		gm = GameManager.Instant;
+		match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.Shot, 1000, 0.02f));
 		while (!gm.isShotFinish())
 			gm.UpdateFrame(0.02f);
 		for (int i = 0; i < 3; i++)

@@ -15,16 +15,30 @@ public class InGameJobTests : IDisposable
 
 	public void Dispose()
 	{
+		Leave(server);
+	}
+
+	// The test's world closed: the scene's objects first, newest first, as a scene unloads before the singletons that
+	// outlive it (the game scene's OnDestroy asks for NetData, which would be made anew past the reset), then the server.
+	internal static void Leave(GameServer server)
+	{
+		foreach (GameObject root in UnityHost.RootObjects.Reverse())
+			UnityEngine.Object.DestroyImmediate(root);
 		TestWorld.Reset();
 		if (server != null)
 			server.Stop();
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
 	}
 
-	// The session connected to the server stand-in (which answers only the keep-alive): what the client sends lands in server.Received.
 	void Connect()
 	{
-		server = new GameServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }", UiKitTests.Src(), null);
+		server = ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }");
+	}
+
+	// The session connected to a server stand-in answering by the given script: what the client sends lands in server.Received.
+	internal static GameServer ConnectedServer(string script)
+	{
+		var server = new GameServer(script, UiKitTests.Src(), null);
 		server.Start(0, 0);
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
@@ -35,6 +49,7 @@ public class InGameJobTests : IDisposable
 		Thread.Sleep(100);
 		lock (server.Received)
 			server.Received.Clear();	// the handshake sent on connecting; what follows is the test's
+		return server;
 	}
 
 	// the requests the server has read (but the keep-alive), once the last one named has arrived
@@ -45,136 +60,31 @@ public class InGameJobTests : IDisposable
 			return server.Received.Where(r => r != "rq_alive").ToList();
 	}
 
-	// the parts of player panel i (1: me, 2: the opponent) that PlayerUI finds by name
-	static string PlayerView(string p, int i)
+	// The game scene as a match enters it (AGSceneManager), built by the start's builder from start/GameScene.view:
+	// notify texts, HUD and player panels, pause, cue controls, the table, GameScene.
+	void LoadGameScene(GameMode mode, LordeTec.MatchType type)
 	{
-		string v = p + ": PlayerUI\n" + p + "/Profile/ProfileUser" + i + ": UITexture\n" + p + "/Profile/TurnOffImage" + i + ":\n"
-			+ p + "/Profile/LuckyGauge" + i + ": UISprite\n" + p + "/Profile/LevelMark: UISprite\n" + p + "/Profile/LevelText: UILabel\n"
-			+ p + "/NickName/NicknameBg:\n" + p + "/NickName/NicknameBg(Cover):\n" + p + "/NickName/NicknameText: UILabel\n"
-			+ p + "/Abacus" + i + "/ScoreLabel" + i + ": UILabel\n" + p + "/MoneySet" + i + "/UserMoney: UILabel\n"
-			+ p + "/MoneySet" + i + "/WinMoney: UILabel\n" + p + "/MoneySet" + i + "/WinMark: UISprite\nInGameUI." + p + " = " + p + "\n";
-		for (int n = 1; n <= PlayerUI.MAX_3CUSHION_CHIP; n++)
-			v += p + "/Abacus" + i + "/Abacus_Num" + i + "_" + n + ": TweenPosition\n";
-		for (int n = 1; n <= 8; n++)
-			v += p + "/Balls" + i + "/Ball" + i + "_" + n + ": UISprite\n" + p + "/Balls" + i + "/Ball" + i + "_" + n + "(Bg):\n"
-				+ p + "/Balls" + i + "/Ball" + i + "_" + n + "(Cover):\n" + p + "/NickName/TimeGauge" + Math.Min(n, 4) + ": UISprite\n";
-		return v + p + "/Balls" + i + "/Ball" + i + "_8(Effect):\n";
-	}
-
-	// The game scene loaded as a match enters it (AGSceneManager), its scene holding the root scripts and HUD:
-	// notify texts, HUD and player panels, cue controls, the table, GameScene.
-	internal static void LoadGameScene(GameMode mode, LordeTec.MatchType type)
-	{
+		for (int n = -1; n != server.Received.Count; Thread.Sleep(100))
+			n = server.Received.Count;	// what the lobby asked for has arrived
+		lock (server.Received)
+			server.Received.Clear();	// what follows is the game's
 		GlobalGameData.Instant.gameMode = mode;
 		GlobalGameData.Instant.matchType = type;
-		UnityHost.RegisterScene("GameScene", BuildGameScene);
-		GeneralUtils.GameStart(false, false);
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
 		UnityHost.RunFrames(1);
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	static void BuildGameScene()
-	{
-		GameObject notify = ViewWiring.Build("NotifyDisplayUI", ".: NotifyDisplayUI\nplayNotify: TweenPosition\nplayNotify/PlayNotifyTime/TimeSec1: UISprite\nplayNotify/PlayNotifyTime/TimeSec2: UISprite\nNotifyDisplayUI.playNotify = playNotify\n"
-			+ "objBallNarration: TweenScale, TweenAlpha\nobjBallNarration/MsgText: UILabel\nobjBallNarration/MsgIcon: UISprite\nNotifyDisplayUI.objBallNarration = objBallNarration\n"
-			+ "ballGroupText: UILabel\nNotifyDisplayUI.ballGroupText = ballGroupText\n"
-			+ "winText: UILabel, TweenScale\nloseText: UILabel, TweenScale\nsuccessText: UILabel, TweenScale\nfailText: UILabel, TweenScale\n"
-			+ "NotifyDisplayUI.winText = winText\nNotifyDisplayUI.loseText = loseText\nNotifyDisplayUI.successText = successText\nNotifyDisplayUI.failText = failText\n");
-		notify.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
-		UnityEngine.Object.Instantiate(notify);
-		GameObject hud = ViewWiring.Build("InGameUI", ".: InGameUI\nobjCueButton: UIButton\nInGameUI.objCueButton = objCueButton\n"
-			+ "objIntroUI: InGameIntroUI, TweenRotation\nInGameUI.objIntroUI = objIntroUI\n"
-			+ "objSingleMissionUI: InGameSingleMissionUI\nInGameUI.objSingleMissionUI = objSingleMissionUI\n"
-			+ "objResultUI: InGameResultUI\nInGameUI.objResultUI = objResultUI\nInGameResultUI.objRankPlayer = \n"
-			+ "objResultUI/objLeague/LeagueGrade: UISprite\nobjResultUI/objLeague/LeagueName: UILabel\nInGameResultUI.objLeague = objResultUI/objLeague\n"
-			+ "objResultUI/objResultNotify/ResultMsg: UILabel\nobjResultUI/objResultNotify/ResultMsgDesc:\nobjResultUI/objResultNotify/WinMsg:\nobjResultUI/objResultNotify/LoseMsg:\n"
-			+ "objResultUI/objResultNotify/LineEffect:\nobjResultUI/objResultNotify/CircleLight:\nobjResultUI/objResultNotify/StarEffect1:\nobjResultUI/objResultNotify/StarEffect2:\n"
-			+ "InGameResultUI.objResultNotify = objResultUI/objResultNotify\n"
-			+ "objBallSpinInput: BallSpinUI\nobjBallSpinInput/objSpinBliend: UIEventListener\nobjBallSpinInput/objBallImage: UIEventListener\nInGameUI.objBallSpinInput = objBallSpinInput\n"
-			+ "BallSpinUI.objSpinBliend = objBallSpinInput/objSpinBliend\nBallSpinUI.objBallImage = objBallSpinInput/objBallImage\n"
-			+ "objLuckyEffController: InGameLuckyEffectController\nInGameUI.objLuckyEffController = objLuckyEffController\n"
-			+ "objLuckyEffController/objMaterialItem: InGameLuckyMaterialItem\nInGameLuckyEffectController.objMaterialItem = objLuckyEffController/objMaterialItem\n"
-			+ LuckyItemView(0) + LuckyItemView(1)
-			+ PlayerView("objPlayer1", 1) + PlayerView("objPlayer2", 2));
-		hud.transform.Find("objPlayer2").GetComponent<PlayerUI>().playerIndex = 2;
-		hud.transform.Find("objPlayer1").GetComponent<PlayerUI>().playerIndex = 1;
-		Transform lucky = hud.transform.Find("objLuckyEffController");
-		lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff = new GameObject[0];
-		lucky.Find("objMaterialItem").GetComponent<InGameLuckyMaterialItem>().objArrayItem = new[] { lucky.Find("objMaterialItem/Item0").gameObject, lucky.Find("objMaterialItem/Item1").gameObject };
-		UnityEngine.Object.Instantiate(hud);
-		GameObject pause = ViewWiring.Build("PauseUI", ".: PauseUI, TweenPosition\n");
-		pause.GetComponent<PauseUI>().objTweenAni = new GameObject[0];
-		UnityEngine.Object.Instantiate(pause);
-		ViewWiring.Create("PauseButtonUI", typeof(PauseButtonUI));
-		ViewWiring.Create("InGameCardModeDC", typeof(InGameCardModeDC));
-		GameObject cards = ViewWiring.Build("CardModeManager", ".: CardModeManager\nCardPrefab: CardModeCardHandler\nCardModeManager.CardPrefab = CardPrefab\n"
-			+ "Player1CardGrid: UIGrid\nPlayer2CardGrid: UIGrid\nCardModeManager.Player1CardGrid = Player1CardGrid\nCardModeManager.Player2CardGrid = Player2CardGrid\n"
-			+ "P1_Background: TweenWidth, UISprite, TweenAlpha\nP2_Background: TweenWidth, UISprite, TweenAlpha\n"
-			+ "CardModeManager.P1_Background = P1_Background\nCardModeManager.P2_Background = P2_Background\nCardModeButtons: TweenPosition\nCardModeManager.CardModeButtons = CardModeButtons\n");
-		cards.transform.Find("CardPrefab").gameObject.SetActive(false);
-		UnityEngine.Object.Instantiate(cards);
-		UnityEngine.Object.Instantiate(ViewWiring.Build("InGameWinPrize", ".: InGameWinPrize\nobjLabel: UILabel\nInGameWinPrize.objLabel = objLabel\n"
-			+ "objCushionCombo/LightStar1:\nobjCushionCombo/LightStar2:\nobjCushionCombo/MulMark: UISprite\nobjCushionCombo/ComboNum1: UISprite\nobjCushionCombo/ComboNum2: UISprite\n"
-			+ "InGameWinPrize.objCushionCombo = objCushionCombo\n"));
-		string arrows = "";
-		for (int i = 0; i < 7; i++)
-			arrows += "objPowerTutorial/TutorialArrow" + i + ":\n";
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CuePowerUI", ".: CuePowerUI, UIEventListener\nobjGaugeBack: UISprite\nCuePowerUI.objGaugeBack = objGaugeBack\n"
-			+ arrows + "CuePowerUI.objPowerTutorial = objPowerTutorial\n"));
-		ViewWiring.Create("BallSpinButtonUI", typeof(BallSpinButtonUI));
-		string cue = ".: CueController\nobjMasseCue/MasseCue1: UITexture\nobjMasseCue/MasseCue2: UITexture\nobjMasseCue/MasseCue3: UITexture\nCueController.objMasseCue = objMasseCue\n";
-		foreach (string line in new[] { "objCue", "objCueLine", "objTargetNextLine", "objSourceNextLine", "objCollisionELine", "objCollisionDLine",
-			"objCueWhiteLine", "objTargetNextWhiteLine", "objSourceNextWhiteLine", "objCollisionEWhiteLine", "objCollisionDWhiteLine" })
-			cue += line + ": UITexture\nCueController." + line + " = " + line + "\n";
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueController", cue));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueMasseUI", ".: CueMasseUI\nobjLockLabel1: UILabel\nobjLockLabel2: UILabel\nCueMasseUI.objLockLabel1 = objLockLabel1\nCueMasseUI.objLockLabel2 = objLockLabel2\n"
-			+ "objCutShotSliderBack: UIEventListener\nCueMasseUI.objCutShotSliderBack = objCutShotSliderBack\n"));
-		ViewWiring.Create("CueInputUI", typeof(UIEventListener), typeof(CueInputUI));
-		GameObject table = ViewWiring.Build("AGGameManager", ".: AGGameManager\nball: AGBallController, MeshRenderer\nball/reflect: MeshRenderer\nAGBallController.ballReflaction = ball/reflect\nAGGameManager.ballControllerPrefab = ball\n"
-			+ "mainCamera: Camera\nAGGameManager.mainCamera = mainCamera\nuiCamera: Camera\nAGGameManager.uiCamera = uiCamera\n");
-		AGGameManager view = table.GetComponent<AGGameManager>();
-		// the table camera looks down on the table (foo +y is up the screen); the UI camera shows one unit a pixel, as NGUI's root does
-		view.mainCamera.transform.position = new Vector3(0, 50, 0);
-		view.mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		view.mainCamera.orthographic = true;
-		view.uiCamera.orthographic = true;
-		view.uiCamera.orthographicSize = Screen.height / 2;
-		view.ballTextures = new Texture2D[16];
-		view.cushionBallTextures = new Texture2D[4];
-		view.tableCushionSpriteRender = TableSprites(5);
-		view.tableSpriteRender = TableSprites(10);
-		UnityEngine.Object.Instantiate(table);
-		ViewWiring.Create("GameScene", typeof(GameScene));
-	}
-
-	// a slot of the lucky item panel (InGameLuckyMaterialItem.objArrayItem)
-	static string LuckyItemView(int i)
-	{
-		string item = "objLuckyEffController/objMaterialItem/Item" + i;
-		return item + ": TweenScale\n" + item + "/ItemType: UISprite\n" + item + "/ItemIcon: UISprite\n" + item + "/ItemCount: UILabel\n";
-	}
-
-	static SpriteRenderer[] TableSprites(int n)
-	{
-		var list = new SpriteRenderer[n];
-		for (int i = 0; i < n; i++)
-		{
-			list[i] = new GameObject("table sprite").AddComponent<SpriteRenderer>();
-			list[i].sprite = Sprite.Create(null, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-		}
-		return list;
-	}
-
-	// In the lobby (what GlobalInstance and TitleUI set up), connected to the server stand-in.
+	// In the lobby as the start builds it, connected to the server stand-in, with a cue.
 	void InLobby()
 	{
-		UiKitTests.StartLobby();
-		BallMathConverter.Initialize();	// the rest of GlobalInstance's start
-		MonoSingleton<DepthManager>.Instant.Initialize();
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		Connect();
-		MyCue();
-		GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
+		TestWorld.EnterLobby(() =>
+		{
+			BallMathConverter.Initialize();	// the rest of GlobalInstance's start
+			Connect();
+			MyCue();
+			GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
+		});
 		UnityEngine.Random.InitState(7);	// the same random table and AI choices each run
 	}
 
@@ -216,10 +126,16 @@ public class InGameJobTests : IDisposable
 		UIEventListener power = CuePowerUI.Instant.GetComponent<UIEventListener>();
 		Transform grip = CuePowerUI.Instant.objPowerCueInput.transform;
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(Vector3.zero));
-		power.onDragStart(power.gameObject);
+		UICamera.Notify(power.gameObject, "OnDragStart", null);
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(new Vector3(0, -pull, 0)));
-		power.onDrag(power.gameObject, new Vector2(0, -pull));
-		power.onDragEnd(power.gameObject);
+		UICamera.Notify(power.gameObject, "OnDrag", new Vector2(0, -pull));
+		UICamera.Notify(power.gameObject, "OnDragEnd", null);
+	}
+
+	// the player taps the scene's button at path under root
+	static void Tap(Transform root, string path)
+	{
+		root.Find(path).GetComponent<UIButton>().OnClick();
 	}
 
 	static List<byte> D(double d) { return BallMathConverter.ConvertDoubleToByteList(d); }
@@ -286,15 +202,15 @@ public class InGameJobTests : IDisposable
 		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
 		Vector2 ball = BPUIHelper.BallToScreenPosition(gm.GetCueBallIndex());
 		UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
-		table.onPress(table.gameObject, true);
-		table.onDragStart(table.gameObject);
+		UICamera.Notify(table.gameObject, "OnPress", true);
+		UICamera.Notify(table.gameObject, "OnDragStart", null);
 		for (int i = 1; i <= 9; i++)
 		{
 			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
-			table.onDrag(table.gameObject, Vector2.zero);
+			UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
 			UnityHost.RunFrames(1, 0.02f);
 		}
-		table.onPress(table.gameObject, false);
+		UICamera.Notify(table.gameObject, "OnPress", false);
 		UnityHost.RunFrames(30, 0.02f);
 		double aimed = gm.GetCurrentCueAngle();
 		Assert.True(Math.Abs(aimed - angle) > 10, "cue angle " + angle + " -> " + aimed);
@@ -304,7 +220,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(BallSpinUI.Instant.isActive());
 		GameObject spinBall = BallSpinUI.Instant.objBallImage;
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(spinBall.transform.TransformPoint(new Vector3(0, 60, 0)));
-		spinBall.GetComponent<UIEventListener>().onPress(spinBall, false);
+		UICamera.Notify(spinBall, "OnPress", false);
 		Assert.True(gm.GetCurrentCueSpinY() < 0 && Math.Abs(gm.GetCurrentCueSpinX()) < 1e-3 * -gm.GetCurrentCueSpinY(), "spin " + gm.GetCurrentCueSpinX() + "," + gm.GetCurrentCueSpinY());
 		Assert.False(BallSpinUI.Instant.isActive());
 
@@ -403,16 +319,17 @@ public class InGameJobTests : IDisposable
 		MatchedPlayers();
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(2002);
-		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().OnClickPause();
+		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
 		Assert.True(PauseUI.Instant.isShow);
-		PauseUI.Instant.OnClickQuit();
+		Tap(PauseUI.Instant.transform, "QuitButton");
 		Assert.False(PauseUI.Instant.isShow);
 		Assert.Equal(Localization.Get("11110015"), UnityEngine.Object.FindObjectOfType<GenericToast>().PopupText.text);
 		Assert.Null(GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true));
 
 		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }));
 		UnityHost.RunFrames(5, 0.02f);
-		PauseUI.Instant.OnClickQuit();
+		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
+		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
 		box.AcceptButton.OnClick();
@@ -421,25 +338,6 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Equal(LordeTec.MatchType.Lobby, GlobalGameData.Instant.matchType);
 		Assert.Empty(UnityHost.Errors);
-	}
-
-	// The single-mission stage menu (CushionStageMenuVP): its 8 stage cards, 5 reward cards, 4 single-play buttons.
-	static CushionStageMenuVP StageMenu()
-	{
-		string v = ".: CushionStageMenuVP\n";
-		for (int i = 0; i < 5; i++)
-			v += "MissionRewardTransform/Card" + i + ": SingleMissionItemCardVP\n";
-		for (int i = 0; i < 8; i++)
-		{
-			string card = "MissionStageTransform/Stage" + i;
-			v += card + ": MissionStageCardVP\n" + card + "/Stars/Star0: UISprite\n" + card + "/Stars/Star1: UISprite\n" + card + "/Stars/Star2: UISprite\n"
-				+ card + ">MissionStageCardVP.StageStarTransform = " + card + "/Stars\n";
-		}
-		for (int i = 0; i < 4; i++)
-			v += "SinglePlayerButtonsTransform/Button" + i + "/Lock:\n";
-		v += "CushionStageMenuVP.MissionRewardTransform = MissionRewardTransform\nCushionStageMenuVP.MissionStageTransform = MissionStageTransform\n"
-			+ "CushionStageMenuVP.SinglePlayerButtonsTransform = SinglePlayerButtonsTransform\n";
-		return ((GameObject)UnityEngine.Object.Instantiate(ViewWiring.Build("CushionStageMenuVP", v))).GetComponent<CushionStageMenuVP>();
 	}
 
 	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
