@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using GameServerStandIn;
 using LordeTec;
@@ -60,16 +61,15 @@ public class GameRuleTests : IDisposable
 		return run[run.Count / 2];
 	}
 
-	static Rule3CushionType JudgeShot(Cushion3Match match, GameManager gm)
+	// the shot judged by the scene's frames (AGGameManager.FixedUpdate runs the simulation and the match) until the
+	// next shot is awaited; what the narration showed for it (the 3-cushion message, empty when nothing scored)
+	static string PlayShot(Cushion3Match match)
 	{
-		MethodInfo judge = typeof(Cushion3Match).GetMethod("Update3CushionScoreCheck", BindingFlags.NonPublic | BindingFlags.Instance);
+		var before = NotifyDisplayUI.Instant.GetComponentsInChildren<UILabel>(true).ToList();
 		match.ChangeMatchState(MatchState.Shot);
-		while (!gm.isShotFinish())
-		{
-			gm.UpdateFrame(0.02f);
-			judge.Invoke(match, new object[] { 0.02f });
-		}
-		return (Rule3CushionType)typeof(Cushion3Match).GetField("shotRuleResult", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(match);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UILabel said = NotifyDisplayUI.Instant.GetComponentsInChildren<UILabel>(true).FirstOrDefault(l => l.name == "InGame_3cushion_1_fx" && !before.Contains(l));
+		return said == null ? "" : said.text;
 	}
 
 	// The game scene as the start builds it (start/GameScene.view), entered for a practice match of the given game: its
@@ -77,19 +77,17 @@ public class GameRuleTests : IDisposable
 	// until the test runs them.
 	void EnterPractice(GameMode mode)
 	{
-		TestWorld.EnterLobby(() => server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }"));
+		TestWorld.EnterLobby(() =>
+		{
+			server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }");
+			InGameJobTests.MyCue();
+		});
 		GlobalGameData.Instant.gameMode = mode;
 		GlobalGameData.Instant.matchType = MatchType.Exercise;
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// what AGGameManager.FixedUpdate does each physics frame
-	static void Frame(GameManager gm, BallPoolMatch match)
-	{
-		gm.UpdateFrame(0.02f);
-		match.UpdateFrame(0.02f);
-	}
 
 	static List<string> WhiteEvents()
 	{
@@ -114,25 +112,38 @@ public class GameRuleTests : IDisposable
 		GameManager gm = GameManager.Instant;
 		Cushion3Match match = Cushion3Match.Instant;
 		Player player = match.GetPlayer(0);
-		match.ChangeMatchState(MatchState.Start);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 
-		match.NextTurn(player.serialID, 60, 600, 0, 0);
 		Shoot3Cushion(gm, redAfter3);
-		Assert.Equal(Rule3CushionType.Rule3Cushion, JudgeShot(match, gm));
+		Assert.StartsWith(string.Format(Localization.Get("11100058"), 1), PlayShot(match));
 		Assert.Equal(new[] { "ball1", "wall1", "wall3", "wall2", "ball2" }, WhiteEvents().GetRange(0, 5));
 		Assert.Equal(1, player.CushionScore);
+		Assert.Equal(player.serialID, match.GetCurrTurnSerialID());
 
-		match.NextTurn(player.serialID, 60, 600, 0, 0);
 		Shoot3Cushion(gm, redAfter2);
-		Rule3CushionType twoCushions = JudgeShot(match, gm);
+		Assert.Equal("", PlayShot(match));
 		Assert.Equal(new[] { "ball1", "wall1", "wall3", "ball2" }, WhiteEvents().GetRange(0, 4));
-		Assert.Equal(0, match.Get3CushionRuleToScore(twoCushions));
 		Assert.Equal(1, player.CushionScore);
+		Assert.NotEqual(player.serialID, match.GetCurrTurnSerialID());
 	}
 
-	// An 8-ball practice match as the game scene makes it: AGGameManager creates the simulation and BallPoolMatch.
+	// the white from at on the centre line, driven straight at the right side pocket; the scene's frames play the shot
+	static void ShootRight(BallPoolMatch match, double at)
+	{
+		GameManager gm = GameManager.Instant;
+		BallPhysic.ResetBall(gm.GetBall(0), new Vect(at, 0, 0));
+		gm.CueAngle(90);
+		gm.SetCuePower(0.5);
+		gm.QueueShot8Ball(false, 3.0);
+		match.ChangeMatchState(MatchState.Shot);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() != MatchState.Shot, 3000, 0.02f));
+	}
+
+	// An 8-ball practice match as the game scene makes it (AGGameManager creates the simulation and BallPoolMatch):
+	// the break, the group the first pocketed ball decides, and the fouls (a weak break, a scratch) that give the other
+	// player the ball in hand.
 	[Fact]
-	public void PocketedSolidDecidesTheShootersGroup()
+	public void PocketedSolidDecidesTheGroupAndFoulsGiveTheBallInHand()
 	{
 		EnterPractice(GameMode.Mode8Pool);
 		BallPoolMatch match = BallPoolMatch.Instant;
@@ -140,27 +151,34 @@ public class GameRuleTests : IDisposable
 		Assert.NotNull(match);
 		Player first = match.GetPlayer(0), second = match.GetPlayer(1);
 
-		// the first player's turn runs out on its timer; the second is to play
-		for (int i = 0; i < 3000 && match.GetCurrTurnSerialID() != second.serialID; i++)
-			Frame(gm, match);
-		Assert.Equal(second.serialID, match.GetCurrTurnSerialID());
+		// the first player's turn runs out on its timer; the second is to play the break
+		Assert.True(UnityHost.RunUntil(() => match.GetCurrTurnSerialID() == second.serialID, 3000, 0.02f));
 		Assert.True(match.isBreakingStep);
+		Assert.True(match.isFreeCueBall);
 
 		// solid 3 lies on the centre line before the right side pocket; the white drives it straight in
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		BallPhysic.ResetBall(gm.GetBall(3), new Vect(0.45, 0, 0));
-		BallPhysic.ResetBall(gm.GetBall(0), new Vect(0.15, 0, 0));
-		gm.CueAngle(90);
-		gm.SetCuePower(0.5);
-		gm.QueueShot8Ball(false, 3.0);
-		match.ChangeMatchState(MatchState.Shot);
-		for (int i = 0; i < 3000 && match.GetMatchState() == MatchState.Shot; i++)
-			Frame(gm, match);
+		ShootRight(match, 0.15);
 		Assert.Equal(MatchState.ShotResultWait, match.GetMatchState());
 		Assert.True(gm.isBallInHole(3));
 		Assert.Equal(3, BallPhysic.first_collision_ball_id());
 		Assert.False(match.isBreakingStep);
 		Assert.Equal(PlayBallType.SolidBall, second.CurrPlayBallType);
 		Assert.Equal(PlayBallType.StripeBall, first.CurrPlayBallType);
+
+		// a break that sends fewer than four balls to a cushion is a foul: the first player has the ball in hand
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(first.serialID, match.GetCurrTurnSerialID());
+		Assert.True(match.isFreeCueBall);
+
+		// the first player's white alone runs into the pocket: a foul again, the second has the ball in hand
+		ShootRight(match, 0.35);
+		Assert.True(gm.isBallInHole(0));
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(second.serialID, match.GetCurrTurnSerialID());
+		Assert.True(match.isFreeCueBall);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	// A practice shot saved as a shot record (ShotRecordManager, through the in-game record button) and played again

@@ -12,6 +12,8 @@ using Xunit;
 public class InGameJobTests : IDisposable
 {
 	GameServer server;
+	const string Alive = "\"rq_alive\": [ { \"rs_alive\": { } } ]";
+	string script = "{ " + Alive + " }";	// what the server stand-in answers
 
 	public void Dispose()
 	{
@@ -32,7 +34,7 @@ public class InGameJobTests : IDisposable
 
 	void Connect()
 	{
-		server = ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }");
+		server = ConnectedServer(script);
 	}
 
 	// The session connected to a server stand-in answering by the given script: what the client sends lands in server.Received.
@@ -88,9 +90,14 @@ public class InGameJobTests : IDisposable
 		UnityEngine.Random.InitState(7);	// the same random table and AI choices each run
 	}
 
-	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData.
-	void MatchedPlayers()
+	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData; the server
+	// answers the start, and the aim count that the client sends on it with the first turn (to serial turn) and then more;
+	// other: more requests the server answers.
+	void MatchedPlayers(long turn = 0, string more = "", string other = "")
 	{
+		if (turn != 0)
+			script = "{ " + Alive + ", \"rq_pvp_start\": [ { \"rs_pvp_start\": { } } ], \"rq_pvp_aim_count\": [ { \"rs_pvp_turn_start\": { \"userSerial\": "
+				+ turn + ", \"turnTime\": 30000, \"remainTime\": 600000 } }" + more + " ]" + other + " }";
 		InLobby();
 		GlobalGameData.Instant.CurrentRoomIndex = 2101;	// the 3-cushion 1:1 room
 		NetData net = NetData.Instant;
@@ -103,21 +110,34 @@ public class InGameJobTests : IDisposable
 	}
 
 	// the player's cue, as the lobby has it
-	static void MyCue()
+	internal static void MyCue()
 	{
 		NetworkSession.Instant.On_rs_cue_create(UiKitTests.Packet(new rs_cue_create { cueSerial = 5001, cueIndex = 1001, grade = 1, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
 		CueModel.SetMyCue(5001);
 	}
 
-	// the match started and turned over to player serial
-	static Cushion3Match StartedMatch(long serial)
+	// the match started by the server and turned over to player serial
+	Cushion3Match StartedMatch(long serial)
 	{
 		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
-		NetworkSession.Instant.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
-		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = serial, turnTime = 30000, remainTime = 600000 }));
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == serial));
 		UnityHost.RunFrames(60, 0.02f);
 		return match;
+	}
+
+	// the balls have rolled out at random and the match has asked the server to start
+	void StartAsked()
+	{
+		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Contains("rq_pvp_start"); }, 3000, 0.02f));
+	}
+
+	// frames run in real time until the server's answers have done what is waited for
+	static bool ServerAnswers(Func<bool> done)
+	{
+		UnityHost.Realtime = true;
+		try { return UnityHost.RunUntil(done, 300, 0.02f); }
+		finally { UnityHost.Realtime = false; }
 	}
 
 	// the player pulls the power bar's cue down by pull and lets go
@@ -141,30 +161,27 @@ public class InGameJobTests : IDisposable
 	static List<byte> D(double d) { return BallMathConverter.ConvertDoubleToByteList(d); }
 
 	// A 1:1 match as the game scene plays it: start asked of the server, the turn given to the rival, the rival's drop-out
-	// and return with a shot (rs_pvp_shot_b) that plays on the table.
+	// and return with a shot (rs_pvp_shot_b) that plays on the table; the client reports the shot's result.
 	[Fact]
 	public void OpponentsShotFromTheServerPlaysOnTheTable()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002, ", { \"rs_pvp_disconnect\": { \"userSerial\": 2002, \"watingTime\": 30000 } }");
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = Cushion3Match.Instant;
-		// the balls roll out at random, then the match asks the server to start
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
-		Assert.Equal(new[] { "rq_pvp_start" }, Received("rq_pvp_start"));
-		NetworkSession session = NetworkSession.Instant;
-		session.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
+		// the balls roll out at random, then the match asks the server to start; the server's start sets the players
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetMatchState() >= MatchState.Start));
 		Assert.Equal("Rival", match.GetPlayer(1).nickName);
-		Assert.Equal(MatchState.Start, match.GetMatchState());
+		Assert.Equal(new[] { "rq_pvp_start", "rq_pvp_aim_count" }, Received("rq_pvp_aim_count"));
 
-		session.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 2002, turnTime = 30000, remainTime = 600000 }));
-		UnityHost.RunFrames(5, 0.02f);
-		Assert.Equal(2002, match.GetCurrTurnSerialID());
-
-		// the rival drops out (the server waits 30 s for them), then comes back with a shot: aimed straight up the table
-		session.On_rs_pvp_disconnect(UiKitTests.Packet(new rs_pvp_disconnect { userSerial = 2002, watingTime = 30000 }));
+		// the server gives the rival the turn, and the rival drops out (the server waits 30 s for them)
 		Player rival = match.GetPlayer(1);
-		Assert.True(rival.NetStatus.netDisconnect);
-		Assert.Equal(30f, rival.NetStatus.RemainWaitingTime());
+		Assert.True(ServerAnswers(() => rival.NetStatus.netDisconnect));
+		Assert.Equal(2002, match.GetCurrTurnSerialID());
+		Assert.InRange(rival.NetStatus.RemainWaitingTime(), 29f, 30f);
+
+		// then comes back with a shot: aimed straight up the table
+		NetworkSession session = NetworkSession.Instant;
 		GameManager gm = GameManager.Instant;
 		int cue = gm.GetCueBallIndex();
 		Vect start = gm.GetBall(cue).r;
@@ -181,6 +198,8 @@ public class InGameJobTests : IDisposable
 		Assert.True(now.y - start.y > 0.05 && Math.Abs(now.x - start.x) < 0.01, "cue ball at " + now.x + "," + now.y);
 		// the ball on the table shows where the simulation has it
 		Assert.Equal(BPCoordinateConverter.FooToUnityPosition(gm.GetBall(cue)), AGGameManager.Instant.ballControllers[cue].transform.localPosition);
+		Assert.True(UnityHost.RunUntil(() => gm.isShotFinish(), 3000, 0.02f));
+		Assert.Contains("rq_pvp_shot_result_b", Received("rq_pvp_shot_result_b"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -189,7 +208,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void PlayerAimsSpinsAndPullsThePowerBarToShoot()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = StartedMatch(1001);
 		Assert.Equal(MatchState.ShotWait, match.GetMatchState());
@@ -230,6 +249,40 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(aimed, gm.GetCurrentCueAngle());
 		Assert.True(gm.GetCurrentCuePower() > 0.3 && gm.GetCurrentCuePower() < 0.9, "power " + gm.GetCurrentCuePower());
 		Assert.Equal(new[] { "rq_pvp_cue_move_b", "rq_pvp_cue_spin_b", "rq_pvp_shot_b" }, Received("rq_pvp_shot_b").Where(r => r != "rq_pvp_shot_move_b").Distinct());
+		// the balls stop and the client reports the shot's result
+		Assert.True(UnityHost.RunUntil(() => gm.isShotFinish(), 3000, 0.02f));
+		Assert.Contains("rq_pvp_shot_result_b", Received("rq_pvp_shot_result_b"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// An 8-ball 1:1 match: the server starts it and gives me the break; the power bar breaks the rack, the client reports
+	// what the balls did (rq_pvp_shot_result_b), and the server's judgement follows: my group, and the rival's turn with
+	// the ball in hand.
+	[Fact]
+	public void EightBallBreakIsReportedAndTheServersGroupAndBallInHandFollow()
+	{
+		MatchedPlayers(1001, "", ", \"rq_pvp_shot_result_b\": [ { \"rs_pvp_my_ball_group\": { \"groupType\": 1 } }, "
+			+ "{ \"rs_pvp_turn_start\": { \"userSerial\": 2002, \"ballInHand\": 1, \"turnTime\": 30000, \"remainTime\": 600000 } } ]");
+		GlobalGameData.Instant.CurrentRoomIndex = 1101;	// the 8-ball 1:1 room
+		LoadGameScene(GameMode.Mode8Ball, LordeTec.MatchType.OneVSOne);
+		BallPoolMatch match = BallPoolMatch.Instant;
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == 1001));
+		Assert.True(match.isBreakingStep);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);	// the power bar slides in
+
+		PullPowerBar(300);
+		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() != MatchState.Shot, 3000, 0.02f));
+		Assert.InRange(BallPhysic.first_collision_ball_id(), 1, 15);
+		Assert.Equal(new[] { "rq_pvp_shot_b", "rq_pvp_shot_result_b" }, Received("rq_pvp_shot_result_b").Where(r => r.StartsWith("rq_pvp_shot_") && r != "rq_pvp_shot_move_b"));
+
+		Player me = match.GetPlayer(0), rival = match.GetPlayer(1);
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == 2002));
+		Assert.Equal(PlayBallType.StripeBall, me.CurrPlayBallType);
+		Assert.Equal(PlayBallType.SolidBall, rival.CurrPlayBallType);
+		Assert.True(match.isFreeCueBall);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -237,7 +290,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void AIOpponentAimsAtABallAndShoots()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002);
 		NetData.Instant.MatchPlayer2.aiPlayer = true;
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = StartedMatch(2002);
@@ -289,7 +342,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void LuckyDropShowsItsMaterialsWithIconAndCount()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(1001);
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
@@ -316,7 +369,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(2002);
 		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
@@ -372,7 +425,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void MatchResultShowsTheLossByTimeOutThenReturnsToTheLobby()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(1001);
 		NetworkSession.Instant.On_rs_pvp_result(UiKitTests.Packet(new rs_pvp_result { winnerSerial = 2002, result = 3 }));
