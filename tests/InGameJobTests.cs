@@ -66,10 +66,7 @@ public class InGameJobTests : IDisposable
 	// notify texts, HUD and player panels, pause, cue controls, the table, GameScene.
 	void LoadGameScene(GameMode mode, LordeTec.MatchType type)
 	{
-		for (int n = -1; n != server.Received.Count; Thread.Sleep(100))
-			n = server.Received.Count;	// what the lobby asked for has arrived
-		lock (server.Received)
-			server.Received.Clear();	// what follows is the game's
+		ClearReceived();
 		GlobalGameData.Instant.gameMode = mode;
 		GlobalGameData.Instant.matchType = type;
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
@@ -77,10 +74,19 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// In the lobby as the start builds it, connected to the server stand-in, with a cue.
-	void InLobby()
+	// what the lobby asked for has arrived; what follows is the game's
+	void ClearReceived()
 	{
-		TestWorld.EnterLobby(() =>
+		for (int n = -1; n != server.Received.Count; Thread.Sleep(100))
+			n = server.Received.Count;
+		lock (server.Received)
+			server.Received.Clear();
+	}
+
+	// In the lobby as the start builds it, connected to the server stand-in, with a cue.
+	UIControllerManager InLobby()
+	{
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
 			BallMathConverter.Initialize();	// the rest of GlobalInstance's start
 			Connect();
@@ -88,6 +94,7 @@ public class InGameJobTests : IDisposable
 			GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
 		});
 		UnityEngine.Random.InitState(7);	// the same random table and AI choices each run
+		return ui;
 	}
 
 	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData; the server
@@ -304,12 +311,21 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// Practice (MatchType.Exercise): two local players on one table; a shot that scores nothing passes the turn.
+	// Practice: the lobby's single-mission menu, its 3-cushion practice button (room 2301): two local players on one
+	// table (MatchType.Exercise); a shot that scores nothing passes the turn.
 	[Fact]
 	public void PracticeShotThatMissesPassesTheTurnAndLeavingTellsTheServer()
 	{
-		InLobby();
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.Exercise);
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(ui.SingleMissionMenuVP.CushionStageMenuVP.gameObject.activeInHierarchy);
+		ClearReceived();
+		ui.SingleMissionMenuVP.CushionStageMenuVP._3CushionButton.OnClick();
+		UnityHost.RunFrames(1);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.Exercise, GlobalGameData.Instant.matchType);
+		Assert.Equal(GameMode.Mode3Cushion, GlobalGameData.Instant.gameMode);
 		Assert.Contains("rq_enter_single_game", Received("rq_enter_single_game"));
 		Cushion3Match match = Cushion3Match.Instant;
 		Player first = match.GetPlayer(0), second = match.GetPlayer(1);

@@ -20,7 +20,7 @@ internal static class TestWorld
 			foreach (Type t in typeof(AppInstance).Assembly.GetTypes())
 				if (!t.IsGenericTypeDefinition)
 					foreach (FieldInfo f in t.GetFields(statics))
-						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)) && t != typeof(TableUtil))   // TableUtil's counts go with its sorted lists, which stay
 							try { initialValues[f] = f.GetValue(null); } catch (TypeInitializationException) { }
 		}
 		foreach (System.Collections.Generic.KeyValuePair<FieldInfo, object> v in initialValues)

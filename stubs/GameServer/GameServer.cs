@@ -229,7 +229,7 @@ namespace GameServerStandIn
 		}
 
 		// The patch: a zip holding "gamedatapatch", a bundle in the engine stand-in's format (a zip of TextAssets):
-		// BPConfig, the language tables and the Table files.
+		// BPConfig, the language tables, the Table files and the mission stages.
 		public byte[] Patch()
 		{
 			lock (this)
@@ -244,6 +244,10 @@ namespace GameServerStandIn
 						files.Add(Path.Combine(dataFolder, "BPConfig.txt"));
 					if (Directory.Exists(Path.Combine(dataFolder, "Table")))
 						files.AddRange(Directory.GetFiles(Path.Combine(dataFolder, "Table")).OrderBy(f => f, StringComparer.Ordinal));
+					// the mission stages, from the game's Resources (src/Resources/Missions beside src/Assets)
+					string missions = Path.Combine(dataFolder, "..", "..", "Resources", "Missions");
+					if (Directory.Exists(missions))
+						files.AddRange(Directory.GetFiles(missions).OrderBy(f => f, StringComparer.Ordinal));
 					foreach (string file in files)
 					{
 						ZipArchiveEntry entry = zip.CreateEntry(Path.GetFileNameWithoutExtension(file));
