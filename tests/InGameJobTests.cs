@@ -354,6 +354,44 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// Single missions: the lobby's single-mission menu lists the stages (stage 1 open, stage 2 locked until stage 1 is
+	// cleared); a locked card can't be picked; the start button enters the picked stage (rq_enter_single_game) and the
+	// game loads the stage's file (src/Resources/Missions, the patch's mission stages) and steps in (rq_step_mission_stage),
+	// showing the tries the server gives; the player's shot is reported as the wave's step.
+	[Fact]
+	public void SingleMissionMenuEntersTheOpenStageAndKeepsTheLockedOneShut()
+	{
+		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ] }";
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		CushionStageMenuVP menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
+		MissionStageCardVP open = menu.StageVPs()[0], locked = menu.StageVPs()[1];
+		Assert.False(open.StageLock.activeSelf);
+		Assert.True(locked.StageLock.activeSelf);
+		string title = TableUtil.missionStageTable(1, 1).stageNote;
+		Assert.Equal(title, menu.MissionTitleLabel.text);
+		locked.StageButton.OnClick();
+		Assert.Equal(title, menu.MissionTitleLabel.text);
+
+		ClearReceived();
+		menu.StartMissionButton.OnClick();
+		UnityHost.RunFrames(1);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
+		Assert.Equal(new[] { "rq_enter_single_game", "rq_step_mission_stage" }, Received("rq_step_mission_stage"));
+		UnityHost.RunFrames(30, 0.02f);
+		Assert.Equal(title, InGameSingleMissionUI.Instant.uiMissionTitle.text);
+		Assert.True(ServerAnswers(() => InGameSingleMissionUI.Instant.uiRemainTryCount.spriteName == "InGame_Combo_3"));
+
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);
+		PullPowerBar(40);
+		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 3000, 0.02f));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
 	[Fact]
 	public void LuckyDropShowsItsMaterialsWithIconAndCount()
