@@ -79,7 +79,8 @@ public class GameRuleTests : IDisposable
 	{
 		TestWorld.EnterLobby(() =>
 		{
-			server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }");
+			server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ], "
+				+ "\"rq_shot_clip_info\": [ { \"rs_shot_clip_info\": { \"hashTag\": \"#clip\", \"bannerURL\": [] } } ] }");
 			InGameJobTests.MyCue();
 		});
 		GlobalGameData.Instant.gameMode = mode;
@@ -181,8 +182,8 @@ public class GameRuleTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A practice shot saved as a shot record (ShotRecordManager, through the in-game record button) and played again
-	// by VideoReplay from the record read back from PlayerPrefs, in the game scene loaded again.
+	// A practice shot saved as a shot record (ShotRecordManager, through the in-game record button), listed in the lobby's
+	// clip list, and played again by VideoReplay from the record read back from PlayerPrefs, in the game scene loaded again.
 	[Fact]
 	public void SavedShotReplaysToTheSameEndPositions()
 	{
@@ -207,10 +208,26 @@ public class GameRuleTests : IDisposable
 		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform.Find("Button_Movie").GetComponent<UIButton>().OnClick();
 		Assert.Equal(before + 1, ShotRecordManager.Instant.GetShotRecordCurrentCount());
 
+		// back in the lobby, the clip button opens the clip list with the saved clip, which a tap selects; its play button
+		// needs the device's video service (Everyplay), which this device lacks: the code's message says so
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		UnityHost.RunFrames(30);
+		UIControllerManager ui = UIControllerManager.Instant;
+		ui.MainLobbyVP.CenterLobbyVP.AchievementMenuButton.OnClick();
+		MyShotClipMenuVP clips = ui.ShotClipMenePopupVP;
+		Assert.True(InGameJobTests.ServerAnswers(() => clips.gridTransform.childCount == before + 1));
+		ShotClipTemplateVP clip = clips.shotClipVP[before];
+		Assert.True(clip.gameObject.activeSelf);
+		Assert.Equal(ShotRecordManager.Instant.GetRecordName(ShotRecordManager.Instant.GetShotRecordRootNode(before)), clip.ClipName.value);
+		clip.button.OnClick();
+		Assert.True(clip.isSelected);
+		clips.playClipButton.OnClick();
+		Assert.Equal(Localization.Get("22010122"), GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true).PopupText.text);
+		Assert.Empty(UnityHost.Errors);
+
 		// the replay: the record from PlayerPrefs, the game scene loaded again in video replay
 		ShotRecordManager.Instant.LoadJsonRecord();
 		ShotRecordManager.Instant.SetReplyRootNode(ShotRecordManager.Instant.GetShotRecordRootNode(before));
-		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		GeneralUtils.GameStart(true, false);
 		gm = GameManager.Instant;
 		match = Cushion3Match.Instant;

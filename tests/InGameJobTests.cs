@@ -140,7 +140,7 @@ public class InGameJobTests : IDisposable
 	}
 
 	// frames run in real time until the server's answers have done what is waited for
-	static bool ServerAnswers(Func<bool> done)
+	internal static bool ServerAnswers(Func<bool> done)
 	{
 		UnityHost.Realtime = true;
 		try { return UnityHost.RunUntil(done, 300, 0.02f); }
