@@ -435,7 +435,9 @@ public class InGameJobTests : IDisposable
 
 		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }));
 		UnityHost.RunFrames(5, 0.02f);
-		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
+		UnityHost.PressKey(KeyCode.Escape);	// the back key opens the pause menu too
+		UnityHost.RunFrames(1);
+		Assert.True(PauseUI.Instant.isShow);
 		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
