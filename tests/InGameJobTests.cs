@@ -114,6 +114,9 @@ public class InGameJobTests : IDisposable
 		net.MatchPlayer1.nickName = "Me";
 		net.MatchPlayer2.serialID = 2002;
 		net.MatchPlayer2.nickName = "Rival";
+		net.MatchPlayer2.charIndexList = new List<int> { 3100 };	// the rival's mate, the default character: the HUD preloads its animation
+		net.MatchPlayer2.charGradeList = new List<int> { 1 };
+		net.MatchPlayer2.charLevelList = new List<int> { 1 };
 	}
 
 	// the player's cue, as the lobby has it
