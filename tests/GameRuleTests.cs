@@ -72,23 +72,21 @@ public class GameRuleTests : IDisposable
 		return said == null ? "" : said.text;
 	}
 
-	// The game scene as the start builds it (start/GameScene.view), entered for a practice match of the given game: its
-	// AGGameManager makes the simulation (GameManager) and the match (Cushion3Match or BallPoolMatch); no frame runs
-	// until the test runs them.
+	// The game scene as the start builds it (start/GameScene.view), entered for a practice match by the lobby's practice
+	// button (3-cushion: room 2301, 8-ball: room 1301): its AGGameManager makes the simulation (GameManager) and the match
+	// (Cushion3Match or BallPoolMatch).
 	void EnterPractice(GameMode mode)
 	{
-		TestWorld.EnterLobby(() =>
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
 			server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ], "
 				+ "\"rq_shot_clip_info\": [ { \"rs_shot_clip_info\": { \"hashTag\": \"#clip\", \"bannerURL\": [] } } ] }");
 			InGameJobTests.MyCue();
 		});
-		GlobalGameData.Instant.gameMode = mode;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
+		InGameJobTests.TapPractice(ui, menu => mode == GameMode.Mode8Pool ? menu._8BallButton : menu._3CushionButton);
+		Assert.Equal(mode, GlobalGameData.Instant.gameMode);
 		Assert.Empty(UnityHost.Errors);
 	}
-
 
 	static List<string> WhiteEvents()
 	{

@@ -74,6 +74,18 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// The player opens the lobby's single-mission menu and taps one of its practice buttons: the game scene loads for it.
+	internal static void TapPractice(UIControllerManager ui, Func<CushionStageMenuVP, UIButtonX> button)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(ui.SingleMissionMenuVP.CushionStageMenuVP.gameObject.activeInHierarchy);
+		button(ui.SingleMissionMenuVP.CushionStageMenuVP).OnClick();
+		UnityHost.RunFrames(1);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.Exercise, GlobalGameData.Instant.matchType);
+	}
+
 	// what the lobby asked for has arrived; what follows is the game's
 	void ClearReceived()
 	{
@@ -320,14 +332,8 @@ public class InGameJobTests : IDisposable
 	public void PracticeShotThatMissesPassesTheTurnAndLeavingTellsTheServer()
 	{
 		UIControllerManager ui = InLobby();
-		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
-		UnityHost.RunFrames(30);
-		Assert.True(ui.SingleMissionMenuVP.CushionStageMenuVP.gameObject.activeInHierarchy);
 		ClearReceived();
-		ui.SingleMissionMenuVP.CushionStageMenuVP._3CushionButton.OnClick();
-		UnityHost.RunFrames(1);
-		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
-		Assert.Equal(LordeTec.MatchType.Exercise, GlobalGameData.Instant.matchType);
+		TapPractice(ui, menu => menu._3CushionButton);
 		Assert.Equal(GameMode.Mode3Cushion, GlobalGameData.Instant.gameMode);
 		Assert.Contains("rq_enter_single_game", Received("rq_enter_single_game"));
 		Cushion3Match match = Cushion3Match.Instant;
