@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using GameServerStandIn;
 using LordeTec;
 using UnityEngine;
 using Xunit;
@@ -21,7 +23,12 @@ public class GameRuleTests : IDisposable
 			GlobalGameData.Instant.CurrentRoomIndex = 0;	// a practice match has no room (another test may have entered one)
 	}
 
-	public void Dispose() { TestWorld.Reset(); }
+	GameServer server;
+
+	public void Dispose()
+	{
+		InGameJobTests.Leave(server);
+	}
 
 	// white at (0.30,-1.00) cuts yellow at (0.30,-0.75) thin on its right side (contact offset 0.95 of a diameter):
 	// the white runs right, far, left cushion and back down the left half; red lies where the caller puts it
@@ -54,57 +61,31 @@ public class GameRuleTests : IDisposable
 		return run[run.Count / 2];
 	}
 
-	static Rule3CushionType JudgeShot(Cushion3Match match, GameManager gm)
+	// the shot judged by the scene's frames (AGGameManager.FixedUpdate runs the simulation and the match) until the
+	// next shot is awaited; what the narration showed for it (the 3-cushion message, empty when nothing scored)
+	static string PlayShot(Cushion3Match match)
 	{
-		MethodInfo judge = typeof(Cushion3Match).GetMethod("Update3CushionScoreCheck", BindingFlags.NonPublic | BindingFlags.Instance);
+		var before = NotifyDisplayUI.Instant.GetComponentsInChildren<UILabel>(true).ToList();
 		match.ChangeMatchState(MatchState.Shot);
-		while (!gm.isShotFinish())
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UILabel said = NotifyDisplayUI.Instant.GetComponentsInChildren<UILabel>(true).FirstOrDefault(l => l.name == "InGame_3cushion_1_fx" && !before.Contains(l));
+		return said == null ? "" : said.text;
+	}
+
+	// The game scene as the start builds it (start/GameScene.view), entered for a practice match by the lobby's practice
+	// button (3-cushion: room 2301, 8-ball: room 1301): its AGGameManager makes the simulation (GameManager) and the match
+	// (Cushion3Match or BallPoolMatch).
+	void EnterPractice(GameMode mode)
+	{
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
-			gm.UpdateFrame(0.02f);
-			judge.Invoke(match, new object[] { 0.02f });
-		}
-		return (Rule3CushionType)typeof(Cushion3Match).GetField("shotRuleResult", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(match);
-	}
-
-	// the in-game views a match's turn and shot handling reach, built before the match (InGameUI's Awake reads the session)
-	static void InGameViews()
-	{
-		GameObject notify = ViewWiring.Build("NotifyDisplayUI", ".: NotifyDisplayUI\nplayNotify: TweenPosition\nplayNotify/PlayNotifyTime/TimeSec1: UISprite\nplayNotify/PlayNotifyTime/TimeSec2: UISprite\nNotifyDisplayUI.playNotify = playNotify\n"
-			+ "objBallNarration: TweenScale, TweenAlpha\nobjBallNarration/MsgText: UILabel\nobjBallNarration/MsgIcon: UISprite\nNotifyDisplayUI.objBallNarration = objBallNarration\n"
-			+ "ballGroupText: UILabel\nNotifyDisplayUI.ballGroupText = ballGroupText\n");
-		notify.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
-		UnityEngine.Object.Instantiate(notify);
-		UnityEngine.Object.Instantiate(ViewWiring.Build("InGameUI", ".: InGameUI\nobjCueButton: UIButton\nInGameUI.objCueButton = objCueButton\n"
-			+ PlayerView("objPlayer1") + PlayerView("objPlayer2")));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CuePowerUI", ".: CuePowerUI, UIEventListener\nobjGaugeBack: UISprite\nCuePowerUI.objGaugeBack = objGaugeBack\n"));
-		ViewWiring.Create("BallSpinButtonUI", typeof(BallSpinButtonUI));
-		ViewWiring.Create("CueController", typeof(CueController));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueMasseUI", ".: CueMasseUI\nobjLockLabel1: UILabel\nobjLockLabel2: UILabel\nCueMasseUI.objLockLabel1 = objLockLabel1\nCueMasseUI.objLockLabel2 = objLockLabel2\n"));
-	}
-
-	// what AGGameManager.FixedUpdate does each physics frame
-	static void Frame(GameManager gm, BallPoolMatch match)
-	{
-		gm.UpdateFrame(0.02f);
-		match.UpdateFrame(0.02f);
-	}
-
-	// the parts of a player panel that PlayerUI finds by name
-	static string PlayerView(string p)
-	{
-		return p + ": PlayerUI\n" + p + "/Profile:\n" + p + "/Balls0/Ball0_8(Effect):\n" + p + "/MoneySet0/UserMoney: UILabel\n"
-			+ p + "/MoneySet0/WinMoney: UILabel\n" + p + "/MoneySet0/WinMark: UISprite\nInGameUI." + p + " = " + p + "\n";
-	}
-
-	static SpriteRenderer[] TableSprites(int n)
-	{
-		var list = new SpriteRenderer[n];
-		for (int i = 0; i < n; i++)
-		{
-			list[i] = new GameObject("table sprite").AddComponent<SpriteRenderer>();
-			list[i].sprite = Sprite.Create(null, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-		}
-		return list;
+			server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ], "
+				+ "\"rq_shot_clip_info\": [ { \"rs_shot_clip_info\": { \"hashTag\": \"#clip\", \"bannerURL\": [] } } ] }");
+			InGameJobTests.MyCue();
+		});
+		InGameJobTests.TapPractice(ui, menu => mode == GameMode.Mode8Pool ? menu._8BallButton : menu._3CushionButton);
+		Assert.Equal(mode, GlobalGameData.Instant.gameMode);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	static List<string> WhiteEvents()
@@ -120,92 +101,94 @@ public class GameRuleTests : IDisposable
 		return list;
 	}
 
-	// A practice match (Cushion3Match in MatchType.Exercise) with the in-game views its judging touches.
+	// A practice match (Cushion3Match in MatchType.Exercise) in the game scene, judging two shots.
 	[Fact]
 	public void ThreeCushionShotScoresAndTwoCushionShotDoesNot()
 	{
 		Vect redAfter3 = WhitePathAfterCushions(3);
 		Vect redAfter2 = WhitePathAfterCushions(2);
-		InGameViews();
-		GlobalGameData.Instant.gameMode = GameMode.Mode3Cushion;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		var gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 7, false);
-		var match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
+		EnterPractice(GameMode.Mode3Cushion);
+		GameManager gm = GameManager.Instant;
+		Cushion3Match match = Cushion3Match.Instant;
 		Player player = match.GetPlayer(0);
-		match.ChangeMatchState(MatchState.Start);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 
-		match.NextTurn(player.serialID, 60, 600, 0, 0);
 		Shoot3Cushion(gm, redAfter3);
-		Assert.Equal(Rule3CushionType.Rule3Cushion, JudgeShot(match, gm));
+		Assert.StartsWith(string.Format(Localization.Get("11100058"), 1), PlayShot(match));
 		Assert.Equal(new[] { "ball1", "wall1", "wall3", "wall2", "ball2" }, WhiteEvents().GetRange(0, 5));
 		Assert.Equal(1, player.CushionScore);
+		Assert.Equal(player.serialID, match.GetCurrTurnSerialID());
 
-		match.NextTurn(player.serialID, 60, 600, 0, 0);
 		Shoot3Cushion(gm, redAfter2);
-		Rule3CushionType twoCushions = JudgeShot(match, gm);
+		Assert.Equal("", PlayShot(match));
 		Assert.Equal(new[] { "ball1", "wall1", "wall3", "ball2" }, WhiteEvents().GetRange(0, 4));
-		Assert.Equal(0, match.Get3CushionRuleToScore(twoCushions));
 		Assert.Equal(1, player.CushionScore);
+		Assert.NotEqual(player.serialID, match.GetCurrTurnSerialID());
 	}
 
-	// An 8-ball practice match as the game scene makes it: AGGameManager creates the simulation and BallPoolMatch.
-	[Fact]
-	public void PocketedSolidDecidesTheShootersGroup()
+	// the white from at on the centre line, driven straight at the right side pocket; the scene's frames play the shot
+	static void ShootRight(BallPoolMatch match, double at)
 	{
-		InGameViews();
-		MonoSingleton<NetworkSession>.Instant.Initialize();
-		GlobalGameData.Instant.gameMode = GameMode.Mode8Pool;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		GameObject table = ViewWiring.Build("AGGameManager", ".: AGGameManager\nball: AGBallController, MeshRenderer\nball/reflect: MeshRenderer\nAGBallController.ballReflaction = ball/reflect\nAGGameManager.ballControllerPrefab = ball\n");
-		AGGameManager view = table.GetComponent<AGGameManager>();
-		view.ballTextures = new Texture2D[16];
-		view.tableCushionSpriteRender = TableSprites(5);
-		view.tableSpriteRender = TableSprites(10);
-		UnityEngine.Object.Instantiate(table);
-		Assert.Empty(UnityHost.Errors);
+		GameManager gm = GameManager.Instant;
+		BallPhysic.ResetBall(gm.GetBall(0), new Vect(at, 0, 0));
+		gm.CueAngle(90);
+		gm.SetCuePower(0.5);
+		gm.QueueShot8Ball(false, 3.0);
+		match.ChangeMatchState(MatchState.Shot);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() != MatchState.Shot, 3000, 0.02f));
+	}
+
+	// An 8-ball practice match as the game scene makes it (AGGameManager creates the simulation and BallPoolMatch):
+	// the break, the group the first pocketed ball decides, and the fouls (a weak break, a scratch) that give the other
+	// player the ball in hand.
+	[Fact]
+	public void PocketedSolidDecidesTheGroupAndFoulsGiveTheBallInHand()
+	{
+		EnterPractice(GameMode.Mode8Pool);
 		BallPoolMatch match = BallPoolMatch.Instant;
 		GameManager gm = GameManager.Instant;
 		Assert.NotNull(match);
 		Player first = match.GetPlayer(0), second = match.GetPlayer(1);
 
-		// the first player's turn runs out on its timer; the second is to play
-		for (int i = 0; i < 3000 && match.GetCurrTurnSerialID() != second.serialID; i++)
-			Frame(gm, match);
-		Assert.Equal(second.serialID, match.GetCurrTurnSerialID());
+		// the first player's turn runs out on its timer; the second is to play the break
+		Assert.True(UnityHost.RunUntil(() => match.GetCurrTurnSerialID() == second.serialID, 3000, 0.02f));
 		Assert.True(match.isBreakingStep);
+		Assert.True(match.isFreeCueBall);
 
 		// solid 3 lies on the centre line before the right side pocket; the white drives it straight in
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		BallPhysic.ResetBall(gm.GetBall(3), new Vect(0.45, 0, 0));
-		BallPhysic.ResetBall(gm.GetBall(0), new Vect(0.15, 0, 0));
-		gm.CueAngle(90);
-		gm.SetCuePower(0.5);
-		gm.QueueShot8Ball(false, 3.0);
-		match.ChangeMatchState(MatchState.Shot);
-		for (int i = 0; i < 3000 && match.GetMatchState() == MatchState.Shot; i++)
-			Frame(gm, match);
+		ShootRight(match, 0.15);
 		Assert.Equal(MatchState.ShotResultWait, match.GetMatchState());
 		Assert.True(gm.isBallInHole(3));
 		Assert.Equal(3, BallPhysic.first_collision_ball_id());
 		Assert.False(match.isBreakingStep);
 		Assert.Equal(PlayBallType.SolidBall, second.CurrPlayBallType);
 		Assert.Equal(PlayBallType.StripeBall, first.CurrPlayBallType);
+
+		// a break that sends fewer than four balls to a cushion is a foul: the first player has the ball in hand
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(first.serialID, match.GetCurrTurnSerialID());
+		Assert.True(match.isFreeCueBall);
+
+		// the first player's white alone runs into the pocket: a foul again, the second has the ball in hand
+		ShootRight(match, 0.35);
+		Assert.True(gm.isBallInHole(0));
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		Assert.Equal(second.serialID, match.GetCurrTurnSerialID());
+		Assert.True(match.isFreeCueBall);
+		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A practice shot saved as a shot record (ShotRecordManager, through the in-game save button) and played again
-	// by VideoReplay from the record read back from PlayerPrefs.
+	// A practice shot saved as a shot record (ShotRecordManager, through the in-game record button), listed in the lobby's
+	// clip list, and played again by VideoReplay from the record read back from PlayerPrefs, in the game scene loaded again.
 	[Fact]
 	public void SavedShotReplaysToTheSameEndPositions()
 	{
 		Vect red = WhitePathAfterCushions(3);
-		InGameViews();
-		GlobalGameData.Instant.gameMode = GameMode.Mode3Cushion;
-		GlobalGameData.Instant.matchType = MatchType.Exercise;
-		var gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 7, false);
-		var match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
+		EnterPractice(GameMode.Mode3Cushion);
+		GameManager gm = GameManager.Instant;
+		Cushion3Match match = Cushion3Match.Instant;
 		long serial = match.GetPlayer(0).serialID;
 		match.NextTurn(serial, 60, 600, 0, 0);
 
@@ -220,24 +203,33 @@ public class GameRuleTests : IDisposable
 		Vect[] end = { gm.GetBall(0).r, gm.GetBall(1).r, gm.GetBall(2).r };
 		match.NextTurn(serial, 60, 600, 0, 0);
 		int before = ShotRecordManager.Instant.GetShotRecordCurrentCount();
-		InGameUI.Instant.ShotRecordProc();
+		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform.Find("Button_Movie").GetComponent<UIButton>().OnClick();
 		Assert.Equal(before + 1, ShotRecordManager.Instant.GetShotRecordCurrentCount());
 
-		// the replay: the record from PlayerPrefs, a new table and match in video replay
+		// back in the lobby, the clip button opens the clip list with the saved clip, which a tap selects; its play button
+		// needs the device's video service (Everyplay), which this device lacks: the code's message says so
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
+		UnityHost.RunFrames(30);
+		UIControllerManager ui = UIControllerManager.Instant;
+		ui.MainLobbyVP.CenterLobbyVP.AchievementMenuButton.OnClick();
+		MyShotClipMenuVP clips = ui.ShotClipMenePopupVP;
+		Assert.True(InGameJobTests.ServerAnswers(() => clips.gridTransform.childCount == before + 1));
+		ShotClipTemplateVP clip = clips.shotClipVP[before];
+		Assert.True(clip.gameObject.activeSelf);
+		Assert.Equal(ShotRecordManager.Instant.GetRecordName(ShotRecordManager.Instant.GetShotRecordRootNode(before)), clip.ClipName.value);
+		clip.button.OnClick();
+		Assert.True(clip.isSelected);
+		clips.playClipButton.OnClick();
+		Assert.Equal(Localization.Get("22010122"), GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true).PopupText.text);
+		Assert.Empty(UnityHost.Errors);
+
+		// the replay: the record from PlayerPrefs, the game scene loaded again in video replay
 		ShotRecordManager.Instant.LoadJsonRecord();
 		ShotRecordManager.Instant.SetReplyRootNode(ShotRecordManager.Instant.GetShotRecordRootNode(before));
-		GlobalGameData.Instant.videoReplay = true;
-		gm = new GameManager();
-		gm.OnEnter(PhysicGameType.GAME_3CUSHION, 1, false);
-		match = new Cushion3Match();
-		match.OnEnter(MatchType.Exercise);
-		UnityHost.RunFrames(1, 0.02f);
-		for (int i = 0; i < 1000 && match.GetMatchState() != MatchState.Shot; i++)
-		{
-			gm.UpdateFrame(0.02f);
-			match.videoReplay.UpdateFrame(0.02f);
-		}
-		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		GeneralUtils.GameStart(true, false);
+		gm = GameManager.Instant;
+		match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.Shot, 1000, 0.02f));
 		while (!gm.isShotFinish())
 			gm.UpdateFrame(0.02f);
 		for (int i = 0; i < 3; i++)

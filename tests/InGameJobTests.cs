@@ -12,19 +12,35 @@ using Xunit;
 public class InGameJobTests : IDisposable
 {
 	GameServer server;
+	const string Alive = "\"rq_alive\": [ { \"rs_alive\": { } } ]";
+	string script = "{ " + Alive + " }";	// what the server stand-in answers
 
 	public void Dispose()
 	{
+		Leave(server);
+	}
+
+	// The test's world closed: the scene's objects first, newest first, as a scene unloads before the singletons that
+	// outlive it (the game scene's OnDestroy asks for NetData, which would be made anew past the reset), then the server.
+	internal static void Leave(GameServer server)
+	{
+		foreach (GameObject root in UnityHost.RootObjects.Reverse())
+			UnityEngine.Object.DestroyImmediate(root);
 		TestWorld.Reset();
 		if (server != null)
 			server.Stop();
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", null);
 	}
 
-	// The session connected to the server stand-in (which answers only the keep-alive): what the client sends lands in server.Received.
 	void Connect()
 	{
-		server = new GameServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ] }", UiKitTests.Src(), null);
+		server = ConnectedServer(script);
+	}
+
+	// The session connected to a server stand-in answering by the given script: what the client sends lands in server.Received.
+	internal static GameServer ConnectedServer(string script)
+	{
+		var server = new GameServer(script, UiKitTests.Src(), null);
 		server.Start(0, 0);
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_IP", "127.0.0.1");
 		Environment.SetEnvironmentVariable("BILLIARDS_SERVER_PORT", server.Port.ToString());
@@ -35,6 +51,7 @@ public class InGameJobTests : IDisposable
 		Thread.Sleep(100);
 		lock (server.Received)
 			server.Received.Clear();	// the handshake sent on connecting; what follows is the test's
+		return server;
 	}
 
 	// the requests the server has read (but the keep-alive), once the last one named has arrived
@@ -45,142 +62,61 @@ public class InGameJobTests : IDisposable
 			return server.Received.Where(r => r != "rq_alive").ToList();
 	}
 
-	// the parts of player panel i (1: me, 2: the opponent) that PlayerUI finds by name
-	static string PlayerView(string p, int i)
+	// The game scene as a match enters it (AGSceneManager), built by the start's builder from start/GameScene.view:
+	// notify texts, HUD and player panels, pause, cue controls, the table, GameScene.
+	void LoadGameScene(GameMode mode, LordeTec.MatchType type)
 	{
-		string v = p + ": PlayerUI\n" + p + "/Profile/ProfileUser" + i + ": UITexture\n" + p + "/Profile/TurnOffImage" + i + ":\n"
-			+ p + "/Profile/LuckyGauge" + i + ": UISprite\n" + p + "/Profile/LevelMark: UISprite\n" + p + "/Profile/LevelText: UILabel\n"
-			+ p + "/NickName/NicknameBg:\n" + p + "/NickName/NicknameBg(Cover):\n" + p + "/NickName/NicknameText: UILabel\n"
-			+ p + "/Abacus" + i + "/ScoreLabel" + i + ": UILabel\n" + p + "/MoneySet" + i + "/UserMoney: UILabel\n"
-			+ p + "/MoneySet" + i + "/WinMoney: UILabel\n" + p + "/MoneySet" + i + "/WinMark: UISprite\nInGameUI." + p + " = " + p + "\n";
-		for (int n = 1; n <= PlayerUI.MAX_3CUSHION_CHIP; n++)
-			v += p + "/Abacus" + i + "/Abacus_Num" + i + "_" + n + ": TweenPosition\n";
-		for (int n = 1; n <= 8; n++)
-			v += p + "/Balls" + i + "/Ball" + i + "_" + n + ": UISprite\n" + p + "/Balls" + i + "/Ball" + i + "_" + n + "(Bg):\n"
-				+ p + "/Balls" + i + "/Ball" + i + "_" + n + "(Cover):\n" + p + "/NickName/TimeGauge" + Math.Min(n, 4) + ": UISprite\n";
-		return v + p + "/Balls" + i + "/Ball" + i + "_8(Effect):\n";
-	}
-
-	// The game scene loaded as a match enters it (AGSceneManager), its scene holding the root scripts and HUD:
-	// notify texts, HUD and player panels, cue controls, the table, GameScene.
-	internal static void LoadGameScene(GameMode mode, LordeTec.MatchType type)
-	{
+		ClearReceived();
 		GlobalGameData.Instant.gameMode = mode;
 		GlobalGameData.Instant.matchType = type;
-		UnityHost.RegisterScene("GameScene", BuildGameScene);
-		GeneralUtils.GameStart(false, false);
+		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.GameScene);
 		UnityHost.RunFrames(1);
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	static void BuildGameScene()
+	// The player opens the lobby's single-mission menu and taps one of its practice buttons: the game scene loads for it.
+	internal static void TapPractice(UIControllerManager ui, Func<CushionStageMenuVP, UIButtonX> button)
 	{
-		GameObject notify = ViewWiring.Build("NotifyDisplayUI", ".: NotifyDisplayUI\nplayNotify: TweenPosition\nplayNotify/PlayNotifyTime/TimeSec1: UISprite\nplayNotify/PlayNotifyTime/TimeSec2: UISprite\nNotifyDisplayUI.playNotify = playNotify\n"
-			+ "objBallNarration: TweenScale, TweenAlpha\nobjBallNarration/MsgText: UILabel\nobjBallNarration/MsgIcon: UISprite\nNotifyDisplayUI.objBallNarration = objBallNarration\n"
-			+ "ballGroupText: UILabel\nNotifyDisplayUI.ballGroupText = ballGroupText\n"
-			+ "winText: UILabel, TweenScale\nloseText: UILabel, TweenScale\nsuccessText: UILabel, TweenScale\nfailText: UILabel, TweenScale\n"
-			+ "NotifyDisplayUI.winText = winText\nNotifyDisplayUI.loseText = loseText\nNotifyDisplayUI.successText = successText\nNotifyDisplayUI.failText = failText\n");
-		notify.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
-		UnityEngine.Object.Instantiate(notify);
-		GameObject hud = ViewWiring.Build("InGameUI", ".: InGameUI\nobjCueButton: UIButton\nInGameUI.objCueButton = objCueButton\n"
-			+ "objIntroUI: InGameIntroUI, TweenRotation\nInGameUI.objIntroUI = objIntroUI\n"
-			+ "objSingleMissionUI: InGameSingleMissionUI\nInGameUI.objSingleMissionUI = objSingleMissionUI\n"
-			+ "objResultUI: InGameResultUI\nInGameUI.objResultUI = objResultUI\nInGameResultUI.objRankPlayer = \n"
-			+ "objResultUI/objLeague/LeagueGrade: UISprite\nobjResultUI/objLeague/LeagueName: UILabel\nInGameResultUI.objLeague = objResultUI/objLeague\n"
-			+ "objResultUI/objResultNotify/ResultMsg: UILabel\nobjResultUI/objResultNotify/ResultMsgDesc:\nobjResultUI/objResultNotify/WinMsg:\nobjResultUI/objResultNotify/LoseMsg:\n"
-			+ "objResultUI/objResultNotify/LineEffect:\nobjResultUI/objResultNotify/CircleLight:\nobjResultUI/objResultNotify/StarEffect1:\nobjResultUI/objResultNotify/StarEffect2:\n"
-			+ "InGameResultUI.objResultNotify = objResultUI/objResultNotify\n"
-			+ "objBallSpinInput: BallSpinUI\nobjBallSpinInput/objSpinBliend: UIEventListener\nobjBallSpinInput/objBallImage: UIEventListener\nInGameUI.objBallSpinInput = objBallSpinInput\n"
-			+ "BallSpinUI.objSpinBliend = objBallSpinInput/objSpinBliend\nBallSpinUI.objBallImage = objBallSpinInput/objBallImage\n"
-			+ "objLuckyEffController: InGameLuckyEffectController\nInGameUI.objLuckyEffController = objLuckyEffController\n"
-			+ "objLuckyEffController/objMaterialItem: InGameLuckyMaterialItem\nInGameLuckyEffectController.objMaterialItem = objLuckyEffController/objMaterialItem\n"
-			+ LuckyItemView(0) + LuckyItemView(1)
-			+ PlayerView("objPlayer1", 1) + PlayerView("objPlayer2", 2));
-		hud.transform.Find("objPlayer2").GetComponent<PlayerUI>().playerIndex = 2;
-		hud.transform.Find("objPlayer1").GetComponent<PlayerUI>().playerIndex = 1;
-		Transform lucky = hud.transform.Find("objLuckyEffController");
-		lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff = new GameObject[0];
-		lucky.Find("objMaterialItem").GetComponent<InGameLuckyMaterialItem>().objArrayItem = new[] { lucky.Find("objMaterialItem/Item0").gameObject, lucky.Find("objMaterialItem/Item1").gameObject };
-		UnityEngine.Object.Instantiate(hud);
-		GameObject pause = ViewWiring.Build("PauseUI", ".: PauseUI, TweenPosition\n");
-		pause.GetComponent<PauseUI>().objTweenAni = new GameObject[0];
-		UnityEngine.Object.Instantiate(pause);
-		ViewWiring.Create("PauseButtonUI", typeof(PauseButtonUI));
-		ViewWiring.Create("InGameCardModeDC", typeof(InGameCardModeDC));
-		GameObject cards = ViewWiring.Build("CardModeManager", ".: CardModeManager\nCardPrefab: CardModeCardHandler\nCardModeManager.CardPrefab = CardPrefab\n"
-			+ "Player1CardGrid: UIGrid\nPlayer2CardGrid: UIGrid\nCardModeManager.Player1CardGrid = Player1CardGrid\nCardModeManager.Player2CardGrid = Player2CardGrid\n"
-			+ "P1_Background: TweenWidth, UISprite, TweenAlpha\nP2_Background: TweenWidth, UISprite, TweenAlpha\n"
-			+ "CardModeManager.P1_Background = P1_Background\nCardModeManager.P2_Background = P2_Background\nCardModeButtons: TweenPosition\nCardModeManager.CardModeButtons = CardModeButtons\n");
-		cards.transform.Find("CardPrefab").gameObject.SetActive(false);
-		UnityEngine.Object.Instantiate(cards);
-		UnityEngine.Object.Instantiate(ViewWiring.Build("InGameWinPrize", ".: InGameWinPrize\nobjLabel: UILabel\nInGameWinPrize.objLabel = objLabel\n"
-			+ "objCushionCombo/LightStar1:\nobjCushionCombo/LightStar2:\nobjCushionCombo/MulMark: UISprite\nobjCushionCombo/ComboNum1: UISprite\nobjCushionCombo/ComboNum2: UISprite\n"
-			+ "InGameWinPrize.objCushionCombo = objCushionCombo\n"));
-		string arrows = "";
-		for (int i = 0; i < 7; i++)
-			arrows += "objPowerTutorial/TutorialArrow" + i + ":\n";
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CuePowerUI", ".: CuePowerUI, UIEventListener\nobjGaugeBack: UISprite\nCuePowerUI.objGaugeBack = objGaugeBack\n"
-			+ arrows + "CuePowerUI.objPowerTutorial = objPowerTutorial\n"));
-		ViewWiring.Create("BallSpinButtonUI", typeof(BallSpinButtonUI));
-		string cue = ".: CueController\nobjMasseCue/MasseCue1: UITexture\nobjMasseCue/MasseCue2: UITexture\nobjMasseCue/MasseCue3: UITexture\nCueController.objMasseCue = objMasseCue\n";
-		foreach (string line in new[] { "objCue", "objCueLine", "objTargetNextLine", "objSourceNextLine", "objCollisionELine", "objCollisionDLine",
-			"objCueWhiteLine", "objTargetNextWhiteLine", "objSourceNextWhiteLine", "objCollisionEWhiteLine", "objCollisionDWhiteLine" })
-			cue += line + ": UITexture\nCueController." + line + " = " + line + "\n";
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueController", cue));
-		UnityEngine.Object.Instantiate(ViewWiring.Build("CueMasseUI", ".: CueMasseUI\nobjLockLabel1: UILabel\nobjLockLabel2: UILabel\nCueMasseUI.objLockLabel1 = objLockLabel1\nCueMasseUI.objLockLabel2 = objLockLabel2\n"
-			+ "objCutShotSliderBack: UIEventListener\nCueMasseUI.objCutShotSliderBack = objCutShotSliderBack\n"));
-		ViewWiring.Create("CueInputUI", typeof(UIEventListener), typeof(CueInputUI));
-		GameObject table = ViewWiring.Build("AGGameManager", ".: AGGameManager\nball: AGBallController, MeshRenderer\nball/reflect: MeshRenderer\nAGBallController.ballReflaction = ball/reflect\nAGGameManager.ballControllerPrefab = ball\n"
-			+ "mainCamera: Camera\nAGGameManager.mainCamera = mainCamera\nuiCamera: Camera\nAGGameManager.uiCamera = uiCamera\n");
-		AGGameManager view = table.GetComponent<AGGameManager>();
-		// the table camera looks down on the table (foo +y is up the screen); the UI camera shows one unit a pixel, as NGUI's root does
-		view.mainCamera.transform.position = new Vector3(0, 50, 0);
-		view.mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		view.mainCamera.orthographic = true;
-		view.uiCamera.orthographic = true;
-		view.uiCamera.orthographicSize = Screen.height / 2;
-		view.ballTextures = new Texture2D[16];
-		view.cushionBallTextures = new Texture2D[4];
-		view.tableCushionSpriteRender = TableSprites(5);
-		view.tableSpriteRender = TableSprites(10);
-		UnityEngine.Object.Instantiate(table);
-		ViewWiring.Create("GameScene", typeof(GameScene));
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		Assert.True(ui.SingleMissionMenuVP.CushionStageMenuVP.gameObject.activeInHierarchy);
+		button(ui.SingleMissionMenuVP.CushionStageMenuVP).OnClick();
+		UnityHost.RunFrames(1);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.Exercise, GlobalGameData.Instant.matchType);
 	}
 
-	// a slot of the lucky item panel (InGameLuckyMaterialItem.objArrayItem)
-	static string LuckyItemView(int i)
+	// what the lobby asked for has arrived; what follows is the game's
+	void ClearReceived()
 	{
-		string item = "objLuckyEffController/objMaterialItem/Item" + i;
-		return item + ": TweenScale\n" + item + "/ItemType: UISprite\n" + item + "/ItemIcon: UISprite\n" + item + "/ItemCount: UILabel\n";
+		for (int n = -1; n != server.Received.Count; Thread.Sleep(100))
+			n = server.Received.Count;
+		lock (server.Received)
+			server.Received.Clear();
 	}
 
-	static SpriteRenderer[] TableSprites(int n)
+	// In the lobby as the start builds it, connected to the server stand-in, with a cue.
+	UIControllerManager InLobby()
 	{
-		var list = new SpriteRenderer[n];
-		for (int i = 0; i < n; i++)
+		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
-			list[i] = new GameObject("table sprite").AddComponent<SpriteRenderer>();
-			list[i].sprite = Sprite.Create(null, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
-		}
-		return list;
-	}
-
-	// In the lobby (what GlobalInstance and TitleUI set up), connected to the server stand-in.
-	void InLobby()
-	{
-		UiKitTests.StartLobby();
-		BallMathConverter.Initialize();	// the rest of GlobalInstance's start
-		MonoSingleton<DepthManager>.Instant.Initialize();
-		ScriptSingleton<FirebaseManager>.Instant.Initialize();
-		Connect();
-		MyCue();
-		GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
+			BallMathConverter.Initialize();	// the rest of GlobalInstance's start
+			Connect();
+			MyCue();
+			GlobalGameData.Instant.CurrentRoomIndex = 0;	// no room (another test may have entered one)
+		});
 		UnityEngine.Random.InitState(7);	// the same random table and AI choices each run
+		return ui;
 	}
 
-	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData.
-	void MatchedPlayers()
+	// A 1:1 3-cushion match between me (1001) and Rival (2002), as the matching screen leaves it in NetData; the server
+	// answers the start, and the aim count that the client sends on it with the first turn (to serial turn) and then more;
+	// other: more requests the server answers.
+	void MatchedPlayers(long turn = 0, string more = "", string other = "")
 	{
+		if (turn != 0)
+			script = "{ " + Alive + ", \"rq_pvp_start\": [ { \"rs_pvp_start\": { } } ], \"rq_pvp_aim_count\": [ { \"rs_pvp_turn_start\": { \"userSerial\": "
+				+ turn + ", \"turnTime\": 30000, \"remainTime\": 600000 } }" + more + " ]" + other + " }";
 		InLobby();
 		GlobalGameData.Instant.CurrentRoomIndex = 2101;	// the 3-cushion 1:1 room
 		NetData net = NetData.Instant;
@@ -190,24 +126,40 @@ public class InGameJobTests : IDisposable
 		net.MatchPlayer1.nickName = "Me";
 		net.MatchPlayer2.serialID = 2002;
 		net.MatchPlayer2.nickName = "Rival";
+		net.MatchPlayer2.charIndexList = new List<int> { 3100 };	// the rival's mate, the default character: the HUD preloads its animation
+		net.MatchPlayer2.charGradeList = new List<int> { 1 };
+		net.MatchPlayer2.charLevelList = new List<int> { 1 };
 	}
 
 	// the player's cue, as the lobby has it
-	static void MyCue()
+	internal static void MyCue()
 	{
 		NetworkSession.Instant.On_rs_cue_create(UiKitTests.Packet(new rs_cue_create { cueSerial = 5001, cueIndex = 1001, grade = 1, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
 		CueModel.SetMyCue(5001);
 	}
 
-	// the match started and turned over to player serial
-	static Cushion3Match StartedMatch(long serial)
+	// the match started by the server and turned over to player serial
+	Cushion3Match StartedMatch(long serial)
 	{
 		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
-		NetworkSession.Instant.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
-		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = serial, turnTime = 30000, remainTime = 600000 }));
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == serial));
 		UnityHost.RunFrames(60, 0.02f);
 		return match;
+	}
+
+	// the balls have rolled out at random and the match has asked the server to start
+	void StartAsked()
+	{
+		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Contains("rq_pvp_start"); }, 3000, 0.02f));
+	}
+
+	// frames run in real time until the server's answers have done what is waited for
+	internal static bool ServerAnswers(Func<bool> done)
+	{
+		UnityHost.Realtime = true;
+		try { return UnityHost.RunUntil(done, 300, 0.02f); }
+		finally { UnityHost.Realtime = false; }
 	}
 
 	// the player pulls the power bar's cue down by pull and lets go
@@ -216,39 +168,42 @@ public class InGameJobTests : IDisposable
 		UIEventListener power = CuePowerUI.Instant.GetComponent<UIEventListener>();
 		Transform grip = CuePowerUI.Instant.objPowerCueInput.transform;
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(Vector3.zero));
-		power.onDragStart(power.gameObject);
+		UICamera.Notify(power.gameObject, "OnDragStart", null);
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(grip.TransformPoint(new Vector3(0, -pull, 0)));
-		power.onDrag(power.gameObject, new Vector2(0, -pull));
-		power.onDragEnd(power.gameObject);
+		UICamera.Notify(power.gameObject, "OnDrag", new Vector2(0, -pull));
+		UICamera.Notify(power.gameObject, "OnDragEnd", null);
+	}
+
+	// the player taps the scene's button at path under root
+	static void Tap(Transform root, string path)
+	{
+		root.Find(path).GetComponent<UIButton>().OnClick();
 	}
 
 	static List<byte> D(double d) { return BallMathConverter.ConvertDoubleToByteList(d); }
 
 	// A 1:1 match as the game scene plays it: start asked of the server, the turn given to the rival, the rival's drop-out
-	// and return with a shot (rs_pvp_shot_b) that plays on the table.
+	// and return with a shot (rs_pvp_shot_b) that plays on the table; the client reports the shot's result.
 	[Fact]
 	public void OpponentsShotFromTheServerPlaysOnTheTable()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002, ", { \"rs_pvp_disconnect\": { \"userSerial\": 2002, \"watingTime\": 30000 } }");
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = Cushion3Match.Instant;
-		// the balls roll out at random, then the match asks the server to start
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
-		Assert.Equal(new[] { "rq_pvp_start" }, Received("rq_pvp_start"));
-		NetworkSession session = NetworkSession.Instant;
-		session.On_rs_pvp_start(UiKitTests.Packet(new rs_pvp_start()));
+		// the balls roll out at random, then the match asks the server to start; the server's start sets the players
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetMatchState() >= MatchState.Start));
 		Assert.Equal("Rival", match.GetPlayer(1).nickName);
-		Assert.Equal(MatchState.Start, match.GetMatchState());
+		Assert.Equal(new[] { "rq_pvp_start", "rq_pvp_aim_count" }, Received("rq_pvp_aim_count"));
 
-		session.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 2002, turnTime = 30000, remainTime = 600000 }));
-		UnityHost.RunFrames(5, 0.02f);
-		Assert.Equal(2002, match.GetCurrTurnSerialID());
-
-		// the rival drops out (the server waits 30 s for them), then comes back with a shot: aimed straight up the table
-		session.On_rs_pvp_disconnect(UiKitTests.Packet(new rs_pvp_disconnect { userSerial = 2002, watingTime = 30000 }));
+		// the server gives the rival the turn, and the rival drops out (the server waits 30 s for them)
 		Player rival = match.GetPlayer(1);
-		Assert.True(rival.NetStatus.netDisconnect);
-		Assert.Equal(30f, rival.NetStatus.RemainWaitingTime());
+		Assert.True(ServerAnswers(() => rival.NetStatus.netDisconnect));
+		Assert.Equal(2002, match.GetCurrTurnSerialID());
+		Assert.InRange(rival.NetStatus.RemainWaitingTime(), 29f, 30f);
+
+		// then comes back with a shot: aimed straight up the table
+		NetworkSession session = NetworkSession.Instant;
 		GameManager gm = GameManager.Instant;
 		int cue = gm.GetCueBallIndex();
 		Vect start = gm.GetBall(cue).r;
@@ -265,6 +220,8 @@ public class InGameJobTests : IDisposable
 		Assert.True(now.y - start.y > 0.05 && Math.Abs(now.x - start.x) < 0.01, "cue ball at " + now.x + "," + now.y);
 		// the ball on the table shows where the simulation has it
 		Assert.Equal(BPCoordinateConverter.FooToUnityPosition(gm.GetBall(cue)), AGGameManager.Instant.ballControllers[cue].transform.localPosition);
+		Assert.True(UnityHost.RunUntil(() => gm.isShotFinish(), 3000, 0.02f));
+		Assert.Contains("rq_pvp_shot_result_b", Received("rq_pvp_shot_result_b"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -273,7 +230,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void PlayerAimsSpinsAndPullsThePowerBarToShoot()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = StartedMatch(1001);
 		Assert.Equal(MatchState.ShotWait, match.GetMatchState());
@@ -286,15 +243,15 @@ public class InGameJobTests : IDisposable
 		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
 		Vector2 ball = BPUIHelper.BallToScreenPosition(gm.GetCueBallIndex());
 		UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
-		table.onPress(table.gameObject, true);
-		table.onDragStart(table.gameObject);
+		UICamera.Notify(table.gameObject, "OnPress", true);
+		UICamera.Notify(table.gameObject, "OnDragStart", null);
 		for (int i = 1; i <= 9; i++)
 		{
 			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
-			table.onDrag(table.gameObject, Vector2.zero);
+			UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
 			UnityHost.RunFrames(1, 0.02f);
 		}
-		table.onPress(table.gameObject, false);
+		UICamera.Notify(table.gameObject, "OnPress", false);
 		UnityHost.RunFrames(30, 0.02f);
 		double aimed = gm.GetCurrentCueAngle();
 		Assert.True(Math.Abs(aimed - angle) > 10, "cue angle " + angle + " -> " + aimed);
@@ -304,7 +261,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(BallSpinUI.Instant.isActive());
 		GameObject spinBall = BallSpinUI.Instant.objBallImage;
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(spinBall.transform.TransformPoint(new Vector3(0, 60, 0)));
-		spinBall.GetComponent<UIEventListener>().onPress(spinBall, false);
+		UICamera.Notify(spinBall, "OnPress", false);
 		Assert.True(gm.GetCurrentCueSpinY() < 0 && Math.Abs(gm.GetCurrentCueSpinX()) < 1e-3 * -gm.GetCurrentCueSpinY(), "spin " + gm.GetCurrentCueSpinX() + "," + gm.GetCurrentCueSpinY());
 		Assert.False(BallSpinUI.Instant.isActive());
 
@@ -314,6 +271,40 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(aimed, gm.GetCurrentCueAngle());
 		Assert.True(gm.GetCurrentCuePower() > 0.3 && gm.GetCurrentCuePower() < 0.9, "power " + gm.GetCurrentCuePower());
 		Assert.Equal(new[] { "rq_pvp_cue_move_b", "rq_pvp_cue_spin_b", "rq_pvp_shot_b" }, Received("rq_pvp_shot_b").Where(r => r != "rq_pvp_shot_move_b").Distinct());
+		// the balls stop and the client reports the shot's result
+		Assert.True(UnityHost.RunUntil(() => gm.isShotFinish(), 3000, 0.02f));
+		Assert.Contains("rq_pvp_shot_result_b", Received("rq_pvp_shot_result_b"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// An 8-ball 1:1 match: the server starts it and gives me the break; the power bar breaks the rack, the client reports
+	// what the balls did (rq_pvp_shot_result_b), and the server's judgement follows: my group, and the rival's turn with
+	// the ball in hand.
+	[Fact]
+	public void EightBallBreakIsReportedAndTheServersGroupAndBallInHandFollow()
+	{
+		MatchedPlayers(1001, "", ", \"rq_pvp_shot_result_b\": [ { \"rs_pvp_my_ball_group\": { \"groupType\": 1 } }, "
+			+ "{ \"rs_pvp_turn_start\": { \"userSerial\": 2002, \"ballInHand\": 1, \"turnTime\": 30000, \"remainTime\": 600000 } } ]");
+		GlobalGameData.Instant.CurrentRoomIndex = 1101;	// the 8-ball 1:1 room
+		LoadGameScene(GameMode.Mode8Ball, LordeTec.MatchType.OneVSOne);
+		BallPoolMatch match = BallPoolMatch.Instant;
+		StartAsked();
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == 1001));
+		Assert.True(match.isBreakingStep);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);	// the power bar slides in
+
+		PullPowerBar(300);
+		Assert.Equal(MatchState.Shot, match.GetMatchState());
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() != MatchState.Shot, 3000, 0.02f));
+		Assert.InRange(BallPhysic.first_collision_ball_id(), 1, 15);
+		Assert.Equal(new[] { "rq_pvp_shot_b", "rq_pvp_shot_result_b" }, Received("rq_pvp_shot_result_b").Where(r => r.StartsWith("rq_pvp_shot_") && r != "rq_pvp_shot_move_b"));
+
+		Player me = match.GetPlayer(0), rival = match.GetPlayer(1);
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == 2002));
+		Assert.Equal(PlayBallType.StripeBall, me.CurrPlayBallType);
+		Assert.Equal(PlayBallType.SolidBall, rival.CurrPlayBallType);
+		Assert.True(match.isFreeCueBall);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -321,7 +312,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void AIOpponentAimsAtABallAndShoots()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002);
 		NetData.Instant.MatchPlayer2.aiPlayer = true;
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		Cushion3Match match = StartedMatch(2002);
@@ -335,12 +326,15 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// Practice (MatchType.Exercise): two local players on one table; a shot that scores nothing passes the turn.
+	// Practice: the lobby's single-mission menu, its 3-cushion practice button (room 2301): two local players on one
+	// table (MatchType.Exercise); a shot that scores nothing passes the turn.
 	[Fact]
 	public void PracticeShotThatMissesPassesTheTurnAndLeavingTellsTheServer()
 	{
-		InLobby();
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.Exercise);
+		UIControllerManager ui = InLobby();
+		ClearReceived();
+		TapPractice(ui, menu => menu._3CushionButton);
+		Assert.Equal(GameMode.Mode3Cushion, GlobalGameData.Instant.gameMode);
 		Assert.Contains("rq_enter_single_game", Received("rq_enter_single_game"));
 		Cushion3Match match = Cushion3Match.Instant;
 		Player first = match.GetPlayer(0), second = match.GetPlayer(1);
@@ -369,11 +363,49 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// Single missions: the lobby's single-mission menu lists the stages (stage 1 open, stage 2 locked until stage 1 is
+	// cleared); a locked card can't be picked; the start button enters the picked stage (rq_enter_single_game) and the
+	// game loads the stage's file (src/Resources/Missions, the patch's mission stages) and steps in (rq_step_mission_stage),
+	// showing the tries the server gives; the player's shot is reported as the wave's step.
+	[Fact]
+	public void SingleMissionMenuEntersTheOpenStageAndKeepsTheLockedOneShut()
+	{
+		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ] }";
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		CushionStageMenuVP menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
+		MissionStageCardVP open = menu.StageVPs()[0], locked = menu.StageVPs()[1];
+		Assert.False(open.StageLock.activeSelf);
+		Assert.True(locked.StageLock.activeSelf);
+		string title = TableUtil.missionStageTable(1, 1).stageNote;
+		Assert.Equal(title, menu.MissionTitleLabel.text);
+		locked.StageButton.OnClick();
+		Assert.Equal(title, menu.MissionTitleLabel.text);
+
+		ClearReceived();
+		menu.StartMissionButton.OnClick();
+		UnityHost.RunFrames(1);
+		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
+		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
+		Assert.Equal(new[] { "rq_enter_single_game", "rq_step_mission_stage" }, Received("rq_step_mission_stage"));
+		UnityHost.RunFrames(30, 0.02f);
+		Assert.Equal(title, InGameSingleMissionUI.Instant.uiMissionTitle.text);
+		Assert.True(ServerAnswers(() => InGameSingleMissionUI.Instant.uiRemainTryCount.spriteName == "InGame_Combo_3"));
+
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);
+		PullPowerBar(40);
+		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 3000, 0.02f));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
 	[Fact]
 	public void LuckyDropShowsItsMaterialsWithIconAndCount()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(1001);
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
@@ -400,19 +432,22 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
 	{
-		MatchedPlayers();
+		MatchedPlayers(2002);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(2002);
-		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().OnClickPause();
+		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
 		Assert.True(PauseUI.Instant.isShow);
-		PauseUI.Instant.OnClickQuit();
+		Tap(PauseUI.Instant.transform, "QuitButton");
 		Assert.False(PauseUI.Instant.isShow);
 		Assert.Equal(Localization.Get("11110015"), UnityEngine.Object.FindObjectOfType<GenericToast>().PopupText.text);
 		Assert.Null(GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true));
 
 		NetworkSession.Instant.On_rs_pvp_turn_start(UiKitTests.Packet(new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }));
 		UnityHost.RunFrames(5, 0.02f);
-		PauseUI.Instant.OnClickQuit();
+		UnityHost.PressKey(KeyCode.Escape);	// the back key opens the pause menu too
+		UnityHost.RunFrames(1);
+		Assert.True(PauseUI.Instant.isShow);
+		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
 		box.AcceptButton.OnClick();
@@ -421,25 +456,6 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Equal(LordeTec.MatchType.Lobby, GlobalGameData.Instant.matchType);
 		Assert.Empty(UnityHost.Errors);
-	}
-
-	// The single-mission stage menu (CushionStageMenuVP): its 8 stage cards, 5 reward cards, 4 single-play buttons.
-	static CushionStageMenuVP StageMenu()
-	{
-		string v = ".: CushionStageMenuVP\n";
-		for (int i = 0; i < 5; i++)
-			v += "MissionRewardTransform/Card" + i + ": SingleMissionItemCardVP\n";
-		for (int i = 0; i < 8; i++)
-		{
-			string card = "MissionStageTransform/Stage" + i;
-			v += card + ": MissionStageCardVP\n" + card + "/Stars/Star0: UISprite\n" + card + "/Stars/Star1: UISprite\n" + card + "/Stars/Star2: UISprite\n"
-				+ card + ">MissionStageCardVP.StageStarTransform = " + card + "/Stars\n";
-		}
-		for (int i = 0; i < 4; i++)
-			v += "SinglePlayerButtonsTransform/Button" + i + "/Lock:\n";
-		v += "CushionStageMenuVP.MissionRewardTransform = MissionRewardTransform\nCushionStageMenuVP.MissionStageTransform = MissionStageTransform\n"
-			+ "CushionStageMenuVP.SinglePlayerButtonsTransform = SinglePlayerButtonsTransform\n";
-		return ((GameObject)UnityEngine.Object.Instantiate(ViewWiring.Build("CushionStageMenuVP", v))).GetComponent<CushionStageMenuVP>();
 	}
 
 	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
@@ -474,7 +490,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void MatchResultShowsTheLossByTimeOutThenReturnsToTheLobby()
 	{
-		MatchedPlayers();
+		MatchedPlayers(1001);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(1001);
 		NetworkSession.Instant.On_rs_pvp_result(UiKitTests.Packet(new rs_pvp_result { winnerSerial = 2002, result = 3 }));
