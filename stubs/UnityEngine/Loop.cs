@@ -315,6 +315,7 @@ namespace UnityEngine
 				Pass("Update");
 				RunInvokes();
 				RunCoroutines(Stage.Update);
+				Animator.Advance(dt);
 				Pass("LateUpdate");
 				RunCoroutines(Stage.End);
 				ProcessDestroys(false);
@@ -332,7 +333,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (var g in objects.ToArray()) if (!g.m_destroyed && g.transform.parent == null) DestroyNow(g);
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); scenes.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); scenes.Clear(); Animator.playing.Clear();
 			pendingLevel = null; inFrame = false; levelLoadTime = 0;
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.fixedTime = Time.realtimeSinceStartup = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
@@ -362,7 +363,7 @@ namespace UnityEngine
 		public static void LoadScene(string name) => Application.LoadLevel(name);
 		public static bool QuitRequested => Application.HostQuitRequested;
 		/// <summary>Destroys everything, clears scenes, pending work, time and errors.</summary>
-		public static void Reset() { Engine.Reset(); Errors.Clear(); Input.Reset(); AssetSource.ClearCache(); }
+		public static void Reset() { Engine.Reset(); Errors.Clear(); Input.Reset(); AssetSource.ClearCache(); AndroidBilling.Reset(); }
 		public static IList<string> AssetRoots => AssetSource.Roots;
 		public static string DataRoot { get => Application.DataRoot; set => Application.DataRoot = value; }
 		public static TextWriter Log { get => Debug.Writer; set => Debug.Writer = value; }
