@@ -52,8 +52,8 @@ public class MatchJobTests : IDisposable
 	}
 
 	const string RoomsScript = @"
-		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2191, 2201 ],
-			""userCount"": [ 11, 12, 13, 21, 22, 23, 24, 25 ] } } ]";
+		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2120, 2191, 2201 ],
+			""userCount"": [ 11, 12, 13, 21, 22, 23, 26, 24, 25 ] } } ]";
 
 	// The server's answer to a 1:1 registration: the fee taken, a match found with "Rival" in the given room.
 	static string Registered(string request, int room)
@@ -72,16 +72,17 @@ public class MatchJobTests : IDisposable
 	}
 
 	// L1, L2 (and the UI kit's matching screen): the 3-cushion button opens the room list with the players the server
-	// counts; tapping room 2101 registers for it and opens the matching screen with my card; the server's match brings
-	// the opponent's card, the client says it is ready, and once the entry and found-match clips have played (their
-	// animation events) the game scene loads.
+	// counts (2101 shows locked: more than three rooms below the dearest one the gold pays); tapping room 2102 registers
+	// for it and opens the matching screen with my card; the server's match brings the opponent's card, the client says
+	// it is ready, and once the entry and found-match clips have played (their animation events) the game scene loads.
 	[Fact]
 	public void ThreeCushionRoomIsRegisteredMatchedAndLeadsIntoTheGame()
 	{
-		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 2101) + " }", 1500);
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 2102) + " }", 2500);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
-		RoomMenuNormalVP room = Room(rooms, 2101);
-		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "21"));
+		RoomMenuNormalVP room = Room(rooms, 2102);
+		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "22"));
+		Assert.True(Room(rooms, 2101).LockRoomGO.activeSelf);
 
 		room.FrontFaceButton.OnClick();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
@@ -91,7 +92,7 @@ public class MatchJobTests : IDisposable
 		Assert.Equal("Me", ui.MyMatchCardVP.NameLabel.text);
 		Assert.Equal("level_1", ui.MyMatchCardVP.GradeSprite.spriteName);
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
-		Assert.Equal("950", NetData.Instant.MatchPrizeMoney);
+		Assert.Equal("3,800", NetData.Instant.MatchPrizeMoney);   // room 2102's prize
 		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);   // the entry clip still plays
 
 		Assert.True(EventJobTests.Wait(() => ui.OpponentMatchCardVP.IsMoveIn));
@@ -194,17 +195,18 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L4: during the server's race event the 3-cushion room 2101 holds the race 2201: tapping it registers for the race
-	// (rq_pvp_register_b) and opens the race's waiting screen.
+	// L4: during the server's race event the 3-cushion room 2102 holds the race 2201: tapping it registers for the race
+	// (rq_pvp_register_b) and opens the race's waiting screen, which counts the players the server reports; leaving it
+	// cancels the registration and goes back to the room list.
 	[Fact]
-	public void RaceRoomRegistersForTheRaceAndShowsItsWaitingScreen()
+	public void RaceRoomRegistersForTheRaceAndShowsItsWaitingScreenUntilLeft()
 	{
 		UIControllerManager ui = EnterLobby("{" + RoomsScript + @",
-			""rq_stage_event_list"": [ { ""rs_stage_event_data"": { ""stageIndex"": [ 2101 ], ""eventIndex"": [ 2201 ], ""groupID"": [ 1 ], ""beginTime"": [ 0 ], ""endTime"": [ 0 ] } },
+			""rq_stage_event_list"": [ { ""rs_stage_event_data"": { ""stageIndex"": [ 2102 ], ""eventIndex"": [ 2201 ], ""groupID"": [ 1 ], ""beginTime"": [ 0 ], ""endTime"": [ 0 ] } },
 				{ ""rs_stage_event_group_data"": { ""id"": [ 1 ], ""eventType"": [ 1 ], ""maxCount"": [ 10 ], ""count"": [ 2 ], ""beginDate"": [ 0 ], ""endDate"": [ 0 ] } } ],
 			""rq_pvp_register_b"": [ { ""rs_group_match_user_count"": { ""userCount"": 3 } } ] }", 1500);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
-		RoomMenuNormalVP room = Room(rooms, 2101);
+		RoomMenuNormalVP room = Room(rooms, 2102);
 		Assert.True(EventJobTests.Wait(() => room.RaceMode.activeSelf));
 
 		room.FrontFaceButton.OnClick();
@@ -216,6 +218,14 @@ public class MatchJobTests : IDisposable
 		Assert.True(race.LoadingScreen.activeSelf);
 		Assert.True(EventJobTests.Wait(() => race.LoadingBalls.transform.Find("Ball3").gameObject.activeSelf));
 		Assert.False(race.LoadingBalls.transform.Find("Ball4").gameObject.activeSelf);
+
+		UnityHost.RunFrames(15);
+		race.LoadingBackButton.OnClick();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_unregister")));
+		UnityHost.RunFrames(15);
+		Assert.False(race.isActive);
+		Assert.False(race.LoadingScreen.activeSelf);
+		Assert.True(rooms.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 }

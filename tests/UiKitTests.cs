@@ -6,8 +6,8 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Issue 8 (UI kit): the labels the lobby shows from GeneralUtils, the shop's "not enough money" rule, and the 1v1 matching
-// screen's result and refusal (its way from a room to the game is MatchJobTests').
+// Issue 8 (UI kit): the labels the lobby shows from GeneralUtils and the 1v1 matching screen's result and refusal (its way
+// from a room to the game is MatchJobTests'; the shops' "not enough money" messages are ShopJobTests' and ItemJobTests').
 public class UiKitTests
 {
 	internal static string Src()
@@ -49,11 +49,6 @@ public class UiKitTests
 		return new MDPacket(written.GetBuffer().Take(written.Size).ToArray());
 	}
 
-	static string[] CenterTexts()
-	{
-		return GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<UILabel>(true).Select(l => l.text).ToArray();
-	}
-
 	// The lobby's profile (GlobalProfileInfo, a root of the lobby scene) shows the league of my grade by its name and badge.
 	[Fact]
 	public void LobbyProfileShowsTheLeagueNameAndBadgeOfTheAccountGrade()
@@ -63,49 +58,6 @@ public class UiKitTests
 		Assert.Equal(Localization.Get("90080003"), profile.GradeName.text);
 		Assert.Equal("level_3", profile.GradeSprite.normalSprite);
 		Assert.Equal("level_3", profile.BottomGradeSprite.spriteName);
-	}
-
-	[Fact]
-	public void ShopRowPriceDecidesWhetherMoneyIsShortAndWhichShopIsOffered()
-	{
-		StartLobby();
-		int coinShop = 0, cashShop = 0;
-		ReferenceManager._OpenCoinShopPopup onCoin = () => coinShop++;
-		ReferenceManager._OpenCashShopPopup onCash = () => cashShop++;
-		ReferenceManager.OpenCoinShopPopup += onCoin;
-		ReferenceManager.OpenCashShopPopup += onCash;
-		try
-		{
-			ProfileMoney money = NetData.Instant.AccountProfile.money;
-			BS_SHOPTABLE spin = TableUtil.shopTable(301);      // 1,000 gold
-			BS_SHOPTABLE goldPack = TableUtil.shopTable(101);  // 10 gems
-			Assert.Equal(BS_DATA.ESHOP_PAYMENT_TYPE.GOLD, spin.shop_PaymentType);
-			Assert.Equal(BS_DATA.ESHOP_PAYMENT_TYPE.GEM, goldPack.shop_PaymentType);
-
-			money.Coin = 1000;
-			money.Cash = 10;
-			Assert.False(GeneralUtils.IsNotEnoughMoney(spin));
-			Assert.False(GeneralUtils.IsNotEnoughMoney(goldPack));
-			Assert.Empty(GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true));
-
-			money.Coin = 999;
-			Assert.True(GeneralUtils.IsNotEnoughMoney(spin));
-			GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
-			Assert.Equal(Localization.Get("22000160"), box.PopupText.text);
-			box.AcceptButton.OnClick();
-			UnityHost.RunFrames(30);
-			Assert.Equal(1, coinShop);
-
-			money.Cash = 9;
-			Assert.True(GeneralUtils.IsNotEnoughMoney(goldPack));
-			Assert.Contains(Localization.Get("22000151"), CenterTexts());
-			Assert.Equal(1, cashShop);
-		}
-		finally
-		{
-			ReferenceManager.OpenCoinShopPopup -= onCoin;
-			ReferenceManager.OpenCashShopPopup -= onCash;
-		}
 	}
 
 	// The 1:1 matching screen as the lobby shows it after a 1:1 match that I won (the game's result: the room, the fee the
