@@ -486,6 +486,56 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// The server's answers to a 1:1 room's registration: the fee taken, a match found with Rival (2002) in room 2101; then
+	// the match started and the first turn mine (my records, asked by the lobby, say 4 wins in 9 matches); end: what the server sends after the turn start (the match's end).
+	static string RoomMatchScript(string end, string other = "")
+	{
+		return "{ " + Alive + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
+			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": 2101, ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
+				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } } ],
+			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } } ],
+			""rq_pvp_start"": [ { ""rs_pvp_start"": { } } ],
+			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }, " + end + " ]" + other + " }";
+	}
+
+	// The player taps the lobby's 3-cushion button and room 2101 in its list; the server's match and the matching screen's
+	// clips take them into the game scene, where the match runs to the end the server gives and shows its result; then the
+	// lobby loads again, with the match's screen: its new UIControllerManager.
+	internal static UIControllerManager PlayRoomMatch(UIControllerManager ui)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
+		Assert.True(ServerAnswers(() => rooms.gameObject.activeSelf));
+		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.OnClick();
+		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
+		Assert.Empty(UnityHost.Errors);
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
+		return UIControllerManager.Instant;
+	}
+
+	// M11: a won 1:1 match: the result screen shows the win, the lobby's match screen the prize on my card; its rematch
+	// button asks the server again (rq_pvp_reentry), and its exit leaves the room (rq_pvp_leave) for the room list.
+	[Fact]
+	public void WonMatchShowsThePrizeOffersTheRematchAndReturnsToTheRoomList()
+	{
+		script = RoomMatchScript(@"{ ""rs_pvp_result"": { ""winnerSerial"": 1001, ""result"": 1 } }", @", ""rq_pvp_reentry"": [ { ""rs_pvp_reentry"": { ""userSerial"": 1001 } } ]");
+		UIControllerManager ui = PlayRoomMatch(InLobby());
+		Assert.True(UnityHost.RunUntil(() => ui.MyMatchCardVP.PrizeMoney.text != "", 600), string.Join("\n", UnityHost.Errors));
+		Assert.Equal("+950", ui.MyMatchCardVP.PrizeMoney.text);
+		Assert.Equal("-500", ui.OpponentMatchCardVP.PrizeMoney.text);
+		Assert.True(UnityHost.RunUntil(() => ui.Matching1V1VP.ReplayButton.gameObject.activeSelf, 600), string.Join("\n", UnityHost.Errors));
+
+		ui.Matching1V1VP.ReplayButton.OnClick();
+		Assert.True(ServerAnswers(() => ui.MyMatchCardVP.ReplayTextLabel.text == Localization.Get("10700006")));
+		Assert.Contains("rq_pvp_reentry", Received("rq_pvp_reentry"));
+		ui.Matching1V1VP.ExitButton.OnClick();
+		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
+		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeInHierarchy, 100));
+		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The server ends the match (rs_pvp_result): the result screen tells the loser why, then the lobby loads.
 	[Fact]
 	public void MatchResultShowsTheLossByTimeOutThenReturnsToTheLobby()

@@ -411,19 +411,29 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C5: after an all-in loss the server offers two packs and a gold recharge: the packs' prices come from the shop sheet
-	// and buying one sends its index; declining the offer leads to the recharge, which is asked of the server.
+	// C5: the player loses a 1:1 match (room 2101, picked from the lobby's list) and the server offers two packs and a gold
+	// recharge: back in the lobby, once the match's money is counted, the offer shows; the packs' prices come from the
+	// shop sheet and buying one sends its index; declining the offer leads to the recharge, which is asked of the server.
 	[Fact]
 	public void AllInOfferSellsPacksAndDecliningItLeadsToTheGoldRecharge()
 	{
 		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
 		{
+			{ "rq_pvp_register", new[] { ("rs_pvp_register", (object)new { result = 1 }), ("rs_pvp_entry_fee", new { havingMoney = 10000, entryFee = 500 }),
+				("rs_pvp_matched", new { }), ("rs_pvp_match_info", new { stageIndex = 2101, userSerial = 2002, nickname = "Rival", grade = 102, lv = 3,
+				cueIndex = 1001, cueGrade = 1, cueLevel = 1, cueAdvStat = new[] { 1, 1, 1, 1 } }) } },
+			{ "rq_user_info", new[] { ("rs_user_info", (object)new { userSerial = 1001, grade = 101, lv = 1, nickname = "Me", winCnt = new[] { 4, 0, 4 }, playCnt = new[] { 9, 0, 9 } }) } },
+			{ "rq_pvp_start", new[] { ("rs_pvp_start", (object)new { }) } },
+			{ "rq_pvp_aim_count", new[] { ("rs_pvp_turn_start", (object)new { userSerial = 2002, turnTime = 30000, remainTime = 600000 }),
+				("rs_allin", new { shopIndex = 601, shopIndex2 = 602, rechargeGold = 3000 }), ("rs_pvp_result", new { winnerSerial = 2002, result = 1 }), Money(coin: 0) } },
 			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 602 }) } },
 			{ "rq_recharge_gold", new[] { Money(coin: 3000) } }
 		});
-		NetData.Instant.AccountProfile.money.Coin = 0;
-		NetworkSession.Instant.On_rs_allin(UiKitTests.Packet(new rs_allin { shopIndex = 601, shopIndex2 = 602, rechargeGold = 3000 }));
-		ReferenceManager.ShowEventAllInPopup();   // as the lost match's result does (Matching1v1Controller.AllowActions)
+		BallMathConverter.Initialize();	// the rest of GlobalInstance's start, and the login's cue, for the match
+		InGameJobTests.MyCue();
+		ui = InGameJobTests.PlayRoomMatch(ui);
+		Assert.True(UnityHost.RunUntil(() => ui.EventAllInPopupVP.gameObject.activeSelf, 600), string.Join("\n", UnityHost.Errors));
+		Assert.Equal("-500", ui.MyMatchCardVP.PrizeMoney.text);
 		EventAllInPopupVP offer = ui.EventAllInPopupVP;
 		Assert.True(offer.gameObject.activeSelf);
 		var won = new System.Globalization.CultureInfo("ko-KR").NumberFormat;

@@ -80,7 +80,6 @@ public class Matching1v1Controller : Controller
             return;
         }
 
-        ExitMatching1v1();
         switch (UIModelManager.Matching1v1.CurrMatchState)
         {
             case Matching1v1Model.MatchState.Start:
@@ -92,6 +91,7 @@ public class Matching1v1Controller : Controller
                 MonoSingleton<NetworkSession>.Instant.On_rq_pvp_leave();
                 break;
         }
+        ExitMatching1v1();
     }
 
     public void AnimationFinished()
