@@ -131,10 +131,10 @@ public class InGameJobTests : IDisposable
 		net.MatchPlayer2.charLevelList = new List<int> { 1 };
 	}
 
-	// the player's cue, as the lobby has it
-	internal static void MyCue()
+	// the player's cue, as the lobby has it (the basic cue, or the one given)
+	internal static void MyCue(int cueIndex = 1001, int grade = 1)
 	{
-		NetworkSession.Instant.On_rs_cue_create(UiKitTests.Packet(new rs_cue_create { cueSerial = 5001, cueIndex = 1001, grade = 1, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
+		NetworkSession.Instant.On_rs_cue_create(UiKitTests.Packet(new rs_cue_create { cueSerial = 5001, cueIndex = cueIndex, grade = grade, level = 1, cueAdvStat = new List<int> { 1, 1, 1, 1 } }));
 		CueModel.SetMyCue(5001);
 	}
 
@@ -533,6 +533,24 @@ public class InGameJobTests : IDisposable
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
 		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeInHierarchy, 100));
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M14: the myth cue at grade 8 (CueEvolution row 18) carries an effect: on my turn the game's cue shows the equipped
+	// cue with its effect (FX/Cue_FX/FX_Cue_Myth.prefab) attached under the cue's texture and tinted with the row's colour.
+	[Fact]
+	public void EquippedCuesEffectIsAttachedToTheCueInGame()
+	{
+		MatchedPlayers(1001);
+		MyCue(1122, 8);
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(1001);
+		Transform cue = CueController.Instant.objCue.transform;
+		Transform fx = cue.GetChild(0);
+		Assert.Equal("FX_Cue_Myth", fx.name.Replace("(Clone)", ""));
+		Assert.True(fx.gameObject.activeSelf);
+		Assert.NotNull(cue.GetComponent<CueEffectMananger>());
+		Assert.Equal(new Color(1f, 200 / 255f, 80 / 255f), fx.Find("FX/BG").GetComponent<UITexture>().color);
 		Assert.Empty(UnityHost.Errors);
 	}
 
