@@ -265,7 +265,9 @@ public class LobbyJobTests : IDisposable
 
 	// M12: a new player with the tutorial's materials comes from the title: after the login queue's attendance check the
 	// lobby guide starts (Tutorial_Table): the NPC's lines, then an arrow on the single mission button, lifted onto the
-	// tutorial layer; tapping it puts it back, and the end of the guide tells the server (rq_set_event tutorial_complete).
+	// tutorial layer; tapping it puts it back, and the next step (0.3 s on) enters the first mission stage (the
+	// game scene loads it); that step ends the table, so the guide's end goes to the server at once (rq_set_event
+	// tutorial_complete), before the match's own objects wake.
 	[Fact]
 	public void FirstLoginRunsTheLobbyGuideAndReportsItsEnd()
 	{
@@ -275,8 +277,10 @@ public class LobbyJobTests : IDisposable
 		{
 			UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.TitleScene, () =>
 			{
+				BallMathConverter.Initialize();                            // the rest of GlobalInstance's start
 				sent = Connect();
 				TutorialManager.IsTutorialClear = false;
+				InGameJobTests.MyCue();                                    // the basic cue the login gives
 				TodaysAttendanceTaken();
 				NetworkSession.Instant.On_rs_material_load(UiKitTests.Packet(new rs_material_load
 				{
@@ -302,6 +306,9 @@ public class LobbyJobTests : IDisposable
 
 			target.OnClick();
 			Assert.Same(ui.MainLobbyVP.CenterLobbyVP.transform, target.transform.parent);
+			Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 30, 0.02f));
+			Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
+			Assert.Same(TableUtil.missionStageTable(CushionStageMenuModel.CAROM, 1), GlobalGameData.Instant.missionStageInfo);
 			Assert.Equal((int)On_rq_set_event_code.tutorial_complete, Sent<rq_set_event>(sent).eventId);
 			Assert.True(TutorialManager.IsTutorialClear);
 			Assert.False(TutorialManager.IsTutorialMode);
@@ -312,6 +319,7 @@ public class LobbyJobTests : IDisposable
 		finally
 		{
 			TutorialManager.IsTutorialClear = cleared;
+			InGameJobTests.Leave(null);                                     // the game scene unloads before the singletons
 		}
 	}
 
