@@ -366,11 +366,14 @@ public class InGameJobTests : IDisposable
 	// Single missions: the lobby's single-mission menu lists the stages (stage 1 open, stage 2 locked until stage 1 is
 	// cleared); a locked card can't be picked; the start button enters the picked stage (rq_enter_single_game) and the
 	// game loads the stage's file (src/Resources/Missions, the patch's mission stages) and steps in (rq_step_mission_stage),
-	// showing the tries the server gives; the player's shot is reported as the wave's step.
+	// showing the tries the server gives; the player's shot is reported as the wave's step. A failed try with none left
+	// offers the retry (its accept sends rq_retry_mission_stage; the answer gives the tries); a cleared stage shows its
+	// clear, returns to the lobby, and its card there shows the stars won with the next stage open.
 	[Fact]
 	public void SingleMissionMenuEntersTheOpenStageAndKeepsTheLockedOneShut()
 	{
-		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ] }";
+		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ],"
+			+ " \"rq_retry_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 2, \"result\": 1 } } ] }";
 		UIControllerManager ui = InLobby();
 		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
 		UnityHost.RunFrames(30);
@@ -398,7 +401,36 @@ public class InGameJobTests : IDisposable
 		UnityHost.RunFrames(60, 0.02f);
 		PullPowerBar(40);
 		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 3000, 0.02f));
+		UnityHost.RunFrames(10, 0.02f);
+
+		// the wave failed with no tries left (the stand-in answers each request of a name alike, so this answer comes by
+		// the session): the retry box offers the stage again for gems; its accept asks the server, whose answer gives the tries
+		StepAnswer(1, 0, 20);
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22000319"), MonoSingleton<Document>.Instant.Table.FindData<BS_SHOPTABLE>(111000).shop_PaymentCost), box.PopupText.text);
+		box.AcceptButton.OnClick();
+		UnityHost.RunFrames(60, 0.02f);	// the box's closing tween, then its callback
+		Assert.Contains("rq_retry_mission_stage", Received("rq_retry_mission_stage"));
+		Assert.True(ServerAnswers(() => InGameSingleMissionUI.Instant.uiRemainTryCount.spriteName == "InGame_Combo_2"));
+
+		// the stage cleared: the clear shows, the game goes back to the lobby, and the stage's card there shows the stars won
+		StepAnswer(1, 2, 10);
+		NetworkSession.Instant.On_rs_mission_stage_complete(UiKitTests.Packet(new rs_mission_stage_complete { groupid = 1, stageid = 1, stars = 3, goldamount = 100, items = new List<int>() }));
+		Assert.Equal(string.Format("{0}!", Localization.Get("11100039")), NotifyDisplayUI.Instant.winText.GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		UnityHost.RunFrames(30);
+		ui = UnityEngine.Object.FindObjectOfType<UIControllerManager>();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		UnityHost.RunFrames(30);
+		menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
+		Assert.All(menu.StageVPs()[0].StageCompletionSprites(), star => Assert.Equal(Color.white, star.color));
+		Assert.False(menu.StageVPs()[1].StageLock.activeSelf);	// the next stage is open now
 		Assert.Empty(UnityHost.Errors);
+	}
+
+	void StepAnswer(int step, int tries, int result)
+	{
+		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 1, stepid = (sbyte)step, tryremains = (byte)tries, result = (sbyte)result }));
 	}
 
 	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
