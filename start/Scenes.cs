@@ -1,7 +1,7 @@
 // The scene builders: what each Unity scene file held, its root objects with their scripts, built from start/<Scene>.view
 // and wired as views are (see DESIGN.md "Views"). The start registers them; the tests enter scenes through them.
 // A scene file holds one section a root: "=== Name" (or "=== Parent/Name", placed under a root built before it), then the
-// root's view lines; "- path" switches that object of the root off, as the scene saved it.
+// root's view lines ("- path" switches that object of the root off, as the scene saved it, as in any view file).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -66,10 +66,7 @@ namespace Start
 			foreach (var a in assets)
 			{
 				string name = a.Key.Substring(a.Key.LastIndexOf('/') + 1);
-				var lines = a.Value.Split('\n');
-				GameObject asset = ViewWiring.Build(name, string.Join("\n", lines.Where(l => !l.StartsWith("- "))), "start/" + name);
-				foreach (string hidden in lines.Where(l => l.StartsWith("- ")))
-					(hidden.Trim() == "- ." ? asset : asset.transform.Find(hidden.Substring(2).Trim()).gameObject).SetActive(false);
+				GameObject asset = ViewWiring.Build(name, a.Value, "start/" + name);
 				if (prepare != null)
 					prepare(name, asset);
 				Transform parent = a.Key.Contains("/") ? roots[a.Key.Substring(0, a.Key.LastIndexOf('/'))].transform : null;
