@@ -66,7 +66,7 @@ public class ClubJobTests : IDisposable
 	// The lobby's club button: the lobby moves out, then the club menu opens (my club, or the club list without one).
 	static void OpenClubMenu(UIControllerManager ui)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.ClubButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.ClubButton.Tap();
 		Assert.True(EventJobTests.Wait(() => ui.ClubMenuVP.gameObject.activeSelf));
 		UnityHost.RunFrames(10);   // the menu moves in
 	}
@@ -83,7 +83,7 @@ public class ClubJobTests : IDisposable
 	// The lobby's club battle button: the lobby moves out, then the choice between the club battle and the tournament.
 	static ClubBattleChoiceMenuVP OpenClubBattleChoice(UIControllerManager ui)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.ClubBattleButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.ClubBattleButton.Tap();
 		Assert.True(EventJobTests.Wait(() => ui.ClubBattleChoiceMenuVP.gameObject.activeSelf));
 		return ui.ClubBattleChoiceMenuVP;
 	}
@@ -116,10 +116,10 @@ public class ClubJobTests : IDisposable
 		Assert.Equal("Cue Kings", list.ClubCards()[0].ClubName.text);
 		Assert.Equal(string.Format(Localization.Get("22000629"), 12, 30), list.ClubCards()[0].ClubMemberCount.text);
 
-		list.ClubCards()[1].JoinButton.OnClick();
+		list.ClubCards()[1].JoinButton.Tap();
 		GenericPopup box = MessageBox();
 		Assert.Equal(string.Format(Localization.Get("22000566"), "Break Point"), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 72));
 		Assert.Equal(Localization.Get("22000704"), EventJobTests.Toast());
 		UnityHost.RunFrames(10);
@@ -137,32 +137,32 @@ public class ClubJobTests : IDisposable
 		Serve(("rq_guildlist", Recommended("Cue Kings")),
 			("rq_create_guild", new rs_create_guild { result = 0, guildSerial = 88 }));
 		OpenClubMenu(ui);
-		ui.ClubMenuVP.NoClubMenuVP.CreateClubButton.OnClick();
+		ui.ClubMenuVP.NoClubMenuVP.CreateClubButton.Tap();
 		UnityHost.RunFrames(10);
 		CreationMenuVP creation = ui.ClubMenuVP.CreationMenuVP;
 		CreationInfoVP info = creation.CreationInfoVP;
 		Assert.True(creation.gameObject.activeSelf);
 		Assert.Equal(UIDefine.DefaultClubName, info.ClubName.text);
-		creation.CreateClubButton.OnClick();
+		creation.CreateClubButton.Tap();
 		Assert.Equal(Localization.Get("22000590"), EventJobTests.Toast());
 
-		info.ClubNameChangeButton.OnClick();
+		info.ClubNameChangeButton.Tap();
 		ClubNameChangePopupVP popup = ui.ClubNameChangePopupVP;
 		Assert.True(popup.gameObject.activeSelf);
 		popup.ClubNameInput.value = "";   // nothing typed: the popup's default name is what it reads
-		popup.ClubNameRegisterButton.OnClick();
+		popup.ClubNameRegisterButton.Tap();
 		Assert.Equal(Localization.Get("22000697"), EventJobTests.Toast());
 		popup.ClubNameInput.value = " Night Owls ";
-		popup.ClubNameRegisterButton.OnClick();
+		popup.ClubNameRegisterButton.Tap();
 		Assert.Equal("Night Owls", info.ClubName.text);
 		info.ClubDescriptionInput.value = "We play";
 		info.ClubNoticeInput.value = "Play daily";
 		Assert.Equal("We play", info.ClubDescriptionLabel.text);   // what the create button sends
 		Assert.Equal("Play daily", info.ClubNoticeLabel.text);
-		creation.CreationListVP.GridTransform.Find("1003").GetComponent<ClubEmblemCardVP>().SelectedButton.OnClick();
-		creation.CreationListVP.ChangeEmblemButton.OnClick();
+		creation.CreationListVP.GridTransform.Find("1003").GetComponent<ClubEmblemCardVP>().SelectedButton.Tap();
+		creation.CreationListVP.ChangeEmblemButton.Tap();
 		Assert.Equal(GeneralUtils.ClubEmblemSprite(1003), info.ClubSprite.spriteName);
-		creation.CreateClubButton.OnClick();
+		creation.CreateClubButton.Tap();
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 88));
 		Assert.Equal(Localization.Get("22000451"), EventJobTests.Toast());
 		Assert.Equal(1, Sent("rq_create_guild"));
@@ -207,12 +207,12 @@ public class ClubJobTests : IDisposable
 		Assert.True(cards[0].Attendance.activeSelf);
 		Assert.True(my.ManageClubButton.gameObject.activeSelf);     // I lead the club
 
-		cards[0].AttendanceButton.OnClick();
+		cards[0].AttendanceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == string.Format(Localization.Get("22000591"), 10, 500)));
 
-		my.MyClubInfoVP.LeaveClubButton.OnClick();
+		my.MyClubInfoVP.LeaveClubButton.Tap();
 		Assert.Equal(Localization.Get("22000548"), MessageBox().PopupText.text);
-		MessageBox().AcceptButton.OnClick();
+		MessageBox().AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.AccountProfile.account.guildSerial == 0));
 		Assert.Equal(Localization.Get("22000549"), EventJobTests.Toast());
 		UnityHost.RunFrames(10);
@@ -228,21 +228,21 @@ public class ClubJobTests : IDisposable
 		UIControllerManager ui = Lobby(77);
 		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_set_agent", new rs_set_agent { result = 0, userSerial = 2002 }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
-		my.ManageClubButton.OnClick();
+		my.ManageClubButton.Tap();
 		UnityHost.RunFrames(10);
 		ManagementListVP list = ui.ClubMenuVP.ManagementMenuVP.ManagementListVP;
 		Assert.True(ui.ClubMenuVP.ManagementMenuVP.gameObject.activeSelf);
 		Assert.Equal("Me", list.ManagementMemberCards()[0].NameLabel.text);
 		Assert.Equal("Rival", list.ManagementMemberCards()[1].NameLabel.text);
 
-		list.ManagementMemberCards()[0].CardButton.OnClick();
-		list.KickMemberButton.OnClick();
+		list.ManagementMemberCards()[0].CardButton.Tap();
+		list.KickMemberButton.Tap();
 		Assert.Equal(Localization.Get("22000480"), EventJobTests.Toast());
 
-		list.ManagementMemberCards()[1].CardButton.OnClick();
-		list.AppointAgentButton.OnClick();
+		list.ManagementMemberCards()[1].CardButton.Tap();
+		list.AppointAgentButton.Tap();
 		Assert.Equal(string.Format(Localization.Get("22001001"), "Rival"), MessageBox().PopupText.text);
-		MessageBox().AcceptButton.OnClick();
+		MessageBox().AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22001003")));
 		UnityHost.RunFrames(10);
 		Assert.True(my.gameObject.activeSelf);
@@ -258,7 +258,7 @@ public class ClubJobTests : IDisposable
 		UIControllerManager ui = Lobby(77);
 		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
-		my.ManageClubButton.OnClick();
+		my.ManageClubButton.Tap();
 		UnityHost.RunFrames(10);
 		ManagementInfoVP info = ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
 		Assert.Equal("We play", info.ClubDescriptionLabel.text);
@@ -267,18 +267,18 @@ public class ClubJobTests : IDisposable
 		Assert.Equal("We play at night", info.ClubDescriptionLabel.text);
 		Assert.Equal("Play at ten", info.ClubNoticeLabel.text);
 
-		info.ClubNameChangeButton.OnClick();
+		info.ClubNameChangeButton.Tap();
 		ClubNameChangePopupVP popup = ui.ClubNameChangePopupVP;
 		Assert.Equal("Cue Kings", popup.ClubNameLabel.text);
 		popup.ClubNameInput.value = "Night Owls";
-		popup.ClubNameRegisterButton.OnClick();
+		popup.ClubNameRegisterButton.Tap();
 		BS_SHOPTABLE rename = TableUtil.shopTable(110005);
 		Assert.Equal(string.Format(Localization.Get("22000698"), GeneralUtils.ShopPaymentTypeLocalize(rename.shop_PaymentType), rename.shop_PaymentCost),
 			MessageBox().PopupText.text);
-		MessageBox().AcceptButton.OnClick();
+		MessageBox().AcceptButton.Tap();
 		Assert.Equal("Night Owls", info.ClubName.text);
 
-		ui.ClubMenuVP.ManagementMenuVP.SaveButton.OnClick();
+		ui.ClubMenuVP.ManagementMenuVP.SaveButton.Tap();
 		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22000469")));
 		Assert.Equal(1, Sent("rq_guild_change_info"));
 		Assert.Empty(UnityHost.Errors);
@@ -295,7 +295,7 @@ public class ClubJobTests : IDisposable
 			intParam = new List<int> { 0, 3 }, strParam = new List<string> { "Rival", "" }, historyDate = new List<long> { day, day } }) }).ToArray());
 		OpenClubMenu(ui);
 		MyClubMenuVP my = ui.ClubMenuVP.MyClubMenuVP;
-		my.HistoryButton.OnClick();
+		my.HistoryButton.Tap();
 		ClubHistoryCardVP[] cards = my.MyClubHistoryListVP.ClubHistoryCards();
 		Assert.True(EventJobTests.Wait(() => cards[1].MessageLabel.text == string.Format(Localization.Get("22000584"), 3)));
 		Assert.True(my.HistoryTab.activeSelf);
@@ -322,37 +322,37 @@ public class ClubJobTests : IDisposable
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 120001, param1 = 1 }),
 			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
-		my.ShopClubButton.OnClick();
+		my.ShopClubButton.Tap();
 		UnityHost.RunFrames(10);
 		ClubShopMenuVP shop = ui.ClubMenuVP.ClubShopMenuVP;
 		Assert.True(shop.ClubGachaMenuVP.gameObject.activeSelf);
 		UpgradeCardVP gacha = shop.ClubGachaMenuVP.ShopUpgradeCardsVP.SmallUpgradeCardVP;
 		Assert.Equal(string.Format(Localization.Get("22000146"), 2, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
 
-		shop.SecondButton.OnClick();
+		shop.SecondButton.Tap();
 		UpgradeCardVP buff = shop.ClubBuffMenuVP.BuffCardsVP;
 		Assert.True(buff.gameObject.activeInHierarchy);
 		Assert.Equal("50", buff.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
-		buff.PurchaseButton.OnClick();
+		buff.PurchaseButton.Tap();
 		PurchaseConfirmPopupVP confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
 		Assert.Equal(string.Format(Localization.Get("22000152"), 50), confirm.PriceLabel.text);
-		confirm.AcceptButton.OnClick();
+		confirm.AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => EventJobTests.Toast() == Localization.Get("22000131")));
 		Assert.True(EventJobTests.Wait(() => buff.PurchaseTimerLabel.text == string.Format(Localization.Get("22000433"), 25)));
 		UnityHost.RunFrames(30);
 
-		buff.PurchaseButton.OnClick();
+		buff.PurchaseButton.Tap();
 		confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
 		Assert.Equal(Localization.Get("22000434"), confirm.PriceLabel.text);
-		confirm.AcceptButton.OnClick();
+		confirm.AcceptButton.Tap();
 		UnityHost.RunFrames(10);
 		Assert.Equal(1, Sent("rq_purchase_item"));
 
-		shop.FirstButton.OnClick();   // back to the gachas: one of today's two club gachas
-		gacha.PurchaseButton.OnClick();
+		shop.FirstButton.Tap();   // back to the gachas: one of today's two club gachas
+		gacha.PurchaseButton.Tap();
 		confirm = PopupMenu.Instant.GetComponentInChildren<PurchaseConfirmPopupVP>();
 		Assert.Equal(Localization.Get("22000150"), confirm.PriceLabel.text);
-		confirm.AcceptButton.OnClick();
+		confirm.AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Sent("rq_purchase_item") == 2));
 		Assert.True(EventJobTests.Wait(() => ui.GachaDirectionController.IsActive));   // the draw is revealed
 		Assert.Equal(string.Format(Localization.Get("22000146"), 1, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
@@ -372,7 +372,7 @@ public class ClubJobTests : IDisposable
 			&& choice.TournamentStateLabel.text == string.Format(Localization.Get("22040019"), "32")));
 		UnityHost.RunFrames(10);    // the menu has moved in
 
-		choice.ClubBattleButton.OnClick();
+		choice.ClubBattleButton.Tap();
 		UnityHost.RunFrames(15);
 		Assert.False(choice.gameObject.activeSelf);
 		Assert.True(ui.ClubBattleLobbyMenuVP.gameObject.activeSelf);
@@ -396,7 +396,7 @@ public class ClubJobTests : IDisposable
 			("rq_league_match_register", new rs_league_match_register { result = 0 }));
 		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
 		UnityHost.RunFrames(10);    // the menu has moved in
-		choice.ClubBattleButton.OnClick();
+		choice.ClubBattleButton.Tap();
 		ClubBattleInProgressVP board = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleInfoVP.ClubBattleInProgressVP;
 		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.BattleStatusData.BattleStatus == BattleStatusType.Rank32_Progress));
 		UnityHost.RunFrames(15);
@@ -404,14 +404,14 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(string.Format(Localization.Get("22000618"), 5), board.CurrentRank.text);
 		Assert.True(board.JoinButton.IsEnabled);
 
-		board.JoinButton.OnClick();
+		board.JoinButton.Tap();
 		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.IsJoinGameState));
 		Assert.False(board.JoinButton.IsEnabled);
 		Assert.True(board.LeaveButton.IsEnabled);
 
-		board.LeaveButton.OnClick();
+		board.LeaveButton.Tap();
 		Assert.Equal(Localization.Get("22000627"), MessageBox().PopupText.text);
-		MessageBox().AcceptButton.OnClick();
+		MessageBox().AcceptButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_leave") == 1));
 		Assert.False(UIModelManager.ClubBattle.IsJoinGameState);
 		Assert.True(board.JoinButton.IsEnabled);
@@ -436,19 +436,19 @@ public class ClubJobTests : IDisposable
 		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.clubTournamentMatchInfo.matchSeed != null));
 		UnityHost.RunFrames(10);    // the menu has moved in
-		choice.ClubTournamentButton.OnClick();
+		choice.ClubTournamentButton.Tap();
 		ClubTournamentMenuVP tournament = ui.ClubTournamentMenuVP;
 		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
 		UnityHost.RunFrames(10);
 
-		tournament.transform.Find("Bracket/1_1").GetComponent<UIButton>().OnClick();
+		tournament.transform.Find("Bracket/1_1").GetComponent<UIButton>().Tap();
 		ClubObserverRoomPopupVP room = ui.ClubObserverRoomVP;
 		Assert.True(room.gameObject.activeSelf);
 		Assert.Equal("Rival", room.userName.text);
 		Assert.Equal("Ace", room.userName2.text);
 		Assert.Equal(string.Format(Localization.Get("22040018"), 32), room.MatchTitle.text);
 		Assert.True(room.ObserverButton.GetComponent<BoxCollider2D>().enabled);
-		room.ObserverButton.GetComponent<UIButton>().OnClick();
+		room.ObserverButton.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_enter_match_observer") == 1));
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -473,18 +473,18 @@ public class ClubJobTests : IDisposable
 		Assert.True(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
 		Assert.False(rival.Find("Represent").gameObject.activeSelf);
 
-		menu.ClubMemberGrid.transform.Find("1001").GetComponent<UIEventTrigger>().OnClick();
-		add.GetComponent<UIButton>().OnClick();
+		menu.ClubMemberGrid.transform.Find("1001").GetComponent<UIEventTrigger>().Tap();
+		add.GetComponent<UIButton>().Tap();
 		Assert.Equal(Localization.Get("22040039"), EventJobTests.Toast());
 
-		rival.GetComponent<UIEventTrigger>().OnClick();
-		add.GetComponent<UIButton>().OnClick();
+		rival.GetComponent<UIEventTrigger>().Tap();
+		add.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") != null));
 		Assert.Equal("Rival", menu.RepresentGrid.transform.Find("2002/userName").GetComponent<UILabel>().text);
 		Assert.Equal(1, Sent("rq_set_clubtm_member"));
 
-		menu.RepresentGrid.transform.Find("1001").GetComponent<UIEventTrigger>().OnClick();
-		remove.GetComponent<UIButton>().OnClick();
+		menu.RepresentGrid.transform.Find("1001").GetComponent<UIEventTrigger>().Tap();
+		remove.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") == null));
 		Assert.False(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
 		Assert.Equal(2, Sent("rq_set_clubtm_member"));

@@ -203,7 +203,7 @@ public class GameRuleTests : IDisposable
 		Vect[] end = { gm.GetBall(0).r, gm.GetBall(1).r, gm.GetBall(2).r };
 		match.NextTurn(serial, 60, 600, 0, 0);
 		int before = ShotRecordManager.Instant.GetShotRecordCurrentCount();
-		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform.Find("Button_Movie").GetComponent<UIButton>().OnClick();
+		UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform.Find("Button_Movie").GetComponent<UIButton>().Tap();
 		Assert.Equal(before + 1, ShotRecordManager.Instant.GetShotRecordCurrentCount());
 
 		// back in the lobby, the clip button opens the clip list with the saved clip, which a tap selects; its play button
@@ -211,15 +211,15 @@ public class GameRuleTests : IDisposable
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		UnityHost.RunFrames(30);
 		UIControllerManager ui = UIControllerManager.Instant;
-		ui.MainLobbyVP.CenterLobbyVP.AchievementMenuButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.AchievementMenuButton.Tap();
 		MyShotClipMenuVP clips = ui.ShotClipMenePopupVP;
 		Assert.True(InGameJobTests.ServerAnswers(() => clips.gridTransform.childCount == before + 1));
 		ShotClipTemplateVP clip = clips.shotClipVP[before];
 		Assert.True(clip.gameObject.activeSelf);
 		Assert.Equal(ShotRecordManager.Instant.GetRecordName(ShotRecordManager.Instant.GetShotRecordRootNode(before)), clip.ClipName.value);
-		clip.button.OnClick();
+		clip.button.Tap();
 		Assert.True(clip.isSelected);
-		clips.playClipButton.OnClick();
+		clips.playClipButton.Tap();
 		Assert.Equal(Localization.Get("22010122"), GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true).PopupText.text);
 		Assert.Empty(UnityHost.Errors);
 

@@ -77,10 +77,10 @@ public class InGameJobTests : IDisposable
 	// The player opens the lobby's single-mission menu and taps one of its practice buttons: the game scene loads for it.
 	internal static void TapPractice(UIControllerManager ui, Func<CushionStageMenuVP, UIButtonX> button)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.Tap();
 		UnityHost.RunFrames(30);
 		Assert.True(ui.SingleMissionMenuVP.CushionStageMenuVP.gameObject.activeInHierarchy);
-		button(ui.SingleMissionMenuVP.CushionStageMenuVP).OnClick();
+		button(ui.SingleMissionMenuVP.CushionStageMenuVP).Tap();
 		UnityHost.RunFrames(1);
 		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Equal(LordeTec.MatchType.Exercise, GlobalGameData.Instant.matchType);
@@ -177,7 +177,7 @@ public class InGameJobTests : IDisposable
 	// the player taps the scene's button at path under root
 	static void Tap(Transform root, string path)
 	{
-		root.Find(path).GetComponent<UIButton>().OnClick();
+		root.Find(path).GetComponent<UIButton>().Tap();
 	}
 
 	static List<byte> D(double d) { return BallMathConverter.ConvertDoubleToByteList(d); }
@@ -257,7 +257,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(Math.Abs(aimed - angle) > 10, "cue angle " + angle + " -> " + aimed);
 
 		// spin: the cue button opens the spin ball (turned with the cue); a touch on its top puts the tip above centre
-		InGameUI.Instant.objCueButton.GetComponent<UIButton>().OnClick();
+		InGameUI.Instant.objCueButton.GetComponent<UIButton>().Tap();
 		Assert.True(BallSpinUI.Instant.isActive());
 		GameObject spinBall = BallSpinUI.Instant.objBallImage;
 		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(spinBall.transform.TransformPoint(new Vector3(0, 60, 0)));
@@ -375,7 +375,7 @@ public class InGameJobTests : IDisposable
 		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ],"
 			+ " \"rq_retry_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 2, \"result\": 1 } } ] }";
 		UIControllerManager ui = InLobby();
-		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.Tap();
 		UnityHost.RunFrames(30);
 		CushionStageMenuVP menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
 		MissionStageCardVP open = menu.StageVPs()[0], locked = menu.StageVPs()[1];
@@ -383,11 +383,11 @@ public class InGameJobTests : IDisposable
 		Assert.True(locked.StageLock.activeSelf);
 		string title = TableUtil.missionStageTable(1, 1).stageNote;
 		Assert.Equal(title, menu.MissionTitleLabel.text);
-		locked.StageButton.OnClick();
+		locked.StageButton.Tap();
 		Assert.Equal(title, menu.MissionTitleLabel.text);
 
 		ClearReceived();
-		menu.StartMissionButton.OnClick();
+		menu.StartMissionButton.Tap();
 		UnityHost.RunFrames(1);
 		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
@@ -408,7 +408,7 @@ public class InGameJobTests : IDisposable
 		StepAnswer(1, 0, 20);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(string.Format(Localization.Get("22000319"), MonoSingleton<Document>.Instant.Table.FindData<BS_SHOPTABLE>(111000).shop_PaymentCost), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		UnityHost.RunFrames(60, 0.02f);	// the box's closing tween, then its callback
 		Assert.Contains("rq_retry_mission_stage", Received("rq_retry_mission_stage"));
 		Assert.True(ServerAnswers(() => InGameSingleMissionUI.Instant.uiRemainTryCount.spriteName == "InGame_Combo_2"));
@@ -420,7 +420,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
 		UnityHost.RunFrames(30);
 		ui = UnityEngine.Object.FindObjectOfType<UIControllerManager>();
-		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.Tap();
 		UnityHost.RunFrames(30);
 		menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
 		Assert.All(menu.StageVPs()[0].StageCompletionSprites(), star => Assert.Equal(Color.white, star.color));
@@ -482,7 +482,7 @@ public class InGameJobTests : IDisposable
 		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		UnityHost.RunFrames(2);
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
 		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
@@ -535,10 +535,10 @@ public class InGameJobTests : IDisposable
 	// lobby loads again, with the match's screen: its new UIControllerManager.
 	internal static UIControllerManager PlayRoomMatch(UIControllerManager ui)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
 		Assert.True(ServerAnswers(() => rooms.gameObject.activeSelf));
-		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.OnClick();
+		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
 		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
 		Assert.Empty(UnityHost.Errors);
@@ -558,10 +558,10 @@ public class InGameJobTests : IDisposable
 		Assert.Equal("-500", ui.OpponentMatchCardVP.PrizeMoney.text);
 		Assert.True(UnityHost.RunUntil(() => ui.Matching1V1VP.ReplayButton.gameObject.activeSelf, 600), string.Join("\n", UnityHost.Errors));
 
-		ui.Matching1V1VP.ReplayButton.OnClick();
+		ui.Matching1V1VP.ReplayButton.Tap();
 		Assert.True(ServerAnswers(() => ui.MyMatchCardVP.ReplayTextLabel.text == Localization.Get("10700006")));
 		Assert.Contains("rq_pvp_reentry", Received("rq_pvp_reentry"));
-		ui.Matching1V1VP.ExitButton.OnClick();
+		ui.Matching1V1VP.ExitButton.Tap();
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
 		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeInHierarchy, 100));
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);

@@ -107,7 +107,7 @@ public class ItemJobTests : IDisposable
 	// A tap on a control of the lobby's view, then the frames its screen needs to move in.
 	static void Tap(UIButton button)
 	{
-		button.OnClick();
+		button.Tap();
 		UnityHost.RunFrames(30);
 	}
 
@@ -148,7 +148,7 @@ public class ItemJobTests : IDisposable
 		Assert.False(cards[0].UseButton.gameObject.activeSelf);
 		Assert.Equal("Lv. 5", cards[1].LvlLabel.text);
 
-		cards[1].UseButton.OnClick();
+		cards[1].UseButton.Tap();
 		Assert.Equal(5002, Sent<rq_cue_change>().cueSerial);
 		Assert.Equal(5001, NetData.Instant.AccountProfile.account.equippedCueSerial);   // not before the server's answer
 
@@ -267,7 +267,7 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(new[] { "x1", "x8" }, popup.DisassembledPartsCountLabels().Take(2).Select(l => l.text));  // 30% of its exp as cards
 		Assert.False(popup.DisassembledPartsBGSprites()[2].gameObject.activeSelf);
 
-		popup.DisassembleButton.OnClick();
+		popup.DisassembleButton.Tap();
 		Assert.Equal(5002, Sent<rq_cue_deconstruct>().cueSerial);
 		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11001, materialAmount = 2 }));
 		NetworkSession.Instant.On_rs_material_update(UiKitTests.Packet(new rs_material_update { materialSerial = 11000, materialAmount = 9 }));
@@ -321,13 +321,13 @@ public class ItemJobTests : IDisposable
 	{
 		UIControllerManager ui;
 		UpgradeMenuVP upgrade = UpgradeMenuOfMyCue(out ui, 5, 2003, 5);
-		upgrade.UpgradePowerButton.OnClick();
+		upgrade.UpgradePowerButton.Tap();
 		CuePartUpgradePopupVP popup = ui.CuePartUpgradePopupVP;
 		Assert.True(popup.gameObject.activeSelf);
 		Assert.Equal("1", popup.CuePartLvlLabel.text);
 		Assert.Equal("100", popup.LvlUpPriceLabel.text);
 
-		popup.LvlUpButton.OnClick();
+		popup.LvlUpButton.Tap();
 		rq_cue_advstat_enhance one = Sent<rq_cue_advstat_enhance>();
 		Assert.Equal(5001, one.cueSerial);
 		Assert.Equal(0, one.statType);
@@ -335,7 +335,7 @@ public class ItemJobTests : IDisposable
 		Assert.Equal("2", popup.CuePartLvlLabel.text);
 		Assert.Equal("Lv.2", upgrade.PowerLvl.text);
 
-		popup.AutoLvlUpButton.OnClick();
+		popup.AutoLvlUpButton.Tap();
 		Assert.Equal(0, Sent<rq_cue_advstat_enhance_auto>().statType);
 		NetworkSession.Instant.On_rs_cue_advstat_enhance_auto(UiKitTests.Packet(new rs_cue_advstat_enhance_auto { result = 0, cueSerial = 5001, cueAdvStatType = 0, cueAdvStatLevel = 4 }));
 		Assert.Equal("3", popup.CuePartLvlLabel.text);       // one level a step
@@ -360,12 +360,12 @@ public class ItemJobTests : IDisposable
 		Tap(slot);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(string.Format(Localization.Get("22090017"), 100), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		Assert.Equal(Localization.Get("22000382"), Toast());             // too few crystals
 		NetData.Instant.AccountProfile.money.Crystal = 500;
 		Tap(slot);
 		box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		rq_cue_slot_open open = Sent<rq_cue_slot_open>();
 		Assert.Equal(new long[] { 5003, 1 }, new long[] { open.cueSerial, open.cueSlotNum });
 		NetworkSession.Instant.On_rs_cue_slot_open(UiKitTests.Packet(new rs_cue_slot_open { result = 0, cueSerial = 5003, cueSlotNum = 1 }));
@@ -396,7 +396,7 @@ public class ItemJobTests : IDisposable
 		LoadMaterials(2100, 5);
 		Connect();
 		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5004");
-		upgrade.TranscendButton.OnClick();
+		upgrade.TranscendButton.Tap();
 		UnityHost.RunFrames(30);
 		TranscendMenuVP transcend = ui.MyEquipmentMenuVP.TranscendMenuVP;
 		Assert.True(transcend.gameObject.activeSelf);
@@ -405,10 +405,10 @@ public class ItemJobTests : IDisposable
 		Assert.Equal("3", transcend.transcendValue.text);
 		Assert.Equal("5", transcend.ItemCount.text);
 
-		transcend.transcendButton.OnClick();
+		transcend.transcendButton.Tap();
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(string.Format(Localization.Get("22021012"), 3, Localization.Get("90031122")), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		Assert.Equal(5004, Sent<rq_cue_transcend>().cueSerial);
 
 		NetworkSession.Instant.On_rs_cue_transcend(UiKitTests.Packet(new rs_cue_transcend { result = 0, cueSerial = 5004, cueGrade = 7 }));
@@ -496,7 +496,7 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(7003, popup.RightCard.CharData.charSerial);       // the same character at its max level is consumed
 		Assert.Equal(Localization.Get("22010045"), popup.EvolButton.transform.Find("L_AcceptButtonLabel").GetComponent<UILabel>().text);
 
-		popup.EvolButton.OnClick();
+		popup.EvolButton.Tap();
 		rq_char_upgrade rq = Sent<rq_char_upgrade>();
 		Assert.Equal(7001, rq.charSerial);
 		Assert.Equal(new long[] { 7003 }, rq.materialCharSerial);
@@ -533,7 +533,7 @@ public class ItemJobTests : IDisposable
 		Tap(transcend.CharTranscend);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(string.Format(Localization.Get("22045003"), 3, Localization.Get("90040001")), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		Assert.Equal(7005, Sent<rq_char_transcend>().charSerial);
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -559,10 +559,10 @@ public class ItemJobTests : IDisposable
 		Tap(sales.transform.Find("SaleButton"));                                 // 7002 has grown: a warning first
 		GenericPopup warning = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(Localization.Get("22220004"), warning.PopupText.text);
-		warning.AcceptButton.OnClick();
+		warning.AcceptButton.Tap();
 		GenericPopup confirm = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
 		Assert.Equal(Localization.Get("22220005"), confirm.PopupText.text);
-		confirm.AcceptButton.OnClick();
+		confirm.AcceptButton.Tap();
 		Assert.Equal(new long[] { 7002, 7003 }, Sent<rq_char_deconstruct>().charSerial);
 
 		NetworkSession.Instant.On_rs_char_deconstruct(UiKitTests.Packet(new rs_char_deconstruct

@@ -76,7 +76,7 @@ public class LobbyJobTests : IDisposable
 	public void BackKeyClosesTheTopPopupThenOffersToQuitAtTheLobbyRoot()
 	{
 		UIControllerManager ui = EnterLobby();
-		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.OnClick();
+		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.Tap();
 		UnityHost.RunFrames(15);
 		Assert.True(ui.GameOptionVP.gameObject.activeSelf);
 
@@ -89,7 +89,7 @@ public class LobbyJobTests : IDisposable
 		UnityHost.RunFrames(20);
 		Assert.True(ui.ExitPopupVP.gameObject.activeSelf);
 		Assert.False(UnityHost.QuitRequested);
-		ui.ExitPopupVP.ExitGameButton.OnClick();
+		ui.ExitPopupVP.ExitGameButton.Tap();
 		Assert.True(UnityHost.QuitRequested);
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -103,10 +103,10 @@ public class LobbyJobTests : IDisposable
 		UIControllerManager ui = EnterLobby();
 		BinaryReader sent = Connect();
 		Application.OpenedUrls.Clear();
-		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.OnClick();
+		ui.MainLobbyVP.LeftTopLobbyVP.OptionButton.Tap();
 		GameOptionVP vp = ui.GameOptionVP;
 		Func<Transform, string> sprite = t => t.Find("switch").GetComponent<UISprite>().spriteName;
-		Action<Transform> tap = t => t.GetComponent<UIButton>().OnClick();
+		Action<Transform> tap = t => t.GetComponent<UIButton>().Tap();
 		Assert.Equal("btn_switch_on", sprite(vp.BasicOptions[0]));       // first run: music on, auto-rotation off
 		Assert.Equal("btn_switch_off", sprite(vp.BasicOptions[3]));
 
@@ -128,7 +128,7 @@ public class LobbyJobTests : IDisposable
 		tap(vp.LeaveGame);
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("22000387"), box.PopupText.text);
-		box.AcceptButton.OnClick();
+		box.AcceptButton.Tap();
 		Assert.NotNull(Sent<rq_unregist_account>(sent));
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -140,13 +140,13 @@ public class LobbyJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby();
 		BinaryReader sent = Connect();
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		UnityHost.RunFrames(30);
 		Assert.True(ui.RoomSelectionMenuVP.gameObject.activeSelf);
 		Assert.NotNull(Sent<rq_stage_list>(sent));
 		Assert.True(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeSelf);
 
-		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.OnClick();
+		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.Tap();
 		UnityHost.RunFrames(30);
 		Assert.False(ui.RoomSelectionMenuVP.gameObject.activeSelf);
 		Assert.True(ui.MainLobbyVP.gameObject.activeSelf);
@@ -176,12 +176,12 @@ public class LobbyJobTests : IDisposable
 		}));
 		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
 		MoneyLobbyVP money = ui.MainLobbyVP.MoneyLobbyVP;
-		money.CoinButton.OnClick();
+		money.CoinButton.Tap();
 		Assert.True(ui.PurchaseGroupVP.gameObject.activeSelf);
 		Assert.Equal(Localization.Get("22105002"), ui.PurchaseGroupVP.TitleLabel.text);
-		money.CashButton.OnClick();
+		money.CashButton.Tap();
 		Assert.Equal(Localization.Get("22105001"), ui.PurchaseGroupVP.TitleLabel.text);
-		money.CrystalButton.OnClick();
+		money.CrystalButton.Tap();
 		Assert.True(ui.CrystalPurchasePopupVP.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -206,7 +206,7 @@ public class LobbyJobTests : IDisposable
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
 
 		UnityHost.RunFrames(15);
-		levelUp.ExitButton.OnClick();
+		levelUp.ExitButton.Tap();
 		UnityHost.RunFrames(15);
 		Assert.False(levelUp.gameObject.activeSelf);
 		Assert.Equal(Matching1v1Model.MatchState.Replay, UIModelManager.Matching1v1.CurrMatchState);
@@ -236,7 +236,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Equal("5" + Localization.Get("11100025"), daily.CurrentRankLabel.text);
 		Assert.False(ui.SeasonEndPopupVP.gameObject.activeSelf);
 
-		daily.ExitButton.OnClick();
+		daily.ExitButton.Tap();
 		UnityHost.RunFrames(20);
 		SeasonEndPopupVP end = ui.SeasonEndPopupVP;
 		Func<GameObject, string, string> text = (part, child) => part.transform.Find(child).GetComponent<UILabel>().text;
@@ -245,19 +245,19 @@ public class LobbyJobTests : IDisposable
 		Assert.Equal("X 3000", text(end.LastWeekRankPrize, "PrizeAmount"));
 		Assert.Equal("X 7000", text(end.FirstNewLeaguePrize, "PrizeAmount"));
 		Assert.Equal(Localization.Get("11100026"), end.NewLeagueInfoLabel.text);   // promoted
-		end.FriendButton.OnClick();                                          // no friend rank last week
+		end.FriendButton.Tap();                                          // no friend rank last week
 		Assert.True(end.OtherLeague.activeSelf);
 		Assert.True(end.NoRecordLabel.activeSelf);
 		Assert.False(ui.SeasonNewPopupVP.gameObject.activeSelf);
 
-		end.ExitButton.OnClick();
+		end.ExitButton.Tap();
 		UnityHost.RunFrames(20);
 		SeasonNewPopupVP season = ui.SeasonNewPopupVP;
 		Assert.False(end.gameObject.activeSelf);
 		Assert.True(season.gameObject.activeSelf);
 		Assert.Equal("10000", season.RankingPrize1.text);
 		Assert.Equal("gold", season.RankingPrize1Type.spriteName);
-		season.ExitButton.OnClick();
+		season.ExitButton.Tap();
 		UnityHost.RunFrames(20);
 		Assert.False(season.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
@@ -296,7 +296,7 @@ public class LobbyJobTests : IDisposable
 			Assert.True(npc.gameObject.activeSelf);
 			Assert.Equal(Localization.Get("23000002"), npc.Find("MessageLabel").GetComponent<UILabel>().text);
 
-			npc.Find("AcceptButton").GetComponent<UIButtonX>().OnClick();
+			npc.Find("AcceptButton").GetComponent<UIButtonX>().Tap();
 			Assert.False(npc.gameObject.activeSelf);
 			UnityHost.RunFrames(10);
 			UIButtonX target = ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton;
@@ -304,7 +304,7 @@ public class LobbyJobTests : IDisposable
 			Assert.True(center.Find("Arrow").gameObject.activeSelf);
 			Assert.Equal(Localization.Get("23000020"), center.Find("Arrow/TouchMeBox/Label").GetComponent<UILabel>().text);
 
-			target.OnClick();
+			target.Tap();
 			Assert.Same(ui.MainLobbyVP.CenterLobbyVP.transform, target.transform.parent);
 			Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 30, 0.02f));
 			Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);

@@ -66,7 +66,7 @@ public class MatchJobTests : IDisposable
 	// Taps a mode button of the main lobby and waits for its room list.
 	RSScrollMenuVP OpenRooms(UIControllerManager ui, UIButtonX mode, RSScrollMenuVP list)
 	{
-		mode.OnClick();
+		mode.Tap();
 		Assert.True(EventJobTests.Wait(() => list.gameObject.activeSelf && Got("rq_stage_event_list")));
 		return list;
 	}
@@ -84,7 +84,7 @@ public class MatchJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "22"));
 		Assert.True(Room(rooms, 2101).LockRoomGO.activeSelf);
 
-		room.FrontFaceButton.OnClick();
+		room.FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
 		Assert.Equal(LordeTec.MatchType.OneVSOne, GlobalGameData.Instant.matchType);
 		Assert.Equal(GameMode.Mode3Cushion, GlobalGameData.Instant.gameMode);
@@ -111,20 +111,20 @@ public class MatchJobTests : IDisposable
 		UIControllerManager ui = EnterLobby("{" + RoomsScript + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } } ] }", 2500);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
 		NetData.Instant.AccountProfile.money.Coin = 1500;
-		Room(rooms, 2102).FrontFaceButton.OnClick();
+		Room(rooms, 2102).FrontFaceButton.Tap();
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("22000160"), box.PopupText.text);
-		box.DeclineButton.OnClick();
+		box.DeclineButton.Tap();
 		UnityHost.RunFrames(15);
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
 
 		NetData.Instant.AccountProfile.money.Coin = 2500;
-		Room(rooms, 2103).FrontFaceButton.OnClick();
+		Room(rooms, 2103).FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
 		Assert.Equal(GameMode.Mode4Ball, GlobalGameData.Instant.gameMode);
 		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
 		UnityHost.RunFrames(15);
-		ui.Matching1V1VP.ExitButton.OnClick();
+		ui.Matching1V1VP.ExitButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_unregister")));
 		Assert.True(EventJobTests.Wait(() => !ui.Matching1V1VP.gameObject.activeSelf));
 		Assert.Empty(UnityHost.Errors);
@@ -136,7 +136,7 @@ public class MatchJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 1101) + " }", 1500);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match8Ball1V1Button, ui.RoomSelectionMenuVP.Select8Ball1V1VP);
-		Room(rooms, 1101).FrontFaceButton.OnClick();
+		Room(rooms, 1101).FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
 		Assert.Equal(GameMode.Mode8Ball, GlobalGameData.Instant.gameMode);
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
@@ -158,11 +158,11 @@ public class MatchJobTests : IDisposable
 		Assert.Equal(Localization.Get("10300007") + " " + GeneralUtils.MoneyLimitParse(TableUtil.gameTable(2101).game_RoomPrizeGold),
 			notes[0].transform.Find("PrizeMoneyLabel").GetComponent<UILabel>().text);
 
-		notes[0].transform.Find("DeclineButton").GetComponent<UIButton>().OnClick();
+		notes[0].transform.Find("DeclineButton").GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_accept")));
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
 
-		notes[1].transform.Find("AcceptButton").GetComponent<UIButton>().OnClick();
+		notes[1].transform.Find("AcceptButton").GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => server.Received.Count(r => r == "rq_pvp_accept") == 2));
 		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
 		Assert.Equal(GameMode.Mode8Ball, GlobalGameData.Instant.gameMode);
@@ -180,15 +180,15 @@ public class MatchJobTests : IDisposable
 				""grade"": [ 101 ], ""lv"": [ 1 ], ""score"": [ 300 ], ""lastBattleTime"": [ 0 ], ""profileBorder"": [ 0 ], ""avatar"": [ 0 ] } },
 				{ ""rs_friend_list_end"": { } } ],
 			""rq_pvp_invite"": [ { ""rs_pvp_invite"": { ""partnerSerial"": 2002, ""result"": 2 } } ] }", 1500);
-		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.Tap();
 		Assert.True(EventJobTests.Wait(() => ui.FriendMenuVP.gameObject.activeSelf));
-		ui.FriendMenuVP.GameFriendButton.OnClick();
+		ui.FriendMenuVP.GameFriendButton.Tap();
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.GameFriends.nickName.Count == 1));
 		UnityHost.RunFrames(2);
-		ui.FriendMenuVP.GameFriendMenuVP.FriendCards().First(c => c.gameObject.activeSelf).ChallengeButton.OnClick();
+		ui.FriendMenuVP.GameFriendMenuVP.FriendCards().First(c => c.gameObject.activeSelf).ChallengeButton.Tap();
 		Assert.True(EventJobTests.Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
 
-		ui.FriendAreaSelectPopupVP.Select3Cushion1V1FriendVP.UIGridTransform.Find("2101").GetComponent<RoomMenuFriendVP>().FrontFaceButton.OnClick();
+		ui.FriendAreaSelectPopupVP.Select3Cushion1V1FriendVP.UIGridTransform.Find("2101").GetComponent<RoomMenuFriendVP>().FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_invite")));
 		Assert.True(EventJobTests.Wait(() => FriendPopupMenu.Instant.ActivePopups.Count == 1));
 		Assert.Equal("Kim" + Localization.Get("22000416"), FriendPopupMenu.Instant.ActivePopups[0].transform.Find("UsernameLabel").GetComponent<UILabel>().text);
@@ -209,7 +209,7 @@ public class MatchJobTests : IDisposable
 		RoomMenuNormalVP room = Room(rooms, 2102);
 		Assert.True(EventJobTests.Wait(() => room.RaceMode.activeSelf));
 
-		room.FrontFaceButton.OnClick();
+		room.FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register_b")));
 		Assert.False(Got("rq_pvp_register"));
 		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
@@ -220,7 +220,7 @@ public class MatchJobTests : IDisposable
 		Assert.False(race.LoadingBalls.transform.Find("Ball4").gameObject.activeSelf);
 
 		UnityHost.RunFrames(15);
-		race.LoadingBackButton.OnClick();
+		race.LoadingBackButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_unregister")));
 		UnityHost.RunFrames(15);
 		Assert.False(race.isActive);

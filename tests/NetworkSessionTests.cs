@@ -127,7 +127,7 @@ public class NetworkSessionTests : IDisposable
 	{
 		GameObject button = TitleUI.Instant.objGuestLoginButton;
 		Assert.True(UnityHost.RunUntil(() => button.activeInHierarchy, 150));
-		button.GetComponent<UIButton>().OnClick();
+		button.GetComponent<UIButton>().Tap();
 	}
 
 	// Whether the screen shows the text (a message box, a toast or a screen's label).
@@ -185,7 +185,7 @@ public class NetworkSessionTests : IDisposable
 		Assert.Equal(Localization.Get("22000267"), box.PopupText.text);
 		Assert.Equal(0, net.AccountProfile.account.serialID);
 		Assert.False(MonoSingleton<NetworkSession>.Instant.IsLogin);
-		box.ConfirmButton.OnClick();
+		box.ConfirmButton.Tap();
 		Assert.True(UnityHost.QuitRequested);
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -224,27 +224,27 @@ public class NetworkSessionTests : IDisposable
 		Assert.False(intro.Reward.activeSelf);
 		UnityHost.RunFrames(2);
 
-		intro.IntroButton.OnClick();
+		intro.IntroButton.Tap();
 		Assert.True(intro.NicknameRegister_iOS.activeSelf);      // the server keeps the recommender off: the form without it
 		Assert.False(intro.NicknameRegister.activeSelf);
 		intro.NicknameRegister_iOS.GetComponentInChildren<UIInput>().value = " Cue Master ";
-		intro.RegisterNicknameButton_iOS.OnClick();
+		intro.RegisterNicknameButton_iOS.Tap();
 		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000125")), 150));
 		Assert.Equal("Cue Master", Sent<rq_create_nickname>().nickName);   // trimmed
 
-		intro.SelectLocationButton.OnClick();                       // no area chosen yet
+		intro.SelectLocationButton.Tap();                       // no area chosen yet
 		GenericPopup error = intro.GetComponentInChildren<GenericPopup>();
 		Assert.Equal(Localization.Get("22000175"), error.PopupText.text);
-		error.ConfirmButton.OnClick();
+		error.ConfirmButton.Tap();
 		Assert.DoesNotContain("rq_set_location", Requests());
 
-		intro.LocationButtons.transform.Find("부산").GetComponent<UIButton>().OnClick();
-		intro.SelectLocationButton.OnClick();
+		intro.LocationButtons.transform.Find("부산").GetComponent<UIButton>().Tap();
+		intro.SelectLocationButton.Tap();
 		Assert.True(UnityHost.RunUntil(() => intro.Reward.activeInHierarchy, 150));
 		Assert.Equal((int)WorldUserRankingAreaCode.BUSAN, Sent<rq_set_location>().location);
 		Assert.Equal(GeneralUtils.ProcessLocation((int)WorldUserRankingAreaCode.BUSAN), intro.RewardLocationLabel.text);
 		Assert.True(UnityHost.RunUntil(() => intro.RewardFX.gameObject.activeSelf, 60));
-		intro.RewardButton.OnClick();
+		intro.RewardButton.Tap();
 		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant != null, 150));
 		Assert.Equal("Cue Master", net.AccountProfile.account.nickName);
 		string[] sent = Requests();

@@ -45,18 +45,18 @@ public class ScreenTests
 		Assert.Equal(File.ReadAllText(Path.Combine(src, "Assets", "[Main]", "Table", "Korean_Private.txt")), ui.PALabel.text);
 
 		// agree to the service terms, take it back, agree again: the pressed button stands in for the plain one
-		ui.SAButton.OnClick();
+		ui.SAButton.Tap();
 		Assert.False(ui.SAButton.gameObject.activeSelf);
 		Assert.True(ui.SAButtonPressed.gameObject.activeSelf);
-		ui.SAButtonPressed.OnClick();
+		ui.SAButtonPressed.Tap();
 		Assert.True(ui.SAButton.gameObject.activeSelf);
-		ui.SAButton.OnClick();
-		ui.LOButton.OnClick();
+		ui.SAButton.Tap();
+		ui.LOButton.Tap();
 		Assert.False(PlayerPrefsX.GetBool("agreement2", false));
 		Assert.Null(TitleUI.Instant);
 
 		// the privacy policy as well: the choice is kept and the title screen opens
-		ui.PPButton.OnClick();
+		ui.PPButton.Tap();
 		Assert.True(PlayerPrefsX.GetBool("agreement2", false));
 		Assert.False(ui.SAButtonPressed.enabled);
 		Assert.NotNull(TitleUI.Instant);
@@ -68,23 +68,23 @@ public class ScreenTests
 	public void ChatPackCardTurnsOverOnPreviewAndBackOnItsMessageButton()
 	{
 		UIControllerManager ui = TestWorld.EnterLobby();
-		ui.MainLobbyVP.CenterLobbyVP.LibraryButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.LibraryButton.Tap();
 		UnityHost.RunFrames(30);
-		ui.LibraryMenuVP.MessageButton.OnClick();
+		ui.LibraryMenuVP.MessageButton.Tap();
 		UnityHost.RunFrames(30);
 		ChatPackCardVP card = ui.LibraryMenuVP.LibraryMessageVP.GridTransform.GetComponentInChildren<ChatPackCardVP>();
 		Assert.True(card.Front.activeInHierarchy);
 		Assert.False(card.Back.activeSelf);
 
-		card.PreviewButton.OnClick();
+		card.PreviewButton.Tap();
 		UnityHost.RunFrames(3);
-		card.ChatPackMessageButton.OnClick();   // ignored while the card turns
+		card.ChatPackMessageButton.Tap();   // ignored while the card turns
 		UnityHost.RunFrames(30);
 		Assert.False(card.Front.activeSelf);
 		Assert.True(card.Back.activeSelf);
 		Assert.Equal(180f, card.MiddleToBack.transform.localEulerAngles.y, 3);
 
-		card.ChatPackMessageButton.OnClick();
+		card.ChatPackMessageButton.Tap();
 		UnityHost.RunFrames(30);
 		Assert.True(card.Front.activeSelf);
 		Assert.False(card.Back.activeSelf);

@@ -76,7 +76,7 @@ public class ShopJobTests : IDisposable
 	// The main lobby's button, tapped: the lobby's menus slide out and the chosen one opens.
 	static void Tap(UIButtonX button, ViewPresentation opens)
 	{
-		button.OnClick();
+		button.Tap();
 		Assert.True(UnityHost.RunUntil(() => opens.gameObject.activeInHierarchy, 60));
 		UnityHost.RunFrames(15);
 	}
@@ -92,7 +92,7 @@ public class ShopJobTests : IDisposable
 		PurchaseConfirmPopupVP confirm = Popup<PurchaseConfirmPopupVP>();
 		Assert.Equal(asks, confirm.PriceLabel.text);
 		UnityHost.RunFrames(10);
-		confirm.AcceptButton.OnClick();
+		confirm.AcceptButton.Tap();
 	}
 
 	static string Toast()
@@ -111,15 +111,15 @@ public class ShopJobTests : IDisposable
 			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 401, param1 = 0 }), Money(coin: 95000) } }
 		}, new[] { 401, 9401, 1 }, new[] { 402, 9402, 1 });
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
-		ui.ShopMenuVP.SecondButton.OnClick();
-		ui.ShopMenuVP.ShopRecommendedVP.CueButton.OnClick();
+		ui.ShopMenuVP.SecondButton.Tap();
+		ui.ShopMenuVP.ShopRecommendedVP.CueButton.Tap();
 		CueShopCardVP[] cards = ui.ShopMenuVP.ShopRecommendedVP.ShopCueVP.GridTransform.GetComponentsInChildren<CueShopCardVP>();
 		Assert.Equal(2, cards.Length);
 		CueShopCardVP card = cards[0];
 		Assert.Equal("5000", card.Price.text);
 		Assert.Equal(string.Format(Localization.Get("22000157"), 1, 1), card.LimitedLabel.text);
 
-		card.PurchaseButton.OnClick();
+		card.PurchaseButton.Tap();
 		Confirm(string.Format(Localization.Get("22000158"), 5000, Localization.Get("12100203")));
 		Assert.True(Until(() => ui.CueObtainFullPopupVP.gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_purchase_item"));
@@ -128,11 +128,11 @@ public class ShopJobTests : IDisposable
 		Assert.Equal("95000", GlobalProfileInfo.Instant.storeCoinLabel.text);
 
 		UnityHost.RunFrames(30);
-		card.PurchaseButton.OnClick();
+		card.PurchaseButton.Tap();
 		Assert.Equal(Localization.Get("22000159"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
 		UnityHost.RunFrames(30);
-		cards[1].PurchaseButton.OnClick();
+		cards[1].PurchaseButton.Tap();
 		Assert.Equal(Localization.Get("22000151"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
 		Assert.True(ui.PurchaseGroupVP.gameObject.activeSelf);   // the gem shop opens
@@ -150,19 +150,19 @@ public class ShopJobTests : IDisposable
 			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 3001, param1 = 0 }), Money(coin: 99500) } }
 		}, new[] { 110000, 9100, 3 }, new[] { 111012, 9112, 1 }, new[] { 3001, 9301, 1 }, new[] { 3002, 9302, 1 });
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
-		ui.ShopMenuVP.ThirdButton.OnClick();
+		ui.ShopMenuVP.ThirdButton.Tap();
 		DailyShopCardVP[] offers = ui.ShopMenuVP.ShopDailyVP.GridTransform.GetComponentsInChildren<DailyShopCardVP>();
 		Assert.Equal(2, offers.Length);
 		Assert.Equal("500", offers[0].PurchasePrice.text);
 
-		offers[0].PurchaseButton.OnClick();
+		offers[0].PurchaseButton.Tap();
 		Confirm(string.Format(Localization.Get("22000158"), 500, Localization.Get("12100203")));
 		Assert.True(Until(() => Popup<GenericToast>() != null));
 		Assert.Equal(Localization.Get("22000131"), Toast());
 		Assert.Equal("99500", GlobalProfileInfo.Instant.storeCoinLabel.text);
 
 		UnityHost.RunFrames(60);
-		offers[0].PurchaseButton.OnClick();
+		offers[0].PurchaseButton.Tap();
 		Assert.Equal(Localization.Get("22000159"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
 		Assert.Equal(1, Sent("rq_purchase_item"));
@@ -181,13 +181,13 @@ public class ShopJobTests : IDisposable
 		}, new[] { 110000, 9100, 1 }, new[] { 111012, 9112, 1 }, new[] { 3001, 9301, 1 });
 		NetData.Instant.AccountProfile.money.Cash = 100;
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
-		ui.ShopMenuVP.ThirdButton.OnClick();
+		ui.ShopMenuVP.ThirdButton.Tap();
 		ShopDailyVP daily = ui.ShopMenuVP.ShopDailyVP;
 		Assert.Equal(string.Format(Localization.Get("22080002"), 1, 3), daily.LimitedLabel.text);
 		Assert.True(daily.RefreshButton.gameObject.activeSelf);
 		Assert.False(daily.PurchaseRefreshButton.gameObject.activeSelf);
 
-		daily.RefreshButton.OnClick();
+		daily.RefreshButton.Tap();
 		Confirm(string.Format(Localization.Get("22000166"), 0));
 		Assert.True(Until(() => daily.PurchaseRefreshButton.gameObject.activeSelf));
 		Assert.Equal(string.Format(Localization.Get("22080002"), 0, 3), daily.LimitedLabel.text);
@@ -195,7 +195,7 @@ public class ShopJobTests : IDisposable
 		Assert.Equal("10", daily.PurchaseRefreshAmount.text);
 
 		UnityHost.RunFrames(30);
-		daily.PurchaseRefreshButton.OnClick();
+		daily.PurchaseRefreshButton.Tap();
 		Confirm(string.Format(Localization.Get("22000158"), 10, Localization.Get("12100204")));
 		Assert.True(Until(() => Popup<GenericToast>() != null));
 		Assert.Equal(1, Sent("rq_clear_item_sale_data"));
@@ -231,12 +231,12 @@ public class ShopJobTests : IDisposable
 			{ "rq_purchase_item", Draw(801, REWARD_REWARD_TYPE.CHAPTER, new[] { 3100 }, new[] { 1 }, 3600, Money()) }
 		}, CharacterSale);
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
-		ui.ShopMenuVP.FourthButton.OnClick();
+		ui.ShopMenuVP.FourthButton.Tap();
 		UpgradeCardVP gold = ui.ShopMenuVP.ShopCharacterVP.CharacterCardVP.SmallUpgradeCardVP;
 		UILabel freeLine = gold.PurchaseButton.transform.Find("L_PurchaseButtonLabel_1").GetComponent<UILabel>();
 		Assert.Equal(Localization.Get("22000143"), freeLine.text);
 
-		gold.PurchaseButton.OnClick();
+		gold.PurchaseButton.Tap();
 		Confirm(Localization.Get("22000150"));
 		Assert.True(Until(() => Popup<GachaDirectionVP>() != null));
 		Assert.Equal(1, Sent("rq_purchase_item"));
@@ -256,8 +256,8 @@ public class ShopJobTests : IDisposable
 		UIControllerManager ui = UIControllerManager.Instant;
 		NetData.Instant.AccountProfile.money.Cash = 500;
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
-		tab.OnClick();
-		card.MultiPurchaseButton.OnClick();
+		tab.Tap();
+		card.MultiPurchaseButton.Tap();
 		Confirm(string.Format(Localization.Get("22000152"), 250));   // the sale price (shop_DailyBuyCost)
 		Assert.True(Until(() => ui.ObtainItemsFullPopupVP.gameObject.activeSelf));
 		return ui.ObtainItemsFullPopupVP;
@@ -267,11 +267,11 @@ public class ShopJobTests : IDisposable
 	static void ClosesOnlyAfterTheCards(UIButtonX accept, int frames, Action shown)
 	{
 		GameObject popup = UIControllerManager.Instant.ObtainItemsFullPopupVP.gameObject;
-		accept.OnClick();
+		accept.Tap();
 		Assert.True(popup.activeSelf);
 		UnityHost.RunFrames(frames);
 		shown();
-		accept.OnClick();
+		accept.Tap();
 		Assert.False(popup.activeSelf);
 	}
 
@@ -316,11 +316,11 @@ public class ShopJobTests : IDisposable
 	// The money bar's button opens the money shop on its page; the pack there (its label showing the text) is tapped.
 	static void TapPack(UIButtonX moneyBar, UIGrid page, string pack, string label, string shows)
 	{
-		moneyBar.OnClick();
+		moneyBar.Tap();
 		Assert.True(UnityHost.RunUntil(() => page.gameObject.activeInHierarchy, 30));
 		Transform card = page.transform.Find(pack);
 		Assert.Equal(shows, card.Find(label).GetComponent<UILabel>().text);
-		card.Find("BG").GetComponent<UIButtonX>().OnClick();
+		card.Find("BG").GetComponent<UIButtonX>().Tap();
 	}
 
 	// C4: the coin pack is bought with gems through the money bar's coin button: the tap asks, the server's answer
@@ -336,7 +336,7 @@ public class ShopJobTests : IDisposable
 		TapPack(ui.MainLobbyVP.MoneyLobbyVP.CoinButton, ui.PurchaseGroupVP.GoldGrid, "GoldTemplate_0", "PriceBG/PriceLabel", "10");
 		GenericPopup ask = Popup<GenericPopup>();
 		Assert.Equal(string.Format(Localization.Get("22000152"), 10), ask.PopupText.text);
-		ask.AcceptButton.OnClick();
+		ask.AcceptButton.Tap();
 		Assert.True(Until(() => ui.PurchaseGroupVP.GoldPurchaseAnimation.IsActive));
 		Assert.Equal(string.Format(Localization.Get("22000108"), 10000), ui.PurchaseGroupVP.GoldPurchaseAnimation.GetComponent<UILabel>().text);
 		Assert.Equal("110000", GlobalProfileInfo.Instant.storeCoinLabel.text);
@@ -403,7 +403,7 @@ public class ShopJobTests : IDisposable
 		EventPurchaseFullPopupVP offer = ui.EventPurchaseFullPopupVP;
 		Assert.True(UnityHost.RunUntil(() => offer.gameObject.activeSelf, 60));
 		UnityHost.RunFrames(15);
-		offer.PurchaseButton.OnClick();
+		offer.PurchaseButton.Tap();
 		Assert.True(Until(() => !offer.gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
@@ -439,19 +439,19 @@ public class ShopJobTests : IDisposable
 		var won = new System.Globalization.CultureInfo("ko-KR").NumberFormat;
 		Assert.Equal(1100f.ToString("c", won), offer.PriceLabel_1.text);
 		Assert.Equal(2200f.ToString("c", won), offer.PriceLabel_2.text);
-		offer.PurchaseButton_2.OnClick();
+		offer.PurchaseButton_2.Tap();
 		Assert.True(Until(() => Sent("rq_purchase_item") == 1));
 
 		UnityHost.RunFrames(15);
-		offer.ExitButton.OnClick();
+		offer.ExitButton.Tap();
 		GenericPopup box = Popup<GenericPopup>();
 		Assert.Equal(Localization.Get("22000252"), box.PopupText.text);
-		box.DeclineButton.OnClick();
+		box.DeclineButton.Tap();
 		EventAllInMoneyPopupVP recharge = ui.EventAllInMoneyPopupVP;
 		Assert.True(recharge.gameObject.activeSelf);
 		Assert.Equal("3000", recharge.AdvertisementCoinAmountLabel.text);
 		UnityHost.RunFrames(15);
-		recharge.AdvertisementCoinButton.OnClick();
+		recharge.AdvertisementCoinButton.Tap();
 		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "3000"));
 		Assert.Equal(1, Sent("rq_recharge_gold"));
 		Assert.Empty(UnityHost.Errors);
@@ -474,18 +474,18 @@ public class ShopJobTests : IDisposable
 		CueShopCardVP[] cards = shop.PvPShopCuePiecesVP.GoldTrophyGrid.GetComponentsInChildren<CueShopCardVP>();
 		Assert.Equal(new[] { "50", "120" }, cards.Select(c => c.Price.text));
 
-		cards[1].PurchaseButton.OnClick();
+		cards[1].PurchaseButton.Tap();
 		Assert.Equal(Localization.Get("22000162"), Toast());
 		Assert.Null(Popup<PurchaseConfirmPopupVP>());
 
 		UnityHost.RunFrames(60);
-		cards[0].PurchaseButton.OnClick();
+		cards[0].PurchaseButton.Tap();
 		Confirm(Popup<PurchaseConfirmPopupVP>().PriceLabel.text);
 		Assert.True(Until(() => GlobalProfileInfo.Instant.GoldTrophyLabel.text == "10"));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
 
-		shop.Tap_Messege.OnClick();   // the chat messages' tab takes the cue list's place
+		shop.Tap_Messege.Tap();   // the chat messages' tab takes the cue list's place
 		Assert.True(shop.PvPShopMessageVP.gameObject.activeSelf);
 		Assert.False(shop.PvPShopCuePiecesVP.gameObject.activeSelf);
 		Assert.False(shop.Tap_Special.value);

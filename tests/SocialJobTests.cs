@@ -81,8 +81,8 @@ public class SocialJobTests : IDisposable
 	static GameFriendCardVP[] OpenGameFriends(UIControllerManager ui)
 	{
 		FriendMenuVP menu = ui.FriendMenuVP;
-		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();
-		menu.GameFriendButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.Tap();
+		menu.GameFriendButton.Tap();
 		Assert.True(Wait(() => NetData.Instant.GameFriends.nickName.Count == 2));
 		UnityHost.RunFrames(2);
 		return menu.GameFriendMenuVP.FriendCards();
@@ -100,17 +100,17 @@ public class SocialJobTests : IDisposable
 		Assert.False(menu.GameFriendMenuVP.NoFriendLabel.activeSelf);
 
 		// add by nickname: a name typed and wiped out is refused; the trimmed name is sent, the answer closes the popup
-		menu.GameFriendMenuVP.FriendRegisterButton.OnClick();
+		menu.GameFriendMenuVP.FriendRegisterButton.Tap();
 		FriendRegisterPopupVP register = ui.FriendRegisterPopupVP;
 		Assert.True(register.gameObject.activeSelf);
 		UnityHost.RunFrames(15);   // the popup moves in while the name is typed
 		register.FriendInput.value = "P";
 		register.FriendInput.value = "";
-		register.FriendRegisterButton.OnClick();
+		register.FriendRegisterButton.Tap();
 		Assert.Equal(Localization.Get("22000124"), Toast());
 		Assert.Equal(0, Requests("rq_invite_friend_nickname"));
 		register.FriendInput.value = " Park ";
-		register.FriendRegisterButton.OnClick();
+		register.FriendRegisterButton.Tap();
 		Assert.Equal("Park", register.FriendLabel.text);
 		Assert.True(Wait(() => Requests("rq_friend_list") == 2 && NetData.Instant.GameFriends.nickName.Count == 2));
 		Assert.Equal(Localization.Get("22000371"), Toast());
@@ -118,18 +118,18 @@ public class SocialJobTests : IDisposable
 		Assert.True(Wait(() => !register.gameObject.activeSelf));
 
 		// a friend's challenge button offers the rooms; a room sends him the invitation
-		cards[1].ChallengeButton.OnClick();
+		cards[1].ChallengeButton.Tap();
 		Assert.True(Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
 		UnityHost.RunFrames(15);
 		RoomMenuFriendVP room = ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().First(r => r.name != "RoomTemplate");
-		room.FrontFaceButton.OnClick();
+		room.FrontFaceButton.Tap();
 		Assert.True(Wait(() => Requests("rq_pvp_invite") == 1));
 		Assert.Equal(2003, UIModelManager.FriendMenu.ChanllengeFriendUserSerial);
 
 		// edit mode shows the delete buttons; a card's delete removes that friend from the list
-		menu.GameFriendMenuVP.FriendEditButton.OnClick();
+		menu.GameFriendMenuVP.FriendEditButton.Tap();
 		Assert.True(cards[0].DeleteButton.gameObject.activeSelf);
-		cards[0].DeleteButton.OnClick();
+		cards[0].DeleteButton.Tap();
 		Assert.True(Wait(() => !NetData.Instant.GameFriends.userSerial.Contains(2002)));
 		Assert.Equal(new[] { "Lee" }, NetData.Instant.GameFriends.nickName);
 		Assert.Equal(new[] { "Lee" }, Active(cards, c => c.FriendName.text));
@@ -142,15 +142,15 @@ public class SocialJobTests : IDisposable
 		UIControllerManager ui = Lobby("{}");
 		UIModelManager.SendPostMenu.sentPresentFBFriendCount = 3;
 		UIModelManager.SendPostMenu.sentTotalFBFriendCount = 20;
-		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();   // opens on the Facebook tab
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.Tap();   // opens on the Facebook tab
 		FacebookFriendMenuVP facebook = ui.FriendMenuVP.FacebookFriendMenuVP;
 		Assert.True(facebook.NotLoggedIn.activeSelf);
 		Assert.False(facebook.LoggedIn.activeSelf);
 		Assert.Equal(string.Format(Localization.Get("22000312"), 3, 20), facebook.SendableCountLabel.text);
 
 		// the stand-in's login answers cancelled: no verify request, no error toast, the loading screen is gone
-		facebook.FBLoginButton.OnClick();
-		facebook.AddFriendButton.OnClick();   // the invite dialog is cancelled as well
+		facebook.FBLoginButton.Tap();
+		facebook.AddFriendButton.Tap();   // the invite dialog is cancelled as well
 		UnityHost.RunFrames(10);
 		Assert.False(FacebookPlatform.Instant.IsLoggedIn);
 		Assert.False(PopupManager.Instant.InputBlocked);
@@ -168,7 +168,7 @@ public class SocialJobTests : IDisposable
 			""rq_invite_link"": [ { ""rs_invite_link"": { ""result"": 1, ""type"": 14, ""invitelink"": ""K3Y"", ""todaycount"": 1 } } ] }");
 		ShareLinkPopupVP share = ui.ShareLinkPopupVP;
 		Assert.True(ui.MainLobbyVP.CenterLobbyVP.FriendInviteAlarm.activeSelf);   // BPConfig's ENABLE_LINKFRIEND_NEW
-		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.OnClick();   // the friend menu opens the share popup over it
+		ui.MainLobbyVP.CenterLobbyVP.FriendMenuButton.Tap();   // the friend menu opens the share popup over it
 		Assert.True(ui.FriendMenuVP.InviteFriendButton.gameObject.activeSelf);
 		Assert.True(share.gameObject.activeSelf);
 		Assert.True(share.LoadingAnimation.activeSelf);
@@ -180,7 +180,7 @@ public class SocialJobTests : IDisposable
 		Assert.Equal("500", share.TotalRewardCountLabel.text);
 
 		// Google share: the loading screen stays until the server's link arrives
-		share.GoogleInviteButton.OnClick();
+		share.GoogleInviteButton.Tap();
 		GenericLoading loading = GlobalUIRoot.Instant.GetComponentsInChildren<GenericLoading>(true).Single();
 		Assert.True(loading.gameObject.activeSelf);
 		Assert.True(Wait(() => !loading.gameObject.activeSelf));
@@ -204,12 +204,12 @@ public class SocialJobTests : IDisposable
 		UnityHost.RunFrames(15);
 
 		// Kakao Story: the stand-in refuses the publish permission, so nothing is posted and the popup stays
-		boast.BoastWinnerPopup.transform.Find("ButtonKakaoStory").GetComponent<UIButtonX>().OnClick();
+		boast.BoastWinnerPopup.transform.Find("ButtonKakaoStory").GetComponent<UIButtonX>().Tap();
 		UnityHost.RunFrames(15);
 		Assert.True(boast.gameObject.activeSelf);
 		Assert.Null(Toast());
 
-		boast.MainBottomButton.OnClick();
+		boast.MainBottomButton.Tap();
 		Assert.True(Wait(() => !boast.gameObject.activeSelf));
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -226,7 +226,7 @@ public class SocialJobTests : IDisposable
 		ProfileAccount me = NetData.Instant.AccountProfile.account;
 		me.winCnt = new List<int> { 0, 0, 3 };
 		me.playCnt = new List<int> { 0, 0, 4 };
-		ui.MainLobbyVP.CenterLobbyVP.ProfileButton.OnClick();   // the lobby moves out, then my profile opens
+		ui.MainLobbyVP.CenterLobbyVP.ProfileButton.Tap();   // the lobby moves out, then my profile opens
 		MyProfileVP mine = ui.MyProfileVP;
 		Assert.True(Wait(() => mine.gameObject.activeSelf));
 		Assert.Equal("Me", mine.MyName.text);
@@ -239,17 +239,17 @@ public class SocialJobTests : IDisposable
 		// a friend's picture opens his profile; as my club's leader I may invite him, as he has no club
 		UIModelManager.MyClub.MyClubData.LeaderSerial = 1001;
 		UnityHost.RunFrames(15);   // my profile has moved in
-		mine.ExitButton.OnClick();
+		mine.ExitButton.Tap();
 		Assert.True(Wait(() => !mine.gameObject.activeSelf && ui.MainLobbyVP.CenterLobbyVP.gameObject.activeInHierarchy));
 		GameFriendCardVP[] cards = OpenGameFriends(ui);
-		cards[0].ProfileImage.transform.GetChild(0).GetComponent<UIButton>().OnClick();
+		cards[0].ProfileImage.transform.GetChild(0).GetComponent<UIButton>().Tap();
 		ProfilePopupVP profile = ui.ProfilePopupVP;
 		Assert.True(Wait(() => profile.ProfileInfo.activeSelf));
 		Assert.Equal("Kim", profile.UserNameLabel.text);
 		Assert.Equal("1" + Localization.Get("22000195") + " / 2" + Localization.Get("22000196"), profile.OpponentScoreLabel.text);
 		Assert.Equal(Localization.Get("22010093"), profile.ClubNameLabel.text);
 		Assert.True(profile.InviteClubButton.gameObject.activeSelf);
-		profile.InviteClubButton.OnClick();
+		profile.InviteClubButton.Tap();
 		Assert.True(Wait(() => Toast() == "Kim 님이 클럽에 초대되었습니다"));
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -270,7 +270,7 @@ public class SocialJobTests : IDisposable
 		Assert.True(Wait(() => lines().Length == 1));   // the lobby asked for the history when it started
 		Assert.Equal("hi all", lines()[0]);
 
-		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.Tap();
 		Assert.True(chat.gameObject.activeSelf);
 		UnityHost.RunFrames(10);   // typing
 		chat.ChatInput.value = "hello";
@@ -280,7 +280,7 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(new[] { "hi all", "hello" }, lines());
 		Assert.Equal(1, Requests("rq_guild_chat"));
 		Assert.Equal(12, ScriptSingleton<GlobalChattingManager>.Instant.RecentChatSerial);
-		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();   // the same button closes it
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.Tap();   // the same button closes it
 		Assert.False(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -289,7 +289,7 @@ public class SocialJobTests : IDisposable
 	public void G6_WithoutAClubTheChatButtonSaysSoAndOpensNothing()
 	{
 		UIControllerManager ui = Lobby("{}");
-		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.Tap();
 		Assert.Equal(Localization.Get("22000589"), Toast());
 		Assert.False(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
 		Assert.Empty(UnityHost.Errors);
@@ -301,24 +301,24 @@ public class SocialJobTests : IDisposable
 		UIControllerManager ui = Lobby("{}");
 		PlayerPrefsX.SetIntArray("MessageOrderIndexs", new[] { 1, 2, 3 });
 		PlayerPrefsX.SetBoolArray("MessageOrderHidden", new[] { false, false, false });
-		ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton.OnClick();   // the lobby moves out, then my equipment opens
+		ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton.Tap();   // the lobby moves out, then my equipment opens
 		Assert.True(Wait(() => ui.MyEquipmentMenuVP.gameObject.activeSelf));
 		UnityHost.RunFrames(15);
-		ui.MyEquipmentMenuVP.MessageOrderButton.OnClick();
+		ui.MyEquipmentMenuVP.MessageOrderButton.Tap();
 		Assert.True(ui.MessageOrderPopupVP.gameObject.activeSelf);
 		ChatMoveCardVP[] cards = ((MessageOrderVP)ui.MessageOrderPopupVP.MessageOrderVP).ChatMoveCardVP();
 		Assert.Equal(new[] { "1", "2", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
 
-		cards[0].MoveButton.OnClick();   // pick the first message up: the others offer their place
+		cards[0].MoveButton.Tap();   // pick the first message up: the others offer their place
 		Assert.Equal(Localization.Get("11900103"), cards[0].MoveButtonLabel.text);
 		Assert.Equal(Localization.Get("11900104"), cards[1].MoveButtonLabel.text);
-		cards[2].MoveButton.OnClick();   // put it before the third
+		cards[2].MoveButton.Tap();   // put it before the third
 		Assert.Equal(new[] { "2", "1", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
-		cards[0].HideButton.OnClick();
+		cards[0].HideButton.Tap();
 		Assert.Equal("btn_common_red", cards[0].HideButton.normalSprite);
 
 		UnityHost.RunFrames(15);
-		ui.MessageOrderPopupVP.ExitButton.OnClick();
+		ui.MessageOrderPopupVP.ExitButton.Tap();
 		Assert.Equal(new[] { 2, 1, 3 }, PlayerPrefsX.GetIntArray("MessageOrderIndexs"));
 		Assert.Equal(new[] { true, false, false }, PlayerPrefsX.GetBoolArray("MessageOrderHidden"));
 		Assert.Empty(UnityHost.Errors);
@@ -340,7 +340,7 @@ public class SocialJobTests : IDisposable
 				""itemIndex"": [1, 1], ""itemParam1"": [25, 10], ""itemParam2"": [0, 0] } } ] }");
 		PostCountVP[] badges = ui.PostCountManagerVP.PostCountVP();
 		Assert.True(ui.PostCountManagerVP.gameObject.activeSelf);
-		ui.MainLobbyVP.CenterLobbyVP.PostMenuButton.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.PostMenuButton.Tap();
 		ReceivePostMenuVP box = ui.ReceivePostMenuAniVP.ReceivePostMenuVP;
 		ReceivePostCardVP[] cards = box.ReceivePostCards();
 		Assert.True(Wait(() => cards[0].gameObject.activeSelf && cards[0].FriendNameLabel.text == "GM"));
@@ -351,21 +351,21 @@ public class SocialJobTests : IDisposable
 		Func<string[]> toasts = () => PopupMenu.Instant.GetComponentsInChildren<PostReceiveToastVP>().Select(t => t.PopupText.text).ToArray();
 		string gold = Localization.Get("12100205") + " {0} " + Localization.Get("12100203");
 
-		cards[0].ReceiveButton.OnClick();
+		cards[0].ReceiveButton.Tap();
 		Assert.True(Wait(() => cards[0].ReceivedBG.activeSelf));
 		Assert.Contains(string.Format(gold, 500), toasts());
 		Assert.False(cards[1].ReceivedBG.activeSelf);
 		Assert.True(Wait(() => badges.All(b => b.PostCountLabel.text == "2")));   // the server's count
 
-		box.ReceiveAllPostsButton.OnClick();   // only the two not yet received are asked for
+		box.ReceiveAllPostsButton.Tap();   // only the two not yet received are asked for
 		Assert.True(Wait(() => cards.Take(3).All(c => c.ReceivedBG.activeSelf)));
 		Assert.Contains(string.Format(gold, 35), toasts());
 		Assert.Equal(1, Requests("rq_read_post_list"));
-		box.ReceiveAllPostsButton.OnClick();   // nothing left to receive
+		box.ReceiveAllPostsButton.Tap();   // nothing left to receive
 		Assert.Equal(Localization.Get("12100301"), Toast());
 
 		UnityHost.RunFrames(15);
-		ui.ReceivePostMenuAniVP.ExitButton.OnClick();
+		ui.ReceivePostMenuAniVP.ExitButton.Tap();
 		Assert.Equal(0, NetData.Instant.PostCount);
 		Assert.All(badges, b => Assert.False(b.gameObject.activeSelf));   // nothing left: the badges go
 		Assert.Equal(1, Requests("rq_read_post_list"));
@@ -395,9 +395,9 @@ public class SocialJobTests : IDisposable
 		Assert.True(send[0].IsEnabled);
 		Assert.False(send[1].IsEnabled);
 
-		send[0].OnClick();
+		send[0].Tap();
 		Assert.True(Wait(() => UIModelManager.SendPostMenu.sentPresentFBFriendCount == 2));
-		menu.SendAllButton.OnClick();
+		menu.SendAllButton.Tap();
 		Assert.True(Wait(() => NetData.Instant.KAppFriends.elapsePresentTime[0] == 0));
 		Assert.Equal(new[] { Localization.Get("12100104"), Localization.Get("12100104") }, new[] { label(0), label(1) });
 		Assert.False(send[0].IsEnabled);

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using LordeTec;
 using UnityEngine;
+using Xunit;
 
 // Each test starts the game as a new process would: the engine emptied, the game's plain singletons
 // (ScriptSingleton<T>, GlobalInstance, GlobalGameData …) and the lobby's static models made anew when next asked for,
@@ -73,6 +74,19 @@ internal static class TestWorld
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		UnityHost.RunFrames(1);
 		return UIControllerManager.Instant;
+	}
+
+	// A tap as NGUI's camera gives it: only a control that is shown (active in the hierarchy, its collider on) is hit, and
+	// the click message goes to every script on its object.
+	internal static void Tap(this Component control)
+	{
+		string path = control.name;
+		for (Transform t = control.transform.parent; t != null; t = t.parent)
+			path = t.name + "/" + path;
+		Assert.True(control.gameObject.activeInHierarchy, "a tap on a hidden control: " + path);
+		Collider collider = control.GetComponent<Collider>();
+		Assert.True(collider == null || collider.enabled, "a tap on a control whose collider is off: " + path);
+		control.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	// What a static field holds when its class loads: nothing, or a new object of that type (an empty collection, a model).

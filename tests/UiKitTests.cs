@@ -86,15 +86,15 @@ public class UiKitTests
 	public void RefusedGeoMatchClosesTheMatchingScreenAfterTheNotice()
 	{
 		UIControllerManager ui = TestWorld.EnterLobby();
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.OnClick();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.gameObject.activeSelf, 120));
-		ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.OnClick();
+		ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
 		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
 
 		NetworkSession.Instant.On_rs_pvp_register_geomatch(Packet(new rs_pvp_register_geomatch { result = 1 }));
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("12600012"), box.PopupText.text);
-		box.ConfirmButton.OnClick();
+		box.ConfirmButton.Tap();
 		UnityHost.RunFrames(15);
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
 		Assert.Equal(Matching1v1Model.MatchState.Start, UIModelManager.Matching1v1.CurrMatchState);
