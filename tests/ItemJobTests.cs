@@ -116,8 +116,10 @@ public class ItemJobTests : IDisposable
 		Tap(control.GetComponent<UIButton>());
 	}
 
+	// The cards of a list as they show, once the list has filled (it fills over frames after its screen opens).
 	static CueMyEquipmentCardVP[] CueCards(UIControllerManager ui)
 	{
+		UnityHost.RunUntil(() => ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>().Length > 0, 300);
 		return ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>();
 	}
 
@@ -181,6 +183,7 @@ public class ItemJobTests : IDisposable
 	static UpgradeMenuVP OpenUpgradeMenu(UIControllerManager ui, string serial)
 	{
 		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton);
+		Assert.True(UnityHost.RunUntil(() => CueCards(ui).Any(c => c.name == serial), 300));
 		Tap(CueCards(ui).First(c => c.name == serial).CardButton);
 		return ui.MyEquipmentMenuVP.UpgradeMenuVP;
 	}
@@ -425,6 +428,7 @@ public class ItemJobTests : IDisposable
 
 	static CharacterCardMiniVP[] CharacterCards(UIScrollView list)
 	{
+		UnityHost.RunUntil(() => list.GetComponentsInChildren<CharacterCardMiniVP>().Length > 0, 300);
 		return list.GetComponentsInChildren<CharacterCardMiniVP>();
 	}
 
@@ -524,10 +528,11 @@ public class ItemJobTests : IDisposable
 		Tap(vp.CanTranscend);
 		TranscendMenuVP transcend = ui.MyEquipmentMenuVP.TranscendMenuVP;
 		Assert.True(transcend.TranscendTaps[1].value);
+		Assert.True(UnityHost.RunUntil(() => transcend.CharGrid.GetComponentsInChildren<UIToggle>().Length == 2, 300));
 		UIToggle[] cards = transcend.CharGrid.GetComponentsInChildren<UIToggle>();
 		Assert.Equal(new[] { "7004", "7005" }, cards.Select(c => c.name).OrderBy(n => n));
 		UIToggle card = cards.First(c => c.name == "7005");
-		card.value = true;
+		card.Tap();
 		Assert.Equal(Localization.Get("22021002"), transcend.InfoLable_1.text);
 		Assert.Equal("3", transcend.CharTranscendCost.text);
 		Tap(transcend.CharTranscend);
