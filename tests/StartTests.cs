@@ -40,6 +40,8 @@ public class StartTests
 		Assert.Contains("<- rq_regist_account", first);
 		Assert.Contains("Reached the lobby as Guest1001 (serial 1001)", first);
 		Assert.Contains("rq_post_count", first);
+		Assert.Contains("SeasonEndPopupVP/CurrentLeagueLabel] 브론즈 리그", first);   // the last season's end, in the league of my grade
+		Assert.DoesNotContain("script error", first);
 
 		string second = Run(data, null, out exit);
 		Assert.True(exit == 0, second);
