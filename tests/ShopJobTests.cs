@@ -140,6 +140,33 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// C1: the recommended tab opens on the rare cues sold for crystals; one is bought through the confirmation and the
+	// server's answer shows the cue obtained. The card draws' odds button (the tab the shop opens on) opens the odds page.
+	[Fact]
+	public void RecommendedTabSellsARareCueForCrystals()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 403, param1 = 0 }), ("rs_user_update", new { coin = 100000L, crystal = 200, lv = 1, grade = 101 }) } }
+		}, new[] { 401, 9401, 1 }, new[] { 403, 9403, 1 }, new[] { 404, 9404, 1 });
+		NetData.Instant.AccountProfile.money.Crystal = 500;
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		ui.ShopMenuVP.ShopUpgradeCardsVP.CuePercent.GetComponent<UIButton>().Tap();
+		Assert.Equal(PAM.Instant.GetCueShopURL(), Application.OpenedUrls.Last());
+
+		ui.ShopMenuVP.SecondButton.Tap();
+		Assert.True(ui.ShopMenuVP.ShopRecommendedVP.RareShopCueVP.gameObject.activeInHierarchy);
+		CueShopCardVP[] cards = ui.ShopMenuVP.ShopRecommendedVP.RareShopCueVP.GridTransform.GetComponentsInChildren<CueShopCardVP>();
+		Assert.Equal(new[] { "300", "100" }, cards.Select(c => c.Price.text));
+		cards[0].PurchaseButton.Tap();
+		Confirm(string.Format(Localization.Get("22000158"), 300, Localization.Get("22000380")));
+		Assert.True(Until(() => ui.CueObtainFullPopupVP.gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(Localization.Get("90031122"), ui.CueObtainFullPopupVP.CueObtainVP.NameLabel.text);
+		Assert.Equal(200, NetData.Instant.AccountProfile.money.Crystal);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// C2: the daily tab lists today's offers; one is bought through the confirmation and the server's answer counts it
 	// down, so the second buy only gets the code's message.
 	[Fact]
@@ -313,6 +340,42 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// C1 and C3: the character tab's sub-tabs switch between direct buy, the character draws and the chat packs; a chat
+	// pack is bought for gold and, the server's answer giving it, shows as owned. The draws' odds button opens the odds page.
+	[Fact]
+	public void CharacterTabSubTabsSwitchAndTheMessageTabSellsAChatPack()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9911L, packIndex = 101 }), ("rs_purchase_item", new { shopIndex = 901 }), Money(coin: 97000) } }
+		}, CharacterSale.Concat(new[] { new[] { 901, 9901, 1 }, new[] { 902, 9902, 1 } }).ToArray());
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		ui.ShopMenuVP.FourthButton.Tap();
+		ShopCharacterVP character = ui.ShopMenuVP.ShopCharacterVP;
+		UnityHost.RunFrames(2);
+		character.CharPercent.GetComponent<UIButton>().Tap();
+		Assert.Equal(PAM.Instant.GetCharShopURL(), Application.OpenedUrls.Last());
+
+		character.transform.Find("Toggles/2_Message").GetComponent<UIToggle>().Tap();
+		Assert.True(character.ShopMessageVP.gameObject.activeSelf);
+		Assert.False(character.CharacterCardVP.gameObject.activeSelf);
+		ChatPackCardVP[] packs = character.ShopMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>();
+		Assert.Equal(new[] { Localization.Get("90060101"), Localization.Get("90060102") }, packs.Select(p => p.TitleLabel.text));
+		character.transform.Find("Toggles/0_DirectBuy").GetComponent<UIToggle>().Tap();
+		Assert.True(character.DirectBuyVP.gameObject.activeSelf);
+		Assert.False(character.ShopMessageVP.gameObject.activeSelf);
+		character.transform.Find("Toggles/2_Message").GetComponent<UIToggle>().Tap();
+
+		packs = character.ShopMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>();
+		packs[0].PurchaseButton.Tap();
+		Confirm(string.Format(Localization.Get("22000158"), 3000, Localization.Get("12100203")));
+		Assert.True(Until(() => !packs[0].PurchaseButton.gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_purchase_item"));
+		Assert.Equal(Localization.Get("22000131"), Toast());
+		Assert.Equal("97000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The money bar's button opens the money shop on its page; the pack there (its label showing the text) is tapped.
 	static void TapPack(UIButtonX moneyBar, UIGrid page, string pack, string label, string shows)
 	{
@@ -354,6 +417,7 @@ public class ShopJobTests : IDisposable
 		});
 		NetData.Instant.AccountProfile.money.Cash = 5;
 		TapPack(ui.MainLobbyVP.MoneyLobbyVP.CashButton, ui.PurchaseGroupVP.CashGrid, "CashTemplate_1", "NameLabel", "330");
+		Assert.Equal("1200", ui.PurchaseGroupVP.CashGrid.transform.Find("CashTemplate_2/NameLabel").GetComponent<UILabel>().text);   // the packs after the daily pack's
 		Assert.True(Until(() => Sent("rq_close_transaction") == 1));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(0, Sent("rq_confirm_inapp_google"));
@@ -408,6 +472,31 @@ public class ShopJobTests : IDisposable
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
 		Assert.Equal("150000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C1: opening the shop asks for the starter packs; the server's offer shows, and its purchase button buys the pack
+	// offered, and the offer closes on the server's answer.
+	[Fact]
+	public void StarterPackOfferedOnOpeningTheShopIsBought()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_starterpack_list", new[] { ("rs_starterpack_list", (object)new { result = 0, titles = new[] { "Starter" }, msgs = new[] { "starter_601.png" },
+				param1 = new[] { 9601L }, param2 = new[] { 601 }, readCount = new[] { 0 } }) } },
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 601 }), Money(coin: 150000) } }
+		});
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		ShopEventPopupVP offer = ui.ShopEventPopupVP;
+		Assert.True(Until(() => offer.gameObject.activeSelf));
+		UnityHost.RunFrames(15);
+		offer.transform.Find("PurchaseButton").GetComponent<UIButton>().Tap();
+		Assert.True(Until(() => !offer.gameObject.activeSelf));
+		rq_purchase_item sent;
+		lock (server.Received)
+			sent = server.Requests.OfType<rq_purchase_item>().Single();
+		Assert.Equal((9601L, 601), (sent.shopSerial, sent.index));
+		Assert.Equal(Localization.Get("22000105"), Toast());
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -489,6 +578,87 @@ public class ShopJobTests : IDisposable
 		Assert.True(shop.PvPShopMessageVP.gameObject.activeSelf);
 		Assert.False(shop.PvPShopCuePiecesVP.gameObject.activeSelf);
 		Assert.False(shop.Tap_Special.value);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C7: the trophy shop's avatar tab lists the basic avatar and the table's two; one is bought for gold trophies, the
+	// server's answer gives it and the card offers to equip it; equipping it goes to the server, whose answer equips it.
+	[Fact]
+	public void TrophyShopAvatarIsBoughtThenEquipped()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_avatar_create", (object)new { avatarSerial = 9002L, avatarIndex = 2 }), ("rs_purchase_item", new { shopIndex = 1002 }), Money(goldTrophy: 20) } },
+			{ "rq_avatar_set", new[] { ("rs_user_update", (object)new { coin = 100000L, goldTrophy = 20, lv = 1, grade = 101, avatar = 2 }), ("rs_avatar_set", new { result = 0, avatarIndex = 2 }) } }
+		});
+		NetData.Instant.AccountProfile.money.GoldTrophy = 100;
+		Tap(ui.MainLobbyVP.CenterLobbyVP.TrophyShopButton, ui.PvPShopMenuVP);
+		ui.PvPShopMenuVP.Tap_Avatar.Tap();
+		Transform grid = ui.PvPShopMenuVP.PvPShopAvatarVP.GridTransform;
+		Func<string, Transform> card = name => grid.Cast<Transform>().Last(c => c.name == name);
+		Assert.Equal(new[] { "0_BASIC", "01_1", "02_2" }, grid.Cast<Transform>().Select(c => c.name));
+		Assert.True(card("01_1").Find("PURCHASE").gameObject.activeSelf);
+		Assert.Equal("80", card("02_2").Find("PURCHASE/PriceNum").GetComponent<UILabel>().text);
+
+		card("02_2").Find("PURCHASE").GetComponent<UIButtonX>().Tap();
+		GenericPopup ask = Popup<GenericPopup>();
+		Assert.Equal(string.Format(Localization.Get("22230002"), 80), ask.PopupText.text);
+		ask.AcceptButton.Tap();
+		Assert.True(Until(() => card("02_2").Find("READY").gameObject.activeSelf));
+		Assert.Equal(Localization.Get("22000105"), Toast());
+		UnityHost.RunFrames(2);
+		card("02_2").Find("READY").GetComponent<UIButton>().Tap();
+		Assert.True(Until(() => card("02_2").Find("EQUIP").gameObject.activeSelf));
+		Assert.Equal(1, Sent("rq_avatar_set"));
+		Assert.Equal(2, NetData.Instant.AccountProfile.account.avatar);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C7: the trophy shop's message tab lists its two chat packs; one is bought for gold trophies and shows as owned.
+	// Its roulette button opens the event page on the roulette.
+	[Fact]
+	public void TrophyShopSellsAChatPackAndItsRouletteButtonOpensTheRoulette()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9703L, packIndex = 103 }), ("rs_purchase_item", new { shopIndex = 703 }), Money(goldTrophy: 40) } },
+			{ "rq_mission_list", new[] { ("rs_mission_list", (object)new { index = new int[0], amount = new int[0], isTaken = new sbyte[0] }) } }
+		}, new[] { 701, 9701, 1 }, new[] { 702, 9702, 1 });
+		EventJobTests.CheckAttendance(0, 0);   // the login's attendance state, which the event page shows
+		NetData.Instant.AccountProfile.money.GoldTrophy = 60;
+		Tap(ui.MainLobbyVP.CenterLobbyVP.TrophyShopButton, ui.PvPShopMenuVP);
+		PvPShopMenuVP shop = ui.PvPShopMenuVP;
+		shop.Tap_Messege.Tap();
+		ChatPackCardVP[] packs = shop.PvPShopMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>();
+		Assert.Equal(new[] { Localization.Get("90060103"), Localization.Get("90060104") }, packs.Select(p => p.TitleLabel.text));
+		packs[0].PurchaseButton.Tap();
+		Confirm(string.Format(Localization.Get("22000158"), 20, Localization.Get("22044001")));
+		Assert.True(Until(() => !packs[0].PurchaseButton.gameObject.activeSelf));
+		Assert.Equal(Localization.Get("22000131"), Toast());
+		Assert.Equal("40", GlobalProfileInfo.Instant.GoldTrophyLabel.text);
+
+		shop.transform.Find("RouletteButton").GetComponent<UIButton>().Tap();
+		EventPageVP page = ui.EventPageVP;
+		Assert.True(UnityHost.RunUntil(() => page.MainPages[(int)EventPageVP.CurrentMainPage.RoulettePage].gameObject.activeInHierarchy, 60));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C2: the cue option item popup's shop button (my equipment, a myth cue's open option slot) leads to the daily shop,
+	// where option items are sold.
+	[Fact]
+	public void OptionItemPopupLeadsToTheDailyShop()
+	{
+		UIControllerManager ui = ItemJobTests.EnterLobby(new[] { new long[] { 5003, 1122, 1, 1, 2, 1, 0 } }, new[] { new long[] { 7001, 3100, 1, 1 } });
+		Serve(new Dictionary<string, (string, object)[]>());
+		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton, ui.MyEquipmentMenuVP);
+		ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>().First(c => c.name == "5003").CardButton.Tap();
+		UnityHost.RunFrames(30);
+		ui.MyEquipmentMenuVP.UpgradeMenuVP.OptionSocket[0].GetComponent<UIButton>().Tap();
+		Assert.True(UnityHost.RunUntil(() => ui.CueOptionItemVP.gameObject.activeSelf, 30));
+		UnityHost.RunFrames(15);
+		ui.CueOptionItemVP.transform.Find("GotoDailyShopButton").GetComponent<UIButton>().Tap();
+		Assert.True(UnityHost.RunUntil(() => ui.ShopMenuVP.ShopDailyVP.gameObject.activeInHierarchy, 120));
+		Assert.False(ui.MyEquipmentMenuVP.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 }
