@@ -295,32 +295,44 @@ public class SocialJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	[Fact]
-	public void G6_ChatPackOrderMovesAMessageAndKeepsTheOrderAndHiddenOnesOnClose()
+	static string[] Texts(params int[] keys)
 	{
-		UIControllerManager ui = Lobby("{}");
-		PlayerPrefsX.SetIntArray("MessageOrderIndexs", new[] { 1, 2, 3 });
-		PlayerPrefsX.SetBoolArray("MessageOrderHidden", new[] { false, false, false });
+		return keys.Select(k => Localization.Get(k.ToString())).ToArray();
+	}
+
+	// D1/G6: the two message packs the login brings show on my equipment's message tab; its order button lists their
+	// messages, a move and a hidden one are kept on close and listed so when the popup opens again.
+	[Fact]
+	public void G6_ChatPackOrderListsMyPacksMessagesMovesOneAndKeepsTheOrderAndHiddenOnes()
+	{
+		UIControllerManager ui = Lobby("{}", () => NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
+			{ packSerial = new List<long> { 801, 802 }, packIndex = new List<int> { 90060001, 90060006 }, createDate = new List<long> { 0, 0 } })));
+		MyEquipmentMenuVP menu = ui.MyEquipmentMenuVP;
 		ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton.Tap();   // the lobby moves out, then my equipment opens
-		Assert.True(Wait(() => ui.MyEquipmentMenuVP.gameObject.activeSelf));
+		Assert.True(Wait(() => menu.gameObject.activeSelf));
 		UnityHost.RunFrames(15);
-		ui.MyEquipmentMenuVP.MessageOrderButton.Tap();
+		menu.MessageButton.Tap();
+		Assert.Equal(Texts(90060001, 90060006), menu.MyEquipmentMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text));
+		menu.MessageOrderButton.Tap();
 		Assert.True(ui.MessageOrderPopupVP.gameObject.activeSelf);
 		ChatMoveCardVP[] cards = ((MessageOrderVP)ui.MessageOrderPopupVP.MessageOrderVP).ChatMoveCardVP();
-		Assert.Equal(new[] { "1", "2", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
+		Assert.Equal(Texts(90060001, 90060002, 90060003), Active(cards, c => c.MessageLabel.text).Take(3));
 
 		cards[0].MoveButton.Tap();   // pick the first message up: the others offer their place
 		Assert.Equal(Localization.Get("11900103"), cards[0].MoveButtonLabel.text);
 		Assert.Equal(Localization.Get("11900104"), cards[1].MoveButtonLabel.text);
 		cards[2].MoveButton.Tap();   // put it before the third
-		Assert.Equal(new[] { "2", "1", "3" }.Select(Localization.Get), Active(cards, c => c.MessageLabel.text));
+		Assert.Equal(Texts(90060002, 90060001, 90060003), Active(cards, c => c.MessageLabel.text).Take(3));
 		cards[0].HideButton.Tap();
-		Assert.Equal("btn_common_red", cards[0].HideButton.normalSprite);
-
 		UnityHost.RunFrames(15);
 		ui.MessageOrderPopupVP.ExitButton.Tap();
-		Assert.Equal(new[] { 2, 1, 3 }, PlayerPrefsX.GetIntArray("MessageOrderIndexs"));
-		Assert.Equal(new[] { true, false, false }, PlayerPrefsX.GetBoolArray("MessageOrderHidden"));
+		Assert.True(Wait(() => !ui.MessageOrderPopupVP.gameObject.activeSelf));
+
+		menu.MessageOrderButton.Tap();
+		Assert.Equal(Texts(90060002, 90060001, 90060003), Active(cards, c => c.MessageLabel.text).Take(3));
+		Assert.Equal("btn_common_red", cards[0].HideButton.normalSprite);
+		Assert.Equal(new[] { 90060002, 90060001, 90060003, 90060004, 90060005, 90060006, 90060007, 90060008, 90060009 },
+			PlayerPrefsX.GetIntArray(UIDefine.MessageIndex));   // both packs' messages
 		Assert.Empty(UnityHost.Errors);
 	}
 

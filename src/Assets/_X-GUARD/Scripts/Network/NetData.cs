@@ -2466,6 +2466,26 @@ namespace LordeTec
                     }
                 }
             }
+            AddMessageOrder();
+        }
+
+        // 가진 메시지팩의 쪽지를 쪽지 순서(UIDefine.MessageIndex)에 없으면 뒤에 더한다
+        private void AddMessageOrder()
+        {
+            List<int> order = new List<int>(PlayerPrefsX.GetIntArray(UIDefine.MessageIndex));
+            List<bool> hidden = new List<bool>(PlayerPrefsX.GetBoolArray(UIDefine.MessageHidden));
+            foreach (int packIndex in AccountProfile.account.myMessagePacks)
+            {
+                foreach (BS_MESSAGETABLE message in TableUtil.messageTableDics[TableUtil.messageTable(packIndex).ShopIndex])
+                {
+                    if (order.Contains(message.index))
+                        continue;
+                    order.Add(message.index);
+                    hidden.Add(false);
+                }
+            }
+            PlayerPrefsX.SetIntArray(UIDefine.MessageIndex, order.ToArray());
+            PlayerPrefsX.SetBoolArray(UIDefine.MessageHidden, hidden.ToArray());
         }
 
         public void Lobby_rs_message_pack_create(rs_message_pack_create Protocol)
@@ -2483,6 +2503,7 @@ namespace LordeTec
                 data.packIndex = shopIndex;
                 AccountProfile.account.dicMsgPackSerials.Add(shopIndex, data);
             }
+            AddMessageOrder();
         }
 
         public void Lobby_rs_material_load(rs_material_load Protocol)
