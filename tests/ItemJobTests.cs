@@ -446,7 +446,7 @@ public class ItemJobTests : IDisposable
 		CharacterEquipPopupVP popup = ui.CharacterEquipVP;
 		Assert.True(popup.EquipChars[0].gameObject.activeSelf);      // the main slot holds 7001, the mate slots are free
 		Assert.False(popup.EquipChars[1].gameObject.activeSelf);
-		Tap(popup.EquipChars[1]);
+		Tap(popup.EquipChars[1].parent);                           // the slot holds its card
 		rq_char_equip rq = Sent<rq_char_equip>();
 		Assert.Equal(new long[] { 1, 7002 }, new long[] { rq.equipSlot, rq.charSerial });
 
@@ -458,6 +458,45 @@ public class ItemJobTests : IDisposable
 		LoadCharacters(Char(7001, 1, 1), Char(7002, 2, 3));
 		UnityHost.RunFrames(30);
 		Assert.True(CharacterCards(vp.CharScrollView)[1].Equip.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E1: the level-up page's clear takes the chosen material characters back, the main card lets the chosen one go;
+	// the shop and library buttons lead to those screens.
+	[Fact]
+	public void CharacterScreenButtonsClearTheChosenCardsAndLeadToTheShopAndTheLibrary()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 1, 3), Char(7003, 1, 1) });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		vp.LvUpTap.Tap();
+		CharacterCardMiniVP[] cards = CharacterCards(vp.CharScrollView);
+		Assert.True(vp.MainCharCard.gameObject.activeSelf);       // the chosen one (the first) levels up
+		Tap(cards[1].transform);                                   // two material characters
+		Tap(cards[2].transform);
+		Assert.Equal(2, vp.MateCharGrid.transform.childCount);
+		Tap(vp.LvUpPage.Find("AllClearButton"));
+		Assert.Equal(0, vp.MateCharGrid.transform.childCount);
+		Tap(vp.MainCharCard.transform);
+		Assert.False(vp.MainCharCard.gameObject.activeSelf);
+
+		Tap(vp.transform.Find("ShopButton"));
+		Assert.True(ui.ShopMenuVP.gameObject.activeSelf);
+		Assert.False(vp.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E1: the library button.
+	[Fact]
+	public void CharacterScreenLibraryButtonOpensTheLibrary()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		Tap(vp.transform.Find("LibraryButton"));
+		UnityHost.RunFrames(60);
+		Assert.False(vp.gameObject.activeSelf);
+		Assert.True(ui.LibraryMenuVP.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -554,7 +593,10 @@ public class ItemJobTests : IDisposable
 		Assert.Equal("410", sales.Gold_Amount.text);                   // grade 2 at level 5: 200 + 200*5/10; grade 1 at level 1: 100 + 10
 		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
 		Assert.Equal("300", sales.Gold_Amount.text);
-		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
+		Tap(sales.transform.Find("AllCancelButton"));                           // none chosen
+		Assert.Equal("0", sales.Gold_Amount.text);
+		foreach (CharacterCardMiniVP card in cards)
+			Tap(card.transform);
 
 		Tap(sales.transform.Find("SaleButton"));                                 // 7002 has grown: a warning first
 		GenericPopup warning = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();

@@ -77,7 +77,7 @@ public class ScreenTests
 		Assert.False(card.Back.activeSelf);
 
 		card.PreviewButton.Tap();
-		UnityHost.RunFrames(3);
+		Assert.True(UnityHost.RunUntil(() => card.Back.activeSelf, 30));   // half turned: the back shows
 		card.ChatPackMessageButton.Tap();   // ignored while the card turns
 		UnityHost.RunFrames(30);
 		Assert.False(card.Front.activeSelf);
