@@ -224,6 +224,9 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(2, CueModel.MyCueData[5001].CurrLvl);
 		Assert.Equal("Lv. 2", upgrade.CueTopLvl.text);
 		Assert.Equal("50/200", upgrade.CueExp.text);
+		Func<string, string> stat = row => upgrade.CueSpec.Find(row + "/TextAnimation/Amount").GetComponent<UILabel>().text;
+		Assert.StartsWith(Localization.Get("11500201") + " +", stat("Spin"));   // each stat on its own row
+		Assert.StartsWith(Localization.Get("11500202") + " +", stat("Aim"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -284,7 +287,8 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// F1: the library lists every cue of the table (a card opens its details), every character, message pack and rune.
+	// F1: the library lists the table's cues, the myth cue in its own grid (a card opens its details), every character,
+	// message pack and rune with their texts.
 	[Fact]
 	public void LibraryListsEveryEntryOfEachTabAndOpensACuesDetails()
 	{
@@ -292,24 +296,26 @@ public class ItemJobTests : IDisposable
 		Tap(ui.MainLobbyVP.CenterLobbyVP.LibraryButton);
 		LibraryMenuVP library = ui.LibraryMenuVP;
 		Assert.Equal(GeneralUtils.GetMenuTitle(UIDefine.LibraryTitle, UIDefine.Cue), library.TitleLabel.text);
-		CueLibraryCardVP[] cards = library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>();
-		Assert.Equal(Enumerable.Range(0, TableUtil.cueTableListCount()).Select(i => TableUtil.cueTableList(i).index.ToString()).OrderBy(n => n),
-			cards.Select(c => c.name).OrderBy(n => n));
-		CueLibraryCardVP myth = cards.First(c => c.name == "1122");
+		Assert.Equal(new[] { "1001" }, library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>().Select(c => c.name));
+		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
+		Tap(library.LibraryCueVP.mythButton);
+		CueLibraryCardVP myth = library.LibraryCueVP.MythGridTrn.GetComponentsInChildren<CueLibraryCardVP>().Single();
 		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
 		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
-		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
 
 		Tap(library.CharacterButton);
-		Assert.Equal(new[] { Localization.Get("90040001") }, library.LibraryCharacterVP.GridTransform.GetComponentsInChildren<CharacterCardLibraryVP>()
-			.Select(c => c.CharData.Name));
+		Assert.Equal(new[] { Localization.Get("90040001"), Localization.Get("90040002") }, library.LibraryCharacterVP.GridTransform
+			.GetComponentsInChildren<CharacterCardLibraryVP>().Select(c => c.CharData.Name));
 		Tap(library.MessageButton);
-		Assert.NotEmpty(library.LibraryMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>());
+		Assert.Equal(new[] { Localization.Get("90060001"), Localization.Get("90060006") }, library.LibraryMessageVP.GridTransform
+			.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text));
 		Tap(library.OptionItemButton);
-		Transform rune = library.LibraryRuneVP.GridTransform.GetChild(0);
-		Assert.Equal(Localization.Get("90103001"), rune.Find("ItemName").GetComponent<UILabel>().text);
+		Func<string, string[]> runes = part => library.LibraryRuneVP.GridTransform.Cast<Transform>().Select(r => r.Find(part).GetComponent<UILabel>().text).ToArray();
+		Assert.Equal(new[] { Localization.Get("90103001"), Localization.Get("90103002") }, runes("ItemName"));
+		Assert.Equal(new[] { "큐의 파워를 올려 줍니다.", "큐의 회전을 올려 줍니다." }, runes("ItemNotice"));
 
 		Tap(library.CueButton);
+		Tap(library.LibraryCueVP.mythButton);
 		Tap(myth.CardButton);
 		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
 		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
