@@ -227,6 +227,9 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(2, CueModel.MyCueData[5001].CurrLvl);
 		Assert.Equal("Lv. 2", upgrade.CueTopLvl.text);
 		Assert.Equal("50/200", upgrade.CueExp.text);
+		Func<string, string> stat = row => upgrade.CueSpec.Find(row + "/TextAnimation/Amount").GetComponent<UILabel>().text;
+		Assert.StartsWith(Localization.Get("11500201") + " +", stat("Spin"));   // each stat on its own row
+		Assert.StartsWith(Localization.Get("11500202") + " +", stat("Aim"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -287,7 +290,8 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// F1: the library lists every cue of the table (a card opens its details), every character, message pack and rune.
+	// F1: the library lists the table's cues, the myth cue in its own grid (a card opens its details), every character,
+	// message pack and rune with their texts.
 	[Fact]
 	public void LibraryListsEveryEntryOfEachTabAndOpensACuesDetails()
 	{
@@ -295,24 +299,26 @@ public class ItemJobTests : IDisposable
 		Tap(ui.MainLobbyVP.CenterLobbyVP.LibraryButton);
 		LibraryMenuVP library = ui.LibraryMenuVP;
 		Assert.Equal(GeneralUtils.GetMenuTitle(UIDefine.LibraryTitle, UIDefine.Cue), library.TitleLabel.text);
-		CueLibraryCardVP[] cards = library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>();
-		Assert.Equal(Enumerable.Range(0, TableUtil.cueTableListCount()).Select(i => TableUtil.cueTableList(i).index.ToString()).OrderBy(n => n),
-			cards.Select(c => c.name).OrderBy(n => n));
-		CueLibraryCardVP myth = cards.First(c => c.name == "1122");
+		Assert.Equal(new[] { "1001" }, library.LibraryCueVP.GridTransform.GetComponentsInChildren<CueLibraryCardVP>().Select(c => c.name));
+		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
+		Tap(library.LibraryCueVP.mythButton);
+		CueLibraryCardVP myth = library.LibraryCueVP.MythGridTrn.GetComponentsInChildren<CueLibraryCardVP>().Single();
 		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
 		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
-		Assert.False(UIModelManager.LibraryCueMenu.LibraryCueDatas[1001].Owned);
 
 		Tap(library.CharacterButton);
-		Assert.Equal(new[] { Localization.Get("90040001") }, library.LibraryCharacterVP.GridTransform.GetComponentsInChildren<CharacterCardLibraryVP>()
-			.Select(c => c.CharData.Name));
+		Assert.Equal(new[] { Localization.Get("90040001"), Localization.Get("90040002") }, library.LibraryCharacterVP.GridTransform
+			.GetComponentsInChildren<CharacterCardLibraryVP>().Select(c => c.CharData.Name));
 		Tap(library.MessageButton);
-		Assert.NotEmpty(library.LibraryMessageVP.GridTransform.GetComponentsInChildren<ChatPackCardVP>());
+		Assert.Equal(new[] { Localization.Get("90060001"), Localization.Get("90060006") }, library.LibraryMessageVP.GridTransform
+			.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text));
 		Tap(library.OptionItemButton);
-		Transform rune = library.LibraryRuneVP.GridTransform.GetChild(0);
-		Assert.Equal(Localization.Get("90103001"), rune.Find("ItemName").GetComponent<UILabel>().text);
+		Func<string, string[]> runes = part => library.LibraryRuneVP.GridTransform.Cast<Transform>().Select(r => r.Find(part).GetComponent<UILabel>().text).ToArray();
+		Assert.Equal(new[] { Localization.Get("90103001"), Localization.Get("90103002") }, runes("ItemName"));
+		Assert.Equal(new[] { "큐의 파워를 올려 줍니다.", "큐의 회전을 올려 줍니다." }, runes("ItemNotice"));
 
 		Tap(library.CueButton);
+		Tap(library.LibraryCueVP.mythButton);
 		Tap(myth.CardButton);
 		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
 		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
@@ -450,7 +456,7 @@ public class ItemJobTests : IDisposable
 		CharacterEquipPopupVP popup = ui.CharacterEquipVP;
 		Assert.True(popup.EquipChars[0].gameObject.activeSelf);      // the main slot holds 7001, the mate slots are free
 		Assert.False(popup.EquipChars[1].gameObject.activeSelf);
-		Tap(popup.EquipChars[1]);
+		Tap(popup.EquipChars[1].parent);                           // the slot holds its card
 		rq_char_equip rq = Sent<rq_char_equip>();
 		Assert.Equal(new long[] { 1, 7002 }, new long[] { rq.equipSlot, rq.charSerial });
 
@@ -462,6 +468,45 @@ public class ItemJobTests : IDisposable
 		LoadCharacters(Char(7001, 1, 1), Char(7002, 2, 3));
 		UnityHost.RunFrames(30);
 		Assert.True(CharacterCards(vp.CharScrollView)[1].Equip.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E1: the level-up page's clear takes the chosen material characters back, the main card lets the chosen one go;
+	// the shop and library buttons lead to those screens.
+	[Fact]
+	public void CharacterScreenButtonsClearTheChosenCardsAndLeadToTheShopAndTheLibrary()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 1, 3), Char(7003, 1, 1) });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		vp.LvUpTap.Tap();
+		CharacterCardMiniVP[] cards = CharacterCards(vp.CharScrollView);
+		Assert.True(vp.MainCharCard.gameObject.activeSelf);       // the chosen one (the first) levels up
+		Tap(cards[1].transform);                                   // two material characters
+		Tap(cards[2].transform);
+		Assert.Equal(2, vp.MateCharGrid.transform.childCount);
+		Tap(vp.LvUpPage.Find("AllClearButton"));
+		Assert.Equal(0, vp.MateCharGrid.transform.childCount);
+		Tap(vp.MainCharCard.transform);
+		Assert.False(vp.MainCharCard.gameObject.activeSelf);
+
+		Tap(vp.transform.Find("ShopButton"));
+		Assert.True(ui.ShopMenuVP.gameObject.activeSelf);
+		Assert.False(vp.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// E1: the library button.
+	[Fact]
+	public void CharacterScreenLibraryButtonOpensTheLibrary()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1) });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		Tap(vp.transform.Find("LibraryButton"));
+		UnityHost.RunFrames(60);
+		Assert.False(vp.gameObject.activeSelf);
+		Assert.True(ui.LibraryMenuVP.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -559,7 +604,10 @@ public class ItemJobTests : IDisposable
 		Assert.Equal("410", sales.Gold_Amount.text);                   // grade 2 at level 5: 200 + 200*5/10; grade 1 at level 1: 100 + 10
 		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
 		Assert.Equal("300", sales.Gold_Amount.text);
-		Tap(cards.First(c => c.CharData.charSerial == 7003).transform);
+		Tap(sales.transform.Find("AllCancelButton"));                           // none chosen
+		Assert.Equal("0", sales.Gold_Amount.text);
+		foreach (CharacterCardMiniVP card in cards)
+			Tap(card.transform);
 
 		Tap(sales.transform.Find("SaleButton"));                                 // 7002 has grown: a warning first
 		GenericPopup warning = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>(true).Last();
