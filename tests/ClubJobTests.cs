@@ -10,9 +10,7 @@ using UnityEngine;
 using Xunit;
 
 // Club jobs I1–I7 in the lobby the program builds (start/LobbyScene.view), done by the player's taps and typing into the
-// inputs, with the server stand-in answering the club requests. No tap reaches the representatives screen
-// (ReferenceManager.ShowClubRepresent: nothing sets ClubBattleMenuSwitch to it) nor the club race's registration
-// (NetworkSession.On_rq_clubmtr_register): the representatives open through their public call, then act by taps.
+// inputs, with the server stand-in answering the club requests.
 public class ClubJobTests : IDisposable
 {
 	GameServer server;
@@ -48,6 +46,13 @@ public class ClubJobTests : IDisposable
 	{
 		lock (server.Received)
 			return server.Received.Count(r => r == request);
+	}
+
+	// The last request of the type the client sent, with its fields.
+	T Request<T>() where T : XProtocol
+	{
+		lock (server.Received)
+			return server.Requests.OfType<T>().Last();
 	}
 
 	static GenericPopup MessageBox()
@@ -86,6 +91,23 @@ public class ClubJobTests : IDisposable
 		ui.MainLobbyVP.CenterLobbyVP.ClubBattleButton.Tap();
 		Assert.True(EventJobTests.Wait(() => ui.ClubBattleChoiceMenuVP.gameObject.activeSelf));
 		return ui.ClubBattleChoiceMenuVP;
+	}
+
+	// The tournament menu from the club battle choice's tournament button, moved in.
+	static ClubTournamentMenuVP OpenTournament(UIControllerManager ui)
+	{
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubTournamentButton.Tap();
+		ClubTournamentMenuVP tournament = ui.ClubTournamentMenuVP;
+		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
+		UnityHost.RunFrames(10);
+		return tournament;
+	}
+
+	static void TapButton(Component parent, string path)
+	{
+		parent.transform.Find(path).GetComponent<UIButton>().Tap();
 	}
 
 	static rs_guildlist Recommended(params string[] names)
@@ -284,6 +306,34 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// I3: as leader I pick a new emblem in the emblem popup; its price is asked first, and the save button sends it.
+	[Fact]
+	public void LeaderChangesTheClubEmblemForItsPrice()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
+		MyClubMenuVP my = OpenMyClubAsLeader(ui);
+		my.ManageClubButton.Tap();
+		UnityHost.RunFrames(10);
+		ManagementInfoVP info = ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
+		info.ClubEmblemChangeButton.Tap();
+		ClubEmblemPopupListVP list = ui.ClubEmblemRegisterPopupVP.ClubEmblemPopupListVP;
+		Assert.True(ui.ClubEmblemRegisterPopupVP.gameObject.activeSelf);
+		Assert.Equal(9, list.GridTransform.childCount);
+		list.GridTransform.Find("1005").GetComponent<ClubEmblemCardVP>().SelectedButton.Tap();
+		list.ChangeEmblemButton.Tap();
+		BS_SHOPTABLE price = TableUtil.shopTable(110009);
+		Assert.Equal(string.Format(Localization.Get("22000712"), GeneralUtils.ShopPaymentTypeLocalize(price.shop_PaymentType), price.shop_PaymentCost),
+			MessageBox().PopupText.text);
+		MessageBox().AcceptButton.Tap();
+		Assert.Equal(GeneralUtils.ClubEmblemSprite(1005), info.ClubSprite.spriteName);
+
+		ui.ClubMenuVP.ManagementMenuVP.SaveButton.Tap();
+		Assert.True(EventJobTests.Wait(() => Sent("rq_guild_change_emblem") == 1));
+		Assert.Equal(1005, Request<rq_guild_change_emblem>().emblem);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// I2: my club's history tab asks the server once and lists its entries, newest first as the server sends them.
 	[Fact]
 	public void MyClubHistoryListsTheServersEntries()
@@ -319,6 +369,8 @@ public class ClubJobTests : IDisposable
 		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
 		Serve(MyClub().Concat(new (string, XProtocol)[] {
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 110006 }),
+			("rq_purchase_item", new rs_reward_item_list { rewardType = 7, rewardParam = 110007, itemType = new List<int> { (int)REWARD_REWARD_TYPE.MATERIAL },
+				itemIndex = new List<int> { 2000 }, itemAmount = new List<int> { 3 }, param1 = new List<int> { 0 }, param2 = new List<int> { 0 } }),
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 120001, param1 = 1 }),
 			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
@@ -328,6 +380,8 @@ public class ClubJobTests : IDisposable
 		Assert.True(shop.ClubGachaMenuVP.gameObject.activeSelf);
 		UpgradeCardVP gacha = shop.ClubGachaMenuVP.ShopUpgradeCardsVP.SmallUpgradeCardVP;
 		Assert.Equal(string.Format(Localization.Get("22000146"), 2, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
+		Assert.Equal(Localization.Get("22000427"),    // the ranking gacha has none left today
+			shop.ClubGachaMenuVP.ShopUpgradeCardsVP.MediumUpgradeCardVP.transform.Find("CountZeroInfo").GetComponent<UILabel>().text);
 
 		shop.SecondButton.Tap();
 		UpgradeCardVP buff = shop.ClubBuffMenuVP.BuffCardsVP;
@@ -356,6 +410,8 @@ public class ClubJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => Sent("rq_purchase_item") == 2));
 		Assert.True(EventJobTests.Wait(() => ui.GachaDirectionController.IsActive));   // the draw is revealed
 		Assert.Equal(string.Format(Localization.Get("22000146"), 1, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
+		Assert.True(EventJobTests.Wait(() => ui.ObtainItemsFullPopupVP.gameObject.activeSelf));   // then its prize
+		Assert.Equal(Localization.Get("22000695"), ui.ObtainItemsFullPopupVP.TitleLabel.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -403,6 +459,12 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(Localization.Get("22000603"), board.BattleStatus.text);     // round of 32 under way
 		Assert.Equal(string.Format(Localization.Get("22000618"), 5), board.CurrentRank.text);
 		Assert.True(board.JoinButton.IsEnabled);
+		ClubBattleMenuVP league = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP;
+		Assert.True(EventJobTests.Wait(() => league.ClubBattleListVP.ClubBattleCards()[1].ClubName.text == "Cue Kings"));
+		Assert.Equal("Top", league.ClubBattleListVP.ClubBattleCards()[0].ClubName.text);
+		BattleMemberCardVP[] joined = league.ClubBattleInfoVP.ClubBattleMemberListVP.BattleMemberCards();
+		Assert.Equal("Rival", joined[0].NameLabel.text);
+		Assert.Equal(new[] { true, false }, joined.Take(2).Select(c => c.gameObject.activeSelf));
 
 		board.JoinButton.Tap();
 		Assert.True(EventJobTests.Wait(() => UIModelManager.ClubBattle.IsJoinGameState));
@@ -453,9 +515,9 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: the tournament's representatives (opened through its public call): my club's members load with the current
-	// representatives marked; adding one who already represents the club is refused without asking the server; I add
-	// Rival and take myself off.
+	// I7: the tournament menu's representatives button: my club's members load with the current representatives marked;
+	// adding one who already represents the club is refused without asking the server; I add Rival and take myself off;
+	// its chat button opens the club chat.
 	[Fact]
 	public void ClubTournamentRepresentativesAreLoadedAndOneIsAddedAndRemoved()
 	{
@@ -464,7 +526,7 @@ public class ClubJobTests : IDisposable
 			("rq_clubtm_members", new rs_clubtm_members { memberSerials = new List<long> { 1001 } }),
 			("rq_set_clubtm_member", new rs_set_clubtm_member { result = 1 }) }).ToArray());
 		Transform add = ui.ClubRepresentMenuVP.transform.Find("AddButton"), remove = ui.ClubRepresentMenuVP.transform.Find("RemoveButton");
-		ReferenceManager.ShowClubRepresent();
+		TapButton(OpenTournament(ui), "RepresentButton");
 		ClubRepresentMenuVP menu = ui.ClubRepresentMenuVP;
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") != null));
 		UnityHost.RunFrames(10);
@@ -488,6 +550,91 @@ public class ClubJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") == null));
 		Assert.False(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
 		Assert.Equal(2, Sent("rq_set_clubtm_member"));
+
+		TapButton(menu, "MiniChattingButton");
+		Assert.True(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I6: the tournament menu shows the round's remaining time, lists the prematch ranking the server sends (a card's
+	// replay button asks for that player's clip), and its my-match button registers for the round's room.
+	[Fact]
+	public void ClubTournamentMenuListsThePrematchRankingAndEntersMyMatch()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(("rq_clubtm_info", new rs_clubtm_info { state = 3, qualifier = 1 }),   // the round of 32
+			("rq_clubmtr_remain_time", new rs_clubmtr_remain_time { state = 3, subState = 1, remainTime = 600 }),
+			("rq_clubtm_pre_rank_list", new rs_clubtm_pre_rank_list { totalRanker = 2, userSerial = new List<long> { 3003, 2002 },
+				nickname = new List<string> { "Ace", "Rival" }, profile = new List<string> { "", "" }, level = new List<int> { 5, 3 },
+				record = new List<long> { 61000, 65000 }, rank = new List<int> { 1, 2 }, name = new List<string> { "Top", "Cue Kings" },
+				guildSerial = new List<int> { 70, 77 }, profileBorder = new List<int> { 0, 0 }, avatar = new List<int> { 0, 0 } }),
+			("rq_clubmtr_register", new rs_clubmtr_register { result = 0 }));
+		ClubTournamentMenuVP tournament = OpenTournament(ui);
+		Assert.True(EventJobTests.Wait(() => tournament.RemainTimeLabel.text == GeneralUtils.ParseTime(600)));
+
+		TapButton(tournament, "PrematchRankingButton");
+		ClubPrematchRankingVP ranking = ui.ClubPrematchRankingVP;
+		Assert.True(EventJobTests.Wait(() => ranking.gameObject.activeSelf));
+		Assert.True(EventJobTests.Wait(() => ranking.ClubPrematchCards()[1].UserName.text == "Rival"));
+		Assert.Equal("Ace", ranking.ClubPrematchCards()[0].UserName.text);
+		Assert.Equal(GeneralUtils.ParseTimeDotHundred(61000), ranking.ClubPrematchCards()[0].LapTime.text);
+		ranking.ClubPrematchCards()[0].ReplayButton.Tap();
+		Assert.True(EventJobTests.Wait(() => Sent("rq_clubtm_pre_clip_show") == 1));
+		Assert.Equal(3003, Request<rq_clubtm_pre_clip_show>().userSerial);
+
+		TapButton(tournament, "MyMatchButton");
+		Assert.True(EventJobTests.Wait(() => GlobalGameData.Instant.matchType == LordeTec.MatchType.ClubTournament));
+		Assert.Equal(2501, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's room of the round of 32
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I7: the tournament menu's season champion button lists the past champions the server sends, pages through them
+	// and asks for the shown final's replay; the menu's exit leads back to the tournament.
+	[Fact]
+	public void ClubTournamentSeasonChampionsPageAndAskForTheReplay()
+	{
+		UIControllerManager ui = Lobby(77);
+		Func<int, List<int>> two = v => new List<int> { v, v };
+		Serve(("rq_clubtm_post_season_hall_of_fame", new rs_clubtm_post_season_hall_of_fame { roundID = new List<int> { -1, -2 },
+			userSerial = new List<long> { 2002, 3003 }, lv = two(5), nickname = new List<string> { "Rival", "Ace" }, profile = new List<string> { "", "" },
+			clubname = new List<string> { "Cue Kings", "Top" }, clubemblem = two(1001), clubLevel = two(3), memberCount = two(12),
+			maxMemberCount = two(30), totalScore = two(900), weeklyScore = two(90), totalRank = two(1), weeklyRank = two(1), leagueRank = two(1),
+			createdate = new List<long> { 0, 0 }, emblemBorder = two(0), profileBorder = two(0), avatar = two(0) }));
+		TapButton(OpenTournament(ui), "SeasonCampButton");
+		ClubSeasonCampionVP champions = ui.ClubSeasonCampMenuVP;
+		Assert.True(EventJobTests.Wait(() => champions.CampGrid.childCount == 2));
+		Assert.Equal("Rival", champions.CampGrid.GetChild(0).Find("CampionInfo/userName").GetComponent<UILabel>().text);
+		Assert.Equal(string.Format(Localization.Get("22047002"), 1), champions.Title.text);
+
+		TapButton(champions, "NextButton");
+		Assert.Equal(string.Format(Localization.Get("22047002"), 2), champions.Title.text);
+		TapButton(champions, "ReplayButton");
+		Assert.True(EventJobTests.Wait(() => Sent("rq_clubtm_clip_show") == 1));
+		Assert.Equal(-2, Request<rq_clubtm_clip_show>().roundID);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I6/I7: the choice menu's info buttons: the league's info popup, and the tournament's reward popup whose tabs
+	// switch its contents.
+	[Fact]
+	public void ClubBattleChoiceInfoButtonsOpenTheLeagueInfoAndTheTournamentRewardsTabs()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve();
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);
+		TapButton(choice, "ClubBattleInfoButton");
+		Assert.True(EventJobTests.Wait(() => ui.ClubLeagueInfoPopupVP.gameObject.activeSelf));
+
+		TapButton(choice, "TournamentInfoButton");
+		ClubTournamentRewardPopupVP rewards = ui.ClubTournamentRewardVP;
+		Assert.True(rewards.gameObject.activeSelf);
+		UnityHost.RunFrames(10);    // the popup has moved in
+		Assert.Equal(new[] { true, false }, rewards.Content.Select(c => c.gameObject.activeSelf));
+		rewards.ToggleTap[1].GetComponent<UIToggle>().Tap();
+		Assert.Equal(new[] { false, true }, rewards.Content.Select(c => c.gameObject.activeSelf));
+		rewards.ToggleTap[0].GetComponent<UIToggle>().Tap();
+		Assert.Equal(new[] { true, false }, rewards.Content.Select(c => c.gameObject.activeSelf));
 		Assert.Empty(UnityHost.Errors);
 	}
 }

@@ -14,6 +14,9 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 	// 선택한 경기의 라운드 (0:예선, 1:32강 ~ 5:결승)
 	[HideInInspector] public int RoomMatchTier;
 
+	// 남은 시간 (rq_clubmtr_remain_time)
+	public UILabel RemainTimeLabel;
+
 	private int selectedMatch = -1;
 
 	// 진행중인 라운드
@@ -39,6 +42,88 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 				default: return 0;
 			}
 		}
+	}
+
+	public override void Show()
+	{
+		base.Show();
+
+		NetworkSession.Instant.Event.rs_clubmtr_remain_time_event += NET_RS_CLUBMTR_REMAIN_TIME;
+		NetworkSession.Instant.Event.rs_clubmtr_register_event += NET_RS_CLUBMTR_REGISTER;
+		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event += NET_RS_CLUBTM_PRE_RANK_LIST;
+		NetworkSession.Instant.On_rq_clubmtr_remain_time();
+	}
+
+	public override void Hide()
+	{
+		base.Hide();
+
+		NetworkSession.Instant.Event.rs_clubmtr_remain_time_event -= NET_RS_CLUBMTR_REMAIN_TIME;
+		NetworkSession.Instant.Event.rs_clubmtr_register_event -= NET_RS_CLUBMTR_REGISTER;
+		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event -= NET_RS_CLUBTM_PRE_RANK_LIST;
+	}
+
+	// 대표 클럽원 메뉴 : 메뉴가 나간 뒤 ComponentMenuController.AfterMoveOut 이 연다
+	public void OnClick_ClubRepresentMenu()
+	{
+		MonoSingleton<BackButtonManager>.Instant.ClubBattleMenuSwitch = BackButtonManager.ClubBattleMenu.ClubRepresentMenu;
+		UIControllerManager.Instant.ClubTournamentMenuController.HideView();
+	}
+
+	// 시즌 챔피언 메뉴
+	public void OnClick_ClubSeasonCampMenu()
+	{
+		MonoSingleton<BackButtonManager>.Instant.ClubBattleMenuSwitch = BackButtonManager.ClubBattleMenu.ClubSeasonCampinonMenu;
+		UIControllerManager.Instant.ClubTournamentMenuController.HideView();
+	}
+
+	// 예선 랭킹 : 창을 열고 목록을 요청한다
+	public void OnClick_PrematchRanking()
+	{
+		UIControllerManager.Instant.ClubPrematchRankingController.ShowView();
+		NetworkSession.Instant.On_rq_clubtm_pre_rank_list(0, 50);
+	}
+
+	// 내 경기 : 진행중인 라운드의 경기방으로 등록
+	public void OnClick_MyMatch()
+	{
+		RoomMatchTier = CurrMatchTier;
+		NetworkSession.Instant.On_rq_clubmtr_register((int)Get_RoomNumber());
+	}
+
+	void NET_RS_CLUBMTR_REMAIN_TIME(rs_clubmtr_remain_time Protocol)
+	{
+		RemainTimeLabel.text = GeneralUtils.ParseTime(Protocol.remainTime);
+	}
+
+	void NET_RS_CLUBMTR_REGISTER(rs_clubmtr_register Protocol)
+	{
+		if (Protocol.result == 0)
+		{
+			GlobalGameData.Instant.CurrentRoomIndex = (int)Get_RoomNumber();
+			GlobalGameData.Instant.matchType = MatchType.ClubTournament;
+		}
+		else
+		{
+			MonoSingleton<PopupManager>.Instant.AddToastMsg(null, Localization.Get("22040042") + "RESULT = " + Protocol.result);
+		}
+	}
+
+	void NET_RS_CLUBTM_PRE_RANK_LIST(rs_clubtm_pre_rank_list Protocol)
+	{
+		ClubPrematchRankingVP ranking = UIControllerManager.Instant.ClubPrematchRankingVP;
+		ranking.ClubPreMatchData.Clear();
+		for (int i = 0; i < Protocol.userSerial.Count; i++)
+		{
+			ranking.ClubPreMatchData.Add(new ClubPrematchData
+			{
+				prematchRank = Protocol.rank[i], clubSerial = Protocol.guildSerial[i], clubLevel = Protocol.level[i],
+				clubName = Protocol.name[i], userSerial = Protocol.userSerial[i], profileURL = Protocol.profile[i],
+				userName = Protocol.nickname[i], lapTime = Protocol.record[i], profileBorder = Protocol.profileBorder[i],
+				avatar = Protocol.avatar[i]
+			});
+		}
+		UIControllerManager.Instant.ClubPrematchRankingController.PopulateData();
 	}
 
 	// 대진표 칸 클릭 : 버튼 이름 "라운드_시드"
