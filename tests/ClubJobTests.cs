@@ -481,7 +481,7 @@ public class ClubJobTests : IDisposable
 	}
 
 	// I7: the tournament from the club battle choice: the bracket's round-of-32 match under way opens to observe with
-	// both players, and its observe button asks the server to watch it.
+	// both players and the round's observer limit, and its observe button asks the server to watch it in the round's room.
 	[Fact]
 	public void ClubTournamentBracketOpensAMatchToObserve()
 	{
@@ -495,13 +495,8 @@ public class ClubJobTests : IDisposable
 			("rq_clubtm_info", new rs_clubmtr_match_info { matchSeed = new List<sbyte> { 1 }, tournamentTier = new List<sbyte> { 1 },
 				userSerial1 = new List<long> { 2002 }, score1 = new List<int> { 0 }, userSerial2 = new List<long> { 3003 },
 				score2 = new List<int> { 0 }, state = new List<sbyte> { 1 }, winner = new List<sbyte> { 0 }, observerCnt = new List<int> { 4 } }));
-		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		ClubTournamentMenuVP tournament = OpenTournament(ui);
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.clubTournamentMatchInfo.matchSeed != null));
-		UnityHost.RunFrames(10);    // the menu has moved in
-		choice.ClubTournamentButton.Tap();
-		ClubTournamentMenuVP tournament = ui.ClubTournamentMenuVP;
-		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
-		UnityHost.RunFrames(10);
 
 		tournament.transform.Find("Bracket/1_1").GetComponent<UIButton>().Tap();
 		ClubObserverRoomPopupVP room = ui.ClubObserverRoomVP;
@@ -509,9 +504,11 @@ public class ClubJobTests : IDisposable
 		Assert.Equal("Rival", room.userName.text);
 		Assert.Equal("Ace", room.userName2.text);
 		Assert.Equal(string.Format(Localization.Get("22040018"), 32), room.MatchTitle.text);
+		Assert.Equal(string.Format(Localization.Get("22040091"), 4, 10), room.ObserverCountLabel.text);   // ClubtmInfo's limit for the round of 32
 		Assert.True(room.ObserverButton.GetComponent<BoxCollider2D>().enabled);
 		room.ObserverButton.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_enter_match_observer") == 1));
+		Assert.Equal(2501, Request<rq_pvp_enter_match_observer>().stageIndex);   // and its room
 		Assert.Empty(UnityHost.Errors);
 	}
 
