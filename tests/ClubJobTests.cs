@@ -494,7 +494,8 @@ public class ClubJobTests : IDisposable
 				clubMemberCount = two(12), clubMaxMemberCount = two(30), emblemBorder = two(0), profileBorder = two(0), avatar = two(0) }),
 			("rq_clubtm_info", new rs_clubmtr_match_info { matchSeed = new List<sbyte> { 1 }, tournamentTier = new List<sbyte> { 1 },
 				userSerial1 = new List<long> { 2002 }, score1 = new List<int> { 0 }, userSerial2 = new List<long> { 3003 },
-				score2 = new List<int> { 0 }, state = new List<sbyte> { 1 }, winner = new List<sbyte> { 0 }, observerCnt = new List<int> { 4 } }));
+				score2 = new List<int> { 0 }, state = new List<sbyte> { 1 }, winner = new List<sbyte> { 0 }, observerCnt = new List<int> { 4 } }),
+			("rq_pvp_enter_match_observer", new rs_pvp_enter_match_observer { result = 0 }));
 		ClubTournamentMenuVP tournament = OpenTournament(ui);
 		Assert.True(EventJobTests.Wait(() => NetData.Instant.clubTournamentMatchInfo.matchSeed != null));
 
@@ -509,6 +510,8 @@ public class ClubJobTests : IDisposable
 		room.ObserverButton.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_enter_match_observer") == 1));
 		Assert.Equal(2501, Request<rq_pvp_enter_match_observer>().stageIndex);   // and its room
+		Assert.True(EventJobTests.Wait(() => GlobalGameData.Instant.CurrentRoomIndex == 2501));
+		Assert.Equal(LordeTec.MatchType.ClubTournament, GlobalGameData.Instant.matchType);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -581,6 +584,7 @@ public class ClubJobTests : IDisposable
 
 		TapButton(tournament, "MyMatchButton");
 		Assert.True(EventJobTests.Wait(() => GlobalGameData.Instant.matchType == LordeTec.MatchType.ClubTournament));
+		Assert.Equal(2501, GlobalGameData.Instant.CurrentRoomIndex);
 		Assert.Equal(2501, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's room of the round of 32
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -597,9 +601,11 @@ public class ClubJobTests : IDisposable
 			clubname = new List<string> { "Cue Kings", "Top" }, clubemblem = two(1001), clubLevel = two(3), memberCount = two(12),
 			maxMemberCount = two(30), totalScore = two(900), weeklyScore = two(90), totalRank = two(1), weeklyRank = two(1), leagueRank = two(1),
 			createdate = new List<long> { 0, 0 }, emblemBorder = two(0), profileBorder = two(0), avatar = two(0) }));
-		TapButton(OpenTournament(ui), "SeasonCampButton");
+		ClubTournamentMenuVP tournament = OpenTournament(ui);
+		TapButton(tournament, "SeasonCampButton");
 		ClubSeasonCampionVP champions = ui.ClubSeasonCampMenuVP;
 		Assert.True(EventJobTests.Wait(() => champions.CampGrid.childCount == 2));
+		UnityHost.RunFrames(10);    // the menu has moved in
 		Assert.Equal("Rival", champions.CampGrid.GetChild(0).Find("CampionInfo/userName").GetComponent<UILabel>().text);
 		Assert.Equal(string.Format(Localization.Get("22047002"), 1), champions.Title.text);
 
@@ -608,6 +614,11 @@ public class ClubJobTests : IDisposable
 		TapButton(champions, "ReplayButton");
 		Assert.True(EventJobTests.Wait(() => Sent("rq_clubtm_clip_show") == 1));
 		Assert.Equal(-2, Request<rq_clubtm_clip_show>().roundID);
+		Assert.False(tournament.gameObject.activeSelf);
+
+		champions.ExitButton.Tap();
+		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
+		Assert.False(champions.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 

@@ -102,6 +102,7 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 		{
 			GlobalGameData.Instant.CurrentRoomIndex = (int)Get_RoomNumber();
 			GlobalGameData.Instant.matchType = MatchType.ClubTournament;
+			RoomUtils.SetGameInfo((int)Get_RoomNumber());
 		}
 		else
 		{
