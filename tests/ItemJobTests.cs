@@ -311,7 +311,7 @@ public class ItemJobTests : IDisposable
 			.GetComponentsInChildren<CharacterCardLibraryVP>().Select(c => c.CharData.Name));
 		Tap(library.MessageButton);
 		Assert.Equal(new[] { Localization.Get("90060001"), Localization.Get("90060006") }, library.LibraryMessageVP.GridTransform
-			.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text));
+			.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text).Take(2));   // the basic pack and the next, then the shops' packs
 		Tap(library.OptionItemButton);
 		Func<string, string[]> runes = part => library.LibraryRuneVP.GridTransform.Cast<Transform>().Select(r => r.Find(part).GetComponent<UILabel>().text).ToArray();
 		Assert.Equal(new[] { Localization.Get("90103001"), Localization.Get("90103002") }, runes("ItemName"));

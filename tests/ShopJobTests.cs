@@ -347,7 +347,7 @@ public class ShopJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
 		{
-			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9911L, packIndex = 101 }), ("rs_purchase_item", new { shopIndex = 901 }), Money(coin: 97000) } }
+			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9911L, packIndex = 90060101 }), ("rs_purchase_item", new { shopIndex = 901 }), Money(coin: 97000) } }
 		}, CharacterSale.Concat(new[] { new[] { 901, 9901, 1 }, new[] { 902, 9902, 1 } }).ToArray());
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
 		ui.ShopMenuVP.FourthButton.Tap();
@@ -621,7 +621,7 @@ public class ShopJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
 		{
-			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9703L, packIndex = 103 }), ("rs_purchase_item", new { shopIndex = 703 }), Money(goldTrophy: 40) } },
+			{ "rq_purchase_item", new[] { ("rs_message_pack_create", (object)new { packSerial = 9703L, packIndex = 90060103 }), ("rs_purchase_item", new { shopIndex = 703 }), Money(goldTrophy: 40) } },
 			{ "rq_mission_list", new[] { ("rs_mission_list", (object)new { index = new int[0], amount = new int[0], isTaken = new sbyte[0] }) } }
 		}, new[] { 701, 9701, 1 }, new[] { 702, 9702, 1 });
 		EventJobTests.CheckAttendance(0, 0);   // the login's attendance state, which the event page shows
