@@ -10,7 +10,7 @@ public enum ExitType
 	InitialDefineValue = 0,
 	MainLobby,
 	MatchingMenu,
-	Library,
+	Library = InitialDefineValue,   // 대회전 → 도감: ArenaBattleMenuController.AfterMoveOut 의 기본 처리 (PreviousMenu 표시)
 }
 
 public enum RoomSelectionType

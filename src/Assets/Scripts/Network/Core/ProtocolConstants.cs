@@ -27,7 +27,7 @@ public static class protocol
 	{
 		TYPE_ODD_DAYLY_ATTENDANCE = 1,
 		TYPE_EVEN_DAYLY_ATTENDANCE = 2,
-		TYPE_EVEN_DAYLY_ATTENDANCE_EVENT = 200,
+		TYPE_EVEN_DAYLY_ATTENDANCE_EVENT = 202,   // the attendance event's claim (its day rows' type 200, + 2), as rs_check_attendance names it
 		TYPE_ATTENDANCE_EVENT_DAY01 = 301,
 		TYPE_ATTENDANCE_EVENT_DAY99 = 399,
 	}
