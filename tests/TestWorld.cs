@@ -85,7 +85,8 @@ internal static class TestWorld
 			path = t.name + "/" + path;
 		Assert.True(control.gameObject.activeInHierarchy, "a tap on a hidden control: " + path);
 		Collider collider = control.GetComponent<Collider>();
-		Assert.True(collider == null || collider.enabled, "a tap on a control whose collider is off: " + path);
+		Collider2D collider2D = control.GetComponent<Collider2D>();
+		Assert.True((collider == null || collider.enabled) && (collider2D == null || collider2D.enabled), "a tap on a control whose collider is off: " + path);
 		control.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
