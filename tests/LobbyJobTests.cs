@@ -133,18 +133,20 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B1: the 3-cushion button opens its room list (the server's stage list asked for), whose back button leads back to the
-	// main lobby.
+	// B1: the 3-cushion button opens its room list (the server's stage list asked for) with a tip at its bottom, and its back
+	// button leads back to the main lobby.
 	[Fact]
 	public void RoomListOpensFromTheLobbyAndItsBackButtonLeavesIt()
 	{
 		UIControllerManager ui = EnterLobby();
 		BinaryReader sent = Connect();
+		UnityEngine.Random.InitState(2);   // the tip drawn is one of 10300410-10300419
 		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		UnityHost.RunFrames(30);
 		Assert.True(ui.RoomSelectionMenuVP.gameObject.activeSelf);
 		Assert.NotNull(Sent<rq_stage_list>(sent));
 		Assert.True(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeSelf);
+		Assert.StartsWith("팁: ", ui.RoomSelectionMenuVP.BottomRSVP.TipLabel.text);   // the tip's text, not its bare key
 
 		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.Tap();
 		UnityHost.RunFrames(30);
@@ -321,6 +323,93 @@ public class LobbyJobTests : IDisposable
 			TutorialManager.IsTutorialClear = cleared;
 			InGameJobTests.Leave(null);                                     // the game scene unloads before the singletons
 		}
+	}
+
+	// G5: my profile's nickname change opens the nickname popup showing my name; the typed name goes to the server after the
+	// price box; a taken name gets the code's message and the popup stays, an accepted one shows on my profile and closes it.
+	// The picture change leaves the profile for the trophy shop's avatar tab.
+	[Fact]
+	public void ProfileChangesTheNicknameAsTypedAndThePictureChangeOpensTheAvatarShop()
+	{
+		UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.GameScene, () =>
+		{
+			NetData.Instant.AccountProfile.account.winCnt = new List<int> { 0, 0, 0 };   // the login's records
+			NetData.Instant.AccountProfile.account.playCnt = new List<int> { 0, 0, 0 };
+		});
+		BinaryReader sent = Connect();
+		MyProfileVP mine = ui.MyProfileVP;
+		ui.MainLobbyVP.CenterLobbyVP.ProfileButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => mine.gameObject.activeSelf, 60));
+		NicknameRegisterPopupVP popup = ui.NicknameRegisterPopupVP;
+		mine.transform.Find("NicknameChangeButton").GetComponent<UIButtonX>().Tap();
+		Assert.True(UnityHost.RunUntil(() => popup.gameObject.activeSelf, 60));
+		Assert.Equal("Me", popup.NicknameLabel.text);
+		Assert.True(UnityHost.RunUntil(() => !popup.PositionAnimation.enabled, 30));   // the popup has moved in
+
+		Func<string, rq_create_nickname> change = name =>
+		{
+			popup.NicknameInput.value = name;
+			popup.NicknameRegisterButton.Tap();
+			GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentsInChildren<GenericPopup>().Last();
+			Assert.Equal(string.Format(Localization.Get("22044100"), 10), box.PopupText.text);   // Shop 110003's price
+			box.AcceptButton.Tap();
+			return Sent<rq_create_nickname>(sent);
+		};
+		Assert.Equal("Taken", change(" Taken ").nickName);
+		NetworkSession.Instant.On_rs_create_nickname(UiKitTests.Packet(new rs_create_nickname { result = 3 }));
+		Assert.Equal(Localization.Get("22000126"), EventJobTests.Toast());
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal("Me", mine.MyName.text);
+
+		Assert.Equal("Cue Master", change("Cue Master").nickName);
+		NetworkSession.Instant.On_rs_create_nickname(UiKitTests.Packet(new rs_create_nickname { result = 1, nickName = "Cue Master" }));
+		Assert.Equal(Localization.Get("22000125"), EventJobTests.Toast());
+		Assert.Equal("Cue Master", mine.MyName.text);
+		Assert.True(UnityHost.RunUntil(() => !popup.gameObject.activeSelf, 60));
+
+		mine.transform.Find("PictureChangeButton").GetComponent<UIButtonX>().Tap();
+		Assert.True(UnityHost.RunUntil(() => ui.PvPShopMenuVP.gameObject.activeSelf, 60));
+		Assert.False(mine.gameObject.activeSelf);
+		Assert.True(ui.PvPShopMenuVP.Tap_Avatar.value);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// B1: with the arena closed (the server's arena info has no open round), the arena shows its closed page with the
+	// arena room's entry fee and prize (GameTable room 4000).
+	[Fact]
+	public void ClosedArenaShowsItsRoomsFeeAndPrize()
+	{
+		UIControllerManager ui = EnterLobby();
+		ArenaBattleMenuVP arena = ui.ArenaMenuVP;
+		ui.MainLobbyVP.CenterLobbyVP.ArenaButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => arena.gameObject.activeSelf, 60));
+		NetworkSession.Instant.On_rs_arena_info(UiKitTests.Packet(new rs_arena_info
+		{
+			arenaWinCount = new List<int> { 0, 0, 0 }, arenaPlayCount = new List<int> { 0, 0, 0 }, arenaPoint = new List<int> { 0, 0, 0 },
+			arenaIndex = 1, stageIndex = 4000
+		}));
+		Assert.Equal(ArenaStatus.Closed, arena.currStatus);
+		Assert.True(arena.objBattleInfoRoot.activeSelf);
+		Assert.Equal("1000", arena.uiEntryFee.text);
+		Assert.Equal(TableUtil.gameTable(4000).game_RoomPrizeGold.ToString(), arena.uiPrize.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// P6: the lobby's Google Play button signs in first: the stand-in never signs in, so the tap reaches its Login and the
+	// inner menu (achievements, leaderboards) stays closed.
+	[Fact]
+	public void GoogleButtonAsksForTheSignInAndTheInnerMenuStaysClosed()
+	{
+		UIControllerManager ui = EnterLobby();
+		var log = new StringWriter();
+		UnityHost.Log = log;
+		Transform google = ui.MainLobbyVP.transform.Find("GuiGoogle");
+		google.Find("Button_GoogleLogin").GetComponent<UIButton>().Tap();
+		Assert.Contains("[GooglePlay] Google Play Games service is not available", log.ToString());
+		Assert.Equal(0f, google.Find("Object_InnerButton").localScale.x);
+		UnityHost.RunFrames(10);
+		Assert.Equal(0f, google.Find("Object_InnerButton").localScale.x);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	// P6: the Google Play stand-in never signs in: a registered achievement whose level is reached is marked done, but

@@ -251,4 +251,28 @@ public class NetworkSessionTests : IDisposable
 		Assert.True(Array.IndexOf(sent, "rq_create_nickname") < Array.IndexOf(sent, "rq_set_location"));
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	// A3: with the recommender on (the server's features say so), the intro's form takes a recommender with the nickname:
+	// both go to the server, and the toast says the nickname and the recommender are registered.
+	[Fact]
+	public void NewPlayerNamesARecommenderWithTheNickname()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_uid_login"][0]["rs_login"]["location"] = 0;
+		script["rq_uid_login"].AsArray().Add(JsonNode.Parse("{ \"rs_server_features\": { \"recommenderRegister\": 0 } }"));
+		script["rq_register_recommender"] = JsonNode.Parse("[ { \"rs_register_recommender\": { \"result\": 1 } } ]");
+		GuestLogin(script.ToJsonString());
+		IntroUI intro = null;
+		Assert.True(UnityHost.RunUntil(() => (intro = IntroUI.Instant) != null && intro.gameObject.activeInHierarchy, 300));
+		UnityHost.RunFrames(2);
+
+		intro.IntroButton.Tap();
+		Assert.True(intro.NicknameRegister.activeSelf);
+		intro.NicknameRegister.transform.Find("NicknameInput").GetComponent<UIInput>().value = "Cue Master";
+		intro.NicknameRegister.transform.Find("RecommenderInput").GetComponent<UIInput>().value = "Kim";
+		intro.RegisterNicknameButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000125") + "\n" + Localization.Get("22000351")), 150));
+		Assert.Equal("Kim", Sent<rq_register_recommender>().nickname);
+		Assert.Empty(UnityHost.Errors);
+	}
 }
