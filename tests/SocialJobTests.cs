@@ -9,8 +9,7 @@ using Xunit;
 
 // Social and mail jobs (G1–G6, H1–H2) in the lobby the program builds (start/LobbyScene.view), done by the player's
 // taps and typing: requests go to the game server stand-in and its answers come back through the session to the screens.
-// No tap reaches the gift menu (H2: ReferenceManager.ShowSendPostMenu) nor the boast menu (G4: the match result's
-// share handler has no button): those open through their public calls, then act by taps.
+// No tap reaches the gift menu (H2: ReferenceManager.ShowSendPostMenu): it opens through its public call, then acts by taps.
 public class SocialJobTests : IDisposable
 {
 	GameServer server;
@@ -88,6 +87,44 @@ public class SocialJobTests : IDisposable
 		return menu.GameFriendMenuVP.FriendCards();
 	}
 
+	// The server's answers to a 1:1 room's registration and match in room 2101 against Rival (2002), which I (1001) win at
+	// my first turn (as InGameJobTests' room match).
+	const string WonMatch = @"
+		""rq_alive"": [ { ""rs_alive"": { } } ],
+		""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
+			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": 2101, ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
+				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } } ],
+		""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } } ],
+		""rq_pvp_start"": [ { ""rs_pvp_start"": { } } ],
+		""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } },
+			{ ""rs_pvp_result"": { ""winnerSerial"": 1001, ""result"": 1 } } ]";
+
+	// the lobby as a player with a cue enters it, ready to play a match
+	UIControllerManager MatchLobby(string script)
+	{
+		return Lobby(script, () => { BallMathConverter.Initialize(); InGameJobTests.MyCue(); });
+	}
+
+	// The player taps the lobby's 3-cushion button and room 2101 in its list: the server's match and the matching screen's
+	// clips take them into the game scene, where the match runs to the server's result.
+	static void PlayRoom2101(UIControllerManager ui)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
+		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
+		Assert.True(Wait(() => rooms.gameObject.activeInHierarchy));
+		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
+		Assert.True(Wait(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
+	}
+
+	// the server's answer to the friend ranking's request for my row (rq_rb_ranklist type 3): my score and rank
+	static void MyFriendRank(long score, int rank)
+	{
+		NetworkSession.Instant.On_rs_rb_ranklist(UiKitTests.Packet(new rs_rb_ranklist { rankType = 3, userSerial = new List<long> { 1001 },
+			nickname = new List<string> { "Me" }, profile = new List<string> { "" }, location = new List<int> { 0 }, grade = new List<int> { 101 },
+			level = new List<int> { 1 }, battleScore = new List<long> { score }, rank = new List<int> { rank }, profileBorder = new List<int> { 0 },
+			avatar = new List<int> { 0 } }));
+	}
+
 	[Fact]
 	public void G1_GameFriendsAreListedAddedByATypedNicknameRemovedAndChallenged()
 	{
@@ -121,6 +158,7 @@ public class SocialJobTests : IDisposable
 		cards[1].ChallengeButton.Tap();
 		Assert.True(Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
 		UnityHost.RunFrames(15);
+		Assert.Equal(new[] { "2101", "2102" }, ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().Select(r => r.name).Where(n => n != "RoomTemplate"));
 		RoomMenuFriendVP room = ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().First(r => r.name != "RoomTemplate");
 		room.FrontFaceButton.Tap();
 		Assert.True(Wait(() => Requests("rq_pvp_invite") == 1));
@@ -133,6 +171,37 @@ public class SocialJobTests : IDisposable
 		Assert.True(Wait(() => !NetData.Instant.GameFriends.userSerial.Contains(2002)));
 		Assert.Equal(new[] { "Lee" }, NetData.Instant.GameFriends.nickName);
 		Assert.Equal(new[] { "Lee" }, Active(cards, c => c.FriendName.text));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// G1, friend passed: the friend ranking knew me second (behind Lee); after a won 1:1 match my friend rank is first, so
+	// the lobby opens the friend-passed popup with my card and the passed friend's, each with its name and medal. The
+	// server's answers for my row differ before and after the match, so the test hands them to the session.
+	[Fact]
+	public void G1_AfterAWonMatchThatPassesAFriendTheFriendPassedPopupShowsBothCards()
+	{
+		UIControllerManager ui = MatchLobby("{" + WonMatch + "," + FriendAnswers + @",
+			""rq_facebook_friend_list_end"": [ { ""rs_facebook_friend_list_end"": { } } ] }");
+		RankingMenuVP ranking = ui.RankingMenuAniVP.RankingMenuVP;
+		ui.MainLobbyVP.CenterLobbyVP.RankingButton.Tap();
+		ranking.FriendButton.Tap();
+		Assert.True(Wait(() => Requests("rq_friend_list") == 1));
+		MyFriendRank(350, 2);
+		Assert.True(Wait(() => ranking.RankCards()[1].PlayerNameLabel.text == "Me"));
+		ui.RankingMenuAniVP.ExitButton.Tap();
+		Assert.True(Wait(() => ui.MainLobbyVP.CenterLobbyVP.gameObject.activeInHierarchy));
+
+		PlayRoom2101(ui);   // the match's result asks for the friend ranking again, which now has me first
+		Assert.True(Wait(() => Requests("rq_friend_list") == 2));
+		MyFriendRank(450, 1);
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
+		FriendReversePopupVP popup = UIControllerManager.Instant.FriendReversePopupVP;
+		Assert.True(Wait(() => popup.gameObject.activeSelf));
+		Func<Transform, string, string> text = (card, path) => card.Find(path).GetComponent<UILabel>().text;
+		Assert.Equal(new[] { "Me", "Lee" }, new[] { text(popup.MyRankCard, "labels/playerName"), text(popup.FriendRankCard, "labels/playerName") });
+		Assert.Equal("rank_1", popup.MyRankCard.Find("graphics/medal").GetComponent<UISprite>().spriteName);
+		Assert.Equal("rank_2", popup.FriendRankCard.Find("graphics/medal").GetComponent<UISprite>().spriteName);
+		Assert.Equal("400", text(popup.FriendRankCard, "labels/playerScore"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -189,14 +258,19 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G4_WinnerBoastPopupOffersItsSharesAndAPublishRefusedByFacebookKeepsItOpen()
+	public void G4_TheShareButtonAfterAWonMatchOpensTheWinnerBoastPopupAndAPublishRefusedByFacebookKeepsItOpen()
 	{
-		UIControllerManager ui = Lobby("{}");
+		PlayRoom2101(MatchLobby("{" + WonMatch + "}"));
+		UnityHost.Realtime = false;   // the rest needs no answer: frames as fast as they run
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
+		UIControllerManager ui = UIControllerManager.Instant;   // the lobby's 1:1 screen shows the match's end
+		Assert.True(UnityHost.RunUntil(() => ui.Matching1V1VP.ReplayButton.gameObject.activeSelf, 600));
 		MonoSingleton<FacebookPlatform>.Instant.Initialize();   // as GlobalInstance does: it takes the Kakao Story posts
 		BoastMenuVP boast = ui.SendPostMenuAniVP.transform.parent.GetComponentsInChildren<BoastMenuVP>(true).Single();
 		Assert.False(boast.BackButton.gameObject.activeSelf);   // off in the prefab until the friends list is switched to
-		ui.BoastAniController.ShowView(true);   // what the match result's share handler calls (no button reaches it)
+		ui.Matching1V1VP.ShareButton.Tap();   // the 1:1 screen's share button
 		Assert.True(boast.gameObject.activeSelf);
+		Assert.Equal(950, UIModelManager.ShareInfo.WonAmount);
 		Assert.True(boast.BoastWinnerPopup.activeSelf);
 		Assert.False(boast.transform.Find("Menu/SendToAllButton").gameObject.activeSelf);
 		Assert.Equal(Localization.Get("12500031"), boast.transform.Find("Menu/BGObjects/L_SendPostLabel").GetComponent<UILabel>().text);
@@ -255,7 +329,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G6_TheLobbysChatButtonOpensTheClubChatWithTheServersHistoryAndSendsWhatIsTyped()
+	public void G6_TheLobbysChatButtonOpensTheClubChatWithTheServersHistoryAndSendsWhatIsTypedAFilteredWordMasked()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_guild_chat_list"": [
@@ -280,6 +354,12 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(new[] { "hi all", "hello" }, lines());
 		Assert.Equal(1, Requests("rq_guild_chat"));
 		Assert.Equal(12, ScriptSingleton<GlobalChattingManager>.Instant.RecentChatSerial);
+		UnityHost.RunFrames(10);   // a line with a word of the chat filter (Table/ChatFilter_Korean.txt) goes out masked
+		chat.ChatInput.value = "you 바보";
+		chat.ChatInput.Submit();
+		Assert.True(Wait(() => Requests("rq_guild_chat") == 2));
+		lock (server.Received)
+			Assert.Equal(new[] { "hello", "you ***" }, server.Requests.OfType<rq_guild_chat>().Select(r => r.message));
 		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.Tap();   // the same button closes it
 		Assert.False(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
 		Assert.Empty(UnityHost.Errors);

@@ -9,6 +9,7 @@ public class Matching1v1VP : ViewPresentation
 	public UIButtonX ReplayButton;
 	public UIButtonX TournamentFollowButton;
 	public UIButtonX LvlUpButton;
+	public UIButtonX ShareButton;
 	public UISprite LvlUpButtonSprite;
 	public GameObject LvlUpButtonFX;
 

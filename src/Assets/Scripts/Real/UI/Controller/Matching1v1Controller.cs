@@ -33,6 +33,7 @@ public class Matching1v1Controller : Controller
         matching1v1VP.TournamentFollowButton.Clicked += OnClickTournamentFollow;
         matching1v1VP.ReadyButton.Clicked += OnClickReadyMatching1v1;
         matching1v1VP.LvlUpButton.Clicked += OnClickLvlUpMenu;
+        matching1v1VP.ShareButton.Clicked += OnClickShareMatch;
         matching1v1VP.Hide();
 
         myMatchCardVP = UIControllerManager.Instant.MyMatchCardVP;
