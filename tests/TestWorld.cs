@@ -24,14 +24,15 @@ internal static class TestWorld
 			foreach (Type t in typeof(AppInstance).Assembly.GetTypes())
 				if (!t.IsGenericTypeDefinition)
 					foreach (FieldInfo f in t.GetFields(statics))
-						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)) && t != typeof(TableUtil))   // TableUtil's counts go with its sorted lists, which stay
-							try { initialValues[f] = f.GetValue(null); } catch (TypeInitializationException) { }
+						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)
+							|| f.FieldType.IsArray && f.FieldType.GetElementType().IsPrimitive) && t != typeof(TableUtil))   // TableUtil's counts go with its sorted lists, which stay
+							try { initialValues[f] = f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null); } catch (TypeInitializationException) { }
 						else if (t.IsAbstract && t.IsSealed && !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)
 							&& !typeof(Delegate).IsAssignableFrom(f.FieldType))
 							try { initialCaches[f] = Fresh(f.GetValue(null)); } catch (TypeInitializationException) { }
 		}
 		foreach (System.Collections.Generic.KeyValuePair<FieldInfo, object> v in initialValues)
-			v.Key.SetValue(null, v.Value);   // static numbers, flags and texts as the game loaded them (e.g. ClientSocket's time-outs)
+			v.Key.SetValue(null, v.Value is Array a ? a.Clone() : v.Value);   // static numbers, flags and texts as the game loaded them (e.g. ClientSocket's time-outs, RankingMenuController's loaded tabs)
 		foreach (Type t in typeof(AppInstance).Assembly.GetTypes())
 		{
 			for (Type b = t.BaseType; b != null; b = b.BaseType)
