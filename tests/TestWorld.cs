@@ -24,16 +24,15 @@ internal static class TestWorld
 			foreach (Type t in typeof(AppInstance).Assembly.GetTypes())
 				if (!t.IsGenericTypeDefinition)
 					foreach (FieldInfo f in t.GetFields(statics))
-						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)) && t != typeof(TableUtil))   // TableUtil's counts go with its sorted lists, which stay
-							try { initialValues[f] = f.GetValue(null); } catch (TypeInitializationException) { }
-						else if (!f.IsInitOnly && f.FieldType.IsArray && f.FieldType.GetElementType().IsPrimitive)   // e.g. UIDefine's values the server's features set
-							try { initialValues[f] = ((Array)f.GetValue(null))?.Clone(); } catch (TypeInitializationException) { }
+						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)
+							|| f.FieldType.IsArray && f.FieldType.GetElementType().IsPrimitive) && t != typeof(TableUtil))   // TableUtil's counts go with its sorted lists, which stay
+							try { initialValues[f] = f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null); } catch (TypeInitializationException) { }
 						else if (t.IsAbstract && t.IsSealed && !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)
 							&& !typeof(Delegate).IsAssignableFrom(f.FieldType))
 							try { initialCaches[f] = Fresh(f.GetValue(null)); } catch (TypeInitializationException) { }
 		}
 		foreach (System.Collections.Generic.KeyValuePair<FieldInfo, object> v in initialValues)
-			v.Key.SetValue(null, v.Value is Array a ? a.Clone() : v.Value);   // static numbers, flags and texts as the game loaded them (e.g. ClientSocket's time-outs)
+			v.Key.SetValue(null, v.Value is Array a ? a.Clone() : v.Value);   // static numbers, flags and texts as the game loaded them (e.g. ClientSocket's time-outs, RankingMenuController's loaded tabs)
 		foreach (Type t in typeof(AppInstance).Assembly.GetTypes())
 		{
 			for (Type b = t.BaseType; b != null; b = b.BaseType)
@@ -79,17 +78,15 @@ internal static class TestWorld
 	}
 
 	// A tap as NGUI's camera gives it: only a control that is shown (active in the hierarchy, its collider on) is hit, and
-	// the click message goes to every script on its object. The user waits for the control to show (its screen moving in).
+	// the click message goes to every script on its object.
 	internal static void Tap(this Component control)
 	{
 		string path = control.name;
 		for (Transform t = control.transform.parent; t != null; t = t.parent)
 			path = t.name + "/" + path;
-		Collider collider = control.GetComponent<Collider>();
-		Collider2D collider2D = control.GetComponent<Collider2D>();
-		UnityHost.RunUntil(() => control.gameObject.activeInHierarchy, 300);
 		Assert.True(control.gameObject.activeInHierarchy, "a tap on a hidden control: " + path);
-		Assert.True((collider == null || collider.enabled) && (collider2D == null || collider2D.enabled), "a tap on a control whose collider is off: " + path);
+		Collider collider = control.GetComponent<Collider>();
+		Assert.True(collider == null || collider.enabled, "a tap on a control whose collider is off: " + path);
 		control.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
