@@ -420,8 +420,8 @@ public class InGameJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
 		UnityHost.RunFrames(30);
 		ui = UnityEngine.Object.FindObjectOfType<UIControllerManager>();
-		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.Tap();
-		UnityHost.RunFrames(30);
+		// back from a mission the lobby opens on the single-mission menu itself (LobbyFlowManager.StartContextUI)
+		Assert.True(ui.SingleMissionMenuVP.gameObject.activeInHierarchy);
 		menu = ui.SingleMissionMenuVP.CushionStageMenuVP;
 		Assert.All(menu.StageVPs()[0].StageCompletionSprites(), star => Assert.Equal(Color.white, star.color));
 		Assert.False(menu.StageVPs()[1].StageLock.activeSelf);	// the next stage is open now
