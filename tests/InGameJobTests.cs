@@ -194,7 +194,7 @@ public class InGameJobTests : IDisposable
 		StartAsked();
 		Assert.True(ServerAnswers(() => match.GetMatchState() >= MatchState.Start));
 		Assert.Equal("Rival", match.GetPlayer(1).nickName);
-		Assert.Equal(new[] { "rq_pvp_start", "rq_pvp_aim_count" }, Received("rq_pvp_aim_count"));
+		Assert.Equal(new[] { "rq_guild_chat_list", "rq_pvp_start", "rq_pvp_aim_count" }, Received("rq_pvp_aim_count"));	// the in-game chat's club list first
 
 		// the server gives the rival the turn, and the rival drops out (the server waits 30 s for them)
 		Player rival = match.GetPlayer(1);
@@ -391,7 +391,7 @@ public class InGameJobTests : IDisposable
 		UnityHost.RunFrames(1);
 		Assert.Equal(AGSceneManager.SceneType.GameScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
-		Assert.Equal(new[] { "rq_enter_single_game", "rq_step_mission_stage" }, Received("rq_step_mission_stage"));
+		Assert.Equal(new[] { "rq_enter_single_game", "rq_guild_chat_list", "rq_step_mission_stage" }, Received("rq_step_mission_stage"));
 		UnityHost.RunFrames(30, 0.02f);
 		Assert.Equal(title, InGameSingleMissionUI.Instant.uiMissionTitle.text);
 		Assert.True(ServerAnswers(() => InGameSingleMissionUI.Instant.uiRemainTryCount.spriteName == "InGame_Combo_3"));

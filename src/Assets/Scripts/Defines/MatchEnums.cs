@@ -144,7 +144,7 @@ public enum MatchTutorialStep
 	Spin,
 	SpinControl,
 	GripHowTo,
-	Power,
+	Power = GripHowTo,	// 당기기 안내(GripHowTo)가 곧 파워 단계: CuePowerUI가 Power에서 EndPopup으로 넘긴다
 	EndPopup,
 }
 

@@ -217,6 +217,8 @@ namespace LordeTec
             {
                 if(CheckResult(resultType, patternmgr) == false)
                     this.state = ExerciseCushion3Match.ExciseMatchState.GameOut;
+                else
+                    this.needNextTurn = true;
             }
             else
             {
