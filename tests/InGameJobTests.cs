@@ -277,6 +277,112 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// M2: in my turn the fine control's buttons (on once the power bar is in) turn the cue by a small step each press; the
+	// masse button opens the slider, a touch on it tilts the cue (sent to the rival); the cut shot button turns the slider
+	// to the cut; the shot carries both.
+	[Fact]
+	public void FineControlTurnsTheCueAndTheMasseChosenGoesWithTheShot()
+	{
+		MatchedPlayers(1001);
+		MyCue(1122, 8);	// masse needs a cue above rare (PConfig: rare at level 50)
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(1001);
+		GameManager gm = GameManager.Instant;
+		GameObject left = InGameFineControlUI.Instant.objLeftBtn;
+		Assert.True(left.GetComponent<BoxCollider2D>().enabled);
+		double angle = gm.GetCurrentCueAngle();
+		UICamera.Notify(left, "OnPress", true);
+		UICamera.Notify(left, "OnPress", false);
+		UnityHost.RunFrames(30, 0.02f);
+		Assert.InRange(Math.Abs(gm.GetCurrentCueAngle() - angle), 0.04, 0.06);
+
+		CueMasseUI masse = CueMasseUI.Instant;
+		masse.transform.Find("MasseButton").GetComponent<UIButton>().Tap();
+		Assert.True(masse.objCutShotControl.activeSelf);
+		GameObject slider = masse.transform.Find("objCutShotSliderBack").gameObject;
+		UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(slider.transform.TransformPoint(new Vector3(0, 88, 0)));
+		UICamera.Notify(slider, "OnPress", true);
+		UICamera.Notify(slider, "OnPress", false);
+		double tilt = gm.GetCurrentCueMasseAngle();
+		Assert.InRange(tilt, -12, -11);
+		Assert.Contains("rq_pvp_cue_move3_b", Received("rq_pvp_cue_move3_b"));	// the masse tilt, for the rival
+		// the cut shot button turns the same slider to the cut: a touch at its upper part cuts thin
+		masse.transform.Find("CutShotButton").GetComponent<UIButton>().Tap();
+		Assert.True(masse.objCutShotControl.activeSelf);
+		UICamera.Notify(slider, "OnPress", true);
+		UICamera.Notify(slider, "OnPress", false);
+		double cut = gm.GetCurrentCutShotValue();
+		Assert.InRange(cut, 0.8, 0.9);
+
+		PullPowerBar(150);
+		Received("rq_pvp_shot_b");
+		lock (server.Received)
+		{
+			rq_pvp_shot_b shot = server.Requests.OfType<rq_pvp_shot_b>().Last();
+			Assert.Equal(D(cut), shot.additionalParam1);
+			Assert.Equal(D(tilt), shot.additionalParam2);
+		}
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The pause menu's option button opens the game options in game; a tap on the rival's picture opens the profile popup,
+	// which asks the server for that player.
+	[Fact]
+	public void PauseMenusOptionAndTheRivalsPictureOpenTheirPopupsInGame()
+	{
+		MatchedPlayers(2002);
+		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
+		StartedMatch(2002);
+		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
+		Tap(PauseUI.Instant.transform, "OptionButton");
+		InGameUIControllerManager popups = InGameUIControllerManager.Instant;
+		Assert.True(UnityHost.RunUntil(() => popups.GameOptionVP.gameObject.activeSelf, 30));
+
+		ClearReceived();
+		Tap(UnityEngine.Object.FindObjectOfType<InGameProfilePopup>().transform, "2002");
+		Assert.True(UnityHost.RunUntil(() => popups.ProfilePopupVP.gameObject.activeSelf, 30));
+		lock (server.Received)
+			Assert.Equal(2002, server.Requests.OfType<rq_user_info>().Last().userSerial);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M7: the practice options (their button shows in practice): free ball puts the marks on the balls, and a ball pressed
+	// on the table follows the drag to where it is let go.
+	[Fact]
+	public void PracticeFreeBallLetsABallBePlacedByHand()
+	{
+		UIControllerManager ui = InLobby();
+		ClearReceived();
+		TapPractice(ui, menu => menu._3CushionButton);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);
+		Transform masse = CueMasseUI.Instant.transform;
+		Tap(masse, "objExerModeBtn");
+		Tap(masse, "objExerModeControl/ExerFreeballButton");
+		Assert.True(masse.Find("objExerModeControl/ExerCheck2").gameObject.activeSelf);
+		Assert.True(InGameUI.Instant.objExerModeFreeball.activeSelf);
+
+		GameManager gm = GameManager.Instant;
+		int other = (gm.GetCueBallIndex() + 1) % 3;
+		Vect before = gm.GetBall(other).r;
+		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
+		Vector2 at = BPUIHelper.BallToScreenPosition(other);
+		UICamera.lastEventPosition = UICamera.lastTouchPosition = at;
+		UICamera.Notify(table.gameObject, "OnPress", true);
+		UICamera.Notify(table.gameObject, "OnDragStart", null);
+		for (int i = 1; i <= 5; i++)
+		{
+			UICamera.lastEventPosition = UICamera.lastTouchPosition = at + new Vector2(0, 10 * i);
+			UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
+			UnityHost.RunFrames(2, 0.02f);
+		}
+		UICamera.Notify(table.gameObject, "OnPress", false);
+		UnityHost.RunFrames(5, 0.02f);
+		Assert.True(Vect.vec_abs(Vect.vec_diff(gm.GetBall(other).r, before)) > 0.01, "ball moved " + Vect.vec_abs(Vect.vec_diff(gm.GetBall(other).r, before)));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// An 8-ball 1:1 match: the server starts it and gives me the break; the power bar breaks the rack, the client reports
 	// what the balls did (rq_pvp_shot_result_b), and the server's judgement follows: my group, and the rival's turn with
 	// the ball in hand.
@@ -305,6 +411,9 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(PlayBallType.StripeBall, me.CurrPlayBallType);
 		Assert.Equal(PlayBallType.SolidBall, rival.CurrPlayBallType);
 		Assert.True(match.isFreeCueBall);
+		// the rival calls a pocket: its mark shows on that pocket
+		NetworkSession.Instant.On_rs_pvp_call_pocket(UiKitTests.Packet(new rs_pvp_call_pocket { userSerial = 2002, callInfo = 3 }));
+		Assert.True(RuleCallMarkUI.Instant.objOtherTurnCallMark[3].activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -399,8 +508,17 @@ public class InGameJobTests : IDisposable
 		Cushion3Match match = Cushion3Match.Instant;
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
+		// the hint button opens the stage's hint; its exit closes it
+		InGameSingleMissionUI.Instant.uiHIntButton.Tap();
+		HintPopupVP hint = InGameUIControllerManager.Instant.HintPopupVP;
+		Assert.True(UnityHost.RunUntil(() => hint.gameObject.activeSelf, 30));
+		UnityHost.RunFrames(30, 0.02f);	// it moves in
+		hint.ExitButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => !hint.gameObject.activeSelf, 60));
 		PullPowerBar(40);
 		Assert.True(UnityHost.RunUntil(() => { lock (server.Received) return server.Received.Count(r => r == "rq_step_mission_stage") == 2; }, 3000, 0.02f));
+		// the server's step answer offers the next try: the balls are set again and the cue waits for the shot
+		Assert.True(ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
 		UnityHost.RunFrames(10, 0.02f);
 
 		// the wave failed with no tries left (the stand-in answers each request of a name alike, so this answer comes by
