@@ -163,7 +163,7 @@ public class InGameJobTests : IDisposable
 	}
 
 	// the player pulls the power bar's cue down by pull and lets go
-	static void PullPowerBar(float pull)
+	internal static void PullPowerBar(float pull)
 	{
 		UIEventListener power = CuePowerUI.Instant.GetComponent<UIEventListener>();
 		Transform grip = CuePowerUI.Instant.objPowerCueInput.transform;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using LordeTec;
 using UnityEngine;
 using Xunit;
@@ -266,19 +267,21 @@ public class LobbyJobTests : IDisposable
 	// M12: a new player with the tutorial's materials comes from the title: after the login queue's attendance check the
 	// lobby guide starts (Tutorial_Table): the NPC's lines, then an arrow on the single mission button, lifted onto the
 	// tutorial layer; tapping it puts it back, and the next step (0.3 s on) enters the first mission stage (the
-	// game scene loads it); that step ends the table, so the guide's end goes to the server at once (rq_set_event
-	// tutorial_complete), before the match's own objects wake.
+	// game scene loads it); the guide goes on into the match (the table's last step, Custom), whose lessons run in
+	// turn: turn the cue, hold a fine control button, the cue button, a touch on the spin ball, the power bar's pull;
+	// the shot ends them, and the guide's end goes to the server (rq_set_event tutorial_complete).
 	[Fact]
 	public void FirstLoginRunsTheLobbyGuideAndReportsItsEnd()
 	{
-		BinaryReader sent = null;
+		GameServerStandIn.GameServer server = null;                    // it answers the keep-alive and the mission's steps
 		bool cleared = TutorialManager.IsTutorialClear;                 // process-wide: given back at the end
 		try
 		{
 			UIControllerManager ui = EnterLobby(AGSceneManager.SceneType.TitleScene, () =>
 			{
 				BallMathConverter.Initialize();                            // the rest of GlobalInstance's start
-				sent = Connect();
+				server = InGameJobTests.ConnectedServer("{ \"rq_alive\": [ { \"rs_alive\": { } } ], \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": "
+					+ "{ \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ] }");
 				TutorialManager.IsTutorialClear = false;
 				InGameJobTests.MyCue();                                    // the basic cue the login gives
 				TodaysAttendanceTaken();
@@ -309,7 +312,51 @@ public class LobbyJobTests : IDisposable
 			Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 30, 0.02f));
 			Assert.Equal(LordeTec.MatchType.MissionStage, GlobalGameData.Instant.matchType);
 			Assert.Same(TableUtil.missionStageTable(CushionStageMenuModel.CAROM, 1), GlobalGameData.Instant.missionStageInfo);
-			Assert.Equal((int)On_rq_set_event_code.tutorial_complete, Sent<rq_set_event>(sent).eventId);
+			Assert.True(TutorialManager.IsTutorialMode);
+			Cushion3Match match = Cushion3Match.Instant;
+			Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+			UnityHost.RunFrames(60, 0.02f);
+			Assert.Equal(MatchTutorialStep.CueRotate, MatchHelper.GetTutorialStep());
+
+			// turn the cue: a drag round the cue ball
+			UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
+			Vector2 ball = BPUIHelper.BallToScreenPosition(GameManager.Instant.GetCueBallIndex());
+			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
+			UICamera.Notify(table.gameObject, "OnPress", true);
+			UICamera.Notify(table.gameObject, "OnDragStart", null);
+			for (int i = 1; i <= 9; i++)
+			{
+				UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
+				UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
+				UnityHost.RunFrames(1, 0.02f);
+			}
+			UICamera.Notify(table.gameObject, "OnPress", false);
+			Assert.Equal(MatchTutorialStep.CueFineControl, MatchHelper.GetTutorialStep());
+
+			// hold a fine control button a while
+			UnityHost.RunFrames(30, 0.02f);
+			GameObject right = InGameFineControlUI.Instant.objRightBtn;
+			UICamera.Notify(right, "OnPress", true);
+			UnityHost.RunFrames(80, 0.02f);
+			UICamera.Notify(right, "OnPress", false);
+			Assert.Equal(MatchTutorialStep.Spin, MatchHelper.GetTutorialStep());
+
+			// the cue button opens the spin ball; a touch on it sets the spin
+			InGameUI.Instant.objCueButton.GetComponent<UIButton>().Tap();
+			Assert.Equal(MatchTutorialStep.SpinControl, MatchHelper.GetTutorialStep());
+			GameObject spinBall = BallSpinUI.Instant.objBallImage;
+			UICamera.lastEventPosition = BPUIHelper.GetUICamera().WorldToScreenPoint(spinBall.transform.TransformPoint(new Vector3(0, 60, 0)));
+			UICamera.Notify(spinBall, "OnPress", false);
+			Assert.Equal(MatchTutorialStep.Power, MatchHelper.GetTutorialStep());
+
+			// the power bar's pull shoots; the lessons end with the shot, and so does the guide
+			UnityHost.RunFrames(30, 0.02f);
+			InGameJobTests.PullPowerBar(150);
+			Assert.Equal(MatchTutorialStep.EndPopup, MatchHelper.GetTutorialStep());
+			Assert.True(UnityHost.RunUntil(() => TutorialManager.IsTutorialClear, 3000, 0.02f));
+			Assert.True(SpinWait.SpinUntil(() => { lock (server.Received) return server.Received.Contains("rq_set_event"); }, 3000));
+			lock (server.Received)
+				Assert.Equal((int)On_rq_set_event_code.tutorial_complete, server.Requests.OfType<rq_set_event>().Last().eventId);
 			Assert.True(TutorialManager.IsTutorialClear);
 			Assert.False(TutorialManager.IsTutorialMode);
 			UnityHost.RunFrames(1);
@@ -319,7 +366,7 @@ public class LobbyJobTests : IDisposable
 		finally
 		{
 			TutorialManager.IsTutorialClear = cleared;
-			InGameJobTests.Leave(null);                                     // the game scene unloads before the singletons
+			InGameJobTests.Leave(server);                                     // the game scene unloads before the singletons
 		}
 	}
 
