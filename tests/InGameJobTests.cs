@@ -341,13 +341,14 @@ public class InGameJobTests : IDisposable
 		ClearReceived();
 		Tap(UnityEngine.Object.FindObjectOfType<InGameProfilePopup>().transform, "2002");
 		Assert.True(UnityHost.RunUntil(() => popups.ProfilePopupVP.gameObject.activeSelf, 30));
+		Received("rq_user_info");
 		lock (server.Received)
 			Assert.Equal(2002, server.Requests.OfType<rq_user_info>().Last().userSerial);
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M7: the practice options (their button shows in practice): free ball puts the marks on the balls, and a ball pressed
-	// on the table follows the drag to where it is let go.
+	// M7: the practice options (their button shows in practice): the aim check hides the aim line; free ball puts the marks
+	// on the balls, and a ball pressed on the table follows the drag to where it is let go.
 	[Fact]
 	public void PracticeFreeBallLetsABallBePlacedByHand()
 	{
@@ -359,6 +360,8 @@ public class InGameJobTests : IDisposable
 		UnityHost.RunFrames(60, 0.02f);
 		Transform masse = CueMasseUI.Instant.transform;
 		Tap(masse, "objExerModeBtn");
+		Tap(masse, "objExerModeControl/ExerAimButton");	// the aim line hidden
+		Assert.False(masse.Find("objExerModeControl/ExerCheck1").gameObject.activeSelf);
 		Tap(masse, "objExerModeControl/ExerFreeballButton");
 		Assert.True(masse.Find("objExerModeControl/ExerCheck2").gameObject.activeSelf);
 		Assert.True(InGameUI.Instant.objExerModeFreeball.activeSelf);
