@@ -348,9 +348,9 @@ public class InGameJobTests : IDisposable
 	}
 
 	// M7: the practice options (their button shows in practice): the aim check hides the aim line; free ball puts the marks
-	// on the balls, and a ball pressed on the table follows the drag to where it is let go.
+	// on the balls, and a ball pressed on the table follows the drag to where it is let go; the shot back undoes a shot.
 	[Fact]
-	public void PracticeFreeBallLetsABallBePlacedByHand()
+	public void PracticeOptionsHideTheAimPlaceABallByHandAndTakeAShotBack()
 	{
 		UIControllerManager ui = InLobby();
 		ClearReceived();
@@ -383,6 +383,17 @@ public class InGameJobTests : IDisposable
 		UICamera.Notify(table.gameObject, "OnPress", false);
 		UnityHost.RunFrames(5, 0.02f);
 		Assert.True(Vect.vec_abs(Vect.vec_diff(gm.GetBall(other).r, before)) > 0.01, "ball moved " + Vect.vec_abs(Vect.vec_diff(gm.GetBall(other).r, before)));
+
+		// the shot back puts the balls where they lay before the shot
+		int cue = gm.GetCueBallIndex();
+		Vect lay = gm.GetBall(cue).r;
+		PullPowerBar(60);
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		UnityHost.RunFrames(60, 0.02f);
+		Assert.True(Vect.vec_abs(Vect.vec_diff(gm.GetBall(cue).r, lay)) > 0.01);
+		Tap(masse, "objExerModeBtn");
+		Tap(masse, "objExerModeControl/ExerShotBackButton");
+		Assert.True(Vect.vec_abs(Vect.vec_diff(gm.GetBall(cue).r, lay)) < 1e-6, "cue ball " + Vect.vec_abs(Vect.vec_diff(gm.GetBall(cue).r, lay)) + " from where it lay");
 		Assert.Empty(UnityHost.Errors);
 	}
 
