@@ -272,17 +272,23 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// My club's info page in its management menu, opened as its leader; the server agrees to a change of its info.
+	ManagementInfoVP ClubInfoManagedByMe(out UIControllerManager ui)
+	{
+		ui = Lobby(77);
+		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
+		OpenMyClubAsLeader(ui).ManageClubButton.Tap();
+		UnityHost.RunFrames(10);
+		return ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
+	}
+
 	// I3: as leader I type the club's new description and notice and rename it (the rename's price asked first); the
 	// save button sends what the inputs show.
 	[Fact]
 	public void LeaderChangesTheClubsDescriptionNoticeAndNameByTyping()
 	{
-		UIControllerManager ui = Lobby(77);
-		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
-		MyClubMenuVP my = OpenMyClubAsLeader(ui);
-		my.ManageClubButton.Tap();
-		UnityHost.RunFrames(10);
-		ManagementInfoVP info = ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
+		UIControllerManager ui;
+		ManagementInfoVP info = ClubInfoManagedByMe(out ui);
 		Assert.Equal("We play", info.ClubDescriptionLabel.text);
 		info.ClubDescriptionInput.value = "We play at night";
 		info.ClubNoticeInput.value = "Play at ten";
@@ -310,12 +316,8 @@ public class ClubJobTests : IDisposable
 	[Fact]
 	public void LeaderChangesTheClubEmblemForItsPrice()
 	{
-		UIControllerManager ui = Lobby(77);
-		Serve(MyClub().Concat(new (string, XProtocol)[] { ("rq_guild_change_info", new rs_guild_change_info { result = 0 }) }).ToArray());
-		MyClubMenuVP my = OpenMyClubAsLeader(ui);
-		my.ManageClubButton.Tap();
-		UnityHost.RunFrames(10);
-		ManagementInfoVP info = ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
+		UIControllerManager ui;
+		ManagementInfoVP info = ClubInfoManagedByMe(out ui);
 		info.ClubEmblemChangeButton.Tap();
 		ClubEmblemPopupListVP list = ui.ClubEmblemRegisterPopupVP.ClubEmblemPopupListVP;
 		Assert.True(ui.ClubEmblemRegisterPopupVP.gameObject.activeSelf);
