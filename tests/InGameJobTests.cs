@@ -537,7 +537,7 @@ public class InGameJobTests : IDisposable
 	{
 		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
-		Assert.True(ServerAnswers(() => rooms.gameObject.activeSelf));
+		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
 		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
 		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
