@@ -52,8 +52,8 @@ public class MatchJobTests : IDisposable
 	}
 
 	const string RoomsScript = @"
-		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2110, 2120, 2191, 2201 ],
-			""userCount"": [ 11, 12, 13, 21, 22, 23, 27, 26, 24, 25 ] } } ]";
+		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2120, 2191, 2192, 2201 ],
+			""userCount"": [ 11, 12, 13, 21, 22, 23, 26, 24, 27, 25 ] } } ]";
 
 	// The server's answer to a 1:1 registration: the fee taken, a match found with "Rival" in the given room.
 	static string Registered(string request, int room)
@@ -67,7 +67,7 @@ public class MatchJobTests : IDisposable
 	RSScrollMenuVP OpenRooms(UIControllerManager ui, UIButtonX mode, RSScrollMenuVP list)
 	{
 		mode.Tap();
-		Assert.True(EventJobTests.Wait(() => list.gameObject.activeSelf && Got("rq_stage_event_list")));
+		Assert.True(EventJobTests.Wait(() => list.gameObject.activeInHierarchy && Got("rq_stage_event_list")));
 		return list;
 	}
 
@@ -142,6 +142,23 @@ public class MatchJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
 		Assert.True(EventJobTests.Wait(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
+	}
+
+	// L1, geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
+	// registration), whatever the gold, and opens the matching screen.
+	[Fact]
+	public void GeoMatchRoomRegistersByArea()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 1500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		RoomMenuNormalVP room = Room(rooms, 2192);
+		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "27"));
+		room.FrontFaceButton.Tap();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register_geomatch")));
+		Assert.False(Got("rq_pvp_register"));
+		Assert.True(GlobalGameData.Instant.isGeoMatch);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	// L3: two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
