@@ -490,44 +490,54 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
+	// M9: card mode, entered by room 2191's card in the room list: the cards the server deals with the match go to each
+	// side before the match starts (the rival's face down); a tapped card of mine shows its mini info, and the card-mode
+	// info button opens the card-mode popup.
 	[Fact]
-	public void CardModeDealsTheServersCardsThenStartsTheMatch()
+	public void CardModeRoomDealsTheServersCardsAndACardsInfoOpens()
 	{
-		MatchedPlayers();
-		GlobalGameData.Instant.CurrentRoomIndex = 2191;
+		script = RoomMatchScript("", "", 2191, @", { ""rs_pvp_card_list"": { ""serial"": [ 11, 12, 21, 22 ], ""index"": [ 1, 3, 2, 2 ], ""turn"": [ 0, 0, 0, 0 ],
+			""type"": [ 1, 1, 0, 0 ], ""owner"": [ 0, 0, 1, 1 ] } }");
+		UIControllerManager ui = InLobby();
+		EnterRoomMatch(ui, 2191);
 		Assert.True(MatchHelper.isCardMode());
-		UIModelManager.CardModeDataModel.Clear_All_Data();
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		NetworkSession.Instant.On_rs_pvp_card_list(UiKitTests.Packet(new rs_pvp_card_list
-		{
-			serial = new List<short> { 11, 12, 21, 22 }, index = new List<short> { 1, 3, 2, 2 }, turn = new List<short> { 0, 0, 0, 0 },
-			type = new List<sbyte> { 1, 1, 0, 0 }, owner = new List<sbyte> { 0, 0, 1, 1 },
-			eventOwner = new List<sbyte>(), eventType = new List<sbyte>(), eventParam1 = new List<short>(), eventParam2 = new List<sbyte>(), eventParam3 = new List<sbyte>(),
-			rune = new List<short>(), runeValue = new List<short>()
-		}));
-		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
 		CardModeManager manager = CardModeManager.Instant;
-		Assert.True(manager.isEndCardProc());
+		Assert.True(ServerAnswers(() => manager.isEndCardProc() && Cushion3Match.Instant.GetMatchState() >= MatchState.StartWait));
 		Assert.Equal(new[] { "card_clover_1", "card_heart_3" }, manager.Player1_Cards.Select(c => c.FrontImg.spriteName));
 		Assert.Equal(new short[] { 21, 22 }, manager.Player2_Cards.Select(c => c._Data.serial));
 		Assert.All(manager.Player2_Cards, c => Assert.Equal(CardModeCardHandler.CardDetected.NotDetected, c.currDetected));
-		Assert.Empty(UIModelManager.CardModeDataModel.new_p1CardInfo);
 		Assert.Contains("rq_pvp_start", Received("rq_pvp_start"));
+
+		Assert.True(UnityHost.RunUntil(() => manager.Player1_Cards[1].currAniType == CardModeCardHandler.AnimationType.NONE, 300));
+		manager.Player1_Cards[1].Tap();
+		Assert.True(manager.P1_Mini_Info.gameObject.activeSelf);
+		Assert.Equal("card_heart_3", manager.P1_Mini_Info.Find("tween/ItemImage").GetComponent<UISprite>().spriteName);
+		manager.CardModeInfoButton.Tap();
+		Assert.True(manager.transform.Find("CardInfoPopup").gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The player taps the lobby's 3-cushion button and the room's card in its list; the server's match and the matching
+	// screen's clips take them into the game scene.
+	internal static void EnterRoomMatch(UIControllerManager ui, int room)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
+		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
+		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
+		rooms.UIGridTransform.Find(room.ToString()).GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
+		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 	}
 
 	// The server's answers to a 1:1 room's registration: the fee taken, a match found with Rival (2002) in room 2101; then
 	// the match started and the first turn mine (my records, asked by the lobby, say 4 wins in 9 matches); end: what the server sends after the turn start (the match's end).
-	static string RoomMatchScript(string end, string other = "")
+	static string RoomMatchScript(string end, string other = "", int room = 2101, string dealt = "")
 	{
 		return "{ " + Alive + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
-			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": 2101, ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
-				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } } ],
+			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": " + room + @", ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
+				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } }" + dealt + @" ],
 			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } } ],
 			""rq_pvp_start"": [ { ""rs_pvp_start"": { } } ],
-			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }, " + end + " ]" + other + " }";
+			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }" + (end == "" ? "" : ", " + end) + " ]" + other + " }";
 	}
 
 	// The player taps the lobby's 3-cushion button and room 2101 in its list; the server's match and the matching screen's
@@ -535,11 +545,7 @@ public class InGameJobTests : IDisposable
 	// lobby loads again, with the match's screen: its new UIControllerManager.
 	internal static UIControllerManager PlayRoomMatch(UIControllerManager ui)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
-		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
-		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
-		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
-		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		EnterRoomMatch(ui, 2101);
 		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
 		Assert.Empty(UnityHost.Errors);
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
