@@ -574,6 +574,54 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// L4, M11: a race entered from the room list (during the server's race event room 2102 holds the race 2201), three
+	// racers playing at once: another racer's score moves their mark on the race board, its balloon showing the score;
+	// after my shot the second chance asks its price, and its OK sends rq_pvp_second_chance; the server's winner ends the race.
+	[Fact]
+	public void RaceShowsEachRacersScoreAndOffersTheSecondChance()
+	{
+		script = "{ " + Alive + @", ""rq_stage_event_list"": [ { ""rs_stage_event_data"": { ""stageIndex"": [ 2102 ], ""eventIndex"": [ 2201 ], ""groupID"": [ 1 ], ""beginTime"": [ 0 ], ""endTime"": [ 0 ] } },
+				{ ""rs_stage_event_group_data"": { ""id"": [ 1 ], ""eventType"": [ 1 ], ""maxCount"": [ 10 ], ""count"": [ 2 ], ""beginDate"": [ 0 ], ""endDate"": [ 0 ] } } ],
+			""rq_pvp_register_b"": [ { ""rs_group_match_user_count"": { ""userCount"": 3 } }, { ""rs_group_match_user_info"": { ""userSerial"": [ 1001, 2002, 2003 ],
+				""nickname"": [ ""Me"", ""Rival"", ""Pal"" ], ""profile"": [ """", """", """" ], ""grade"": [ 101, 102, 101 ], ""lv"": [ 1, 3, 2 ], ""profileBorder"": [ 0, 0, 0 ], ""avatar"": [ 0, 0, 0 ] } } ],
+			""rq_pvp_start"": [ { ""rs_pvp_start"": { } }, { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } } ],
+			""rq_pvp_shot_result_b"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 590000 } } ] }";
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
+		RoomMenuNormalVP room = ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2102").GetComponent<RoomMenuNormalVP>();
+		Assert.True(ServerAnswers(() => room.RaceMode.activeInHierarchy));
+		room.FrontFaceButton.Tap();
+		Assert.True(ServerAnswers(() => MatchingRaceUI.Instant.StartLayout.activeInHierarchy));
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 600, 0.02f));
+		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
+		Cushion3Match match = StartedMatch(1001);
+
+		NetworkSession.Instant.On_rs_pvp_match_score(UiKitTests.Packet(new rs_pvp_match_score { userSerial = 2002, score = 3 }));
+		UnityHost.RunFrames(60, 0.02f);
+		Assert.Contains(InGameRaceUI.Instant.objRankMark, r => r.transform.Find("RankGroup/RankBalloon").gameObject.activeSelf
+			&& r.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text == "3");
+
+		for (int shot = 0; shot < 2; shot++)	// two shots: the second can be taken back to where the first left the balls
+		{
+			UnityHost.RunFrames(60, 0.02f);	// the power bar slides in
+			PullPowerBar(150);
+			Assert.Equal(MatchState.Shot, match.GetMatchState());
+			Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		}
+		CueMasseUI.Instant.objShotBackBtn.GetComponent<UIButton>().Tap();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22000399"), PAM.Instant.GetRaceShotBackDiaCount()), box.PopupText.text);
+		box.AcceptButton.Tap();
+		Assert.Contains("rq_pvp_second_chance", Received("rq_pvp_second_chance"));
+
+		NetworkSession.Instant.On_rs_race_match_sub_info(UiKitTests.Packet(new rs_race_match_sub_info { infoType = (int)RaceMatchSubInfoType.WinnerPlayerAndResultRace, param = 10000, param2 = 2002 }));
+		NetworkSession.Instant.On_rs_race_result(UiKitTests.Packet(new rs_race_result { winnerSerial = 2002, secondSerial = 1001 }));
+		Assert.True(InGameRaceUI.Instant.objWinnerMark.activeSelf);
+		Assert.Equal("Rival", InGameRaceUI.Instant.objWinnerMark.transform.Find("Name").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => InGameResultUI.Instant.objResultNotify.activeSelf, 3000, 0.02f));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// M14: the myth cue at grade 8 (CueEvolution row 18) carries an effect: on my turn the game's cue shows the equipped
 	// cue with its effect (FX/Cue_FX/FX_Cue_Myth.prefab) attached under the cue's texture and tinted with the row's colour.
 	[Fact]
