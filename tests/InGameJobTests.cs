@@ -433,30 +433,40 @@ public class InGameJobTests : IDisposable
 		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 1, stepid = (sbyte)step, tryremains = (byte)tries, result = (sbyte)result }));
 	}
 
-	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
+	// M10, in a match entered by room 2101's card: the server's lucky gauge fills my panel's gauge; its drop of three
+	// shows the materials in their slots with icon, kind and count (a non-material shows none); my character's active
+	// skill shows its lucky effect.
 	[Fact]
-	public void LuckyDropShowsItsMaterialsWithIconAndCount()
+	public void LuckyGaugeDropOfThreeAndActiveSkillShow()
 	{
-		MatchedPlayers(1001);
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		StartedMatch(1001);
+		script = RoomMatchScript("");
+		EnterRoomMatch(InLobby(), 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		UnityHost.RunFrames(60, 0.02f);
+		NetworkSession.Instant.On_rs_pvp_lucky_gauge(UiKitTests.Packet(new rs_pvp_lucky_gauge { userSerial = 1001, luckyGauge = 100000 }));
+		UnityHost.RunFrames(120, 0.02f);
+		Assert.Equal(100, MatchHelper.GetPlayerFromSerialID(1001).luckyGauge);
+
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
-		Assert.False(lucky.activeSelf);
 		NetworkSession.Instant.On_rs_pvp_lucky_item(UiKitTests.Packet(new rs_pvp_lucky_item
 		{
-			itemType = new List<int> { 9, 7 }, itemIndex = new List<int> { 5, 1 }, itemAmount = new List<int> { 1, 3 },
-			param1 = new List<int> { 0, 0 }, param2 = new List<int> { 0, 0 }
+			itemType = new List<int> { 7, 9, 7 }, itemIndex = new List<int> { 1, 5, 2 }, itemAmount = new List<int> { 3, 1, 2 },
+			param1 = new List<int> { 0, 0, 0 }, param2 = new List<int> { 0, 0, 0 }
 		}));
 		Assert.True(lucky.activeSelf);
 		GameObject[] slots = lucky.GetComponent<InGameLuckyEffectController>().objMaterialItem.GetComponent<InGameLuckyMaterialItem>().objArrayItem;
 		UnityHost.RunFrames(10);
-		Assert.False(slots[1].activeSelf);	// shown after a moment
+		Assert.False(slots[0].activeSelf);	// shown after a moment
 		UnityHost.RunFrames(60);
-		Assert.False(slots[0].activeSelf);	// not a material
-		Assert.True(slots[1].activeSelf);
-		Assert.Equal(TableUtil.materialTable(1).Icon_Name, slots[1].transform.Find("ItemIcon").GetComponent<UISprite>().spriteName);
-		Assert.Equal("icon_pure", slots[1].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
-		Assert.Equal("x3", slots[1].transform.Find("ItemCount").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { true, false, true }, slots.Select(slot => slot.activeSelf));
+		Assert.Equal(TableUtil.materialTable(1).Icon_Name, slots[0].transform.Find("ItemIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("icon_pure", slots[0].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
+		Assert.Equal("x2", slots[2].transform.Find("ItemCount").GetComponent<UILabel>().text);
+
+		NetworkSession.Instant.On_rs_pvp_active_skill(UiKitTests.Packet(new rs_pvp_active_skill
+			{ userSerial = 1001, actCharIndex = new List<int> { 3100 }, actCharGrade = new List<int> { 1 }, actCharLevel = new List<int> { 1 } }));
+		UnityHost.RunFrames(60, 0.02f);
+		Assert.True(lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -547,6 +557,8 @@ public class InGameJobTests : IDisposable
 	{
 		EnterRoomMatch(ui, 2101);
 		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
+		Transform notify = InGameResultUI.Instant.objResultNotify.transform;
+		Assert.NotEqual(notify.Find("WinMsg").gameObject.activeSelf, notify.Find("LoseMsg").gameObject.activeSelf);	// the win's message or the loss's, not both
 		Assert.Empty(UnityHost.Errors);
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
 		return UIControllerManager.Instant;
