@@ -492,6 +492,7 @@ public class InGameJobTests : IDisposable
 		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
+		Assert.NotEqual(box.AcceptLabel.text, box.DeclineLabel.text);	// leave, or stay
 		box.AcceptButton.Tap();
 		UnityHost.RunFrames(2);
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
