@@ -19,7 +19,7 @@ public class MatchJobTests : IDisposable
 	}
 
 	// The lobby entered by the logged-in player, its session connected to the server stand-in answering from the script.
-	UIControllerManager EnterLobby(string script, long coins)
+	UIControllerManager EnterLobby(string script, long coins, long[] cue = null)
 	{
 		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
@@ -31,7 +31,7 @@ public class MatchJobTests : IDisposable
 			Assert.True(EventJobTests.Wait(() => NetworkSession.Instant.isConnected()));
 			NetData.Instant.AccountProfile.money.Coin = coins;
 			NetData.Instant.AccountProfile.account.equippedCueSerial = 5001;   // the login's cue list and the equipped cue
-			ItemJobTests.LoadCues(new long[] { 5001, 1001, 1, 1 });
+			ItemJobTests.LoadCues(cue ?? new long[] { 5001, 1001, 1, 1 });
 			EventJobTests.CheckAttendance(0, 0);
 		});
 		UnityHost.RunFrames(30);
@@ -158,6 +158,31 @@ public class MatchJobTests : IDisposable
 		Assert.False(Got("rq_pvp_register"));
 		Assert.True(GlobalGameData.Instant.isGeoMatch);
 		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M9 in the lobby: with a legend cue whose owner's-mark slot is empty, room 2191's card opens the card-mode preparation
+	// instead of registering; its closed second option slot asks for the price of opening it, and the characters button
+	// leaves the room list for the character menu.
+	[Fact]
+	public void CardModeRoomWithALegendCueOpensItsPreparation()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 100000, new long[] { 5001, 1122, 6, 1, 2, 1, 0 });
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		Room(rooms, 2191).FrontFaceButton.Tap();
+		PrepareCardmodePopupVP prepare = ui.PrepareCardmodeVP;
+		Assert.True(EventJobTests.Wait(() => prepare.gameObject.activeInHierarchy));
+		Assert.False(Got("rq_pvp_register"));
+		Transform slot = prepare.OptionGrid.transform.Find("Option_2");
+		Assert.True(slot.Find("NeedPurchase").gameObject.activeSelf);
+
+		slot.GetComponent<UIButton>().Tap();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22090017"), TableUtil.shopTable(112001).shop_PaymentCost), box.PopupText.text);
+		box.DeclineButton.Tap();
+		UnityHost.RunFrames(15);
+		prepare.transform.Find("CharButton").GetComponent<UIButton>().Tap();
+		Assert.True(EventJobTests.Wait(() => ui.MyCharacterVP.gameObject.activeInHierarchy));
 		Assert.Empty(UnityHost.Errors);
 	}
 
