@@ -470,6 +470,22 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// M1, in a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message) shows in the balloon of
+	// their panel, which hides again when its tween ends.
+	[Fact]
+	public void RivalsQuickMessageShowsInTheirBalloon()
+	{
+		script = RoomMatchScript("");
+		EnterRoomMatch(InLobby(), 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		NetworkSession.Instant.On_rs_pvp_send_message(UiKitTests.Packet(new rs_pvp_send_message { userSerial = 2002, messageIndex = 2 }));
+		GameObject balloon = InGameUI.Instant.objPlayer2.GetComponent<PlayerUI>().objChatMsg;
+		Assert.True(balloon.activeSelf);
+		Assert.Equal(Localization.Get("90060002"), balloon.transform.Find("MsgText").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => !balloon.activeSelf, 600, 0.02f));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The pause menu's quit: only on one's own turn, after a confirmation; then the server is told and the lobby loads.
 	[Fact]
 	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
