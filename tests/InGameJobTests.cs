@@ -486,6 +486,29 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// M1, in a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
+	// tapped one goes to the server (rq_pvp_send_message) and the list closes.
+	[Fact]
+	public void ChatButtonShowsTheQuickMessagesAndSendsTheTappedOne()
+	{
+		script = RoomMatchScript("");
+		UIControllerManager ui = InLobby();
+		NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
+			{ packSerial = new List<long> { 9001 }, packIndex = new List<int> { 1 }, createDate = new List<long> { 0 } }));
+		EnterRoomMatch(ui, 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameUI.Instant.objPlayer1.transform.Find("ChatButton").GetComponent<UIButton>().Tap();
+		InGameChatUI chat = InGameChatUI.Instant;
+		Assert.True(chat.gameObject.activeSelf);
+		UIButton nice = chat.MessageGrid.transform.Find("3").GetComponent<UIButton>();
+		Assert.Equal(Localization.Get("90060003"), nice.GetComponentInChildren<UILabel>().text);
+		nice.Tap();
+		Assert.Contains("rq_pvp_send_message", Received("rq_pvp_send_message"));
+		Assert.False(chat.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The pause menu's quit: only on one's own turn, after a confirmation; then the server is told and the lobby loads.
 	[Fact]
 	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
