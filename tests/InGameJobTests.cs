@@ -565,30 +565,79 @@ public class InGameJobTests : IDisposable
 		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 1, stepid = (sbyte)step, tryremains = (byte)tries, result = (sbyte)result }));
 	}
 
-	// The server's lucky drop (rs_pvp_lucky_item): the material items among it show in their slots with icon, kind and count.
+	// M10, in a match entered by room 2101's card: the server's lucky gauge fills my panel's gauge; its drop of three
+	// shows the materials in their slots with icon, kind and count (a non-material shows none); my character's active
+	// skill shows its lucky effect.
 	[Fact]
-	public void LuckyDropShowsItsMaterialsWithIconAndCount()
+	public void LuckyGaugeDropOfThreeAndActiveSkillShow()
 	{
-		MatchedPlayers(1001);
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		StartedMatch(1001);
+		script = RoomMatchScript("");
+		EnterRoomMatch(InLobby(), 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		UnityHost.RunFrames(60, 0.02f);
+		NetworkSession.Instant.On_rs_pvp_lucky_gauge(UiKitTests.Packet(new rs_pvp_lucky_gauge { userSerial = 1001, luckyGauge = 100000 }));
+		UnityHost.RunFrames(120, 0.02f);
+		Assert.Equal(100, MatchHelper.GetPlayerFromSerialID(1001).luckyGauge);
+
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
-		Assert.False(lucky.activeSelf);
 		NetworkSession.Instant.On_rs_pvp_lucky_item(UiKitTests.Packet(new rs_pvp_lucky_item
 		{
-			itemType = new List<int> { 9, 7 }, itemIndex = new List<int> { 5, 1 }, itemAmount = new List<int> { 1, 3 },
-			param1 = new List<int> { 0, 0 }, param2 = new List<int> { 0, 0 }
+			itemType = new List<int> { 7, 9, 7 }, itemIndex = new List<int> { 1, 5, 2 }, itemAmount = new List<int> { 3, 1, 2 },
+			param1 = new List<int> { 0, 0, 0 }, param2 = new List<int> { 0, 0, 0 }
 		}));
 		Assert.True(lucky.activeSelf);
 		GameObject[] slots = lucky.GetComponent<InGameLuckyEffectController>().objMaterialItem.GetComponent<InGameLuckyMaterialItem>().objArrayItem;
 		UnityHost.RunFrames(10);
-		Assert.False(slots[1].activeSelf);	// shown after a moment
+		Assert.False(slots[0].activeSelf);	// shown after a moment
 		UnityHost.RunFrames(60);
-		Assert.False(slots[0].activeSelf);	// not a material
-		Assert.True(slots[1].activeSelf);
-		Assert.Equal(TableUtil.materialTable(1).Icon_Name, slots[1].transform.Find("ItemIcon").GetComponent<UISprite>().spriteName);
-		Assert.Equal("icon_pure", slots[1].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
-		Assert.Equal("x3", slots[1].transform.Find("ItemCount").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { true, false, true }, slots.Select(slot => slot.activeSelf));
+		Assert.Equal(TableUtil.materialTable(1).Icon_Name, slots[0].transform.Find("ItemIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("icon_pure", slots[0].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
+		Assert.Equal("x2", slots[2].transform.Find("ItemCount").GetComponent<UILabel>().text);
+
+		NetworkSession.Instant.On_rs_pvp_active_skill(UiKitTests.Packet(new rs_pvp_active_skill
+			{ userSerial = 1001, actCharIndex = new List<int> { 3100 }, actCharGrade = new List<int> { 1 }, actCharLevel = new List<int> { 1 } }));
+		UnityHost.RunFrames(60, 0.02f);
+		Assert.True(lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M1, in a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message) shows in the balloon of
+	// their panel, which hides again when its tween ends.
+	[Fact]
+	public void RivalsQuickMessageShowsInTheirBalloon()
+	{
+		script = RoomMatchScript("");
+		EnterRoomMatch(InLobby(), 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		NetworkSession.Instant.On_rs_pvp_send_message(UiKitTests.Packet(new rs_pvp_send_message { userSerial = 2002, messageIndex = 2 }));
+		GameObject balloon = InGameUI.Instant.objPlayer2.GetComponent<PlayerUI>().objChatMsg;
+		Assert.True(balloon.activeSelf);
+		Assert.Equal(Localization.Get("90060002"), balloon.transform.Find("MsgText").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => !balloon.activeSelf, 600, 0.02f));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M1, in a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
+	// tapped one goes to the server (rq_pvp_send_message) and the list closes.
+	[Fact]
+	public void ChatButtonShowsTheQuickMessagesAndSendsTheTappedOne()
+	{
+		script = RoomMatchScript("");
+		UIControllerManager ui = InLobby();
+		NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
+			{ packSerial = new List<long> { 9001 }, packIndex = new List<int> { 1 }, createDate = new List<long> { 0 } }));
+		EnterRoomMatch(ui, 2101);
+		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameUI.Instant.objPlayer1.transform.Find("ChatButton").GetComponent<UIButton>().Tap();
+		InGameChatUI chat = InGameChatUI.Instant;
+		Assert.True(chat.gameObject.activeSelf);
+		UIButton nice = chat.MessageGrid.transform.Find("3").GetComponent<UIButton>();
+		Assert.Equal(Localization.Get("90060003"), nice.GetComponentInChildren<UILabel>().text);
+		nice.Tap();
+		Assert.Contains("rq_pvp_send_message", Received("rq_pvp_send_message"));
+		Assert.False(chat.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -614,6 +663,7 @@ public class InGameJobTests : IDisposable
 		Tap(PauseUI.Instant.transform, "QuitButton");
 		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
 		Assert.Equal(Localization.Get("11110004"), box.PopupText.text);
+		Assert.NotEqual(box.AcceptLabel.text, box.DeclineLabel.text);	// leave, or stay
 		box.AcceptButton.Tap();
 		UnityHost.RunFrames(2);
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
@@ -622,44 +672,54 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A card-mode room (3-cushion betting with cards): the cards the server deals go to each side before the match starts.
+	// M9: card mode, entered by room 2191's card in the room list: the cards the server deals with the match go to each
+	// side before the match starts (the rival's face down); a tapped card of mine shows its mini info, and the card-mode
+	// info button opens the card-mode popup.
 	[Fact]
-	public void CardModeDealsTheServersCardsThenStartsTheMatch()
+	public void CardModeRoomDealsTheServersCardsAndACardsInfoOpens()
 	{
-		MatchedPlayers();
-		GlobalGameData.Instant.CurrentRoomIndex = 2191;
+		script = RoomMatchScript("", "", 2191, @", { ""rs_pvp_card_list"": { ""serial"": [ 11, 12, 21, 22 ], ""index"": [ 1, 3, 2, 2 ], ""turn"": [ 0, 0, 0, 0 ],
+			""type"": [ 1, 1, 0, 0 ], ""owner"": [ 0, 0, 1, 1 ] } }");
+		UIControllerManager ui = InLobby();
+		EnterRoomMatch(ui, 2191);
 		Assert.True(MatchHelper.isCardMode());
-		UIModelManager.CardModeDataModel.Clear_All_Data();
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		NetworkSession.Instant.On_rs_pvp_card_list(UiKitTests.Packet(new rs_pvp_card_list
-		{
-			serial = new List<short> { 11, 12, 21, 22 }, index = new List<short> { 1, 3, 2, 2 }, turn = new List<short> { 0, 0, 0, 0 },
-			type = new List<sbyte> { 1, 1, 0, 0 }, owner = new List<sbyte> { 0, 0, 1, 1 },
-			eventOwner = new List<sbyte>(), eventType = new List<sbyte>(), eventParam1 = new List<short>(), eventParam2 = new List<sbyte>(), eventParam3 = new List<sbyte>(),
-			rune = new List<short>(), runeValue = new List<short>()
-		}));
-		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.StartWait, 3000, 0.02f));
 		CardModeManager manager = CardModeManager.Instant;
-		Assert.True(manager.isEndCardProc());
+		Assert.True(ServerAnswers(() => manager.isEndCardProc() && Cushion3Match.Instant.GetMatchState() >= MatchState.StartWait));
 		Assert.Equal(new[] { "card_clover_1", "card_heart_3" }, manager.Player1_Cards.Select(c => c.FrontImg.spriteName));
 		Assert.Equal(new short[] { 21, 22 }, manager.Player2_Cards.Select(c => c._Data.serial));
 		Assert.All(manager.Player2_Cards, c => Assert.Equal(CardModeCardHandler.CardDetected.NotDetected, c.currDetected));
-		Assert.Empty(UIModelManager.CardModeDataModel.new_p1CardInfo);
 		Assert.Contains("rq_pvp_start", Received("rq_pvp_start"));
+
+		Assert.True(UnityHost.RunUntil(() => manager.Player1_Cards[1].currAniType == CardModeCardHandler.AnimationType.NONE, 300));
+		manager.Player1_Cards[1].Tap();
+		Assert.True(manager.P1_Mini_Info.gameObject.activeSelf);
+		Assert.Equal("card_heart_3", manager.P1_Mini_Info.Find("tween/ItemImage").GetComponent<UISprite>().spriteName);
+		manager.CardModeInfoButton.Tap();
+		Assert.True(manager.transform.Find("CardInfoPopup").gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
+	}
+
+	// The player taps the lobby's 3-cushion button and the room's card in its list; the server's match and the matching
+	// screen's clips take them into the game scene.
+	internal static void EnterRoomMatch(UIControllerManager ui, int room)
+	{
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
+		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
+		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
+		rooms.UIGridTransform.Find(room.ToString()).GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
+		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 	}
 
 	// The server's answers to a 1:1 room's registration: the fee taken, a match found with Rival (2002) in room 2101; then
 	// the match started and the first turn mine (my records, asked by the lobby, say 4 wins in 9 matches); end: what the server sends after the turn start (the match's end).
-	static string RoomMatchScript(string end, string other = "")
+	static string RoomMatchScript(string end, string other = "", int room = 2101, string dealt = "")
 	{
 		return "{ " + Alive + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
-			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": 2101, ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
-				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } } ],
+			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": " + room + @", ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
+				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } }" + dealt + @" ],
 			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } } ],
 			""rq_pvp_start"": [ { ""rs_pvp_start"": { } } ],
-			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }, " + end + " ]" + other + " }";
+			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }" + (end == "" ? "" : ", " + end) + " ]" + other + " }";
 	}
 
 	// The player taps the lobby's 3-cushion button and room 2101 in its list; the server's match and the matching screen's
@@ -667,12 +727,10 @@ public class InGameJobTests : IDisposable
 	// lobby loads again, with the match's screen: its new UIControllerManager.
 	internal static UIControllerManager PlayRoomMatch(UIControllerManager ui)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
-		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
-		Assert.True(ServerAnswers(() => rooms.gameObject.activeSelf));
-		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
-		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		EnterRoomMatch(ui, 2101);
 		Assert.True(ServerAnswers(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
+		Transform notify = InGameResultUI.Instant.objResultNotify.transform;
+		Assert.NotEqual(notify.Find("WinMsg").gameObject.activeSelf, notify.Find("LoseMsg").gameObject.activeSelf);	// the win's message or the loss's, not both
 		Assert.Empty(UnityHost.Errors);
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
 		return UIControllerManager.Instant;
@@ -697,6 +755,55 @@ public class InGameJobTests : IDisposable
 		Assert.Contains("rq_pvp_leave", Received("rq_pvp_leave"));
 		Assert.True(UnityHost.RunUntil(() => ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeInHierarchy, 100));
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// L4, M11: a race entered from the room list (during the server's race event room 2102 holds the race 2201), three
+	// racers playing at once: another racer's score moves their mark on the race board, its balloon showing the score;
+	// after my shot the second chance asks its price, and its OK sends rq_pvp_second_chance; the server's winner ends the race.
+	[Fact]
+	public void RaceShowsEachRacersScoreAndOffersTheSecondChance()
+	{
+		script = "{ " + Alive + @", ""rq_stage_event_list"": [ { ""rs_stage_event_data"": { ""stageIndex"": [ 2102 ], ""eventIndex"": [ 2201 ], ""groupID"": [ 1 ], ""beginTime"": [ 0 ], ""endTime"": [ 0 ] } },
+				{ ""rs_stage_event_group_data"": { ""id"": [ 1 ], ""eventType"": [ 1 ], ""maxCount"": [ 10 ], ""count"": [ 2 ], ""beginDate"": [ 0 ], ""endDate"": [ 0 ] } } ],
+			""rq_pvp_register_b"": [ { ""rs_group_match_user_count"": { ""userCount"": 3 } }, { ""rs_group_match_user_info"": { ""userSerial"": [ 1001, 2002, 2003 ],
+				""nickname"": [ ""Me"", ""Rival"", ""Pal"" ], ""profile"": [ """", """", """" ], ""grade"": [ 101, 102, 101 ], ""lv"": [ 1, 3, 2 ], ""profileBorder"": [ 0, 0, 0 ], ""avatar"": [ 0, 0, 0 ] } } ],
+			""rq_pvp_start"": [ { ""rs_pvp_start"": { } }, { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } } ],
+			""rq_pvp_shot_result_b"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 590000 } } ] }";
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
+		RoomMenuNormalVP room = ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2102").GetComponent<RoomMenuNormalVP>();
+		Assert.True(ServerAnswers(() => room.RaceMode.activeInHierarchy));
+		room.FrontFaceButton.Tap();
+		Assert.True(ServerAnswers(() => MatchingRaceUI.Instant.StartLayout.activeInHierarchy));
+		Assert.True(UnityHost.RunUntil(() => MatchingRaceUI.Instant.CountdownLabel.text == "4" + Localization.Get("10800002"), 100, 0.02f));	// "4초 후 시작"
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 600, 0.02f));
+		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
+		Cushion3Match match = StartedMatch(1001);
+
+		NetworkSession.Instant.On_rs_pvp_match_score(UiKitTests.Packet(new rs_pvp_match_score { userSerial = 2002, score = 3 }));
+		UnityHost.RunFrames(60, 0.02f);
+		Assert.Contains(InGameRaceUI.Instant.objRankMark, r => r.transform.Find("RankGroup/RankBalloon").gameObject.activeSelf
+			&& r.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text == "3");
+
+		for (int shot = 0; shot < 2; shot++)	// two shots: the second can be taken back to where the first left the balls
+		{
+			UnityHost.RunFrames(60, 0.02f);	// the power bar slides in
+			PullPowerBar(150);
+			Assert.Equal(MatchState.Shot, match.GetMatchState());
+			Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+		}
+		CueMasseUI.Instant.objShotBackBtn.GetComponent<UIButton>().Tap();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22000399"), PAM.Instant.GetRaceShotBackDiaCount()), box.PopupText.text);
+		box.AcceptButton.Tap();
+		Assert.Contains("rq_pvp_second_chance", Received("rq_pvp_second_chance"));
+
+		NetworkSession.Instant.On_rs_race_match_sub_info(UiKitTests.Packet(new rs_race_match_sub_info { infoType = (int)RaceMatchSubInfoType.WinnerPlayerAndResultRace, param = 10000, param2 = 2002 }));
+		NetworkSession.Instant.On_rs_race_result(UiKitTests.Packet(new rs_race_result { winnerSerial = 2002, secondSerial = 1001 }));
+		Assert.True(InGameRaceUI.Instant.objWinnerMark.activeSelf);
+		Assert.Equal("Rival", InGameRaceUI.Instant.objWinnerMark.transform.Find("Name").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => InGameResultUI.Instant.objResultNotify.activeSelf, 3000, 0.02f));
 		Assert.Empty(UnityHost.Errors);
 	}
 

@@ -19,7 +19,7 @@ public class MatchJobTests : IDisposable
 	}
 
 	// The lobby entered by the logged-in player, its session connected to the server stand-in answering from the script.
-	UIControllerManager EnterLobby(string script, long coins)
+	UIControllerManager EnterLobby(string script, long coins, long[] cue = null)
 	{
 		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
@@ -31,7 +31,7 @@ public class MatchJobTests : IDisposable
 			Assert.True(EventJobTests.Wait(() => NetworkSession.Instant.isConnected()));
 			NetData.Instant.AccountProfile.money.Coin = coins;
 			NetData.Instant.AccountProfile.account.equippedCueSerial = 5001;   // the login's cue list and the equipped cue
-			ItemJobTests.LoadCues(new long[] { 5001, 1001, 1, 1 });
+			ItemJobTests.LoadCues(cue ?? new long[] { 5001, 1001, 1, 1 });
 			EventJobTests.CheckAttendance(0, 0);
 		});
 		UnityHost.RunFrames(30);
@@ -52,8 +52,8 @@ public class MatchJobTests : IDisposable
 	}
 
 	const string RoomsScript = @"
-		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2120, 2191, 2201 ],
-			""userCount"": [ 11, 12, 13, 21, 22, 23, 26, 24, 25 ] } } ]";
+		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2120, 2191, 2192, 2201 ],
+			""userCount"": [ 11, 12, 13, 21, 22, 23, 26, 24, 27, 25 ] } } ]";
 
 	// The server's answer to a 1:1 registration: the fee taken, a match found with "Rival" in the given room.
 	static string Registered(string request, int room)
@@ -67,7 +67,7 @@ public class MatchJobTests : IDisposable
 	RSScrollMenuVP OpenRooms(UIControllerManager ui, UIButtonX mode, RSScrollMenuVP list)
 	{
 		mode.Tap();
-		Assert.True(EventJobTests.Wait(() => list.gameObject.activeSelf && Got("rq_stage_event_list")));
+		Assert.True(EventJobTests.Wait(() => list.gameObject.activeInHierarchy && Got("rq_stage_event_list")));
 		return list;
 	}
 
@@ -142,6 +142,48 @@ public class MatchJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_ready")));
 		Assert.True(EventJobTests.Wait(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
+	}
+
+	// L1, geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
+	// registration), whatever the gold, and opens the matching screen.
+	[Fact]
+	public void GeoMatchRoomRegistersByArea()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 1500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		RoomMenuNormalVP room = Room(rooms, 2192);
+		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "27"));
+		room.FrontFaceButton.Tap();
+		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register_geomatch")));
+		Assert.False(Got("rq_pvp_register"));
+		Assert.True(GlobalGameData.Instant.isGeoMatch);
+		Assert.True(ui.Matching1V1VP.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// M9 in the lobby: with a legend cue whose owner's-mark slot is empty, room 2191's card opens the card-mode preparation
+	// instead of registering; its closed second option slot asks for the price of opening it, and the characters button
+	// leaves the room list for the character menu.
+	[Fact]
+	public void CardModeRoomWithALegendCueOpensItsPreparation()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 100000, new long[] { 5001, 1122, 6, 1, 2, 1, 0 });
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		Room(rooms, 2191).FrontFaceButton.Tap();
+		PrepareCardmodePopupVP prepare = ui.PrepareCardmodeVP;
+		Assert.True(EventJobTests.Wait(() => prepare.gameObject.activeInHierarchy));
+		Assert.False(Got("rq_pvp_register"));
+		Transform slot = prepare.OptionGrid.transform.Find("Option_2");
+		Assert.True(slot.Find("NeedPurchase").gameObject.activeSelf);
+
+		slot.GetComponent<UIButton>().Tap();
+		GenericPopup box = GlobalUIRoot.Instant.objCenterAnchor.GetComponentInChildren<GenericPopup>(true);
+		Assert.Equal(string.Format(Localization.Get("22090017"), TableUtil.shopTable(112001).shop_PaymentCost), box.PopupText.text);
+		box.DeclineButton.Tap();
+		UnityHost.RunFrames(15);
+		prepare.transform.Find("CharButton").GetComponent<UIButton>().Tap();
+		Assert.True(EventJobTests.Wait(() => ui.MyCharacterVP.gameObject.activeInHierarchy));
+		Assert.Empty(UnityHost.Errors);
 	}
 
 	// L3: two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
