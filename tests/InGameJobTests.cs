@@ -610,7 +610,7 @@ public class InGameJobTests : IDisposable
 		script = RoomMatchScript("");
 		EnterRoomMatch(InLobby(), 2101);
 		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
-		NetworkSession.Instant.On_rs_pvp_send_message(UiKitTests.Packet(new rs_pvp_send_message { userSerial = 2002, messageIndex = 2 }));
+		NetworkSession.Instant.On_rs_pvp_send_message(UiKitTests.Packet(new rs_pvp_send_message { userSerial = 2002, messageIndex = 90060002 }));
 		GameObject balloon = InGameUI.Instant.objPlayer2.GetComponent<PlayerUI>().objChatMsg;
 		Assert.True(balloon.activeSelf);
 		Assert.Equal(Localization.Get("90060002"), balloon.transform.Find("MsgText").GetComponent<UILabel>().text);
@@ -626,14 +626,14 @@ public class InGameJobTests : IDisposable
 		script = RoomMatchScript("");
 		UIControllerManager ui = InLobby();
 		NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
-			{ packSerial = new List<long> { 9001 }, packIndex = new List<int> { 1 }, createDate = new List<long> { 0 } }));
+			{ packSerial = new List<long> { 9001 }, packIndex = new List<int> { 90060001 }, createDate = new List<long> { 0 } }));
 		EnterRoomMatch(ui, 2101);
 		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
 		UnityHost.RunFrames(60, 0.02f);
 		InGameUI.Instant.objPlayer1.transform.Find("ChatButton").GetComponent<UIButton>().Tap();
 		InGameChatUI chat = InGameChatUI.Instant;
 		Assert.True(chat.gameObject.activeSelf);
-		UIButton nice = chat.MessageGrid.transform.Find("3").GetComponent<UIButton>();
+		UIButton nice = chat.MessageGrid.transform.Find("90060003").GetComponent<UIButton>();
 		Assert.Equal(Localization.Get("90060003"), nice.GetComponentInChildren<UILabel>().text);
 		nice.Tap();
 		Assert.Contains("rq_pvp_send_message", Received("rq_pvp_send_message"));
