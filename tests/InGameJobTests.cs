@@ -175,6 +175,23 @@ public class InGameJobTests : IDisposable
 	}
 
 	// the player taps the scene's button at path under root
+	// A drag on the table a quarter turn round the cue ball, then the finger lifted.
+	internal static void DragRoundTheCueBall()
+	{
+		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
+		Vector2 ball = BPUIHelper.BallToScreenPosition(GameManager.Instant.GetCueBallIndex());
+		UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
+		UICamera.Notify(table.gameObject, "OnPress", true);
+		UICamera.Notify(table.gameObject, "OnDragStart", null);
+		for (int i = 1; i <= 9; i++)
+		{
+			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
+			UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
+			UnityHost.RunFrames(1, 0.02f);
+		}
+		UICamera.Notify(table.gameObject, "OnPress", false);
+	}
+
 	static void Tap(Transform root, string path)
 	{
 		root.Find(path).GetComponent<UIButton>().Tap();
@@ -240,18 +257,7 @@ public class InGameJobTests : IDisposable
 		double angle = gm.GetCurrentCueAngle();
 
 		// aim: drag on the table a quarter turn round the cue ball, then let go
-		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
-		Vector2 ball = BPUIHelper.BallToScreenPosition(gm.GetCueBallIndex());
-		UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
-		UICamera.Notify(table.gameObject, "OnPress", true);
-		UICamera.Notify(table.gameObject, "OnDragStart", null);
-		for (int i = 1; i <= 9; i++)
-		{
-			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
-			UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
-			UnityHost.RunFrames(1, 0.02f);
-		}
-		UICamera.Notify(table.gameObject, "OnPress", false);
+		DragRoundTheCueBall();
 		UnityHost.RunFrames(30, 0.02f);
 		double aimed = gm.GetCurrentCueAngle();
 		Assert.True(Math.Abs(aimed - angle) > 10, "cue angle " + angle + " -> " + aimed);

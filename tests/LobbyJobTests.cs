@@ -321,18 +321,7 @@ public class LobbyJobTests : IDisposable
 			Assert.Equal(MatchTutorialStep.CueRotate, MatchHelper.GetTutorialStep());
 
 			// turn the cue: a drag round the cue ball
-			UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();
-			Vector2 ball = BPUIHelper.BallToScreenPosition(GameManager.Instant.GetCueBallIndex());
-			UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + new Vector2(200, 0);
-			UICamera.Notify(table.gameObject, "OnPress", true);
-			UICamera.Notify(table.gameObject, "OnDragStart", null);
-			for (int i = 1; i <= 9; i++)
-			{
-				UICamera.lastEventPosition = UICamera.lastTouchPosition = ball + 200 * new Vector2(Mathf.Cos(i * 10 * Mathf.Deg2Rad), Mathf.Sin(i * 10 * Mathf.Deg2Rad));
-				UICamera.Notify(table.gameObject, "OnDrag", Vector2.zero);
-				UnityHost.RunFrames(1, 0.02f);
-			}
-			UICamera.Notify(table.gameObject, "OnPress", false);
+			InGameJobTests.DragRoundTheCueBall();
 			Assert.Equal(MatchTutorialStep.CueFineControl, MatchHelper.GetTutorialStep());
 
 			// hold a fine control button a while
