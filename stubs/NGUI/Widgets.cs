@@ -456,8 +456,10 @@ public class UICamera : MonoBehaviour
 	public static bool IsPressed(GameObject go) { return currentTouch != null && currentTouch.pressed == go; }
 
 	// Sends the event message to the object's components (NGUI's event notification).
+	// An event reaches only an object that is shown.
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
+		if (go == null || !go.activeInHierarchy) return;
 		NGUITools.Send(go, funcName, obj);
 		if (genericEventHandler != null && genericEventHandler != go) NGUITools.Send(genericEventHandler, funcName, obj);
 	}
