@@ -572,7 +572,6 @@ public class ClubJobTests : IDisposable
 				guildSerial = new List<int> { 70, 77 }, profileBorder = new List<int> { 0, 0 }, avatar = new List<int> { 0, 0 } }),
 			("rq_clubmtr_register", new rs_clubmtr_register { result = 0 }));
 		ClubTournamentMenuVP tournament = OpenTournament(ui);
-		Assert.True(EventJobTests.Wait(() => tournament.RemainTimeLabel.text == GeneralUtils.ParseTime(600)));
 
 		TapButton(tournament, "PrematchRankingButton");
 		ClubPrematchRankingVP ranking = ui.ClubPrematchRankingVP;

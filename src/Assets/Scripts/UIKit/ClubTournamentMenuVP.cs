@@ -14,9 +14,6 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 	// 선택한 경기의 라운드 (0:예선, 1:32강 ~ 5:결승)
 	[HideInInspector] public int RoomMatchTier;
 
-	// 남은 시간 (rq_clubmtr_remain_time)
-	public UILabel RemainTimeLabel;
-
 	private int selectedMatch = -1;
 
 	// 진행중인 라운드
@@ -48,17 +45,14 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 	{
 		base.Show();
 
-		NetworkSession.Instant.Event.rs_clubmtr_remain_time_event += NET_RS_CLUBMTR_REMAIN_TIME;
 		NetworkSession.Instant.Event.rs_clubmtr_register_event += NET_RS_CLUBMTR_REGISTER;
 		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event += NET_RS_CLUBTM_PRE_RANK_LIST;
-		NetworkSession.Instant.On_rq_clubmtr_remain_time();
 	}
 
 	public override void Hide()
 	{
 		base.Hide();
 
-		NetworkSession.Instant.Event.rs_clubmtr_remain_time_event -= NET_RS_CLUBMTR_REMAIN_TIME;
 		NetworkSession.Instant.Event.rs_clubmtr_register_event -= NET_RS_CLUBMTR_REGISTER;
 		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event -= NET_RS_CLUBTM_PRE_RANK_LIST;
 	}
@@ -89,11 +83,6 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 	{
 		RoomMatchTier = CurrMatchTier;
 		NetworkSession.Instant.On_rq_clubmtr_register((int)Get_RoomNumber());
-	}
-
-	void NET_RS_CLUBMTR_REMAIN_TIME(rs_clubmtr_remain_time Protocol)
-	{
-		RemainTimeLabel.text = GeneralUtils.ParseTime(Protocol.remainTime);
 	}
 
 	void NET_RS_CLUBMTR_REGISTER(rs_clubmtr_register Protocol)
