@@ -78,15 +78,17 @@ internal static class TestWorld
 	}
 
 	// A tap as NGUI's camera gives it: only a control that is shown (active in the hierarchy, its collider on) is hit, and
-	// the click message goes to every script on its object.
+	// the click message goes to every script on its object. The user waits for the control to show (its screen moving in).
 	internal static void Tap(this Component control)
 	{
 		string path = control.name;
 		for (Transform t = control.transform.parent; t != null; t = t.parent)
 			path = t.name + "/" + path;
+		UnityHost.RunUntil(() => control.gameObject.activeInHierarchy, 300);
 		Assert.True(control.gameObject.activeInHierarchy, "a tap on a hidden control: " + path);
 		Collider collider = control.GetComponent<Collider>();
-		Assert.True(collider == null || collider.enabled, "a tap on a control whose collider is off: " + path);
+		Collider2D collider2D = control.GetComponent<Collider2D>();
+		Assert.True((collider == null || collider.enabled) && (collider2D == null || collider2D.enabled), "a tap on a control whose collider is off: " + path);
 		control.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
