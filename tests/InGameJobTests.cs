@@ -331,15 +331,21 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// The pause menu's option button opens the game options in game; a tap on the rival's picture opens the profile popup,
-	// which asks the server for that player.
-	[Fact]
-	public void PauseMenusOptionAndTheRivalsPictureOpenTheirPopupsInGame()
+	// A 1:1 3-cushion match started on the rival's turn, and the pause button tapped.
+	void PauseOnTheRivalsTurn()
 	{
 		MatchedPlayers(2002);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(2002);
 		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
+	}
+
+	// The pause menu's option button opens the game options in game; a tap on the rival's picture opens the profile popup,
+	// which asks the server for that player.
+	[Fact]
+	public void PauseMenusOptionAndTheRivalsPictureOpenTheirPopupsInGame()
+	{
+		PauseOnTheRivalsTurn();
 		Tap(PauseUI.Instant.transform, "OptionButton");
 		InGameUIControllerManager popups = InGameUIControllerManager.Instant;
 		Assert.True(UnityHost.RunUntil(() => popups.GameOptionVP.gameObject.activeSelf, 30));
@@ -651,10 +657,7 @@ public class InGameJobTests : IDisposable
 	[Fact]
 	public void QuittingFromThePauseMenuWaitsForOwnTurnAndConfirmation()
 	{
-		MatchedPlayers(2002);
-		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		StartedMatch(2002);
-		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
+		PauseOnTheRivalsTurn();
 		Assert.True(PauseUI.Instant.isShow);
 		Tap(PauseUI.Instant.transform, "QuitButton");
 		Assert.False(PauseUI.Instant.isShow);
