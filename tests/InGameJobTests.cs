@@ -579,7 +579,7 @@ public class InGameJobTests : IDisposable
 
 	// M10, in a match entered by room 2101's card: the server's lucky gauge fills my panel's gauge; its drop of three
 	// shows the materials in their slots with icon, kind and count (a non-material shows none); my character's active
-	// skill shows its lucky effect.
+	// skill shows its lucky effect: the character, the skill's icon and its count.
 	[Fact]
 	public void LuckyGaugeDropOfThreeAndActiveSkillShow()
 	{
@@ -608,9 +608,13 @@ public class InGameJobTests : IDisposable
 		Assert.Equal("x2", slots[2].transform.Find("ItemCount").GetComponent<UILabel>().text);
 
 		NetworkSession.Instant.On_rs_pvp_active_skill(UiKitTests.Packet(new rs_pvp_active_skill
-			{ userSerial = 1001, actCharIndex = new List<int> { 3100 }, actCharGrade = new List<int> { 1 }, actCharLevel = new List<int> { 1 } }));
+			{ userSerial = 1001, actCharIndex = new List<int> { 3100 }, actCharGrade = new List<int> { 1 }, actCharLevel = new List<int> { 10 } }));
 		UnityHost.RunFrames(60, 0.02f);
 		Assert.True(lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].activeSelf);
+		InGameLuckyEffect skill = lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].GetComponent<InGameLuckyEffect>();
+		Assert.StartsWith("Char_Luna_Anim", skill.objChar.transform.GetChild(0).GetChild(0).name);	// the character (3100's Char_Anim)
+		Assert.Equal("gold", skill.spriteIcon.spriteName);	// its skill (gold) and count: 1% (level 10) of the fee 500
+		Assert.Equal("5", skill.labelCount.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -682,8 +686,8 @@ public class InGameJobTests : IDisposable
 	}
 
 	// M9: card mode, entered by room 2191's card in the room list: the cards the server deals with the match go to each
-	// side before the match starts (the rival's face down); a tapped card of mine shows its mini info, and the card-mode
-	// info button opens the card-mode popup.
+	// side before the match starts (the rival's face down); a tapped card of mine shows its mini info with its name, and the
+	// card-mode info button opens the card-mode popup, which lists the cards by name and closes by its exit button.
 	[Fact]
 	public void CardModeRoomDealsTheServersCardsAndACardsInfoOpens()
 	{
@@ -703,8 +707,14 @@ public class InGameJobTests : IDisposable
 		manager.Player1_Cards[1].Tap();
 		Assert.True(manager.P1_Mini_Info.gameObject.activeSelf);
 		Assert.Equal("card_heart_3", manager.P1_Mini_Info.Find("tween/ItemImage").GetComponent<UISprite>().spriteName);
+		Assert.Equal("하트 3", manager.P1_Mini_Info.Find("tween/ItemName").GetComponent<UILabel>().text);
 		manager.CardModeInfoButton.Tap();
-		Assert.True(manager.transform.Find("CardInfoPopup").gameObject.activeSelf);
+		Transform popup = manager.transform.Find("CardInfoPopup");
+		Assert.True(popup.gameObject.activeSelf);
+		UnityHost.RunFrames(2);	// the popup's Start lists the cards
+		Assert.Equal(new[] { "클로버 1", "클로버 2", "하트 3" }, popup.GetComponentsInChildren<UILabel>().Where(l => l.name == "Title" && l.gameObject.activeInHierarchy).Select(l => l.text).OrderBy(t => t));
+		popup.Find("Popup/Background/ExitButton").GetComponent<UIButtonX>().Tap();
+		Assert.True(UnityHost.RunUntil(() => !popup.gameObject.activeSelf, 300));
 		Assert.Empty(UnityHost.Errors);
 	}
 

@@ -52,8 +52,8 @@ public class MatchJobTests : IDisposable
 	}
 
 	const string RoomsScript = @"
-		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1201, 2101, 2102, 2103, 2120, 2191, 2192, 2201 ],
-			""userCount"": [ 11, 12, 13, 21, 22, 23, 26, 24, 27, 25 ] } } ]";
+		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1103, 1201, 2101, 2102, 2103, 2120, 2191, 2192, 2201 ],
+			""userCount"": [ 11, 12, 14, 13, 21, 22, 23, 26, 24, 27, 25 ] } } ]";
 
 	// The server's answer to a 1:1 registration: the fee taken, a match found with "Rival" in the given room.
 	static string Registered(string request, int room)

@@ -110,7 +110,7 @@ public class InGameLuckyEffect : MonoBehaviour
 
 
 
-		string path = "GUI/UI_MascotAnim/" + charPrefabName;
+		string path = "GUI/UI_MascotAnim/" + charPrefabName + ".prefab";
 		
 		GameObject newGameObject = AssetObject.CreateGameObject(path);
 		if (newGameObject == null){

@@ -587,7 +587,7 @@ public class InGameUI : MonoBehaviour {
         BS_CHAR_EVOLUTION bceData = TableUtil.CharEvolutionTable(charIndex);
 
         if(bceData != null) {
-            string charAnim = "GUI/UI_MascotAnim/" + bceData.Char_Anim;
+            string charAnim = "GUI/UI_MascotAnim/" + bceData.Char_Anim + ".prefab";
             GameObject newCharObj = AssetObject.CreateGameObject(charAnim);
             if(newCharObj != null) {
                 GameObject objRoot = new GameObject();
