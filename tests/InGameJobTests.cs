@@ -443,6 +443,35 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// M4, 8-ball call: room 1103 (all call), entered by its card in the 8-ball button's room list. My break, from the kitchen
+	// as the server's first turn says, calls nothing; when the server gives me the turn again, my shot asks for a pocket:
+	// the six call marks show, and a press on one calls it (rq_pvp_call_pocket) and shows my mark on it.
+	[Fact]
+	public void EightBallCallRoomAsksMyShotForAPocketAndShowsTheCalledMark()
+	{
+		script = RoomMatchScript("", @", ""rq_pvp_shot_result_b"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""ballInHand"": 0, ""turnTime"": 30000, ""remainTime"": 600000 } } ]", 1103)
+			.Replace(@"""userSerial"": 1001, ""turnTime""", @"""userSerial"": 1001, ""ballInHand"": 2, ""turnTime""");
+		EnterRoomMatch(InLobby(), 1103);
+		BallPoolMatch match = BallPoolMatch.Instant;
+		RuleCallMarkUI marks = RuleCallMarkUI.Instant;
+		Assert.True(ServerAnswers(() => match.GetCurrTurnSerialID() == 1001 && match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);	// the power bar slides in
+		Assert.DoesNotContain(marks.objCallMark, m => m.activeSelf);
+		PullPowerBar(300);
+		Assert.Contains("rq_pvp_shot_b", Received("rq_pvp_shot_b"));
+
+		Assert.True(ServerAnswers(() => marks.objCallMark.All(m => m.activeSelf)));
+		Assert.True(match.isMyTurn());
+		UICamera.Notify(marks.objCallMark[2], "OnPress", true);
+		UICamera.Notify(marks.objCallMark[2], "OnPress", false);
+		Assert.True(marks.objMyTurnCallMark[2].activeSelf);
+		Assert.DoesNotContain(marks.objCallMark, m => m.activeSelf);
+		Received("rq_pvp_call_pocket");
+		lock (server.Received)
+			Assert.Equal(2, server.Requests.OfType<rq_pvp_call_pocket>().Single().callInfo);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// The server gives an AI opponent: on its turn the client plays it (PlayerAI) and sends its shot for it.
 	[Fact]
 	public void AIOpponentAimsAtABallAndShoots()
@@ -718,12 +747,13 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// The player taps the lobby's 3-cushion button and the room's card in its list; the server's match and the matching
-	// screen's clips take them into the game scene.
+	// The player taps the lobby's 3-cushion button (the 8-ball one for an 8-ball room) and the room's card in its list; the
+	// server's match and the matching screen's clips take them into the game scene.
 	internal static void EnterRoomMatch(UIControllerManager ui, int room)
 	{
-		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
-		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
+		bool pool = room < 2000;
+		(pool ? ui.MainLobbyVP.CenterLobbyVP.Match8Ball1V1Button : ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button).Tap();
+		RSScrollMenuVP rooms = pool ? (RSScrollMenuVP)ui.RoomSelectionMenuVP.Select8Ball1V1VP : ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
 		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
 		rooms.UIGridTransform.Find(room.ToString()).GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
 		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
