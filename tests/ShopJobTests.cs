@@ -59,18 +59,24 @@ public class ShopJobTests : IDisposable
 		UIControllerManager ui = TestWorld.EnterLobby(() =>
 		{
 			Serve(answers);
-			var rs = new rs_item_sale_data_list
-			{
-				shopSerial = sale.Select(i => (long)i[1]).ToList(), shopIndex = sale.Select(i => i[0]).ToList(),
-				shopGroupType = sale.Select(i => (int)TableUtil.shopTable(i[0]).shop_Group).ToList(),
-				remainUpdateTime = sale.Select(i => 3600L).ToList(), remainPeriodTime = sale.Select(i => 0L).ToList(),
-				remainBuyCount = sale.Select(i => i[2]).ToList(), hotSale = sale.Select(i => (sbyte)0).ToList()
-			};
-			NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(rs));
-			NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
+			Sale(sale);
 		});
 		UnityHost.Errors.Clear();
 		return ui;
+	}
+
+	// The sale list the login gives (rs_item_sale_data_list, then its end).
+	static void Sale(params int[][] sale)
+	{
+		var rs = new rs_item_sale_data_list
+		{
+			shopSerial = sale.Select(i => (long)i[1]).ToList(), shopIndex = sale.Select(i => i[0]).ToList(),
+			shopGroupType = sale.Select(i => (int)TableUtil.shopTable(i[0]).shop_Group).ToList(),
+			remainUpdateTime = sale.Select(i => 3600L).ToList(), remainPeriodTime = sale.Select(i => 0L).ToList(),
+			remainBuyCount = sale.Select(i => i[2]).ToList(), hotSale = sale.Select(i => (sbyte)0).ToList()
+		};
+		NetworkSession.Instant.On_rs_item_sale_data_list(UiKitTests.Packet(rs));
+		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
 	}
 
 	// The main lobby's button, tapped: the lobby's menus slide out and the chosen one opens.
@@ -125,7 +131,7 @@ public class ShopJobTests : IDisposable
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(string.Format(Localization.Get("22000157"), 0, 1), card.LimitedLabel.text);
 		Assert.Equal(Localization.Get("90030001"), ui.CueObtainFullPopupVP.CueObtainVP.NameLabel.text);
-		Assert.Equal("95000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "95000"));   // the account line comes after the sale's answer
 
 		UnityHost.RunFrames(30);
 		card.PurchaseButton.Tap();
@@ -163,7 +169,7 @@ public class ShopJobTests : IDisposable
 		Assert.True(Until(() => ui.CueObtainFullPopupVP.gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("90031122"), ui.CueObtainFullPopupVP.CueObtainVP.NameLabel.text);
-		Assert.Equal(200, NetData.Instant.AccountProfile.money.Crystal);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.StoreCrystalLabel.text == "200"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -186,7 +192,7 @@ public class ShopJobTests : IDisposable
 		Confirm(string.Format(Localization.Get("22000158"), 500, Localization.Get("12100203")));
 		Assert.True(Until(() => Popup<GenericToast>() != null));
 		Assert.Equal(Localization.Get("22000131"), Toast());
-		Assert.Equal("99500", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "99500"));
 
 		UnityHost.RunFrames(60);
 		offers[0].PurchaseButton.Tap();
@@ -321,7 +327,7 @@ public class ShopJobTests : IDisposable
 			Assert.Equal(Localization.Get("90100002"), popup.PartAnimations()[9].NameLabel.text);
 			Assert.Equal("x10", popup.PartAnimations()[9].CountLabel.text);
 		});
-		Assert.Equal("200", GlobalProfileInfo.Instant.storeCashLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCashLabel.text == "200"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -336,7 +342,7 @@ public class ShopJobTests : IDisposable
 		ObtainItemsFullPopupVP popup = TenDraw(ui.ShopMenuVP.FourthButton, ui.ShopMenuVP.ShopCharacterVP.CharacterCardVP.MediumUpgradeCardVP);
 		Assert.True(popup.CharacterCardx10.activeSelf);
 		ClosesOnlyAfterTheCards(popup.CharacterPayedAcceptButton, 150, () => Assert.True(popup.CharacterAnimations().All(c => c.gameObject.activeSelf)));
-		Assert.Equal("200", GlobalProfileInfo.Instant.storeCashLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCashLabel.text == "200"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -372,7 +378,7 @@ public class ShopJobTests : IDisposable
 		Assert.True(Until(() => !packs[0].PurchaseButton.gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
-		Assert.Equal("97000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "97000"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -402,7 +408,7 @@ public class ShopJobTests : IDisposable
 		ask.AcceptButton.Tap();
 		Assert.True(Until(() => ui.PurchaseGroupVP.GoldPurchaseAnimation.IsActive));
 		Assert.Equal(string.Format(Localization.Get("22000108"), 10000), ui.PurchaseGroupVP.GoldPurchaseAnimation.GetComponent<UILabel>().text);
-		Assert.Equal("110000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "110000"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -471,9 +477,12 @@ public class ShopJobTests : IDisposable
 		Assert.True(Until(() => !offer.gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_purchase_item"));
 		Assert.Equal(Localization.Get("22000131"), Toast());
-		Assert.Equal("150000", GlobalProfileInfo.Instant.storeCoinLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "150000"));
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	static readonly (string, object)[] StarterOffer = { ("rs_starterpack_list", new { result = 0, titles = new[] { "Starter" }, msgs = new[] { "starter_601.png" },
+		param1 = new[] { 9601L }, param2 = new[] { 601 }, readCount = new[] { 0 } }) };
 
 	// C1: opening the shop asks for the starter packs; the server's offer shows, and its purchase button buys the pack
 	// offered, and the offer closes on the server's answer.
@@ -482,8 +491,7 @@ public class ShopJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
 		{
-			{ "rq_starterpack_list", new[] { ("rs_starterpack_list", (object)new { result = 0, titles = new[] { "Starter" }, msgs = new[] { "starter_601.png" },
-				param1 = new[] { 9601L }, param2 = new[] { 601 }, readCount = new[] { 0 } }) } },
+			{ "rq_starterpack_list", StarterOffer },
 			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 601 }), Money(coin: 150000) } }
 		});
 		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
@@ -497,6 +505,19 @@ public class ShopJobTests : IDisposable
 			sent = server.Requests.OfType<rq_purchase_item>().Single();
 		Assert.Equal((9601L, 601), (sent.shopSerial, sent.index));
 		Assert.Equal(Localization.Get("22000105"), Toast());
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// C1: the starter pack offer, once it has moved in, closes with one tap on its close button.
+	[Fact]
+	public void StarterPackOfferClosesWithOneTap()
+	{
+		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]> { { "rq_starterpack_list", StarterOffer } });
+		Tap(ui.MainLobbyVP.CenterLobbyVP.ShopButton, ui.ShopMenuVP);
+		ShopEventPopupVP offer = ui.ShopEventPopupVP;
+		Assert.True(Until(() => offer.gameObject.activeSelf && !offer.PositionAnimation.enabled));
+		offer.ExitButton.Tap();
+		Assert.True(Until(() => !offer.gameObject.activeSelf));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -581,36 +602,40 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C7: the trophy shop's avatar tab lists the basic avatar and the table's two; one is bought for gold trophies, the
-	// server's answer gives it and the card offers to equip it; equipping it goes to the server, whose answer equips it.
+	// C7: the trophy shop's avatar tab lists the basic avatar and the table's two (each its own name); one is bought for
+	// gold trophies, the server's answer gives it and the card offers to equip it; equipping it goes to the server, whose
+	// answer equips it: only its card says so, and the lobby's profile picture is the avatar's.
 	[Fact]
 	public void TrophyShopAvatarIsBoughtThenEquipped()
 	{
 		UIControllerManager ui = EnterLobby(new Dictionary<string, (string, object)[]>
 		{
-			{ "rq_purchase_item", new[] { ("rs_avatar_create", (object)new { avatarSerial = 9002L, avatarIndex = 2 }), ("rs_purchase_item", new { shopIndex = 1002 }), Money(goldTrophy: 20) } },
-			{ "rq_avatar_set", new[] { ("rs_user_update", (object)new { coin = 100000L, goldTrophy = 20, lv = 1, grade = 101, avatar = 2 }), ("rs_avatar_set", new { result = 0, avatarIndex = 2 }) } }
+			{ "rq_purchase_item", new[] { ("rs_avatar_create", (object)new { avatarSerial = 9002L, avatarIndex = 4002 }), ("rs_purchase_item", new { shopIndex = 1002 }), Money(goldTrophy: 20) } },
+			{ "rq_avatar_set", new[] { ("rs_user_update", (object)new { coin = 100000L, goldTrophy = 20, lv = 1, grade = 101, avatar = 4002 }), ("rs_avatar_set", new { result = 0, avatarIndex = 4002 }) } }
 		});
 		NetData.Instant.AccountProfile.money.GoldTrophy = 100;
 		Tap(ui.MainLobbyVP.CenterLobbyVP.TrophyShopButton, ui.PvPShopMenuVP);
 		ui.PvPShopMenuVP.Tap_Avatar.Tap();
 		Transform grid = ui.PvPShopMenuVP.PvPShopAvatarVP.GridTransform;
 		Func<string, Transform> card = name => grid.Cast<Transform>().Last(c => c.name == name);
-		Assert.Equal(new[] { "0_BASIC", "01_1", "02_2" }, grid.Cast<Transform>().Select(c => c.name));
-		Assert.True(card("01_1").Find("PURCHASE").gameObject.activeSelf);
-		Assert.Equal("80", card("02_2").Find("PURCHASE/PriceNum").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { "0_BASIC", "01_4001", "02_4002" }, grid.Cast<Transform>().Select(c => c.name));
+		Assert.True(card("01_4001").Find("PURCHASE").gameObject.activeSelf);
+		Assert.NotEqual(card("0_BASIC").Find("AvatarName").GetComponent<UILabel>().text, card("01_4001").Find("AvatarName").GetComponent<UILabel>().text);
+		Assert.Equal("80", card("02_4002").Find("PURCHASE/PriceNum").GetComponent<UILabel>().text);
 
-		card("02_2").Find("PURCHASE").GetComponent<UIButtonX>().Tap();
+		card("02_4002").Find("PURCHASE").GetComponent<UIButtonX>().Tap();
 		GenericPopup ask = Popup<GenericPopup>();
 		Assert.Equal(string.Format(Localization.Get("22230002"), 80), ask.PopupText.text);
 		ask.AcceptButton.Tap();
-		Assert.True(Until(() => card("02_2").Find("READY").gameObject.activeSelf));
+		Assert.True(Until(() => card("02_4002").Find("READY").gameObject.activeSelf));
 		Assert.Equal(Localization.Get("22000105"), Toast());
 		UnityHost.RunFrames(2);
-		card("02_2").Find("READY").GetComponent<UIButton>().Tap();
-		Assert.True(Until(() => card("02_2").Find("EQUIP").gameObject.activeSelf));
+		card("02_4002").Find("READY").GetComponent<UIButton>().Tap();
+		Assert.True(Until(() => card("02_4002").Find("EQUIP").gameObject.activeSelf));
 		Assert.Equal(1, Sent("rq_avatar_set"));
-		Assert.Equal(2, NetData.Instant.AccountProfile.account.avatar);
+		Assert.False(card("0_BASIC").Find("EQUIP").gameObject.activeSelf);   // only the equipped avatar's card says so
+		Assert.True(card("0_BASIC").Find("READY").gameObject.activeSelf);
+		Assert.Equal("AVATAR_02.png", GlobalProfileInfo.Instant.MainPicture.mainTexture.name);   // the lobby's profile picture
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -635,7 +660,7 @@ public class ShopJobTests : IDisposable
 		Confirm(string.Format(Localization.Get("22000158"), 20, Localization.Get("22044001")));
 		Assert.True(Until(() => !packs[0].PurchaseButton.gameObject.activeSelf));
 		Assert.Equal(Localization.Get("22000131"), Toast());
-		Assert.Equal("40", GlobalProfileInfo.Instant.GoldTrophyLabel.text);
+		Assert.True(Until(() => GlobalProfileInfo.Instant.GoldTrophyLabel.text == "40"));
 
 		shop.transform.Find("RouletteButton").GetComponent<UIButton>().Tap();
 		EventPageVP page = ui.EventPageVP;
@@ -643,13 +668,17 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C2: the cue option item popup's shop button (my equipment, a myth cue's open option slot) leads to the daily shop,
-	// where option items are sold.
+	// C2: the cue option item popup's shop button (my equipment, a myth cue's open option slot) leads to the daily shop's
+	// option tab, which lists the two option items on sale; one is bought through the confirmation and shows sold out.
 	[Fact]
 	public void OptionItemPopupLeadsToTheDailyShop()
 	{
 		UIControllerManager ui = ItemJobTests.EnterLobby(new[] { new long[] { 5003, 1122, 1, 1, 2, 1, 0 } }, new[] { new long[] { 7001, 3100, 1, 1 } });
-		Serve(new Dictionary<string, (string, object)[]>());
+		Serve(new Dictionary<string, (string, object)[]>
+		{
+			{ "rq_purchase_item", new[] { ("rs_purchase_item", (object)new { shopIndex = 3101, param1 = 0 }), Money(coin: 98000) } }
+		});
+		Sale(new[] { 3101, 9311, 1 }, new[] { 3102, 9312, 1 });   // the default script's sale list
 		Tap(ui.MainLobbyVP.CenterLobbyVP.MyEquipmentButton, ui.MyEquipmentMenuVP);
 		ui.MyEquipmentMenuVP.MyEquipmentCueVP.m_ListView.Grid.GetComponentsInChildren<CueMyEquipmentCardVP>().First(c => c.name == "5003").CardButton.Tap();
 		UnityHost.RunFrames(30);
@@ -659,6 +688,15 @@ public class ShopJobTests : IDisposable
 		ui.CueOptionItemVP.transform.Find("GotoDailyShopButton").GetComponent<UIButton>().Tap();
 		Assert.True(UnityHost.RunUntil(() => ui.ShopMenuVP.ShopDailyVP.gameObject.activeInHierarchy, 120));
 		Assert.False(ui.MyEquipmentMenuVP.gameObject.activeSelf);
+		DailyShopCardVP[] options = ui.ShopMenuVP.ShopDailyVP.OptionGridTrn.GetComponentsInChildren<DailyShopCardVP>();
+		Assert.True(ui.ShopMenuVP.ShopDailyVP.OptionGridTrn.gameObject.activeInHierarchy);
+		Assert.Equal(new[] { Localization.Get("90103001"), Localization.Get("90103002") }, options.Select(o => o.OptionItemName.text));
+		Assert.Equal("2000", options[0].PurchasePrice.text);
+		options[0].PurchaseButton.Tap();
+		Confirm(string.Format(Localization.Get("22000158"), 2000, Localization.Get("12100203")));
+		Assert.True(Until(() => options[0].SoldOut.gameObject.activeSelf));
+		Assert.Equal(Localization.Get("22000131"), Toast());
+		Assert.True(Until(() => GlobalProfileInfo.Instant.storeCoinLabel.text == "98000"));
 		Assert.Empty(UnityHost.Errors);
 	}
 }

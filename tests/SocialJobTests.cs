@@ -292,7 +292,7 @@ public class SocialJobTests : IDisposable
 	public void G5_MyProfileShowsStatsAndOwnedAvatarsAndAFriendsProfileOffersTheClubInvite()
 	{
 		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
-			""rq_avatar_load"": [ { ""rs_avatar_load"": { ""avatarSerial"": [9001], ""avatarIndex"": [1], ""createDate"": [0] } } ],
+			""rq_avatar_load"": [ { ""rs_avatar_load"": { ""avatarSerial"": [9001], ""avatarIndex"": [4001], ""createDate"": [0] } } ],
 			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 2002, ""grade"": 101, ""lv"": 2, ""profile"": """", ""nickname"": ""Kim"",
 				""location"": 0, ""winCnt"": [3, 0, 1], ""playCnt"": [4, 0, 4], ""wonPrize"": 12000, ""consWinCnt"": 2, ""equippedCueIndex"": 1001,
 				""equippedCueGrade"": 1, ""equippedCueLv"": 1, ""cueAdvStat"": [1, 1, 1, 1], ""myWinCount"": 1, ""myLoseCount"": 2 } } ],

@@ -44,10 +44,10 @@ public class ShopEventPopupController : PopupController
 
     public override void HideView()
     {
-        base.HideView();
-
         //입력 방지 UI 없애기
         MonoSingleton<PopupManager>.Instant.InputBlocked = false;
+
+        base.HideView();
     }
 
     protected override void InitData()
