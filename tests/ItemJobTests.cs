@@ -305,6 +305,7 @@ public class ItemJobTests : IDisposable
 		CueLibraryCardVP myth = library.LibraryCueVP.MythGridTrn.GetComponentsInChildren<CueLibraryCardVP>().Single();
 		Assert.Equal(CueUtils.CueName(CueModel.CreateLibraryCueData(TableUtil.cueTable(1122), 6)), myth.NameLabel.text);
 		Assert.True(UIModelManager.LibraryCueMenu.LibraryCueDatas[1122].Owned);    // owned at its full grade
+		Assert.Equal("골드 획득량 10% 증가", myth.SetEffectNotice.text);   // its set's effect (SetEffect 1)
 
 		Tap(library.CharacterButton);
 		Assert.Equal(new[] { Localization.Get("90040001"), Localization.Get("90040002") }, library.LibraryCharacterVP.GridTransform
@@ -314,8 +315,9 @@ public class ItemJobTests : IDisposable
 			.GetComponentsInChildren<ChatPackCardVP>().Select(c => c.TitleLabel.text).Take(2));   // the basic pack and the next, then the shops' packs
 		Tap(library.OptionItemButton);
 		Func<string, string[]> runes = part => library.LibraryRuneVP.GridTransform.Cast<Transform>().Select(r => r.Find(part).GetComponent<UILabel>().text).ToArray();
-		Assert.Equal(new[] { Localization.Get("90103001"), Localization.Get("90103002") }, runes("ItemName"));
+		Assert.Equal(new[] { "파워 룬", "회전 룬" }, runes("ItemName"));
 		Assert.Equal(new[] { "큐의 파워를 올려 줍니다.", "큐의 회전을 올려 줍니다." }, runes("ItemNotice"));
+		Assert.Equal(new[] { "능력치 +20", "능력치 +15", "능력치 +10", "능력치 +5" }, Enumerable.Range(0, 4).Select(g => runes("GradeParamGrid/" + g)[0]));   // the power rune's rise by grade, S to C
 
 		Tap(library.CueButton);
 		Tap(library.LibraryCueVP.mythButton);
@@ -471,8 +473,8 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// E1: the level-up page's clear takes the chosen material characters back, the main card lets the chosen one go;
-	// the shop and library buttons lead to those screens.
+	// E1: the level-up page's clear takes the chosen material characters back, the main card lets the chosen one go; one tap
+	// on the basic tab shows the basic page again (the two tabs one group); the shop and library buttons lead to those screens.
 	[Fact]
 	public void CharacterScreenButtonsClearTheChosenCardsAndLeadToTheShopAndTheLibrary()
 	{
@@ -489,6 +491,9 @@ public class ItemJobTests : IDisposable
 		Assert.Equal(0, vp.MateCharGrid.transform.childCount);
 		Tap(vp.MainCharCard.transform);
 		Assert.False(vp.MainCharCard.gameObject.activeSelf);
+		vp.BasicTap.Tap();
+		Assert.True(vp.BasicPage.gameObject.activeSelf);
+		Assert.False(vp.LvUpPage.gameObject.activeSelf);
 
 		Tap(vp.transform.Find("ShopButton"));
 		Assert.True(ui.ShopMenuVP.gameObject.activeSelf);

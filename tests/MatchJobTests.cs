@@ -173,6 +173,7 @@ public class MatchJobTests : IDisposable
 		PrepareCardmodePopupVP prepare = ui.PrepareCardmodeVP;
 		Assert.True(EventJobTests.Wait(() => prepare.gameObject.activeInHierarchy));
 		Assert.False(Got("rq_pvp_register"));
+		Assert.Equal("골드 획득량 10% 증가", prepare.SetEffectNotice.text);   // the legend cue's set effect (SetEffect 1)
 		Transform slot = prepare.OptionGrid.transform.Find("Option_2");
 		Assert.True(slot.Find("NeedPurchase").gameObject.activeSelf);
 

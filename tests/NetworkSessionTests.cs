@@ -172,6 +172,24 @@ public class NetworkSessionTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// B4: a login in the silver league (grade 102): the lobby shows last season's end, and once it is closed the new season
+	// in that league with its VIP benefits (LeagueVipInfo row 2).
+	[Fact]
+	public void SilverLeagueLoginShowsTheNewSeasonInItsLeague()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_uid_login"][0]["rs_login"]["grade"] = 102;
+		script["rq_user_info"][0]["rs_user_info"]["grade"] = 102;
+		GuestLogin(script.ToJsonString());
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant != null && UIControllerManager.Instant.SeasonEndPopupVP.gameObject.activeSelf, 600));
+		UIControllerManager.Instant.SeasonEndPopupVP.ExitButton.Tap();
+		SeasonNewPopupVP season = UIControllerManager.Instant.SeasonNewPopupVP;
+		Assert.True(UnityHost.RunUntil(() => season.gameObject.activeSelf, 150));
+		Assert.Equal(GeneralUtils.LeagueName(102), season.NewLeagueName.text);
+		Assert.Equal(Localization.Get("11100014") + " [FFCD00FF]100[-] " + Localization.Get("11100020"), season.VIPBenefit1.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	[Fact]
 	public void LoginAnsweredOldVersionShowsTheQuitMessageAndStoresNoLogin()
 	{

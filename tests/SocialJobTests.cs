@@ -106,13 +106,16 @@ public class SocialJobTests : IDisposable
 	}
 
 	// The player taps the lobby's 3-cushion button and room 2101 in its list: the server's match and the matching screen's
-	// clips take them into the game scene, where the match runs to the server's result.
+	// clips take them into the game scene, where the match runs to the server's result. The searching 1:1 screen has no
+	// share button.
 	static void PlayRoom2101(UIControllerManager ui)
 	{
 		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		RSScrollMenuVP rooms = ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
 		Assert.True(Wait(() => rooms.gameObject.activeInHierarchy));
 		rooms.UIGridTransform.Find("2101").GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
+		Assert.True(Wait(() => ui.Matching1V1VP.gameObject.activeSelf));
+		Assert.False(ui.Matching1V1VP.ShareButton.gameObject.activeSelf);
 		Assert.True(Wait(() => InGameResultUI.Instant != null && InGameResultUI.Instant.objResultNotify.activeSelf));
 	}
 
@@ -285,6 +288,20 @@ public class SocialJobTests : IDisposable
 
 		boast.MainBottomButton.Tap();
 		Assert.True(Wait(() => !boast.gameObject.activeSelf));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// G4: after a lost match the 1:1 screen offers the rematch but no share button.
+	[Fact]
+	public void G4_AfterALostMatchTheShareButtonStaysHidden()
+	{
+		PlayRoom2101(MatchLobby("{" + WonMatch.Replace("\"winnerSerial\": 1001", "\"winnerSerial\": 2002") + "}"));
+		UnityHost.Realtime = false;
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
+		UIControllerManager ui = UIControllerManager.Instant;
+		Assert.True(UnityHost.RunUntil(() => ui.Matching1V1VP.ReplayButton.gameObject.activeSelf, 600));
+		Assert.Equal("-500", ui.MyMatchCardVP.PrizeMoney.text);
+		Assert.False(ui.Matching1V1VP.ShareButton.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 

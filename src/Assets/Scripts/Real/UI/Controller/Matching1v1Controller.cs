@@ -333,6 +333,7 @@ public class Matching1v1Controller : Controller
             tweenFrom = new Vector3(myMatchCardVP.InsidePos.x, tween.from.y, 0);
             tweenTo = new Vector3(myMatchCardVP.InsidePos.x, tween.to.y, 0);
             JukeBox.Instant.Play(UIDefine.SFX_WinMatch, false);
+            matching1v1VP.ShareButton.Enable();
         }
         else
         {
@@ -433,6 +434,7 @@ public class Matching1v1Controller : Controller
         matching1v1VP.ReadyButton.HideOnlyIfActive();
         matching1v1VP.LvlUpButton.HideOnlyIfActive();
         matching1v1VP.LvlUpButtonFX.SetActive(false);
+        matching1v1VP.ShareButton.gameObject.SetActive(false);
         matching1v1VP.WinnerLabelGO.SetActive(false);
         matching1v1VP.MatchScoreGO.SetActive(false);
         matching1v1VP.Rewards.SetActive(false);

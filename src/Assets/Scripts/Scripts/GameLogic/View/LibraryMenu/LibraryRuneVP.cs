@@ -82,7 +82,7 @@ public class LibraryRuneVP : ListVP
             else if (RuneList[PickItem.Key].ItemType == 5 || RuneList[PickItem.Key].ItemType == 6)
                 ItemParamText = Localization.Get("22030105");
             else
-                ItemParamText = Localization.Get("22030103");
+                ItemParamText = Localization.Get("22030106");
 
             if (RuneList[PickItem.Key].ItemType == 4)
             {
