@@ -358,7 +358,8 @@ public class ClubJobTests : IDisposable
 	}
 
 	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
-	// a buff with 25 days left can't be bought again (it would pass 30 days); a club gacha is bought and counted down.
+	// a buff with 25 days left can't be bought again (it would pass 30 days); a club gacha is bought and counted down,
+// its prize of gold and a material showing both cards.
 	[Fact]
 	public void ClubShopCountsGachaBuysAndSellsThePointBuffUpToThirtyDays()
 	{
@@ -371,8 +372,8 @@ public class ClubJobTests : IDisposable
 		NetworkSession.Instant.On_rs_item_sale_data_list_end(UiKitTests.Packet(new rs_item_sale_data_list_end()));
 		Serve(MyClub().Concat(new (string, XProtocol)[] {
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 110006 }),
-			("rq_purchase_item", new rs_reward_item_list { rewardType = 7, rewardParam = 110007, itemType = new List<int> { (int)REWARD_REWARD_TYPE.MATERIAL },
-				itemIndex = new List<int> { 2000 }, itemAmount = new List<int> { 3 }, param1 = new List<int> { 0 }, param2 = new List<int> { 0 } }),
+			("rq_purchase_item", new rs_reward_item_list { rewardType = 7, rewardParam = 110007, itemType = new List<int> { (int)REWARD_REWARD_TYPE.MONEY, (int)REWARD_REWARD_TYPE.MATERIAL },
+				itemIndex = new List<int> { 1, 2000 }, itemAmount = new List<int> { 500, 3 }, param1 = new List<int> { 0, 0 }, param2 = new List<int> { 0, 0 } }),
 			("rq_purchase_item", new rs_purchase_item { shopIndex = 120001, param1 = 1 }),
 			("rq_purchase_item", new rs_guild_status { statusIndex = new List<int> { 1 }, statusValue = new List<int> { 1 }, remainDate = new List<long> { 25 * 86400 } }) }).ToArray());
 		MyClubMenuVP my = OpenMyClubAsLeader(ui);
@@ -414,6 +415,10 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(string.Format(Localization.Get("22000146"), 1, 3), gacha.PurchaseButton.transform.Find("L_PurchaseButtonLabel_2").GetComponent<UILabel>().text);
 		Assert.True(EventJobTests.Wait(() => ui.ObtainItemsFullPopupVP.gameObject.activeSelf));   // then its prize
 		Assert.Equal(Localization.Get("22000695"), ui.ObtainItemsFullPopupVP.TitleLabel.text);
+		ItemCardAnimation[] cards = ui.ObtainItemsFullPopupVP.UpgradeCardPartTransform.GetComponentsInChildren<ItemCardAnimation>(true);
+		Assert.True(EventJobTests.Wait(() => cards[1].NameLabel.text == Localization.Get("12100203")));   // the gold's card after the material's
+		Assert.Equal(Localization.Get("90102000"), cards[0].NameLabel.text);
+		Assert.Equal("x500", cards[1].CountLabel.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -518,8 +523,9 @@ public class ClubJobTests : IDisposable
 	}
 
 	// I7: the tournament menu's representatives button: my club's members load with the current representatives marked;
-	// adding one who already represents the club is refused without asking the server; I add Rival and take myself off;
-	// its chat button opens the club chat.
+	// adding one who already represents the club is refused without asking the server; Rival is added (his member card
+	// marked) and taken off by his member card right away, then again by his representative card; the chat button opens
+	// the club chat.
 	[Fact]
 	public void ClubTournamentRepresentativesAreLoadedAndOneIsAddedAndRemoved()
 	{
@@ -545,13 +551,21 @@ public class ClubJobTests : IDisposable
 		add.GetComponent<UIButton>().Tap();
 		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") != null));
 		Assert.Equal("Rival", menu.RepresentGrid.transform.Find("2002/userName").GetComponent<UILabel>().text);
+		Assert.True(rival.Find("Represent").gameObject.activeSelf);   // his member card stays, marked
 		Assert.Equal(1, Sent("rq_set_clubtm_member"));
 
-		menu.RepresentGrid.transform.Find("1001").GetComponent<UIEventTrigger>().Tap();
+		remove.GetComponent<UIButton>().Tap();   // right away, his member card still chosen
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") == null));
+		Assert.False(rival.Find("Represent").gameObject.activeSelf);
+		add.GetComponent<UIButton>().Tap();
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") != null));
+
+		menu.RepresentGrid.transform.Find("2002").GetComponent<UIEventTrigger>().Tap();   // now by his representative card
 		remove.GetComponent<UIButton>().Tap();
-		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("1001") == null));
-		Assert.False(menu.ClubMemberGrid.transform.Find("1001/Represent").gameObject.activeSelf);
-		Assert.Equal(2, Sent("rq_set_clubtm_member"));
+		Assert.True(EventJobTests.Wait(() => menu.RepresentGrid.transform.Find("2002") == null));
+		Assert.False(rival.Find("Represent").gameObject.activeSelf);
+		Assert.NotNull(menu.RepresentGrid.transform.Find("1001"));
+		Assert.Equal(4, Sent("rq_set_clubtm_member"));
 
 		TapButton(menu, "MiniChattingButton");
 		Assert.True(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
@@ -620,6 +634,20 @@ public class ClubJobTests : IDisposable
 		champions.ExitButton.Tap();
 		Assert.True(EventJobTests.Wait(() => tournament.gameObject.activeSelf));
 		Assert.False(champions.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I7: with no past champions the season champion menu shows its notice, with its text.
+	[Fact]
+	public void ClubTournamentSeasonChampionsNoneShowsTheNotice()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(("rq_clubtm_post_season_hall_of_fame", new rs_clubtm_post_season_hall_of_fame { userSerial = new List<long>() }));
+		TapButton(OpenTournament(ui), "SeasonCampButton");
+		ClubSeasonCampionVP champions = ui.ClubSeasonCampMenuVP;
+		Assert.True(EventJobTests.Wait(() => Sent("rq_clubtm_post_season_hall_of_fame") == 1 && champions.LoadNotice.gameObject.activeSelf));
+		Assert.Equal("시즌 챔피언 기록이 없습니다.", champions.LoadNotice.GetComponent<UILabel>().text);
+		Assert.False(champions.ReplayButton.gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
 

@@ -134,7 +134,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B1: the 3-cushion button opens its room list (the server's stage list asked for) with a tip at its bottom, and its back
+	// B1: the 3-cushion button opens its room list (its room cards only; the server's stage list asked for) with a tip at its bottom, and its back
 	// button leads back to the main lobby.
 	[Fact]
 	public void RoomListOpensFromTheLobbyAndItsBackButtonLeavesIt()
@@ -147,6 +147,7 @@ public class LobbyJobTests : IDisposable
 		Assert.True(ui.RoomSelectionMenuVP.gameObject.activeSelf);
 		Assert.NotNull(Sent<rq_stage_list>(sent));
 		Assert.True(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeSelf);
+		Assert.All(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.GetComponentsInChildren<RoomMenuNormalVP>(), r => Assert.Matches("^21[0-9][0-9]$", r.name));   // rooms only, no template card
 		Assert.StartsWith("팁: ", ui.RoomSelectionMenuVP.BottomRSVP.TipLabel.text);   // the tip's text, not its bare key
 
 		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.Tap();

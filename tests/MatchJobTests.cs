@@ -136,6 +136,7 @@ public class MatchJobTests : IDisposable
 	{
 		UIControllerManager ui = EnterLobby("{" + RoomsScript + ", " + Registered("rq_pvp_register", 1101) + " }", 1500);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match8Ball1V1Button, ui.RoomSelectionMenuVP.Select8Ball1V1VP);
+		Assert.All(rooms.GetComponentsInChildren<RoomMenuNormalVP>(), r => Assert.Matches("^11[0-9][0-9]$", r.name));   // rooms only, no template card
 		Room(rooms, 1101).FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register")));
 		Assert.Equal(GameMode.Mode8Ball, GlobalGameData.Instant.gameMode);

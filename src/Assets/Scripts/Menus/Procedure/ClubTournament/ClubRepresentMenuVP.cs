@@ -365,9 +365,7 @@ public class ClubRepresentMenuVP : ComponentMenuVP
                 OnReturnNTrasnsform.parameters[0] = Param;
                 EventDelegate.Add(newMember.GetComponent<UIEventTrigger>().onClick, OnReturnNTrasnsform);
 
-                //Original Delete
-                ClubMemberGrid.transform.FindChild(SelectMember.name + "/Represent").gameObject.SetActive(false);
-                DestroyImmediate(SelectMember.gameObject);
+                ClubMemberGrid.transform.FindChild(SelectMember.name + "/Represent").gameObject.SetActive(true);
                 #endregion ADD_MEM
                 break;
             case CardAction.REMOVE_REP:
@@ -379,6 +377,7 @@ public class ClubRepresentMenuVP : ComponentMenuVP
                 break;
             case CardAction.REMOVE_MEM:
                 #region REMOVE_MEM
+                SelectMember.FindChild("Represent").gameObject.SetActive(false);
                 RepresentGrid.transform.FindChild(SelectMember.name).gameObject.SetActive(false);
                 DestroyImmediate(RepresentGrid.transform.FindChild(SelectMember.name).gameObject);
                 #endregion REMOVE_MEM

@@ -363,6 +363,9 @@ public class ObtainItemsFullPopupController : Controller {
                 case 2:
                     partAnimations[animationIndex].SetCue(item[0], item[1]);
                     break;
+                case 3:
+                    partAnimations[animationIndex].SetMoneyForGacha(item[0], item[1]);
+                    break;
                 case 4:
                     partAnimations[animationIndex].SetCharacter(item[0], item[1]);
                     break;
