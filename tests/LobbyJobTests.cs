@@ -134,7 +134,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B1: the 3-cushion button opens its room list (its room cards only; the server's stage list asked for) with a tip at its bottom, and its back
+	// B1: the 3-cushion button opens its room list (the server's stage list asked for) with a tip at its bottom, and its back
 	// button leads back to the main lobby.
 	[Fact]
 	public void RoomListOpensFromTheLobbyAndItsBackButtonLeavesIt()
