@@ -147,6 +147,7 @@ public class LobbyJobTests : IDisposable
 		Assert.True(ui.RoomSelectionMenuVP.gameObject.activeSelf);
 		Assert.NotNull(Sent<rq_stage_list>(sent));
 		Assert.True(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.gameObject.activeSelf);
+		Assert.All(ui.RoomSelectionMenuVP.Select3Cushion1V1VP.GetComponentsInChildren<RoomMenuNormalVP>(), r => Assert.Matches("^21[0-9][0-9]$", r.name));   // rooms only, no template card
 		Assert.StartsWith("팁: ", ui.RoomSelectionMenuVP.BottomRSVP.TipLabel.text);   // the tip's text, not its bare key
 
 		ui.RoomSelectionMenuVP.LeftTopRSVP.BackButton.Tap();
