@@ -17,9 +17,7 @@ public class ClubJobTests : IDisposable
 
 	public void Dispose()
 	{
-		if (server != null)
-			server.Stop();
-		TestWorld.Reset();
+		InGameJobTests.Leave(server);
 	}
 
 	// The server stand-in answering each named request with the given responses (their own declared fields), connected.
@@ -479,6 +477,68 @@ public class ClubJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => Sent("rq_pvp_leave") == 1));
 		Assert.False(UIModelManager.ClubBattle.IsJoinGameState);
 		Assert.True(board.JoinButton.IsEnabled);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I6: registered in the round of 32, the server's league match takes me into the club race: its board shows the clubs'
+	// marks and the goal score, the club chat button opens the club chat; my shots score, and the server's result shows
+	// the club race's result, then the lobby loads again.
+	[Fact]
+	public void ClubLeagueMatchShowsTheClubBoardAndItsResultThenTheLobby()
+	{
+		UIControllerManager ui = Lobby(77);
+		BallMathConverter.Initialize();
+		InGameJobTests.MyCue();
+		Serve(("rq_guild_league_info", new rs_guild_league_info { leagueID = 1, roundID = 1, leagueState = 32, elapseOpenTime = 60,
+				remainTime = 3600, currRank = 2, currScore = 7, myScore = 0 }),
+			("rq_league_guildlist", new rs_league_guildlist { type = 0, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
+				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
+				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
+				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),
+			("rq_league_match_register", new rs_league_match_register { result = 0 }),
+			("rq_league_match_register", new rs_league_guildlist { type = 2, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
+				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
+				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
+				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),   // the clubs still in the round
+			("rq_league_match_register", new rs_league_match_info { leagueState = 32, remainTime = 300000, gameRule1 = 6, gameRule2 = 1, targetScore = 10 }),
+			("rq_pvp_start", new rs_pvp_start()),
+			("rq_pvp_start", new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 300000 }),
+			("rq_pvp_shot_result_b", new rs_league_match_score { guildSerial = 77, guildScore = 8 }),
+			("rq_pvp_shot_result_b", new rs_league_match_result { result = 1 }));
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubBattleButton.Tap();
+		ClubBattleInProgressVP board = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleInfoVP.ClubBattleInProgressVP;
+		ClubBattleMenuVP league = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP;
+		Assert.True(EventJobTests.Wait(() => league.ClubBattleListVP.ClubBattleCards()[1].ClubName.text == "Cue Kings"));
+		UnityHost.RunFrames(15);
+		board.JoinButton.Tap();
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.Equal(LordeTec.MatchType.ClubRace, GlobalGameData.Instant.matchType);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameClubRaceUI race = InGameClubRaceUI.Instant;
+		Assert.True(race.gameObject.activeInHierarchy);
+		Assert.Equal("10점", race.uiGoalScoreLabel.text);
+		Assert.Equal("순위 2/2", race.uiTotRankLabel.text);
+		Assert.Equal(new[] { "7", "9" }, race.objRankMark.Take(2).Select(m => m.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text));   // my club's mark, Top's
+
+		InGameUI.Instant.objClubButton.GetComponent<UIButton>().Tap();
+		Assert.True(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
+
+		InGameJobTests.DragRoundTheCueBall();
+		InGameJobTests.PullPowerBar(150);
+		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		UILabel won = InGameResultUI.Instant.objResultNotify.transform.Find("WinMsg").GetComponent<UILabel>();
+		Assert.True(InGameJobTests.ServerAnswers(() => won.text == string.Format(Localization.Get("22000663"), 16)));   // on to the round of 16
+		Assert.True(InGameResultUI.Instant.objClubRace.activeSelf);
+		Transform desc = InGameResultUI.Instant.objClubRace.transform.Find("LeagueDesc");
+		Assert.Equal(string.Format(Localization.Get("22000669"), 32), desc.Find("LeagueTypeLabel").GetComponent<UILabel>().text);
+		Assert.Equal(string.Format(Localization.Get("22000673"), 2), desc.Find("LeagueRankLabel").GetComponent<UILabel>().text);
+		Assert.Equal(string.Format(Localization.Get("22000674"), 8), desc.Find("LeagueClubScoreLabel").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubBattleLobbyMenuVP.gameObject.activeSelf, 300));   // back on the league menu
 		Assert.Empty(UnityHost.Errors);
 	}
 
