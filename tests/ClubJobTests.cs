@@ -650,6 +650,57 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// I7: during the prematch the tournament menu's my-match button enters the prematch room (2401): its board shows the
+	// goal score; my shot reaches the goal (the server's score), the server's ranking and result show my rank and time on
+	// the prematch result, then the lobby loads again on the tournament menu.
+	[Fact]
+	public void ClubTournamentPrematchIsPlayedToItsResultAndBackToTheTournament()
+	{
+		UIControllerManager ui = Lobby(77);
+		BallMathConverter.Initialize();
+		InGameJobTests.MyCue();
+		Serve(("rq_clubtm_info", new rs_clubtm_info { state = 1, qualifier = 0 }),   // the prematch is being played
+			("rq_clubmtr_remain_time", new rs_clubmtr_remain_time { state = 1, remainTime = 600 }),
+			("rq_clubtm_pre_rank_list", new rs_clubtm_pre_rank_list { totalRanker = 1, userSerial = new List<long> { 3003 }, nickname = new List<string> { "Ace" },
+				profile = new List<string> { "" }, level = new List<int> { 5 }, record = new List<long> { 55000 }, rank = new List<int> { 1 },
+				name = new List<string> { "Top" }, guildSerial = new List<int> { 70 }, profileBorder = new List<int> { 0 }, avatar = new List<int> { 0 } }),
+			("rq_clubmtr_register", new rs_pvp_match_info { stageIndex = 2401, cueAdvStat = new List<int>() }),   // I play alone
+			("rq_clubmtr_register", new rs_clubmtr_register { result = 0 }),
+			("rq_pvp_start", new rs_pvp_start()),
+			("rq_pvp_start", new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }),
+			("rq_pvp_shot_result_b", new rs_pvp_match_score { userSerial = 1001, score = 10 }),
+			("rq_pvp_shot_result_b", new rs_clubtm_pre_score { myRecord = 61000, myRank = 3, myName = "Cue Kings", record = new List<long> { 55000, 58000 },
+				rank = new List<int> { 1, 2 }, level = new List<int> { 5, 4 }, grade = new List<int> { 101, 101 }, name = new List<string> { "Top", "Top" },
+				nickname = new List<string> { "Ace", "Pal" }, totalRanker = 40 }),
+			("rq_pvp_shot_result_b", new rs_pvp_result { winnerSerial = 1001, result = 1 }));
+		ClubTournamentMenuVP tournament = OpenTournament(ui);
+		TapButton(tournament, "PrematchRankingButton");   // the ranking so far (its answer follows the menu's state)
+		Assert.True(EventJobTests.Wait(() => ui.ClubPrematchRankingVP.ClubPrematchCards()[0].UserName.text == "Ace"));
+		TapButton(tournament, "MyMatchButton");
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.Equal(2401, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's prematch room
+		Assert.Equal(LordeTec.MatchType.ClubTournamentPrematch, GlobalGameData.Instant.matchType);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameClubTourneyPrematchUI board = InGameClubTourneyPrematchUI.Instant;
+		Assert.True(board.gameObject.activeInHierarchy);
+		Assert.Equal(string.Format(Localization.Get("22000630"), 10), board.uiGoalScoreLabel.text);
+
+		InGameJobTests.DragRoundTheCueBall();
+		InGameJobTests.PullPowerBar(150);
+		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		InGameResultUI result = InGameResultUI.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => result.ClubTournamentPrematch.activeSelf));
+		Assert.Equal(string.Format(Localization.Get("22040057"), 3, 40), board.MyRankingLabel.text);
+		Assert.Equal(string.Format(Localization.Get("22000572"), 3), result.P_RankNum.text);
+		Assert.Equal(GeneralUtils.ParseTimeDotHundred(61000), result.P_timeLabel.text);
+		Assert.Equal(Localization.Get("22040066"), result.P_notice1.text);   // on to the next round
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubTournamentMenuVP.gameObject.activeSelf, 300));   // back on the tournament
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// I7: the tournament menu's season champion button lists the past champions the server sends, pages through them
 	// and asks for the shown final's replay; the menu's exit leads back to the tournament.
 	[Fact]

@@ -16,6 +16,9 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 
 	private int selectedMatch = -1;
 
+	// 토너먼트 진행 상태 (rs_clubtm_info, 1:예선 진행 중)
+	private int tournamentState;
+
 	// 진행중인 라운드
 	public int CurrMatchTier
 	{
@@ -47,6 +50,8 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 
 		NetworkSession.Instant.Event.rs_clubmtr_register_event += NET_RS_CLUBMTR_REGISTER;
 		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event += NET_RS_CLUBTM_PRE_RANK_LIST;
+		NetworkSession.Instant.Event.rs_clubtm_info_event += NET_RS_CLUBTM_INFO;
+		NetworkSession.Instant.On_rq_clubtm_info();
 	}
 
 	public override void Hide()
@@ -55,6 +60,7 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 
 		NetworkSession.Instant.Event.rs_clubmtr_register_event -= NET_RS_CLUBMTR_REGISTER;
 		NetworkSession.Instant.Event.rs_clubtm_pre_rank_list_event -= NET_RS_CLUBTM_PRE_RANK_LIST;
+		NetworkSession.Instant.Event.rs_clubtm_info_event -= NET_RS_CLUBTM_INFO;
 	}
 
 	// 대표 클럽원 메뉴 : 메뉴가 나간 뒤 ComponentMenuController.AfterMoveOut 이 연다
@@ -78,10 +84,10 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 		NetworkSession.Instant.On_rq_clubtm_pre_rank_list(0, 50);
 	}
 
-	// 내 경기 : 진행중인 라운드의 경기방으로 등록
+	// 내 경기 : 진행중인 라운드 (예선 중이면 예선)의 경기방으로 등록
 	public void OnClick_MyMatch()
 	{
-		RoomMatchTier = CurrMatchTier;
+		RoomMatchTier = tournamentState == 1 ? 0 : CurrMatchTier;
 		NetworkSession.Instant.On_rq_clubmtr_register((int)Get_RoomNumber());
 	}
 
@@ -92,11 +98,17 @@ public class ClubTournamentMenuVP : ComponentMenuVP
 			GlobalGameData.Instant.CurrentRoomIndex = (int)Get_RoomNumber();
 			GlobalGameData.Instant.matchType = MatchType.ClubTournament;
 			RoomUtils.SetGameInfo((int)Get_RoomNumber());
+			GeneralUtils.GameStart(false, false);
 		}
 		else
 		{
 			MonoSingleton<PopupManager>.Instant.AddToastMsg(null, Localization.Get("22040042") + "RESULT = " + Protocol.result);
 		}
+	}
+
+	void NET_RS_CLUBTM_INFO(rs_clubtm_info Protocol)
+	{
+		tournamentState = Protocol.state;
 	}
 
 	void NET_RS_CLUBTM_PRE_RANK_LIST(rs_clubtm_pre_rank_list Protocol)
