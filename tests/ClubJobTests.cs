@@ -17,9 +17,7 @@ public class ClubJobTests : IDisposable
 
 	public void Dispose()
 	{
-		if (server != null)
-			server.Stop();
-		TestWorld.Reset();
+		InGameJobTests.Leave(server);
 	}
 
 	// The server stand-in answering each named request with the given responses (their own declared fields), connected.
@@ -487,6 +485,68 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// I6: registered in the round of 32, the server's league match takes me into the club race: its board shows the clubs'
+	// marks and the goal score, the club chat button opens the club chat; my shots score, and the server's result shows
+	// the club race's result, then the lobby loads again.
+	[Fact]
+	public void ClubLeagueMatchShowsTheClubBoardAndItsResultThenTheLobby()
+	{
+		UIControllerManager ui = Lobby(77);
+		BallMathConverter.Initialize();
+		InGameJobTests.MyCue();
+		Serve(("rq_guild_league_info", new rs_guild_league_info { leagueID = 1, roundID = 1, leagueState = 32, elapseOpenTime = 60,
+				remainTime = 3600, currRank = 2, currScore = 7, myScore = 0 }),
+			("rq_league_guildlist", new rs_league_guildlist { type = 0, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
+				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
+				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
+				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),
+			("rq_league_match_register", new rs_league_match_register { result = 0 }),
+			("rq_league_match_register", new rs_league_guildlist { type = 2, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
+				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
+				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
+				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),   // the clubs still in the round
+			("rq_league_match_register", new rs_league_match_info { leagueState = 32, remainTime = 300000, gameRule1 = 6, gameRule2 = 1, targetScore = 10 }),
+			("rq_pvp_start", new rs_pvp_start()),
+			("rq_pvp_start", new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 300000 }),
+			("rq_pvp_shot_result_b", new rs_league_match_score { guildSerial = 77, guildScore = 8 }),
+			("rq_pvp_shot_result_b", new rs_league_match_result { result = 1 }));
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubBattleButton.Tap();
+		ClubBattleInProgressVP board = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleInfoVP.ClubBattleInProgressVP;
+		ClubBattleMenuVP league = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP;
+		Assert.True(EventJobTests.Wait(() => league.ClubBattleListVP.ClubBattleCards()[1].ClubName.text == "Cue Kings"));
+		UnityHost.RunFrames(15);
+		board.JoinButton.Tap();
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.Equal(LordeTec.MatchType.ClubRace, GlobalGameData.Instant.matchType);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameClubRaceUI race = InGameClubRaceUI.Instant;
+		Assert.True(race.gameObject.activeInHierarchy);
+		Assert.Equal("10점", race.uiGoalScoreLabel.text);
+		Assert.Equal("순위 2/2", race.uiTotRankLabel.text);
+		Assert.Equal(new[] { "7", "9" }, race.objRankMark.Take(2).Select(m => m.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text));   // my club's mark, Top's
+
+		InGameUI.Instant.objClubButton.GetComponent<UIButton>().Tap();
+		Assert.True(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
+
+		InGameJobTests.DragRoundTheCueBall();
+		InGameJobTests.PullPowerBar(150);
+		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		UILabel won = InGameResultUI.Instant.objResultNotify.transform.Find("WinMsg").GetComponent<UILabel>();
+		Assert.True(InGameJobTests.ServerAnswers(() => won.text == string.Format(Localization.Get("22000663"), 16)));   // on to the round of 16
+		Assert.True(InGameResultUI.Instant.objClubRace.activeSelf);
+		Transform desc = InGameResultUI.Instant.objClubRace.transform.Find("LeagueDesc");
+		Assert.Equal(string.Format(Localization.Get("22000669"), 32), desc.Find("LeagueTypeLabel").GetComponent<UILabel>().text);
+		Assert.Equal(string.Format(Localization.Get("22000673"), 2), desc.Find("LeagueRankLabel").GetComponent<UILabel>().text);
+		Assert.Equal(string.Format(Localization.Get("22000674"), 8), desc.Find("LeagueClubScoreLabel").GetComponent<UILabel>().text);
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubBattleLobbyMenuVP.gameObject.activeSelf, 300));   // back on the league menu
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// I7: the tournament from the club battle choice: the bracket's round-of-32 match under way opens to observe with
 	// both players and the round's observer limit, and its observe button asks the server to watch it in the round's room.
 	[Fact]
@@ -601,6 +661,57 @@ public class ClubJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => GlobalGameData.Instant.matchType == LordeTec.MatchType.ClubTournament));
 		Assert.Equal(2501, GlobalGameData.Instant.CurrentRoomIndex);
 		Assert.Equal(2501, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's room of the round of 32
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	// I7: during the prematch the tournament menu's my-match button enters the prematch room (2401): its board shows the
+	// goal score; my shot reaches the goal (the server's score), the server's ranking and result show my rank and time on
+	// the prematch result, then the lobby loads again on the tournament menu.
+	[Fact]
+	public void ClubTournamentPrematchIsPlayedToItsResultAndBackToTheTournament()
+	{
+		UIControllerManager ui = Lobby(77);
+		BallMathConverter.Initialize();
+		InGameJobTests.MyCue();
+		Serve(("rq_clubtm_info", new rs_clubtm_info { state = 1, qualifier = 0 }),   // the prematch is being played
+			("rq_clubmtr_remain_time", new rs_clubmtr_remain_time { state = 1, remainTime = 600 }),
+			("rq_clubtm_pre_rank_list", new rs_clubtm_pre_rank_list { totalRanker = 1, userSerial = new List<long> { 3003 }, nickname = new List<string> { "Ace" },
+				profile = new List<string> { "" }, level = new List<int> { 5 }, record = new List<long> { 55000 }, rank = new List<int> { 1 },
+				name = new List<string> { "Top" }, guildSerial = new List<int> { 70 }, profileBorder = new List<int> { 0 }, avatar = new List<int> { 0 } }),
+			("rq_clubmtr_register", new rs_pvp_match_info { stageIndex = 2401, cueAdvStat = new List<int>() }),   // I play alone
+			("rq_clubmtr_register", new rs_clubmtr_register { result = 0 }),
+			("rq_pvp_start", new rs_pvp_start()),
+			("rq_pvp_start", new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 600000 }),
+			("rq_pvp_shot_result_b", new rs_pvp_match_score { userSerial = 1001, score = 10 }),
+			("rq_pvp_shot_result_b", new rs_clubtm_pre_score { myRecord = 61000, myRank = 3, myName = "Cue Kings", record = new List<long> { 55000, 58000 },
+				rank = new List<int> { 1, 2 }, level = new List<int> { 5, 4 }, grade = new List<int> { 101, 101 }, name = new List<string> { "Top", "Top" },
+				nickname = new List<string> { "Ace", "Pal" }, totalRanker = 40 }),
+			("rq_pvp_shot_result_b", new rs_pvp_result { winnerSerial = 1001, result = 1 }));
+		ClubTournamentMenuVP tournament = OpenTournament(ui);
+		TapButton(tournament, "PrematchRankingButton");   // the ranking so far (its answer follows the menu's state)
+		Assert.True(EventJobTests.Wait(() => ui.ClubPrematchRankingVP.ClubPrematchCards()[0].UserName.text == "Ace"));
+		TapButton(tournament, "MyMatchButton");
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Assert.Equal(2401, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's prematch room
+		Assert.Equal(LordeTec.MatchType.ClubTournamentPrematch, GlobalGameData.Instant.matchType);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);
+		InGameClubTourneyPrematchUI board = InGameClubTourneyPrematchUI.Instant;
+		Assert.True(board.gameObject.activeInHierarchy);
+		Assert.Equal(string.Format(Localization.Get("22000630"), 10), board.uiGoalScoreLabel.text);
+
+		InGameJobTests.DragRoundTheCueBall();
+		InGameJobTests.PullPowerBar(150);
+		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		InGameResultUI result = InGameResultUI.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => result.ClubTournamentPrematch.activeSelf));
+		Assert.Equal(string.Format(Localization.Get("22040057"), 3, 40), board.MyRankingLabel.text);
+		Assert.Equal(string.Format(Localization.Get("22000572"), 3), result.P_RankNum.text);
+		Assert.Equal(GeneralUtils.ParseTimeDotHundred(61000), result.P_timeLabel.text);
+		Assert.Equal(Localization.Get("22040066"), result.P_notice1.text);   // on to the next round
+		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubTournamentMenuVP.gameObject.activeSelf, 300));   // back on the tournament
 		Assert.Empty(UnityHost.Errors);
 	}
 
