@@ -331,27 +331,39 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A 1:1 3-cushion match started on the rival's turn, and the pause button tapped.
-	void PauseOnTheRivalsTurn()
+	// A 1:1 3-cushion match started on the rival's turn, and the pause button tapped; other: more requests the server answers.
+	void PauseOnTheRivalsTurn(string other = "")
 	{
-		MatchedPlayers(2002);
+		MatchedPlayers(2002, "", other);
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
 		StartedMatch(2002);
 		Tap(UnityEngine.Object.FindObjectOfType<PauseButtonUI>().transform, "Button_Pause");
 	}
 
-	// The pause menu's option button opens the game options in game; a tap on the rival's picture opens the profile popup,
+	// The pause menu's option button opens the game options in game; a tap on my picture opens the profile popup with my
+	// data (the server's answer), which closes by its exit and opens again; a tap on the rival's picture opens the popup,
 	// which asks the server for that player.
 	[Fact]
 	public void PauseMenusOptionAndTheRivalsPictureOpenTheirPopupsInGame()
 	{
-		PauseOnTheRivalsTurn();
+		PauseOnTheRivalsTurn(", \"rq_user_info\": [ { \"rs_user_info\": { \"userSerial\": 1001, \"grade\": 101, \"lv\": 1, \"nickname\": \"Me\", \"winCnt\": [ 4, 0, 4 ], \"playCnt\": [ 9, 0, 9 ] } } ]");
 		Tap(PauseUI.Instant.transform, "OptionButton");
 		InGameUIControllerManager popups = InGameUIControllerManager.Instant;
 		Assert.True(UnityHost.RunUntil(() => popups.GameOptionVP.gameObject.activeSelf, 30));
 
+		ProfilePopupVP profile = popups.ProfilePopupVP;
+		Transform pictures = UnityEngine.Object.FindObjectOfType<InGameProfilePopup>().transform;
+		for (int i = 0; i < 2; i++)
+		{
+			Tap(pictures, "1001");
+			Assert.True(ServerAnswers(() => profile.gameObject.activeSelf && profile.ProfileInfo.activeSelf));
+			Assert.Equal("Me", profile.UserNameLabel.text);
+			Assert.True(UnityHost.RunUntil(() => !profile.PositionAnimation.enabled, 60, 0.02f));	// moved in
+			profile.ExitButton.Tap();
+			Assert.True(UnityHost.RunUntil(() => !profile.gameObject.activeSelf, 60, 0.02f));
+		}
 		ClearReceived();
-		Tap(UnityEngine.Object.FindObjectOfType<InGameProfilePopup>().transform, "2002");
+		Tap(pictures, "2002");
 		Assert.True(UnityHost.RunUntil(() => popups.ProfilePopupVP.gameObject.activeSelf, 30));
 		Received("rq_user_info");
 		lock (server.Received)
@@ -359,8 +371,9 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M7: the practice options (their button shows in practice): the aim check hides the aim line; free ball puts the marks
-	// on the balls, and a ball pressed on the table follows the drag to where it is let go; the shot back undoes a shot.
+	// M7: the practice options (their button shows in practice): the aim check hides the aim line and the aim circles (the
+	// cue ball's path, shown while aiming); free ball puts the marks on the balls, and a ball pressed on the table follows
+	// the drag to where it is let go; the shot back undoes a shot.
 	[Fact]
 	public void PracticeOptionsHideTheAimPlaceABallByHandAndTakeAShotBack()
 	{
@@ -370,10 +383,14 @@ public class InGameJobTests : IDisposable
 		Cushion3Match match = Cushion3Match.Instant;
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
+		// the cue aims at a ball: the aim circles mark the cue ball's path after it
+		Func<int> circles = () => { Mesh m = CueController.Instant.objNextCircleLine.GetComponentInChildren<MeshFilter>().mesh; return m == null ? 0 : m.vertexCount / 4; };
+		Assert.True(circles() > 0);
 		Transform masse = CueMasseUI.Instant.transform;
 		Tap(masse, "objExerModeBtn");
 		Tap(masse, "objExerModeControl/ExerAimButton");	// the aim line hidden
 		Assert.False(masse.Find("objExerModeControl/ExerCheck1").gameObject.activeSelf);
+		Assert.True(UnityHost.RunUntil(() => circles() == 0, 60, 0.02f));
 		Tap(masse, "objExerModeControl/ExerFreeballButton");
 		Assert.True(masse.Find("objExerModeControl/ExerCheck2").gameObject.activeSelf);
 		Assert.True(InGameUI.Instant.objExerModeFreeball.activeSelf);
@@ -501,7 +518,7 @@ public class InGameJobTests : IDisposable
 	// Single missions: the lobby's single-mission menu lists the stages (stage 1 open, stage 2 locked until stage 1 is
 	// cleared); a locked card can't be picked; the start button enters the picked stage (rq_enter_single_game) and the
 	// game loads the stage's file (src/Resources/Missions, the patch's mission stages) and steps in (rq_step_mission_stage),
-	// showing the tries the server gives; the player's shot is reported as the wave's step. A failed try with none left
+	// showing the tries the server gives and no match time; the player's shot is reported as the wave's step. A failed try with none left
 	// offers the retry (its accept sends rq_retry_mission_stage; the answer gives the tries); a cleared stage shows its
 	// clear, returns to the lobby, and its card there shows the stars won with the next stage open.
 	[Fact]
@@ -534,6 +551,7 @@ public class InGameJobTests : IDisposable
 		Cushion3Match match = Cushion3Match.Instant;
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
+		Assert.False(InGameWinPrize.Instant.uiTimeLabel.gameObject.activeInHierarchy);	// a stage without a time limit shows no match time
 		// the hint button opens the stage's hint; its exit closes it
 		InGameSingleMissionUI.Instant.uiHIntButton.Tap();
 		HintPopupVP hint = InGameUIControllerManager.Instant.HintPopupVP;

@@ -174,9 +174,10 @@ public class SocialJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// G1, friend passed: the friend ranking knew me second (behind Lee); after a won 1:1 match my friend rank is first, so
-	// the lobby opens the friend-passed popup with my card and the passed friend's, each with its name and medal. The
-	// server's answers for my row differ before and after the match, so the test hands them to the session.
+	// G1, friend passed: the friend ranking knew me second (behind Lee), my row's picture opening my profile; after a won
+	// 1:1 match my friend rank is first, so the lobby opens the friend-passed popup with my card and the passed friend's,
+	// each with its name and medal. The server's answers for my row differ before and after the match, so the test hands
+	// them to the session.
 	[Fact]
 	public void G1_AfterAWonMatchThatPassesAFriendTheFriendPassedPopupShowsBothCards()
 	{
@@ -188,6 +189,16 @@ public class SocialJobTests : IDisposable
 		Assert.True(Wait(() => Requests("rq_friend_list") == 1));
 		MyFriendRank(350, 2);
 		Assert.True(Wait(() => ranking.RankCards()[1].PlayerNameLabel.text == "Me"));
+		ProfilePopupVP profile = ui.ProfilePopupVP;
+		for (int i = 0; i < 2; i++)   // my row's picture opens my profile (the server's answer is mine); it closes, and opens again
+		{
+			ranking.RankCards()[1].PlayerProfileButton.Tap();
+			Assert.True(Wait(() => profile.gameObject.activeSelf && profile.ProfileInfo.activeSelf));
+			Assert.Equal("Me", profile.UserNameLabel.text);
+			Assert.True(Wait(() => !profile.PositionAnimation.enabled));
+			profile.ExitButton.Tap();
+			Assert.True(Wait(() => !profile.gameObject.activeSelf));
+		}
 		ui.RankingMenuAniVP.ExitButton.Tap();
 		Assert.True(Wait(() => ui.MainLobbyVP.CenterLobbyVP.gameObject.activeInHierarchy));
 

@@ -198,9 +198,27 @@ namespace UnityEngine
 		public static float defaultContactOffset { get; set; } = 0.01f;
 		public static int defaultSolverIterations { get; set; } = 6;
 		public const int DefaultRaycastLayers = -5, AllLayers = -1;
-		// No physics world in the stand-in: casts hit nothing.
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+		// No physics world in the stand-in: a sphere cast hits the shown sphere colliders (the balls), passing by one it starts
+		// in as Unity does; other casts hit nothing.
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			hitInfo = default(RaycastHit);
+			Vector3 o = ray.origin, d = ray.direction;
+			foreach (var c in Object.FindObjectsOfType<SphereCollider>())
+			{
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Vector3 p = c.transform.TransformPoint(c.center), s = c.transform.lossyScale, m = o - p;
+				float r = radius + c.radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
+				float b = Vector3.Dot(m, d), q = Vector3.Dot(m, m) - r * r, disc = b * b - q;
+				if (q <= 0 || b >= 0 || disc < 0) continue;
+				float t = -b - Mathf.Sqrt(disc);
+				if (t > maxDistance || (hitInfo.collider != null && t >= hitInfo.distance)) continue;
+				Vector3 n = (o + d * t - p).normalized;
+				hitInfo = new RaycastHit { point = p + n * (r - radius), normal = n, distance = t, collider = c };
+			}
+			return hitInfo.collider != null;
+		}
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) => SphereCast(ray, radius, out hitInfo, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -5) { hitInfo = default(RaycastHit); return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -5) => false;
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = -5) => new RaycastHit[0];
