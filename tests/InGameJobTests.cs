@@ -518,9 +518,9 @@ public class InGameJobTests : IDisposable
 	// Single missions: the lobby's single-mission menu lists the stages (stage 1 open, stage 2 locked until stage 1 is
 	// cleared); a locked card can't be picked; the start button enters the picked stage (rq_enter_single_game) and the
 	// game loads the stage's file (src/Resources/Missions, the patch's mission stages) and steps in (rq_step_mission_stage),
-	// showing the tries the server gives and no match time; the player's shot is reported as the wave's step. A failed try with none left
-	// offers the retry (its accept sends rq_retry_mission_stage; the answer gives the tries); a cleared stage shows its
-	// clear, returns to the lobby, and its card there shows the stars won with the next stage open.
+	// showing the tries the server gives and no match time; the player's shot is reported as the wave's step. A failed try
+	// with none left offers the retry (its accept sends rq_retry_mission_stage; the answer gives the tries); a cleared stage
+	// shows its clear, returns to the lobby, and its card there shows the stars won with the next stage open.
 	[Fact]
 	public void SingleMissionMenuEntersTheOpenStageAndKeepsTheLockedOneShut()
 	{
