@@ -332,7 +332,8 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (var g in objects.ToArray()) if (!g.m_destroyed && g.transform.parent == null) DestroyNow(g);
+			while (objects.Any(g => !g.m_destroyed && g.transform.parent == null))   // and what an OnDestroy made meanwhile
+				foreach (var g in objects.ToArray()) if (!g.m_destroyed && g.transform.parent == null) DestroyNow(g);
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); scenes.Clear(); Animator.playing.Clear();
 			pendingLevel = null; inFrame = false; levelLoadTime = 0;
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.fixedTime = Time.realtimeSinceStartup = 0f;
