@@ -103,17 +103,18 @@ public enum REWARD_REWARD_TYPE
 	MONEY = 7,
 }
 
+// 아레나 상자 보상의 rs_reward_item_list.itemType (ObtainCashFullPopup 아레나 상자 팝업의 type: 0 골드, 7 재료)
 public enum ObtainType
 {
-	Cue = (int)REWARD_REWARD_TYPE.POOL,
-	Material = (int)REWARD_REWARD_TYPE.MATERIAL,
-	UserInfo = (int)REWARD_REWARD_TYPE.MONEY,
+	UserInfo = 0,
+	Cue = 1,
+	Material = 7,
 }
 
-// 재화 종류 (BS_DATA.ESHOP_PAYMENT_TYPE: GEM=2, CRYSTAL=3)
+// 아레나 상자 재화 보상의 itemIndex (BS_DATA.ESHOP_PAYMENT_TYPE: GOLD=1, CRYSTAL=3; 상자는 보석을 주지 않고 골드를 준다)
 public enum ObtainUserInfoType
 {
-	Cash = 2,
+	Cash = 1,
 	Crystal = 3,
 }
 
