@@ -31,7 +31,8 @@ namespace Start
 			});
 			Register("GameScene", null, (name, asset) =>
 			{
-				// what the view form can't hold: playNotify's second tween (in and out), and the table's art (missing art: blanks)
+				// what the view form can't hold: playNotify's second tween (in and out), the table's art (missing art: blanks), and the
+				// cushions' layer: one of their own, which the cue's cast (its mask ~NameToLayer("Ball"), a layer number) never leaves out
 				if (name == "NotifyDisplayUI")
 					asset.transform.Find("playNotify").gameObject.AddComponent<TweenPosition>();
 				if (name != "AGGameManager")
@@ -41,6 +42,8 @@ namespace Start
 				table.cushionBallTextures = Enumerable.Range(0, 4).Select(i => (Texture2D)AssetSource.Placeholder(typeof(Texture2D), "cushionball" + i)).ToArray();
 				foreach (var sprite in table.tableSpriteRender.Concat(table.tableCushionSpriteRender))
 					sprite.sprite = Sprite.Create((Texture2D)AssetSource.Placeholder(typeof(Texture2D), sprite.name), new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+				foreach (var cushion in asset.GetComponentsInChildren<BoxCollider>(true))
+					cushion.gameObject.layer = LayerMask.NameToLayer("Wall");
 			});
 		}
 

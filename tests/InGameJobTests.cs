@@ -372,8 +372,9 @@ public class InGameJobTests : IDisposable
 	}
 
 	// M7: the practice options (their button shows in practice): the aim check hides the aim line and the aim circles (the
-	// cue ball's path, shown while aiming); free ball puts the marks on the balls, and a ball pressed on the table follows
-	// the drag to where it is let go; the shot back undoes a shot.
+	// cue ball's path, shown while aiming, also with the cue turned to a cushion, where the aim circle then stands); free
+	// ball puts the marks on the balls, and a ball pressed on the table follows the drag to where it is let go; the shot
+	// back undoes a shot.
 	[Fact]
 	public void PracticeOptionsHideTheAimPlaceABallByHandAndTakeAShotBack()
 	{
@@ -386,6 +387,23 @@ public class InGameJobTests : IDisposable
 		// the cue aims at a ball: the aim circles mark the cue ball's path after it
 		Func<int> circles = () => { Mesh m = CueController.Instant.objNextCircleLine.GetComponentInChildren<MeshFilter>().mesh; return m == null ? 0 : m.vertexCount / 4; };
 		Assert.True(circles() > 0);
+		// drags round the cue ball turn the cue to a cushion: the aim circle moves to where the cue ball meets it
+		GameManager gm = GameManager.Instant;
+		GameObject circle = CueController.Instant.objCollisionELine;
+		Vector3 onBall = circle.transform.position;
+		Func<bool> atCushion = () =>
+		{
+			Vect at = BPCoordinateConverter.UnityToFooPosition(BPUIHelper.UIToWorldPosition(circle.transform.position));
+			return circle.activeSelf && Math.Abs(Math.Max(Math.Abs(at.x) - BallPhysic.tableX, Math.Abs(at.y) - BallPhysic.tableY) + gm.GetCueBall().d / 2) < 0.002;
+		};
+		for (int i = 0; i < 4 && !atCushion(); i++)
+		{
+			DragRoundTheCueBall();
+			UnityHost.RunUntil(atCushion, 10, 0.02f);
+		}
+		Assert.True(atCushion());
+		Assert.NotEqual(onBall, circle.transform.position);
+		Assert.True(circles() > 0);
 		Transform masse = CueMasseUI.Instant.transform;
 		Tap(masse, "objExerModeBtn");
 		Tap(masse, "objExerModeControl/ExerAimButton");	// the aim line hidden
@@ -395,7 +413,6 @@ public class InGameJobTests : IDisposable
 		Assert.True(masse.Find("objExerModeControl/ExerCheck2").gameObject.activeSelf);
 		Assert.True(InGameUI.Instant.objExerModeFreeball.activeSelf);
 
-		GameManager gm = GameManager.Instant;
 		int other = (gm.GetCueBallIndex() + 1) % 3;
 		Vect before = gm.GetBall(other).r;
 		UIEventListener table = UnityEngine.Object.FindObjectOfType<CueInputUI>().GetComponent<UIEventListener>();

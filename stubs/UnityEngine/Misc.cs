@@ -198,8 +198,8 @@ namespace UnityEngine
 		public static float defaultContactOffset { get; set; } = 0.01f;
 		public static int defaultSolverIterations { get; set; } = 6;
 		public const int DefaultRaycastLayers = -5, AllLayers = -1;
-		// No physics world in the stand-in: a sphere cast hits the shown sphere colliders (the balls), passing by one it starts
-		// in as Unity does; other casts hit nothing.
+		// No physics world in the stand-in: a sphere cast hits the shown sphere colliders (the balls) and unrotated box colliders
+		// (the cushions), passing by one it starts in as Unity does; other casts hit nothing.
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default(RaycastHit);
@@ -215,6 +215,26 @@ namespace UnityEngine
 				if (t > maxDistance || (hitInfo.collider != null && t >= hitInfo.distance)) continue;
 				Vector3 n = (o + d * t - p).normalized;
 				hitInfo = new RaycastHit { point = p + n * (r - radius), normal = n, distance = t, collider = c };
+			}
+			// a box: the ray into the box grown by the radius, through the face of the axis it enters last
+			foreach (var c in Object.FindObjectsOfType<BoxCollider>())
+			{
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Vector3 m = o - c.transform.TransformPoint(c.center), h = Vector3.Scale(c.size, c.transform.lossyScale) * 0.5f;
+				float t = float.NegativeInfinity, t1 = float.PositiveInfinity;
+				int k = 0;
+				for (int i = 0; i < 3; i++)
+				{
+					float e = Mathf.Abs(h[i]) + radius;
+					if (d[i] == 0) { if (Mathf.Abs(m[i]) >= e) t1 = -1; continue; }
+					float a = (-e - m[i]) / d[i], b = (e - m[i]) / d[i];
+					if (Mathf.Min(a, b) > t) { t = Mathf.Min(a, b); k = i; }
+					t1 = Mathf.Min(t1, Mathf.Max(a, b));
+				}
+				if (t <= 0 || t > t1 || t > maxDistance || (hitInfo.collider != null && t >= hitInfo.distance)) continue;
+				Vector3 n = Vector3.zero;
+				n[k] = -Mathf.Sign(d[k]);
+				hitInfo = new RaycastHit { point = o + d * t - n * radius, normal = n, distance = t, collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -43,7 +43,7 @@ namespace LordeTec
         void Start()
         {
             CreateBallShadow();
-            if (GlobalGameData.Instant.gameMode == GameMode.Mode3Cushion) 
+            if (GlobalGameData.Instant.gameMode != GameMode.Mode8Pool) 
             {
                 holeInRail.SetActive(false);
                 tableCTHole.SetActive(false);
