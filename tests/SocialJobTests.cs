@@ -161,8 +161,8 @@ public class SocialJobTests : IDisposable
 		cards[1].ChallengeButton.Tap();
 		Assert.True(Wait(() => ui.FriendAreaSelectPopupVP.gameObject.activeSelf));
 		UnityHost.RunFrames(15);
-		Assert.Equal(new[] { "2101", "2102" }, ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().Select(r => r.name).Where(n => n != "RoomTemplate"));
-		RoomMenuFriendVP room = ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().First(r => r.name != "RoomTemplate");
+		Assert.Equal(new[] { "2101", "2102" }, ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().Select(r => r.name));
+		RoomMenuFriendVP room = ui.FriendAreaSelectPopupVP.GetComponentsInChildren<RoomMenuFriendVP>().First();
 		room.FrontFaceButton.Tap();
 		Assert.True(Wait(() => Requests("rq_pvp_invite") == 1));
 		Assert.Equal(2003, UIModelManager.FriendMenu.ChanllengeFriendUserSerial);
