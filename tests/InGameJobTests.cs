@@ -450,7 +450,7 @@ public class InGameJobTests : IDisposable
 	public void EightBallBreakIsReportedAndTheServersGroupAndBallInHandFollow()
 	{
 		MatchedPlayers(1001, "", ", \"rq_pvp_shot_result_b\": [ { \"rs_pvp_my_ball_group\": { \"groupType\": 1 } }, "
-			+ "{ \"rs_pvp_turn_start\": { \"userSerial\": 2002, \"ballInHand\": 1, \"turnTime\": 30000, \"remainTime\": 600000 } } ]");
+			+ "{ \"rs_pvp_turn_start\": { \"userSerial\": 2002, \"ballInHand\": 1, \"turnTime\": 30000, \"remainTime\": 600000 } }, { \"rs_pvp_call_pocket\": { \"userSerial\": 2002, \"callInfo\": 3 } } ]");
 		GlobalGameData.Instant.CurrentRoomIndex = 1101;	// the 8-ball 1:1 room
 		LoadGameScene(GameMode.Mode8Ball, LordeTec.MatchType.OneVSOne);
 		BallPoolMatch match = BallPoolMatch.Instant;
@@ -472,8 +472,7 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(PlayBallType.SolidBall, rival.CurrPlayBallType);
 		Assert.True(match.isFreeCueBall);
 		// the rival calls a pocket: its mark shows on that pocket
-		NetworkSession.Instant.On_rs_pvp_call_pocket(UiKitTests.Packet(new rs_pvp_call_pocket { userSerial = 2002, callInfo = 3 }));
-		Assert.True(RuleCallMarkUI.Instant.objOtherTurnCallMark[3].activeSelf);
+		Assert.True(ServerAnswers(() => RuleCallMarkUI.Instant.objOtherTurnCallMark[3].activeSelf));
 		Assert.Empty(UnityHost.Errors);
 	}
 
@@ -641,26 +640,19 @@ public class InGameJobTests : IDisposable
 		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 1, stepid = (sbyte)step, tryremains = (byte)tries, result = (sbyte)result }));
 	}
 
-	// M10, in a match entered by room 2101's card: the server's lucky gauge fills my panel's gauge; its drop of three
-	// shows the materials in their slots with icon, kind and count (a non-material shows none); my character's active
-	// skill shows its lucky effect: the character, the skill's icon and its count.
+	// M10, in a match entered by room 2101's card, the server's pushes after my turn's start: its lucky gauge fills my
+	// panel's gauge; its drop of three shows the materials in their slots with icon, kind and count (a non-material shows
+	// none); my character's active skill shows its lucky effect: the character, the skill's icon and its count.
 	[Fact]
 	public void LuckyGaugeDropOfThreeAndActiveSkillShow()
 	{
-		script = RoomMatchScript("");
+		script = RoomMatchScript(@"{ ""rs_pvp_lucky_gauge"": { ""userSerial"": 1001, ""luckyGauge"": 100000 } }, { ""rs_pvp_lucky_item"": { ""itemType"": [ 7, 9, 7 ],
+			""itemIndex"": [ 1, 5, 2 ], ""itemAmount"": [ 3, 1, 2 ], ""param1"": [ 0, 0, 0 ], ""param2"": [ 0, 0, 0 ] } },
+			{ ""rs_pvp_active_skill"": { ""userSerial"": 1001, ""actCharIndex"": [ 3100 ], ""actCharGrade"": [ 1 ], ""actCharLevel"": [ 10 ] } }");
 		EnterRoomMatch(InLobby(), 2101);
-		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
-		UnityHost.RunFrames(60, 0.02f);
-		NetworkSession.Instant.On_rs_pvp_lucky_gauge(UiKitTests.Packet(new rs_pvp_lucky_gauge { userSerial = 1001, luckyGauge = 100000 }));
-		UnityHost.RunFrames(120, 0.02f);
-		Assert.Equal(100, MatchHelper.GetPlayerFromSerialID(1001).luckyGauge);
-
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
-		NetworkSession.Instant.On_rs_pvp_lucky_item(UiKitTests.Packet(new rs_pvp_lucky_item
-		{
-			itemType = new List<int> { 7, 9, 7 }, itemIndex = new List<int> { 1, 5, 2 }, itemAmount = new List<int> { 3, 1, 2 },
-			param1 = new List<int> { 0, 0, 0 }, param2 = new List<int> { 0, 0, 0 }
-		}));
+		GameObject skillEffect = lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1];
+		Assert.True(ServerAnswers(() => skillEffect.activeSelf && MatchHelper.GetPlayerFromSerialID(1001).luckyGauge == 100));	// the last push has come
 		Assert.True(lucky.activeSelf);
 		GameObject[] slots = lucky.GetComponent<InGameLuckyEffectController>().objMaterialItem.GetComponent<InGameLuckyMaterialItem>().objArrayItem;
 		UnityHost.RunFrames(10);
@@ -671,28 +663,22 @@ public class InGameJobTests : IDisposable
 		Assert.Equal("icon_pure", slots[0].transform.Find("ItemType").GetComponent<UISprite>().spriteName);
 		Assert.Equal("x2", slots[2].transform.Find("ItemCount").GetComponent<UILabel>().text);
 
-		NetworkSession.Instant.On_rs_pvp_active_skill(UiKitTests.Packet(new rs_pvp_active_skill
-			{ userSerial = 1001, actCharIndex = new List<int> { 3100 }, actCharGrade = new List<int> { 1 }, actCharLevel = new List<int> { 10 } }));
-		UnityHost.RunFrames(60, 0.02f);
-		Assert.True(lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].activeSelf);
-		InGameLuckyEffect skill = lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1].GetComponent<InGameLuckyEffect>();
+		InGameLuckyEffect skill = skillEffect.GetComponent<InGameLuckyEffect>();
 		Assert.StartsWith("Char_Luna_Anim", skill.objChar.transform.GetChild(0).GetChild(0).name);	// the character (3100's Char_Anim)
 		Assert.Equal("gold", skill.spriteIcon.spriteName);	// its skill (gold) and count: 1% (level 10) of the fee 500
 		Assert.Equal("5", skill.labelCount.text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M1, in a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message) shows in the balloon of
-	// their panel, which hides again when its tween ends.
+	// M1, in a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message, pushed after the turn's
+	// start) shows in the balloon of their panel, which hides again when its tween ends.
 	[Fact]
 	public void RivalsQuickMessageShowsInTheirBalloon()
 	{
-		script = RoomMatchScript("");
+		script = RoomMatchScript(@"{ ""rs_pvp_send_message"": { ""userSerial"": 2002, ""messageIndex"": 90060002 } }");
 		EnterRoomMatch(InLobby(), 2101);
-		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
-		NetworkSession.Instant.On_rs_pvp_send_message(UiKitTests.Packet(new rs_pvp_send_message { userSerial = 2002, messageIndex = 90060002 }));
 		GameObject balloon = InGameUI.Instant.objPlayer2.GetComponent<PlayerUI>().objChatMsg;
-		Assert.True(balloon.activeSelf);
+		Assert.True(ServerAnswers(() => balloon.activeSelf));
 		Assert.Equal(Localization.Get("90060002"), balloon.transform.Find("MsgText").GetComponent<UILabel>().text);
 		Assert.True(UnityHost.RunUntil(() => !balloon.activeSelf, 600, 0.02f));
 		Assert.Empty(UnityHost.Errors);
@@ -852,8 +838,11 @@ public class InGameJobTests : IDisposable
 				{ ""rs_stage_event_group_data"": { ""id"": [ 1 ], ""eventType"": [ 1 ], ""maxCount"": [ 10 ], ""count"": [ 2 ], ""beginDate"": [ 0 ], ""endDate"": [ 0 ] } } ],
 			""rq_pvp_register_b"": [ { ""rs_group_match_user_count"": { ""userCount"": 3 } }, { ""rs_group_match_user_info"": { ""userSerial"": [ 1001, 2002, 2003 ],
 				""nickname"": [ ""Me"", ""Rival"", ""Pal"" ], ""profile"": [ """", """", """" ], ""grade"": [ 101, 102, 101 ], ""lv"": [ 1, 3, 2 ], ""profileBorder"": [ 0, 0, 0 ], ""avatar"": [ 0, 0, 0 ] } } ],
-			""rq_pvp_start"": [ { ""rs_pvp_start"": { } }, { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } } ],
-			""rq_pvp_shot_result_b"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 590000 } } ] }";
+			""rq_pvp_start"": [ { ""rs_pvp_start"": { } }, { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } },
+				{ ""rs_pvp_match_score"": { ""userSerial"": 2002, ""score"": 3 } } ],
+			""rq_pvp_shot_result_b"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 590000 } } ],
+			""rq_pvp_second_chance"": [ { ""rs_race_match_sub_info"": { ""infoType"": " + (int)RaceMatchSubInfoType.WinnerPlayerAndResultRace + @", ""param"": 10000, ""param2"": 2002 } },
+				{ ""rs_race_result"": { ""winnerSerial"": 2002, ""secondSerial"": 1001 } } ] }";
 		UIControllerManager ui = InLobby();
 		ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button.Tap();
 		RoomMenuNormalVP room = ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2102").GetComponent<RoomMenuNormalVP>();
@@ -865,10 +854,8 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
 		Cushion3Match match = StartedMatch(1001);
 
-		NetworkSession.Instant.On_rs_pvp_match_score(UiKitTests.Packet(new rs_pvp_match_score { userSerial = 2002, score = 3 }));
-		UnityHost.RunFrames(60, 0.02f);
-		Assert.Contains(InGameRaceUI.Instant.objRankMark, r => r.transform.Find("RankGroup/RankBalloon").gameObject.activeSelf
-			&& r.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text == "3");
+		Assert.True(ServerAnswers(() => InGameRaceUI.Instant.objRankMark.Any(r => r.transform.Find("RankGroup/RankBalloon").gameObject.activeSelf
+			&& r.transform.Find("RankGroup/RankBalloon/RankScore").GetComponent<UILabel>().text == "3")));
 
 		for (int shot = 0; shot < 2; shot++)	// two shots: the second can be taken back to where the first left the balls
 		{
@@ -883,9 +870,7 @@ public class InGameJobTests : IDisposable
 		box.AcceptButton.Tap();
 		Assert.Contains("rq_pvp_second_chance", Received("rq_pvp_second_chance"));
 
-		NetworkSession.Instant.On_rs_race_match_sub_info(UiKitTests.Packet(new rs_race_match_sub_info { infoType = (int)RaceMatchSubInfoType.WinnerPlayerAndResultRace, param = 10000, param2 = 2002 }));
-		NetworkSession.Instant.On_rs_race_result(UiKitTests.Packet(new rs_race_result { winnerSerial = 2002, secondSerial = 1001 }));
-		Assert.True(InGameRaceUI.Instant.objWinnerMark.activeSelf);
+		Assert.True(ServerAnswers(() => InGameRaceUI.Instant.objWinnerMark.activeSelf));	// the server's winner
 		Assert.Equal("Rival", InGameRaceUI.Instant.objWinnerMark.transform.Find("Name").GetComponent<UILabel>().text);
 		Assert.True(UnityHost.RunUntil(() => InGameResultUI.Instant.objResultNotify.activeSelf, 3000, 0.02f));
 		Assert.Empty(UnityHost.Errors);
@@ -909,15 +894,14 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// The server ends the match (rs_pvp_result): the result screen tells the loser why, then the lobby loads.
+	// The server ends the match (rs_pvp_result, after the turn's start): the result screen tells the loser why, then the lobby loads.
 	[Fact]
 	public void MatchResultShowsTheLossByTimeOutThenReturnsToTheLobby()
 	{
-		MatchedPlayers(1001);
+		MatchedPlayers(1001, ", { \"rs_pvp_result\": { \"winnerSerial\": 2002, \"result\": 3 } }");
 		LoadGameScene(GameMode.Mode3Cushion, LordeTec.MatchType.OneVSOne);
-		StartedMatch(1001);
-		NetworkSession.Instant.On_rs_pvp_result(UiKitTests.Packet(new rs_pvp_result { winnerSerial = 2002, result = 3 }));
-		Assert.Equal(2002, GlobalGameData.Instant.winSerialID);
+		StartAsked();
+		Assert.True(ServerAnswers(() => GlobalGameData.Instant.winSerialID == 2002));
 		Transform notify = InGameResultUI.Instant.objResultNotify.transform;
 		UnityHost.RunFrames(20);
 		Assert.True(notify.gameObject.activeSelf);
