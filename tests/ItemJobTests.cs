@@ -404,7 +404,7 @@ public class ItemJobTests : IDisposable
 	public void MaxedMythCueTranscendsWithTranscendStonesToTheNextGrade()
 	{
 		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1), new long[] { 5004, 1122, 6, 60 } }, new[] { Char(7001, 1, 1) });
-		LoadMaterials(2100, 5);
+		LoadMaterials(2200, 5);
 		Connect();
 		UpgradeMenuVP upgrade = OpenUpgradeMenu(ui, "5004");
 		upgrade.TranscendButton.Tap();
@@ -526,12 +526,12 @@ public class ItemJobTests : IDisposable
 		Tap(vp.CanLevelUp.Find("LevelUpButton"));
 		Assert.Equal(Localization.Get("22210009"), Toast());
 
-		LoadMaterials(2300, 2, 2301, 1);
+		LoadMaterials(2100, 2, 2101, 1);
 		Tap(CharacterCards(vp.CharScrollView)[1].transform);
 		Tap(vp.CanLevelUp.Find("LevelUpButton"));
 		rq_char_enhance rq = Sent<rq_char_enhance>();
 		Assert.Equal(7002, rq.charSerial);
-		Assert.Equal(new long[] { 11301, 11300 }, rq.materialSerial);
+		Assert.Equal(new long[] { 11101, 11100 }, rq.materialSerial);
 		Assert.Equal(new[] { 1, 2 }, rq.materialAmount);
 		Assert.Empty(UnityHost.Errors);
 	}
