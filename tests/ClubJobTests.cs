@@ -485,6 +485,23 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// The club match the server's answers start: the game scene loads and my first turn waits for my shot.
+	static void MyFirstTurn()
+	{
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
+		UnityHost.RunFrames(60, 0.02f);
+	}
+
+	// My shot: a drag round the cue ball and the power bar's pull; the balls stop and the shot's result goes to the server.
+	void ShootOnce()
+	{
+		InGameJobTests.DragRoundTheCueBall();
+		InGameJobTests.PullPowerBar(150);
+		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));
+	}
+
 	// I6: registered in the round of 32, the server's league match takes me into the club race: its board shows the clubs'
 	// marks and the goal score, the club chat button opens the club chat; my shots score, and the server's result shows
 	// the club race's result, then the lobby loads again.
@@ -494,17 +511,15 @@ public class ClubJobTests : IDisposable
 		UIControllerManager ui = Lobby(77);
 		BallMathConverter.Initialize();
 		InGameJobTests.MyCue();
+		Func<int, rs_league_guildlist> clubs = type => new rs_league_guildlist { type = type, guildSerial = new List<int> { 70, 77 },
+			name = new List<string> { "Top", "Cue Kings" }, level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 },
+			maxMembercount = new List<int> { 30, 30 }, emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 },
+			leagueRank = new List<int> { 1, 2 }, weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } };
 		Serve(("rq_guild_league_info", new rs_guild_league_info { leagueID = 1, roundID = 1, leagueState = 32, elapseOpenTime = 60,
 				remainTime = 3600, currRank = 2, currScore = 7, myScore = 0 }),
-			("rq_league_guildlist", new rs_league_guildlist { type = 0, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
-				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
-				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
-				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),
+			("rq_league_guildlist", clubs(0)),
 			("rq_league_match_register", new rs_league_match_register { result = 0 }),
-			("rq_league_match_register", new rs_league_guildlist { type = 2, guildSerial = new List<int> { 70, 77 }, name = new List<string> { "Top", "Cue Kings" },
-				level = new List<int> { 5, 3 }, membercount = new List<int> { 20, 2 }, maxMembercount = new List<int> { 30, 30 },
-				emblem = new List<int> { 1001, 1001 }, leagueScore = new List<int> { 9, 7 }, leagueRank = new List<int> { 1, 2 },
-				weeklyScore = new List<int> { 90, 70 }, emblemBorder = new List<int> { 0, 0 } }),   // the clubs still in the round
+			("rq_league_match_register", clubs(2)),   // the clubs still in the round
 			("rq_league_match_register", new rs_league_match_info { leagueState = 32, remainTime = 300000, gameRule1 = 6, gameRule2 = 1, targetScore = 10 }),
 			("rq_pvp_start", new rs_pvp_start()),
 			("rq_pvp_start", new rs_pvp_turn_start { userSerial = 1001, turnTime = 30000, remainTime = 300000 }),
@@ -518,11 +533,8 @@ public class ClubJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => league.ClubBattleListVP.ClubBattleCards()[1].ClubName.text == "Cue Kings"));
 		UnityHost.RunFrames(15);
 		board.JoinButton.Tap();
-		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		MyFirstTurn();
 		Assert.Equal(LordeTec.MatchType.ClubRace, GlobalGameData.Instant.matchType);
-		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
-		UnityHost.RunFrames(60, 0.02f);
 		InGameClubRaceUI race = InGameClubRaceUI.Instant;
 		Assert.True(race.gameObject.activeInHierarchy);
 		Assert.Equal("10점", race.uiGoalScoreLabel.text);
@@ -532,9 +544,7 @@ public class ClubJobTests : IDisposable
 		InGameUI.Instant.objClubButton.GetComponent<UIButton>().Tap();
 		Assert.True(ScriptSingleton<GlobalChattingManager>.Instant.IsActiveMainUI());
 
-		InGameJobTests.DragRoundTheCueBall();
-		InGameJobTests.PullPowerBar(150);
-		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		ShootOnce();
 		UILabel won = InGameResultUI.Instant.objResultNotify.transform.Find("WinMsg").GetComponent<UILabel>();
 		Assert.True(InGameJobTests.ServerAnswers(() => won.text == string.Format(Localization.Get("22000663"), 16)));   // on to the round of 16
 		Assert.True(InGameResultUI.Instant.objClubRace.activeSelf);
@@ -691,19 +701,14 @@ public class ClubJobTests : IDisposable
 		TapButton(tournament, "PrematchRankingButton");   // the ranking so far (its answer follows the menu's state)
 		Assert.True(EventJobTests.Wait(() => ui.ClubPrematchRankingVP.ClubPrematchCards()[0].UserName.text == "Ace"));
 		TapButton(tournament, "MyMatchButton");
-		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
+		MyFirstTurn();
 		Assert.Equal(2401, Request<rq_clubmtr_register>().battleStage);   // ClubtmInfo's prematch room
 		Assert.Equal(LordeTec.MatchType.ClubTournamentPrematch, GlobalGameData.Instant.matchType);
-		Cushion3Match match = Cushion3Match.Instant;
-		Assert.True(InGameJobTests.ServerAnswers(() => match.GetMatchState() == MatchState.ShotWait));
-		UnityHost.RunFrames(60, 0.02f);
 		InGameClubTourneyPrematchUI board = InGameClubTourneyPrematchUI.Instant;
 		Assert.True(board.gameObject.activeInHierarchy);
 		Assert.Equal(string.Format(Localization.Get("22000630"), 10), board.uiGoalScoreLabel.text);
 
-		InGameJobTests.DragRoundTheCueBall();
-		InGameJobTests.PullPowerBar(150);
-		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));   // the balls have stopped
+		ShootOnce();
 		InGameResultUI result = InGameResultUI.Instant;
 		Assert.True(InGameJobTests.ServerAnswers(() => result.ClubTournamentPrematch.activeSelf));
 		Assert.Equal(string.Format(Localization.Get("22040057"), 3, 40), board.MyRankingLabel.text);
