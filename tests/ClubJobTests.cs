@@ -552,7 +552,7 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(string.Format(Localization.Get("22000669"), 32), desc.Find("LeagueTypeLabel").GetComponent<UILabel>().text);
 		Assert.Equal(string.Format(Localization.Get("22000673"), 2), desc.Find("LeagueRankLabel").GetComponent<UILabel>().text);
 		Assert.Equal(string.Format(Localization.Get("22000674"), 8), desc.Find("LeagueClubScoreLabel").GetComponent<UILabel>().text);
-		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene));   // the result's 4 s, in real time
 		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubBattleLobbyMenuVP.gameObject.activeSelf, 300));   // back on the league menu
 		Assert.Empty(UnityHost.Errors);
 	}
@@ -715,7 +715,7 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(string.Format(Localization.Get("22000572"), 3), result.P_RankNum.text);
 		Assert.Equal(GeneralUtils.ParseTimeDotHundred(61000), result.P_timeLabel.text);
 		Assert.Equal(Localization.Get("22040066"), result.P_notice1.text);   // on to the next round
-		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 3000, 0.02f));
+		Assert.True(InGameJobTests.ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene));   // the result's 4 s, in real time
 		Assert.True(UnityHost.RunUntil(() => UIControllerManager.Instant.ClubTournamentMenuVP.gameObject.activeSelf, 300));   // back on the tournament
 		Assert.Empty(UnityHost.Errors);
 	}
