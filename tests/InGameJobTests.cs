@@ -642,17 +642,18 @@ public class InGameJobTests : IDisposable
 
 	// M10, in a match entered by room 2101's card, the server's pushes after my turn's start: its lucky gauge fills my
 	// panel's gauge; its drop of three shows the materials in their slots with icon, kind and count (a non-material shows
-	// none); my character's active skill shows its lucky effect: the character, the skill's icon and its count.
+	// none); my character's active skill shows its lucky effect: the character, the skill's icon and its count; the gauge
+	// shows 40 of the login's maximum 100 filled 40%.
 	[Fact]
 	public void LuckyGaugeDropOfThreeAndActiveSkillShow()
 	{
-		script = RoomMatchScript(@"{ ""rs_pvp_lucky_gauge"": { ""userSerial"": 1001, ""luckyGauge"": 100000 } }, { ""rs_pvp_lucky_item"": { ""itemType"": [ 7, 9, 7 ],
+		script = RoomMatchScript(@"{ ""rs_pvp_lucky_gauge"": { ""userSerial"": 1001, ""luckyGauge"": 40000 } }, { ""rs_pvp_lucky_item"": { ""itemType"": [ 7, 9, 7 ],
 			""itemIndex"": [ 1, 5, 2 ], ""itemAmount"": [ 3, 1, 2 ], ""param1"": [ 0, 0, 0 ], ""param2"": [ 0, 0, 0 ] } },
 			{ ""rs_pvp_active_skill"": { ""userSerial"": 1001, ""actCharIndex"": [ 3100 ], ""actCharGrade"": [ 1 ], ""actCharLevel"": [ 10 ] } }");
 		EnterRoomMatch(InLobby(), 2101);
 		GameObject lucky = InGameUI.Instant.objLuckyEffController;
 		GameObject skillEffect = lucky.GetComponent<InGameLuckyEffectController>().objLuckyEff[1];
-		Assert.True(ServerAnswers(() => skillEffect.activeSelf && MatchHelper.GetPlayerFromSerialID(1001).luckyGauge == 100));	// the last push has come
+		Assert.True(ServerAnswers(() => skillEffect.activeSelf && MatchHelper.GetPlayerFromSerialID(1001).luckyGauge == 40));	// the last push has come
 		Assert.True(lucky.activeSelf);
 		GameObject[] slots = lucky.GetComponent<InGameLuckyEffectController>().objMaterialItem.GetComponent<InGameLuckyMaterialItem>().objArrayItem;
 		UnityHost.RunFrames(10);
@@ -667,6 +668,8 @@ public class InGameJobTests : IDisposable
 		Assert.StartsWith("Char_Luna_Anim", skill.objChar.transform.GetChild(0).GetChild(0).name);	// the character (3100's Char_Anim)
 		Assert.Equal("gold", skill.spriteIcon.spriteName);	// its skill (gold) and count: 1% (level 10) of the fee 500
 		Assert.Equal("5", skill.labelCount.text);
+		UISprite gauge = InGameUI.Instant.objPlayer1.transform.Find("Profile/LuckyGauge1").GetComponent<UISprite>();
+		Assert.True(UnityHost.RunUntil(() => Math.Abs(gauge.fillAmount - 0.4f) < 0.001f, 150));	// 40 of the login's maximum 100
 		Assert.Empty(UnityHost.Errors);
 	}
 

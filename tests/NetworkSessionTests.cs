@@ -277,7 +277,7 @@ public class NetworkSessionTests : IDisposable
 	{
 		JsonNode script = JsonNode.Parse(DefaultScript());
 		script["rq_uid_login"][0]["rs_login"]["location"] = 0;
-		script["rq_uid_login"].AsArray().Add(JsonNode.Parse("{ \"rs_server_features\": { \"recommenderRegister\": 0 } }"));
+		script["rq_uid_login"][1]["rs_server_features"]["recommenderRegister"] = 0;
 		script["rq_register_recommender"] = JsonNode.Parse("[ { \"rs_register_recommender\": { \"result\": 1 } } ]");
 		GuestLogin(script.ToJsonString());
 		IntroUI intro = null;

@@ -63,6 +63,7 @@ internal static class TestWorld
 		me.account.lv = 1;
 		me.money.Coin = 100000;
 		me.account.equippedcharSerial = new System.Collections.Generic.List<long> { 0, 0, 0 };   // three empty character slots
+		NetworkSession.Instant.On_rs_server_features(LoginFeatures());
 		MonoSingleton<DepthManager>.Instant.Initialize();   // as GlobalInstance's singletons start
 		PAM.Instant.Initialize();
 		ScriptSingleton<FirebaseManager>.Instant.Initialize();
@@ -75,6 +76,17 @@ internal static class TestWorld
 		ScriptSingleton<AGSceneManager>.Instant.ChangeScene(AGSceneManager.SceneType.LobbyScene);
 		UnityHost.RunFrames(1);
 		return UIControllerManager.Instant;
+	}
+
+	// The server's features as the login gives them (the server stand-in's default script, rs_server_features in the answers
+	// to rq_uid_login), written by the stand-in as it sends them, for the session's handler.
+	static MDPacket LoginFeatures()
+	{
+		string script = System.IO.File.ReadAllText(System.IO.Path.Combine(UiKitTests.Src(), "..", "stubs", "GameServer", "default-script.json"));
+		foreach (System.Text.Json.JsonElement answer in System.Text.Json.JsonDocument.Parse(script).RootElement.GetProperty("rq_uid_login").EnumerateArray())
+			if (answer.TryGetProperty("rs_server_features", out System.Text.Json.JsonElement features))
+				return new MDPacket(new GameServerStandIn.GameServer(script, null, null).Encode("rs_server_features", features));
+		throw new InvalidOperationException("the default script's login gives no rs_server_features");
 	}
 
 	// A tap as NGUI's camera gives it: only a control that is shown (active in the hierarchy, its collider on) is hit, and
