@@ -192,6 +192,13 @@ public class InGameJobTests : IDisposable
 		UICamera.Notify(table.gameObject, "OnPress", false);
 	}
 
+	// the aim circles drawn on the cue ball's path while aiming
+	static int AimCircles()
+	{
+		Mesh m = CueController.Instant.objNextCircleLine.GetComponentInChildren<MeshFilter>().mesh;
+		return m == null ? 0 : m.vertexCount / 4;
+	}
+
 	static void Tap(Transform root, string path)
 	{
 		root.Find(path).GetComponent<UIButton>().Tap();
@@ -385,7 +392,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
 		// the cue aims at a ball: the aim circles mark the cue ball's path after it
-		Func<int> circles = () => { Mesh m = CueController.Instant.objNextCircleLine.GetComponentInChildren<MeshFilter>().mesh; return m == null ? 0 : m.vertexCount / 4; };
+		Func<int> circles = AimCircles;
 		Assert.True(circles() > 0);
 		// drags round the cue ball turn the cue to a cushion: the aim circle moves to where the cue ball meets it
 		GameManager gm = GameManager.Instant;
@@ -597,6 +604,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
 		Assert.False(InGameWinPrize.Instant.uiTimeLabel.gameObject.activeInHierarchy);	// a stage without a time limit shows no match time
+		Assert.True(AimCircles() > 0);	// the aim circles show while aiming (the missions' room 2301 has the guide line)
 		// the hint button opens the stage's hint; its exit closes it
 		InGameSingleMissionUI.Instant.uiHIntButton.Tap();
 		HintPopupVP hint = InGameUIControllerManager.Instant.HintPopupVP;
@@ -685,7 +693,8 @@ public class InGameJobTests : IDisposable
 	}
 
 	// M1, in a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
-	// tapped one goes to the server (rq_pvp_send_message) and the list closes.
+	// tapped one goes to the server (rq_pvp_send_message) and the list closes. M2: the intro showed the room's match time
+	// in minutes, and the aim circles show while I aim (the room has the guide line).
 	[Fact]
 	public void ChatButtonShowsTheQuickMessagesAndSendsTheTappedOne()
 	{
@@ -696,6 +705,8 @@ public class InGameJobTests : IDisposable
 		EnterRoomMatch(ui, 2101);
 		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
 		UnityHost.RunFrames(60, 0.02f);
+		Assert.Equal("5분", InGameUI.Instant.objIntroUI.GetComponent<InGameIntroUI>().uiTimeDescText.text);	// 300 s
+		Assert.True(AimCircles() > 0);
 		InGameUI.Instant.objPlayer1.transform.Find("ChatButton").GetComponent<UIButton>().Tap();
 		InGameChatUI chat = InGameChatUI.Instant;
 		Assert.True(chat.gameObject.activeSelf);

@@ -145,6 +145,33 @@ public class MatchJobTests : IDisposable
 		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
 	}
 
+	// L1, O1: the room cards read their rules: the front the mode's rule, with "노 라인" and its mark only where no guide
+	// line is shown; the info button turns a card to its back: the mode's rules title, how one wins and loses, and the
+	// fouls under their title. The room info shows the match time in minutes (300 s).
+	[Fact]
+	public void RoomCardsReadTheirRulesFrontAndBackAndTheRoomInfoItsTime()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 2500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		RoomMenuNormalVP beginner = Room(rooms, 2101), club = Room(rooms, 2102);
+		Assert.Equal("3쿠션", beginner.InfoLabel.text);
+		Assert.False(beginner.NoGuideLine.activeSelf);
+		Assert.Equal("3쿠션/노 라인", club.InfoLabel.text);
+		Assert.True(club.NoGuideLine.activeSelf);
+		Assert.Equal("4구/노 라인", Room(rooms, 2103).InfoLabel.text);
+		Assert.Equal("5 분", GameInfoUI.Instant.TimeLabel.text);
+
+		Assert.False(club.RuleTitleLabel.gameObject.activeInHierarchy);
+		club.InfoButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => club.RuleTitleLabel.gameObject.activeInHierarchy && !club.InfoLabel.gameObject.activeInHierarchy, 60));
+		Assert.Equal("3쿠션 룰", club.RuleTitleLabel.text);
+		Assert.StartsWith("수구가 두 목적구를 모두 맞히기 전에 쿠션에 세 번 이상 닿으면 1점.", club.RuleWinInfo.text);
+		Assert.StartsWith("상대가 먼저 목표 점수에 도달하거나", club.RuleLoseInfo.text);
+		Assert.True(club.RuleFoulTitleLabel.activeInHierarchy);
+		Assert.StartsWith("공이 테이블 밖으로 나가거나", club.RuleFoulInfo.text);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// L1, geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
 	// registration), whatever the gold, and opens the matching screen.
 	[Fact]
