@@ -357,7 +357,7 @@ public class ClubJobTests : IDisposable
 
 	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
 	// a buff with 25 days left can't be bought again (it would pass 30 days); a club gacha is bought and counted down,
-// its prize of gold and a material showing both cards.
+	// its prize of gold and a material showing both cards.
 	[Fact]
 	public void ClubShopCountsGachaBuysAndSellsThePointBuffUpToThirtyDays()
 	{

@@ -392,8 +392,7 @@ public class InGameJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
 		UnityHost.RunFrames(60, 0.02f);
 		// the cue aims at a ball: the aim circles mark the cue ball's path after it
-		Func<int> circles = AimCircles;
-		Assert.True(circles() > 0);
+		Assert.True(AimCircles() > 0);
 		// drags round the cue ball turn the cue to a cushion: the aim circle moves to where the cue ball meets it
 		GameManager gm = GameManager.Instant;
 		GameObject circle = CueController.Instant.objCollisionELine;
@@ -410,12 +409,12 @@ public class InGameJobTests : IDisposable
 		}
 		Assert.True(atCushion());
 		Assert.NotEqual(onBall, circle.transform.position);
-		Assert.True(circles() > 0);
+		Assert.True(AimCircles() > 0);
 		Transform masse = CueMasseUI.Instant.transform;
 		Tap(masse, "objExerModeBtn");
 		Tap(masse, "objExerModeControl/ExerAimButton");	// the aim line hidden
 		Assert.False(masse.Find("objExerModeControl/ExerCheck1").gameObject.activeSelf);
-		Assert.True(UnityHost.RunUntil(() => circles() == 0, 60, 0.02f));
+		Assert.True(UnityHost.RunUntil(() => AimCircles() == 0, 60, 0.02f));
 		Tap(masse, "objExerModeControl/ExerFreeballButton");
 		Assert.True(masse.Find("objExerModeControl/ExerCheck2").gameObject.activeSelf);
 		Assert.True(InGameUI.Instant.objExerModeFreeball.activeSelf);

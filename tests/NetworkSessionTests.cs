@@ -149,7 +149,7 @@ public class NetworkSessionTests : IDisposable
 			return server.Requests.OfType<T>().Single();
 	}
 
-	static string DefaultScript()
+	internal static string DefaultScript()
 	{
 		return File.ReadAllText(Path.Combine(Repo, "stubs", "GameServer", "default-script.json"));
 	}

@@ -63,7 +63,7 @@ internal static class TestWorld
 		me.account.lv = 1;
 		me.money.Coin = 100000;
 		me.account.equippedcharSerial = new System.Collections.Generic.List<long> { 0, 0, 0 };   // three empty character slots
-		NetworkSession.Instant.On_rs_server_features(LoginFeatures());
+		NetworkSession.Instant.On_rs_server_features(new MDPacket(LoginFeatures));
 		MonoSingleton<DepthManager>.Instant.Initialize();   // as GlobalInstance's singletons start
 		PAM.Instant.Initialize();
 		ScriptSingleton<FirebaseManager>.Instant.Initialize();
@@ -79,13 +79,15 @@ internal static class TestWorld
 	}
 
 	// The server's features as the login gives them (the server stand-in's default script, rs_server_features in the answers
-	// to rq_uid_login), written by the stand-in as it sends them, for the session's handler.
-	static MDPacket LoginFeatures()
+	// to rq_uid_login), written once by the stand-in as it sends them, for the session's handler.
+	static readonly byte[] LoginFeatures = EncodeLoginFeatures();
+
+	static byte[] EncodeLoginFeatures()
 	{
-		string script = System.IO.File.ReadAllText(System.IO.Path.Combine(UiKitTests.Src(), "..", "stubs", "GameServer", "default-script.json"));
+		string script = NetworkSessionTests.DefaultScript();
 		foreach (System.Text.Json.JsonElement answer in System.Text.Json.JsonDocument.Parse(script).RootElement.GetProperty("rq_uid_login").EnumerateArray())
 			if (answer.TryGetProperty("rs_server_features", out System.Text.Json.JsonElement features))
-				return new MDPacket(new GameServerStandIn.GameServer(script, null, null).Encode("rs_server_features", features));
+				return new GameServerStandIn.GameServer(script, null, null).Encode("rs_server_features", features);
 		throw new InvalidOperationException("the default script's login gives no rs_server_features");
 	}
 
