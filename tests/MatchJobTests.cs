@@ -215,6 +215,30 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// M9 in the lobby: room 2191's info button opens the card-mode info: the mission cards (BPConfig's list) with their
+	// combos on the first tab; the second tab shows its page in place of the cards; the close button closes it.
+	[Fact]
+	public void CardModeRoomInfoShowsTheMissionCardsAndSwitchesTabs()
+	{
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 2500);
+		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
+		Room(rooms, 2191).InfoButton.Tap();
+		CardModeInfoPopupVP info = ui.CardModeInfoVP;
+		Assert.True(EventJobTests.Wait(() => info.gameObject.activeInHierarchy));
+		Assert.Equal(new[] { "card_clover_1", "card_clover_2", "card_heart_3" },
+			info.MissionCardGrid.GetComponentsInChildren<UISprite>().Select(s => s.spriteName));
+		Assert.Equal(new[] { "1 콤보", "1 콤보", "1 콤보" }, info.MissionCardGrid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		Assert.False(info.Content[1].gameObject.activeSelf);
+
+		UnityHost.RunFrames(15);
+		info.ToggleTap[1].GetComponent<UIToggle>().Tap();
+		Assert.True(info.Content[1].gameObject.activeSelf);
+		Assert.False(info.MissionCardGrid.gameObject.activeInHierarchy);
+		info.ExitButton.Tap();
+		Assert.True(UnityHost.RunUntil(() => !info.gameObject.activeSelf, 300));
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// L3: two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
 	// answers it and opens the matching screen for its room.
 	[Fact]
