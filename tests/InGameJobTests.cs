@@ -696,15 +696,16 @@ public class InGameJobTests : IDisposable
 
 	// M1, in a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
 	// tapped one goes to the server (rq_pvp_send_message) and the list closes. M2: the intro showed the room's match time
-	// in minutes, and the aim circles show while I aim (the room has the guide line).
+	// in minutes, and the aim circles show while I aim (the room has the guide line). L1: with the 600 gold the server's
+	// user info gives, the beginner room is open once the stage list has set the rooms' locks.
 	[Fact]
 	public void ChatButtonShowsTheQuickMessagesAndSendsTheTappedOne()
 	{
-		script = RoomMatchScript("");
+		script = RoomMatchScript("", ", " + MatchJobTests.RoomsScript, 2101, "", @", { ""rs_user_update"": { ""coin"": 600, ""lv"": 1, ""grade"": 101 } }");
 		UIControllerManager ui = InLobby();
 		NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
 			{ packSerial = new List<long> { 9001 }, packIndex = new List<int> { 90060001 }, createDate = new List<long> { 0 } }));
-		EnterRoomMatch(ui, 2101);
+		EnterRoomMatch(ui, 2101, "21");
 		Assert.True(ServerAnswers(() => Cushion3Match.Instant.GetCurrTurnSerialID() == 1001));
 		UnityHost.RunFrames(60, 0.02f);
 		Assert.Equal("5분", InGameUI.Instant.objIntroUI.GetComponent<InGameIntroUI>().uiTimeDescText.text);	// 300 s
@@ -782,25 +783,27 @@ public class InGameJobTests : IDisposable
 	}
 
 	// The player taps the lobby's 3-cushion button (the 8-ball one for an 8-ball room) and the room's card in its list; the
-	// server's match and the matching screen's clips take them into the game scene.
-	internal static void EnterRoomMatch(UIControllerManager ui, int room)
+	// server's match and the matching screen's clips take them into the game scene; players: the room's count in the
+	// server's stage list, waited for (the list sets the rooms' locks).
+	internal static void EnterRoomMatch(UIControllerManager ui, int room, string players = null)
 	{
 		bool pool = room < 2000;
 		(pool ? ui.MainLobbyVP.CenterLobbyVP.Match8Ball1V1Button : ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button).Tap();
 		RSScrollMenuVP rooms = pool ? (RSScrollMenuVP)ui.RoomSelectionMenuVP.Select8Ball1V1VP : ui.RoomSelectionMenuVP.Select3Cushion1V1VP;
-		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy));
-		rooms.UIGridTransform.Find(room.ToString()).GetComponent<RoomMenuNormalVP>().FrontFaceButton.Tap();
+		RoomMenuNormalVP card = rooms.UIGridTransform.Find(room.ToString()).GetComponent<RoomMenuNormalVP>();
+		Assert.True(ServerAnswers(() => rooms.gameObject.activeInHierarchy && (players == null || card.OnlinePlayersLabel.text == players)));
+		card.FrontFaceButton.Tap();
 		Assert.True(ServerAnswers(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 	}
 
 	// The server's answers to a 1:1 room's registration: the fee taken, a match found with Rival (2002) in room 2101; then
-	// the match started and the first turn mine (my records, asked by the lobby, say 4 wins in 9 matches); end: what the server sends after the turn start (the match's end).
-	static string RoomMatchScript(string end, string other = "", int room = 2101, string dealt = "")
+	// the match started and the first turn mine (my records, asked by the lobby, say 4 wins in 9 matches); end: what the server sends after the turn start (the match's end); me: more in the user info's answer.
+	static string RoomMatchScript(string end, string other = "", int room = 2101, string dealt = "", string me = "")
 	{
 		return "{ " + Alive + @", ""rq_pvp_register"": [ { ""rs_pvp_register"": { ""result"": 1 } }, { ""rs_pvp_entry_fee"": { ""havingMoney"": 10000, ""entryFee"": 500 } },
 			{ ""rs_pvp_matched"": { } }, { ""rs_pvp_match_info"": { ""stageIndex"": " + room + @", ""userSerial"": 2002, ""nickname"": ""Rival"", ""grade"": 102,
 				""lv"": 3, ""cueIndex"": 1001, ""cueGrade"": 1, ""cueLevel"": 1, ""cueAdvStat"": [ 1, 1, 1, 1 ] } }" + dealt + @" ],
-			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } } ],
+			""rq_user_info"": [ { ""rs_user_info"": { ""userSerial"": 1001, ""grade"": 101, ""lv"": 1, ""nickname"": ""Me"", ""winCnt"": [ 4, 0, 4 ], ""playCnt"": [ 9, 0, 9 ] } }" + me + @" ],
 			""rq_pvp_start"": [ { ""rs_pvp_start"": { } } ],
 			""rq_pvp_aim_count"": [ { ""rs_pvp_turn_start"": { ""userSerial"": 1001, ""turnTime"": 30000, ""remainTime"": 600000 } }" + (end == "" ? "" : ", " + end) + " ]" + other + " }";
 	}

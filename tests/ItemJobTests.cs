@@ -233,6 +233,28 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// D2: auto fill without growth cards shows the code's message and the three cards' info: each card and the rooms it
+	// drops in (Drop rows by the rooms' game_DropIndex, three at most, as room logos); its exit button closes it.
+	[Fact]
+	public void AutoFillWithoutGrowthCardsShowsTheCardsAndWhereTheyDrop()
+	{
+		UIControllerManager ui;
+		UpgradeMenuVP upgrade = UpgradeMenuOfMyCue(out ui, 1);
+		Tap(upgrade.AutoFillButton);
+		Assert.Equal(Localization.Get("22000055"), Toast());
+		CueUpgradeCardInfoPopupVP popup = ui.CueUpgradeCardInfoPopupVP;
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal(new[] { "큐 성장 카드(소)", "큐 성장 카드(중)", "큐 성장 카드(대)" }, popup.MaterialNameLabel().Select(l => l.text));
+		Assert.Equal(new[] { "CueCard_S", "CueCard_M", "CueCard_L" }, popup.MaterialImage().Select(s => s.spriteName));
+		Func<int, string> rooms = i => string.Join(" ", popup.ObtainAreaTypeTextures()[i].Where(t => t.gameObject.activeSelf).Select(t => t.mainTexture.name));
+		Assert.Equal("Room1Logo_3Cushion Room2Logo_3Cushion Room2Logo_3Cushion", rooms(0));   // 2101, 2102, 2103
+		Assert.Equal("Room2Logo_3Cushion Room2Logo_3Cushion Room3Logo_3Cushion", rooms(1));   // 2102, 2103, 2120 (of four)
+		Assert.Equal("Room3Logo_3Cushion Room2Logo_3Cushion", rooms(2));                      // 2120, 2192
+		Tap(popup.ExitButton);
+		Assert.False(popup.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 	// D2: a cue at its grade's top level takes the same cue at the same grade (CueEvolution's material) to grade up.
 	[Fact]
 	public void MaxLevelCueUpgradesItsGradeWithTheSameCueAsMaterial()

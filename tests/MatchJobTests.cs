@@ -51,7 +51,7 @@ public class MatchJobTests : IDisposable
 			return server.Received.Contains(request);
 	}
 
-	const string RoomsScript = @"
+	internal const string RoomsScript = @"
 		""rq_stage_list"": [ { ""rs_stage_list"": { ""stageIndex"": [ 1101, 1102, 1103, 1201, 2101, 2102, 2103, 2120, 2191, 2192, 2201 ],
 			""userCount"": [ 11, 12, 14, 13, 21, 22, 23, 26, 24, 27, 25 ] } } ]";
 
@@ -173,14 +173,16 @@ public class MatchJobTests : IDisposable
 	}
 
 	// L1, geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
-	// registration), whatever the gold, and opens the matching screen.
+	// registration), whatever the gold, and opens the matching screen. With the 10000 gold the server's user info gives,
+	// 2192 is the dearest room it pays: the two lowest rooms, more than three below it, show locked.
 	[Fact]
 	public void GeoMatchRoomRegistersByArea()
 	{
-		UIControllerManager ui = EnterLobby("{" + RoomsScript + " }", 1500);
+		UIControllerManager ui = EnterLobby("{" + RoomsScript + @", ""rq_user_info"": [ { ""rs_user_update"": { ""coin"": 10000, ""lv"": 1, ""grade"": 101 } } ] }", 0);
 		RSScrollMenuVP rooms = OpenRooms(ui, ui.MainLobbyVP.CenterLobbyVP.Match3Cushion1V1Button, ui.RoomSelectionMenuVP.Select3Cushion1V1VP);
 		RoomMenuNormalVP room = Room(rooms, 2192);
 		Assert.True(EventJobTests.Wait(() => room.OnlinePlayersLabel.text == "27"));
+		Assert.Equal(new[] { true, true, false }, new[] { 2101, 2102, 2103 }.Select(i => Room(rooms, i).LockRoomGO.activeSelf));
 		room.FrontFaceButton.Tap();
 		Assert.True(EventJobTests.Wait(() => Got("rq_pvp_register_geomatch")));
 		Assert.False(Got("rq_pvp_register"));
