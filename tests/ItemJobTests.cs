@@ -324,6 +324,9 @@ public class ItemJobTests : IDisposable
 		Tap(myth.CardButton);
 		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
 		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
+		Tap(ui.CueDetailPopupVP.DetailInfoButton);   // D1: the details' info button opens the cue info with its texts
+		Assert.True(ui.CueInfoPopupVP.gameObject.activeSelf);
+		Assert.Equal("파워: 공을 더 세게 칠 수 있습니다.", ui.CueInfoPopupVP.transform.Find("Power").GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Errors);
 	}
 

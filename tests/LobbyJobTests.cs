@@ -205,6 +205,7 @@ public class LobbyJobTests : IDisposable
 		Assert.True(levelUp.gameObject.activeSelf);
 		Assert.Equal("1", levelUp.Level1.spriteName);
 		Assert.Equal("1", levelUp.Level2.spriteName);
+		Assert.False(levelUp.Level3.gameObject.activeSelf);   // a two-digit level: the third digit stays off as saved
 		Assert.Equal("X 5500", levelUp.PrizeLabel.text);
 		Assert.True(levelUp.TitleChange.activeSelf);
 		Assert.False(ui.Matching1V1VP.gameObject.activeSelf);

@@ -302,17 +302,21 @@ public class SocialJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// G4: after a lost match the 1:1 screen offers the rematch but no share button.
+	// G4: after a lost match the 1:1 screen offers the rematch but no share button; M11: a player yet to win a 3-cushion match
+	// (the server's counts: 1 played, none won) is sent to the single missions by a popup with its message.
 	[Fact]
 	public void G4_AfterALostMatchTheShareButtonStaysHidden()
 	{
-		PlayRoom2101(MatchLobby("{" + WonMatch.Replace("\"winnerSerial\": 1001", "\"winnerSerial\": 2002") + "}"));
+		PlayRoom2101(MatchLobby("{" + WonMatch.Replace("\"winnerSerial\": 1001", "\"winnerSerial\": 2002")
+			.Replace("[ 4, 0, 4 ], \"playCnt\": [ 9, 0, 9 ]", "[ 4, 0, 0 ], \"playCnt\": [ 9, 0, 1 ]") + "}"));
 		UnityHost.Realtime = false;
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.LobbyScene, 600));
 		UIControllerManager ui = UIControllerManager.Instant;
 		Assert.True(UnityHost.RunUntil(() => ui.Matching1V1VP.ReplayButton.gameObject.activeSelf, 600));
 		Assert.Equal("-500", ui.MyMatchCardVP.PrizeMoney.text);
 		Assert.False(ui.Matching1V1VP.ShareButton.gameObject.activeSelf);
+		Assert.True(ui.SendToSingleMissionPopupVP.gameObject.activeSelf);
+		Assert.Equal("아직 첫 승리가 없네요. 싱글 미션에서 샷을 연습해 보세요!", ui.SendToSingleMissionPopupVP.transform.Find("MessageLabel").GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Errors);
 	}
 
