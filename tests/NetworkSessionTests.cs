@@ -104,7 +104,7 @@ public class NetworkSessionTests : IDisposable
 
 	// What the first scene does (AppInstance.Initialize connects, GlobalGUI builds the UI root), the title scene as the start
 	// builds it (Start.Scenes), and a new player's tap on guest login; the server stand-in answers from the given script.
-	NetData GuestLogin(string script)
+	internal NetData GuestLogin(string script)
 	{
 		server = new GameServer(script, Path.Combine(Repo, "src", "Assets", "[Main]"), null);
 		server.Start(0, 0);
@@ -143,7 +143,7 @@ public class NetworkSessionTests : IDisposable
 	}
 
 	// The request of that class the client sent, as the server read it off the wire.
-	T Sent<T>() where T : XProtocol
+	internal T Sent<T>() where T : XProtocol
 	{
 		lock (server.Received)
 			return server.Requests.OfType<T>().Single();
