@@ -518,7 +518,9 @@ namespace LordeTec
 		{//큐 승급
 
 			CueData cueData = MyCueData[data.cueSerial];
+			MyCueIndexGradeSet.Remove(cueData.Index+cueData.Grade*10000);
 			cueData.Grade = data.cueGrade;
+			MyCueIndexGradeSet.Add(cueData.Index+cueData.Grade*10000);
 			cueData.CurrExp = 0;
 			//나머지 갱신
 			cueData.Name = CueUtils.CueName(cueData);
@@ -533,7 +535,9 @@ namespace LordeTec
 		static void CueTranscend(rs_cue_transcend data)
 		{//큐 초월
 			CueData cueData = MyCueData[data.cueSerial];
+			MyCueIndexGradeSet.Remove(cueData.Index+cueData.Grade*10000);
 			cueData.Grade = data.cueGrade;
+			MyCueIndexGradeSet.Add(cueData.Index+cueData.Grade*10000);
 			cueData.CurrExp = 0;
 			//나머지 갱신
 			cueData.Name = CueUtils.CueName(cueData);
