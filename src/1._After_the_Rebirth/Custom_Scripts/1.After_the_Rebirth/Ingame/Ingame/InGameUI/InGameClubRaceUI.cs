@@ -147,7 +147,7 @@ public class InGameClubRaceUI : MonoBehaviour
             }
         }
 
-        uiTotRankLabel.text = "순위 1/" + matchClubCount;
+        uiTotRankLabel.text = "순위 " + currMyRank + "/" + matchClubCount;
         uiCenterScoreLabel.text = (GetGoalScore()/2).ToString() + "점";
         uiGoalScoreLabel.text = GetGoalScore().ToString() + "점";
     }
@@ -326,7 +326,7 @@ public class InGameClubRaceUI : MonoBehaviour
     void UpdateGoalPassCount(float fElapsed)
     {
         ClubTeamManager clubMgr = Cushion3Match.Instant.GetClubTeamManager();
-        if (currGoalPassCount != clubMgr.GetGoalPassCount())
+        if (clubMgr != null && currGoalPassCount != clubMgr.GetGoalPassCount())
         {
             currGoalPassCount = clubMgr.GetGoalPassCount();
 
