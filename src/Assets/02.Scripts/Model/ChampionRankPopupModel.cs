@@ -149,7 +149,7 @@ public class ChampionRankPopupModel {
                 lastWeekData.Sort((r1, r2) => { return r1.rank.CompareTo(r2.rank); });
             }
         } else {
-            lastWeekData = null;
+            lastWeekData = new List<LastWeekResult>();
         }
         lastWeekRankings.LastWeekResults = lastWeekData.ToArray();
         if (ReceiveChampionLastRankData != null) {
