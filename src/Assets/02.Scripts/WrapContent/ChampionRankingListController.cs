@@ -109,7 +109,7 @@ public class ChampionRankingListController : WrapContentController2 {
     }
 
     public void UpDateData() {
-        for (int i = 0; i < VP.rankCards.Length; i++) {
+        for (int i = 0; i < VP.rankCards.Length && i < Data.rankData.Count; i++) {
             VP.rankCards[i].Set(Data.rankData[i]);
         }
     }
