@@ -139,7 +139,7 @@ public class InGameRaceUI : MonoBehaviour
                 arrayRankMark[i].uiScoreLabel.text = string.Format("{0}", 0);
             }
 
-            uiTotRankLabel.text = "순위 1/" + matchUserCount;
+            uiTotRankLabel.text = "순위 " + currMyRank + "/" + matchUserCount;
             uiCenterScoreLabel.text = (GetGoalScore() / 2) + "점";
             uiGoalScoreLabel.text = GetGoalScore() + "점";
         }
