@@ -659,4 +659,21 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
+	// The middle experience cards alone take the character to its top level: no small card goes with them.
+	[Fact]
+	public void CharacterLevelUpSpendsNoSmallCardsWhenTheMiddleOnesSuffice()
+	{
+		UIControllerManager ui = EnterLobby(new[] { Cue(5001, 1, 1) }, new[] { Char(7001, 1, 1), Char(7002, 1, 9) });
+		LoadMaterials(2100, 2, 2101, 10);
+		Connect();
+		Tap(ui.MainLobbyVP.CenterLobbyVP.CharButton);
+		MyCharacterVP vp = ui.MyCharacterVP;
+		Tap(CharacterCards(vp.CharScrollView).First(c => c.CharData.charSerial == 7002).transform);
+		Tap(vp.CanLevelUp.Find("LevelUpButton"));
+		rq_char_enhance rq = Sent<rq_char_enhance>();
+		Assert.Equal(new long[] { 11101 }, rq.materialSerial);     // 9 of 100 exp for the 900 to level 10
+		Assert.Equal(new[] { 9 }, rq.materialAmount);
+		Assert.Empty(UnityHost.Errors);
+	}
+
 }

@@ -1169,14 +1169,16 @@ public class MyCharacterVP : ComponentMenuVP
 		switch(_PageState)
 		{
 		case PageState.BASIC:
-			Calc_Material_LvUp( SelectedData);
+			if ( SelectedData != null)
+				Calc_Material_LvUp( SelectedData);
 			break;
 		case PageState.LVUP:
 			Calc_Character_LvUp();
 			break;
 		}
 		
-		CardSelect( NetData.Instant.MyCharacterData[SelectedData.charSerial]);
+		if ( SelectedData != null)
+			CardSelect( NetData.Instant.MyCharacterData[SelectedData.charSerial]);
 	}
 	
 
@@ -1206,7 +1208,7 @@ public class MyCharacterVP : ComponentMenuVP
 			// 아이템당 경험치
 			long mat_Exp = TestMat.Param1;
 			
-			for( int j = 0; j < testtest[c]; j++)
+			for( int j = 0; j < testtest[c] && NeedRemainExp > 0; j++)
 			{//사용수만큼
 				NeedRemainExp -= mat_Exp;
 				
