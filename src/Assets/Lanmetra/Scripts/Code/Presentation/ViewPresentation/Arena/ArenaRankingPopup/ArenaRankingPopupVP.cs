@@ -64,7 +64,7 @@ public class ArenaRankingPopupVP : WrapContentVP
 	}
 	void Update ()
 	{
-		if(arenaVP.currStatus != ArenaStatus.Out_Of_Season)
+		if(arenaVP.currStatus != ArenaStatus.Out_Of_Season && arenaVP.currStatus != ArenaStatus.Arena2_Ready && arenaVP.currStatus != ArenaStatus.Arena3_Ready)
 		{
 			if(arenaVP.clientTime <= 0)
 				remainTimeLabel.text = Localization.Get("22030231");//시즌 종료
