@@ -231,9 +231,9 @@ public class MyClubMenuModel
 
         List<ClubMemberData> tempP = new List<ClubMemberData>();
         ClubMemberData tempLeader1;
-        tempLeader1 = tempClubMemberData[tempClubMemberData.Keys.ToArray()[0]];
+        tempLeader1 = tempClubMemberData.Count > 0 ? tempClubMemberData[tempClubMemberData.Keys.ToArray()[0]] : null;
 
-        if (tempLeader1.UserSerial == myAccount.serialID && tempLeader1.UserSerial == MyClubData.LeaderSerial)
+        if (tempLeader1 != null && tempLeader1.UserSerial == myAccount.serialID && tempLeader1.UserSerial == MyClubData.LeaderSerial)
         {
             tempP.Add(tempLeader1);
         }
