@@ -527,4 +527,23 @@ public class SocialJobTests : IDisposable
 		Assert.False(send[0].IsEnabled);
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	// The add-friend popup opens with its prompt in the name field; register tapped before a name is typed is refused
+	// with the code's own message, and the prompt is not sent as a friend's nickname.
+	[Fact]
+	public void FriendRegisterTappedBeforeANameIsTypedIsRefused()
+	{
+		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
+			""rq_invite_friend_nickname"": [ { ""rs_invite_friend_nickname"": { ""nickname"": ""Park"", ""userSerial"": 2004 } } ] }");
+		OpenGameFriends(ui);
+		ui.FriendMenuVP.GameFriendMenuVP.FriendRegisterButton.Tap();
+		FriendRegisterPopupVP register = ui.FriendRegisterPopupVP;
+		Assert.True(register.gameObject.activeSelf);
+		UnityHost.RunFrames(15);   // the popup moves in
+		Assert.Equal(Localization.Get("22000366"), register.FriendLabel.text);
+		register.FriendRegisterButton.Tap();
+		Assert.Equal(Localization.Get("22000124"), Toast());
+		Assert.Equal(0, Requests("rq_invite_friend_nickname"));
+		Assert.Empty(UnityHost.Errors);
+	}
 }

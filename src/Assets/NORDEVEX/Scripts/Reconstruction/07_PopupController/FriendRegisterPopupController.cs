@@ -44,7 +44,7 @@ public class FriendRegisterPopupController : PopupController
 
 	private void OnClickNicknameRegisterButton()
 	{
-		if (string.IsNullOrEmpty(VP.FriendLabel.text))
+		if (string.IsNullOrEmpty(VP.FriendLabel.text) || VP.FriendLabel.text == Localization.Get("22000366"))
 		{
 			MonoSingleton<PopupManager>.Instant.AddToastMsg(null, Localization.Get("22000124"));
 			return;
