@@ -1028,8 +1028,10 @@ public class FacebookPlatform : MonoSingleton<FacebookPlatform>
         WWW www = new WWW("https://www.googleapis.com/upload/youtube/v3/videos?uploadType=resumable&part=snippet,status,contentDetails", Encoding.UTF8.GetBytes(jsonString), headers);
         yield return www;
 
-        LogFile.Write(string.Format("Youtube Video Upload Ready : {0}", www.responseHeaders["STATUS"]));
-        if (www.responseHeaders["STATUS"].Contains("200 OK"))
+        string readyStatus;
+        www.responseHeaders.TryGetValue("STATUS", out readyStatus);
+        LogFile.Write(string.Format("Youtube Video Upload Ready : {0}", readyStatus));
+        if (readyStatus != null && readyStatus.Contains("200 OK"))
         {
             string address = www.responseHeaders["LOCATION"];
 
@@ -1042,14 +1044,16 @@ public class FacebookPlatform : MonoSingleton<FacebookPlatform>
             PopupManager.Instant.AddLoadingScreen(true);
             yield return uploadWWW;
 
-            LogFile.Write(string.Format("Youtube Video Uploaded : {0}", uploadWWW.responseHeaders["STATUS"]));
+            string uploadStatus;
+            uploadWWW.responseHeaders.TryGetValue("STATUS", out uploadStatus);
+            LogFile.Write(string.Format("Youtube Video Uploaded : {0}", uploadStatus));
 
             if (uploadWWW.isDone)
             {
                 PopupManager.Instant.HideLoadingScreen();
             }
 
-            if (uploadWWW.responseHeaders["STATUS"].Contains("200 OK"))
+            if (uploadStatus != null && uploadStatus.Contains("200 OK"))
             {
                 SetYoutubeVideoID(uploadWWW.responseHeaders["X-GOOG-CORRELATION-ID"]);
                 CallYoutubeDelegate(true);
