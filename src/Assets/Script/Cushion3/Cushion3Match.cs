@@ -844,7 +844,7 @@ namespace LordeTec
 
         void UpdateExt(float fElapsed)
         {
-            if (Input.GetKeyDown(KeyCode.P) == true)
+            if (Debug.isDebugBuild == true && Input.GetKeyDown(KeyCode.P) == true)
             {
                 if (isRaceMatch() == true || isClubRaceMatch() == true)
                 {
