@@ -43,6 +43,7 @@ public class CreationMenuController : Controller {
 	protected override void InitData()
 	{
 		Data.ResetDefaultData();
+		selectedEmblem = UIDefine.ClubDefaultEmblem;
 		CreationInfoController.ShowView();
 		CreationListController.ShowView();
 	}
