@@ -16,10 +16,12 @@ public static class SimplePool
 	{
 		private Stack<GameObject> inactive; // 비접촉 개체 스택
 		private GameObject prefab; // 프리팹 인용
+		private GameObject myHolder;
 
 		public Pool (GameObject prefab, int initialQty) 
 		{
 			this.prefab = prefab;
+			myHolder = holder;
 			inactive = new Stack<GameObject>(initialQty);
 		}
 
@@ -29,8 +31,8 @@ public static class SimplePool
 			if (this.inactive.Count == 0) 
 			{
                 obj = AssetObject.CreateGameObject("GUI/UI_Battle/Prefab/" + prefab.name + ".prefab");
-                holder.name = prefab.name + " holder";
-                obj.transform.parent = holder.transform;
+                myHolder.name = prefab.name + " holder";
+                obj.transform.parent = myHolder.transform;
                 obj.AddComponent<PoolMember>().myPool = this;
 			} 
 			else 
@@ -70,8 +72,8 @@ public static class SimplePool
 
 		if (prefab != null && pools.ContainsKey(prefab) == false)
 		{
-			pools[prefab] = new Pool(prefab, qty);
             holder = new GameObject();
+			pools[prefab] = new Pool(prefab, qty);
 
             switch (typeOfPool)
             {
