@@ -244,7 +244,7 @@ namespace LordeTec
 			targetSchedule.groupID = groupID;
 			targetSchedule.beginDate = beginDate;
 			targetSchedule.endDate = endDate;
-			scheduleList.Add(targetSchedule);
+			if (!scheduleList.Contains(targetSchedule)) scheduleList.Add(targetSchedule);
         }
 
 		/// <summary>
