@@ -173,7 +173,7 @@ public class UIButtonX : UIButton
 		if (base.enabled && IsEnabled && base.gameObject.activeSelf)
 		{
 			base.enabled = false;
-			isEnabled = false;
+			IsEnabled = false;
 			if (ta == null)
 			{
 				ta = GetComponent<TweenAlpha>();
