@@ -51,7 +51,7 @@ public class CharacterCardGachaVP : CharacterCardVP
 				ps.startSize = ps.startSize * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
 				if(ps.startSpeed != 0)
 				{
-					ps.startSpeed = ps.startSize * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
+					ps.startSpeed = ps.startSpeed * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
 				}
 			}
 			
