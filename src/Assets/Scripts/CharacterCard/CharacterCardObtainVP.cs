@@ -23,7 +23,7 @@ public class CharacterCardObtainVP : CharacterCardVP
 				ps.startSize = ps.startSize * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
 				if(ps.startSpeed != 0)
 				{
-					ps.startSpeed = ps.startSize * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
+					ps.startSpeed = ps.startSpeed * resizeScale * 0.275f * UIDefine.FXScreenRatioMultiplier;
 				}
 			}
 			
