@@ -124,6 +124,7 @@ public class MatchingRaceUI : MonoBehaviour
             if (currCountdownTime < 0f)
             {
                 currCountdownTime = CountdownTime;
+                countdownActive = false;
 
                 GeneralUtils.GameStart(false, false);
             }
@@ -262,6 +263,8 @@ public class MatchingRaceUI : MonoBehaviour
     {
         isActive = true;
         MatchingRace.SetActive(true);
+        countdownActive = false;
+        currCountdownTime = CountdownTime;
         LoadBasicTournamentInfo();
         PopulateFinishInfo();
 
@@ -285,6 +288,8 @@ public class MatchingRaceUI : MonoBehaviour
         NetworkSession.Instant.On_rq_pvp_unregister();
 
         isActive = false;
+        countdownActive = false;
+        currCountdownTime = CountdownTime;
         LoadingBackButton.enabled = false;
         TournamentBackButton.enabled = false;
 
@@ -354,10 +359,7 @@ public class MatchingRaceUI : MonoBehaviour
                     GeneralUtils.BorderSetting(true, startMatchPortraits[i].ProfileBorder, data.profileBorder[i]);
                 }
 
-                if (NetData.Instant.isMySerialID(data.userSerial[i]))
-                {
-                    startMatchPortraits[i].MyBG.SetActive(true);
-                }
+                startMatchPortraits[i].MyBG.SetActive(NetData.Instant.isMySerialID(data.userSerial[i]));
                 startMatchPortraits[i].UserLvLLabel.text = data.lvl[i].ToString();
                 startMatchPortraits[i].UserLvLBG.gameObject.SetActive(true);
                 startMatchPortraits[i].UserLvLBG.spriteName = GeneralUtils.GradeSprite(data.grade[i]);
@@ -367,6 +369,7 @@ public class MatchingRaceUI : MonoBehaviour
             else
             {
                 startMatchPortraits[i].UserLvLBG.gameObject.SetActive(false);
+                startMatchPortraits[i].MyBG.SetActive(false);
                 startMatchPortraits[i].UserLvLLabel.text = string.Empty;
             }
         }
@@ -409,9 +412,9 @@ public class MatchingRaceUI : MonoBehaviour
                 if (NetData.Instant.isMySerialID(data.userSerial[i]))
                 {
                     JukeBox.Instant.Play(UIDefine.SFX_WinTournament, false);
-                    winnerPortraits[0].MyBG.SetActive(true);
                     WonTournament = true;
                 }
+                winnerPortraits[0].MyBG.SetActive(NetData.Instant.isMySerialID(data.userSerial[i]));
                 winnerPortraits[0].UserLvLLabel.text = data.lvl[i].ToString();
                 winnerPortraits[0].UserLvLBG.gameObject.SetActive(true);
                 winnerPortraits[0].UserLvLBG.spriteName = GeneralUtils.GradeSprite(data.grade[i]);
@@ -432,8 +435,8 @@ public class MatchingRaceUI : MonoBehaviour
                 if (NetData.Instant.isMySerialID(data.userSerial[i]))
                 {
                     JukeBox.Instant.Play(UIDefine.SFX_LoseTournament, false);
-                    winnerPortraits[1].MyBG.SetActive(true);
                 }
+                winnerPortraits[1].MyBG.SetActive(NetData.Instant.isMySerialID(data.userSerial[i]));
                 winnerPortraits[1].UserLvLLabel.text = data.lvl[i].ToString();
                 winnerPortraits[1].UserLvLBG.spriteName = GeneralUtils.GradeSprite(data.grade[i]);
                 winnerPortraits[1].UsernameLabel.text = data.nickname[i];
@@ -454,8 +457,8 @@ public class MatchingRaceUI : MonoBehaviour
                 if (NetData.Instant.isMySerialID(data.userSerial[i]))
                 {
                     JukeBox.Instant.Play(UIDefine.SFX_LoseTournament, false);
-                    finishMatchPortraits[finishPlayers].MyBG.SetActive(true);
                 }
+                finishMatchPortraits[finishPlayers].MyBG.SetActive(NetData.Instant.isMySerialID(data.userSerial[i]));
                 finishMatchPortraits[finishPlayers].UserLvLLabel.text = data.lvl[i].ToString();
                 finishMatchPortraits[finishPlayers].UserLvLBG.spriteName = GeneralUtils.GradeSprite(data.grade[i]);
                 finishMatchPortraits[finishPlayers].UsernameLabel.text = data.nickname[i];
@@ -468,6 +471,7 @@ public class MatchingRaceUI : MonoBehaviour
         {
             finishMatchPortraits[i].UserLvLLabel.text = string.Empty;
             finishMatchPortraits[i].UserLvLBG.gameObject.SetActive(false);
+            finishMatchPortraits[i].MyBG.SetActive(false);
         }
     }
 
