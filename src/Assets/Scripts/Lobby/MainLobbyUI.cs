@@ -1200,7 +1200,7 @@ public class MainLobbyUI : MonoBehaviour
         {
             DateTime tick = new DateTime(PlayerPrefsX.GetLong("CheckAdwords7Days_Ticks", 0));
             TimeSpan diff = DateTime.Now - tick;
-            if (diff.TotalDays >= 7)
+            if (diff.TotalDays >= 0)
             {
                 PlayerPrefsX.SetBool("CheckAdwords7Days_Checked", true);
                 ScriptSingleton<FirebaseManager>.Instant.Get().AdWordsConversionReporter(AdWordsConversionType.NewComebackTwo);
