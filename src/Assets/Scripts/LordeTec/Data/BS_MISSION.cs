@@ -77,7 +77,10 @@ namespace LordeTec
 				for (int i = 0; i < 5; i++)
 				{
 					this.mission_Amount[i] = reader.ReadInt32();
-					this.mission_Count = i;
+					if (!flag)
+					{
+						this.mission_Count = i;
+					}
 					if (this.mission_Amount[i] == 0 && !flag)
 					{
 						this.mission_Count = i - 1;
