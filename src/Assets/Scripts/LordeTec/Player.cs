@@ -396,9 +396,9 @@ namespace LordeTec
 				string bArrayStr = n + "\"8ballsArray\" : [ ";
 				for (int i=0; i<haveBalls.Count; ++i)
 				{
-					bArrayStr+=n + "\t" + string.Format("\"ball_id\" : {0},", haveBalls[i]);
+					bArrayStr+=n + "\t" + string.Format("{0}{1}", haveBalls[i], (i < haveBalls.Count-1) ? "," : "");
 				}
-				bArrayStr+=n + "]";
+				bArrayStr+=n + "],";
 				json+=bArrayStr;
 			}
 			
@@ -411,14 +411,14 @@ namespace LordeTec
 		public void ParseJsonRecord(JSONNode node)
 		{
 			if (node == null) return;
-			serialID 			= node["serial_id"].AsInt;
+			serialID 			= node["serial_id"].AsLong;
 			nickName 			= node["nick_name"];
 			grade				= node["grade"].AsInt;
 			lv					= node["lv"].AsInt;
 			userProfile			= node["user_profile"];
 			
-			havingCoin			= node["having_coin"].AsInt;
-			takeMoney			= node["take_money"].AsInt;
+			havingCoin			= node["having_coin"].AsLong;
+			takeMoney			= node["take_money"].AsLong;
 			
 			cushionBall			= (Ball3CushionType)node["cushion_ball"].AsInt;
 			luckyGauge			= node["lucky_gauge"].AsInt;
