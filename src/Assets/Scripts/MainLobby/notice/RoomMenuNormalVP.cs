@@ -231,6 +231,7 @@ public class RoomMenuNormalVP : RoomMenuVP
                 if (isFull)
                 {
                     UIEventTrigger confirm = UIControllerManager.Instant.PrepareCardmodeVP.EnterGameButton;
+                    confirm.onClick.Clear();
                     if (confirm.onClick.Count == 0)
                     {
                         EventDelegate cellDg = new EventDelegate(this, "EnterMatch");
