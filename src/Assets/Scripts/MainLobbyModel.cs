@@ -116,7 +116,7 @@ public class MainLobbyModel
         else if (!PlayerPrefsX.GetBool("CheckAdwords7Days_Checked", false))
         {
             var dueData = new DateTime(PlayerPrefsX.GetLong("CheckAdwords7Days_Ticks", 0));
-            if ((DateTime.Now - dueData).TotalDays >= 7)
+            if (DateTime.Now >= dueData)
             {
                 PlayerPrefsX.SetBool("CheckAdwords7Days_Checked", true);
                 ScriptSingleton<FirebaseManager>.Instant.Get().AdWordsConversionReporter(4);
