@@ -141,6 +141,7 @@ public class GameInfoUI : MonoBehaviour
                     {
                         GameModeLabel.text = Localization.Get("22000225"); //3쿠션
                     }
+                    bettingMovedIn = false;
                     Betting3Ball.SetActive(false);
                 }
 
@@ -192,6 +193,7 @@ public class GameInfoUI : MonoBehaviour
                 GameModeLabel.text = Localization.Get("10300020");
             }
 
+            bettingMovedIn = false;
             Betting3Ball.SetActive(false);
         }
 
