@@ -67,7 +67,7 @@ public class UpdateScene : MonoBehaviour
 	private IEnumerator ZipUnlock()
 	{
 		yield return 5;
-		using (Ionic.Zip.ZipFile zf = Ionic.Zip.ZipFile.Read(defaultPath + "mytextfile.zip"))
+		using (Ionic.Zip.ZipFile zf = Ionic.Zip.ZipFile.Read(zipPath))
 		{
 			foreach (Ionic.Zip.ZipEntry e in zf)
 			{
@@ -121,6 +121,10 @@ public class UpdateScene : MonoBehaviour
 				if (array3.Length > 0)
 				{
 					int num = Convert.ToInt32(array3[0]);
+					if (num > ScriptSingleton<PlayerSetting>.Instant.MajorVersion)
+					{
+						return true;
+					}
 					if (num == ScriptSingleton<PlayerSetting>.Instant.MajorVersion && array3.Length > 1)
 					{
 						int num2 = Convert.ToInt32(array3[1]);
