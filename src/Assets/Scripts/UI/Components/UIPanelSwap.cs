@@ -78,7 +78,7 @@ public class UIPanelSwap : MonoBehaviour
 				mActive = null;
 			}
 
-			while (mActive == null)
+			while (mActive == null && mHistory.size > 0)
 			{
 				mActive = mHistory.Pop();
 
