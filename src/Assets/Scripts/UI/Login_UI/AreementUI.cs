@@ -45,7 +45,7 @@ public class AreementUI : MonoBehaviour
                 LogFile.Write("Terms Patch On Load!");
         }
 
-        if (privacy == null || service == null)
+        if (privacy == null || service == null || location == null)
         {
             privacy = ScriptSingleton<AssetFiles>.Instant.LoadAsset("Table/Korean_Private.txt") as TextAsset;
             service = ScriptSingleton<AssetFiles>.Instant.LoadAsset("Table/Korean_Term.txt") as TextAsset;
