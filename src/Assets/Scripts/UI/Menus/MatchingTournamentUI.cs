@@ -427,7 +427,7 @@ public class MatchingTournamentUI : MonoBehaviour
 		countdownTimes[i] -= Time.deltaTime;
 		matchTournaments[i].BackgroundLabel.text = ((int)countdownTimes[i]).ToString() + UIDefine.GameCountdown;
 
-		if ((myRoomNumber >= 0) && (countdownTimes[myRoomNumber] < 0))
+		if ((myRoomNumber >= 0) && (i == myRoomNumber) && (countdownTimes[myRoomNumber] < 0))
 		{
 			GeneralUtils.GameStart (false, false);
 		}
