@@ -17,6 +17,7 @@ public class EventObtainPopupController : PopupController
 
     public override void Unsubscribe()
     {
+        ReferenceManager.OpenEventObtainPopup -= ShowView;
         base.Unsubscribe();
     }
 
