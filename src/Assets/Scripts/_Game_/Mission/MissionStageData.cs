@@ -214,6 +214,9 @@ public class MissionStageData
 			if(GlobalGameData.Instant.documentPatchDataList != null && GlobalGameData.Instant.documentPatchDataList.Count > 0)
 			{
 				jsondata = GlobalGameData.Instant.documentPatchDataList.Find(f => f.name.Equals(bundleName));
+
+				if(jsondata == null)
+					jsondata = UnityEngine.Resources.Load(fileName) as UnityEngine.TextAsset;
 			}
 			else
 			{
