@@ -756,7 +756,7 @@ namespace LordeTec
             {
                 BS_CLUB_LEAGUE table = TableUtil.clubLeagueTable(UIModelManager.ClubBattle.LeagueState);
 
-                if ((int)table.GameRule2 == (int)OptGameRule2.notail) {
+                if (table != null && (int)table.GameRule2 == (int)OptGameRule2.notail) {
                     return true;
                 }
                 return false;
@@ -795,7 +795,7 @@ namespace LordeTec
             {
                 BS_CLUB_LEAGUE table = TableUtil.clubLeagueTable(UIModelManager.ClubBattle.LeagueState);
 
-                if ((int)table.GameRule2 == (int)OptGameRule2.notail) {
+                if (table != null && (int)table.GameRule2 == (int)OptGameRule2.notail) {
                     return true;
                 }
                 return false;
