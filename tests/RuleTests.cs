@@ -132,4 +132,18 @@ public class RuleTests
 		Assert.Equal(Localization.Get("11100075"), Recognise(Shot(false, 1, -1, 1, 4)).GetMatchPatternName());
 		Assert.Equal("cut", Recognise(Shot(true, -1, 4, 1, 2)).GetMatchPatternTag());
 	}
+
+	// A rail bank (a long cushion, the ball, a short cushion, the other long cushion) keeps its name when it takes the
+	// other short cushion, the pattern's mirror.
+	[Fact]
+	public void MirroredRailBankIsNamedRailBank()
+	{
+		UiKitTests.StartLobby();
+		Cushion3PatternName._patternNameMap = null;
+		new GameManager().OnEnter(PhysicGameType.GAME_3CUSHION, 1, false);
+		GlobalGameData.Instant.matchType = MatchType.OneVSOne;
+
+		Assert.Equal(Localization.Get("11100076"), Recognise(Shot(false, 1, -1, 4, 2)).GetMatchPatternName());
+		Assert.Equal(Localization.Get("11100076"), Recognise(Shot(false, 1, -1, 3, 2)).GetMatchPatternName());
+	}
 }

@@ -178,7 +178,7 @@ namespace LordeTec
 
 				for (int idx = 0; idx < 4; idx++)
 				{
-					if (refpattern._sequences[idx] == 1 || refpattern._sequences[idx] == 0)
+					if (refpattern._sequences[idx] == 1 || refpattern._sequences[idx] == 3 || refpattern._sequences[idx] == 0)
 						continue;
 
 					refpattern._sequences[idx] = (refpattern._sequences[idx] == 2 ? 4 : 2);
