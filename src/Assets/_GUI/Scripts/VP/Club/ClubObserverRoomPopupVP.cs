@@ -111,7 +111,7 @@ public class ClubObserverRoomPopupVP : PopupVP
 			
 			userRankImg.spriteName = "level_1";
 			userLevel.text = string.Empty;
-			userImg.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile.png") as Texture;
+			userImg.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile") as Texture;
 			userName.text = string.Empty;
 			// 보더
 			clubBorder.gameObject.SetActive(false);
@@ -146,7 +146,7 @@ public class ClubObserverRoomPopupVP : PopupVP
 			
 			userRankImg2.spriteName = "level_1";
 			userLevel2.text = string.Empty;
-			userImg2.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile.png") as Texture;
+			userImg2.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile") as Texture;
 			userName2.text = string.Empty;
 			// 보더
 			clubBorder2.gameObject.SetActive(false);
@@ -299,7 +299,7 @@ public class ClubObserverRoomPopupVP : PopupVP
 			
 			userRankImg.spriteName = "level_1";
 			userLevel.text = string.Empty;
-			userImg.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile.png") as Texture;
+			userImg.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile") as Texture;
 			userName.text = string.Empty;
 			// 보더
 			clubBorder.gameObject.SetActive(false);
@@ -332,7 +332,7 @@ public class ClubObserverRoomPopupVP : PopupVP
 			
 			userRankImg2.spriteName = "level_1";
 			userLevel2.text = string.Empty;
-			userImg2.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile.png") as Texture;
+			userImg2.mainTexture = Resources.Load("GUI/UI_Lobby/avatar_male_profile") as Texture;
 			userName2.text = string.Empty;
 			// 보더
 			clubBorder2.gameObject.SetActive(false);
