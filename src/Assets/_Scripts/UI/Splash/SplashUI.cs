@@ -205,6 +205,12 @@ public class SplashUI : MonoBehaviour
                 {
                     string fileName = Path.GetFileName(fileEntry.Name);
                     string writePath = Path.Combine(extractPath, Path.GetDirectoryName(fileEntry.Name));
+                    string rootFull = Path.GetFullPath(extractPath) + Path.DirectorySeparatorChar;
+                    if (!Path.GetFullPath(Path.Combine(writePath, fileName)).StartsWith(rootFull, StringComparison.Ordinal))
+                    {
+                        LogFile.Write("Skip Entry : " + fileEntry.Name);
+                        continue;
+                    }
                     
                     if (!Directory.Exists(writePath))
                     {
