@@ -489,7 +489,7 @@ namespace LordeTec
 
             foreach (var data in myCharacterData.Values)
             {
-                if (data.isEquip)
+                if (Protocol.charSerial.Contains(data.charSerial))
                     continue;
                 data.isEquip = false;
             }
@@ -1089,7 +1089,7 @@ namespace LordeTec
         private void SaveBytesArray(string key, List<sbyte> dataList)
         {
             sbyte[] source = dataList.ToArray();
-            uint[] target = new uint[source.Length / 4];
+            uint[] target = new uint[(source.Length + 3) / 4];
             System.Buffer.BlockCopy(source, 0, target, 0, source.Length);
             for (int i = 0; i < target.Length; i++)
             {
@@ -1408,7 +1408,8 @@ namespace LordeTec
         {
             int clientMajor = Protocol.clientMajorVer.Count > 0 ? Protocol.clientMajorVer[0] : 0;
             int clientMinor = Protocol.clientMinorVer.Count > 0 ? Protocol.clientMinorVer[0] : 0;
-            if (clientMajor > ScriptSingleton<PlayerSetting>.Instant.MajorVersion || clientMinor > ScriptSingleton<PlayerSetting>.Instant.MinorVersion)
+            if (clientMajor > ScriptSingleton<PlayerSetting>.Instant.MajorVersion ||
+                (clientMajor == ScriptSingleton<PlayerSetting>.Instant.MajorVersion && clientMinor > ScriptSingleton<PlayerSetting>.Instant.MinorVersion))
             {
                 versionState = -1; // Major is out of date
             }
@@ -1420,7 +1421,7 @@ namespace LordeTec
             int recommendMajor = Protocol.clientMajorVer.Count > 1 ? Protocol.clientMajorVer[1] : 0;
             int recommendMinor = Protocol.clientMinorVer.Count > 1 ? Protocol.clientMinorVer[1] : 0;
             if (recommendMajor > ScriptSingleton<PlayerSetting>.Instant.MajorVersion ||
-                recommendMinor > ScriptSingleton<PlayerSetting>.Instant.MinorVersion)
+                (recommendMajor == ScriptSingleton<PlayerSetting>.Instant.MajorVersion && recommendMinor > ScriptSingleton<PlayerSetting>.Instant.MinorVersion))
             {
                 recommendUpgrade = true;
             }
@@ -2496,7 +2497,7 @@ namespace LordeTec
 
             AccountProfile.account.myMessagePacks.Add(index);
 
-            if (!AccountProfile.account.dicMsgPackSerials.ContainsKey(Protocol.packIndex))
+            if (!AccountProfile.account.dicMsgPackSerials.ContainsKey(shopIndex))
             {
                 msgPackSet data = new msgPackSet();
                 data.packSerail = Protocol.packSerial;
@@ -2777,6 +2778,7 @@ namespace LordeTec
             {
                 serverRankTime = Protocol.time;
                 clientRankTime = Protocol.time;
+                timePassed = 0f;
                 rankTimerStart = true;
             }
         }
