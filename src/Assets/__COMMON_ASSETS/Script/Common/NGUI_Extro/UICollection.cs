@@ -26,7 +26,8 @@ public class UICollection : MonoBehaviour
             if (data.gameObject == null) continue;
 
             string key = string.IsNullOrEmpty(data.name) ? data.gameObject.name : data.name;
-            componentDict.Add(key, data);
+            if (!componentDict.ContainsKey(key))
+                componentDict.Add(key, data);
         }
         LogFile.Write(this, "UI Collection End.");
     }
