@@ -150,7 +150,6 @@ public sealed class UIGlobalTimer : MonoSingleton<UIGlobalTimer>
             if ((DateTime.Now - tempTimer.endDate).TotalSeconds >= tempTimer.interval)
             {
                 tick = (tempTimer.tick - tempTimer.interval);
-                tempTimer.endDate = DateTime.Now;
             }
             else
             {                
@@ -183,9 +182,10 @@ public sealed class UIGlobalTimer : MonoSingleton<UIGlobalTimer>
         if (this.registerTimer.ContainsKey(timerName))
         {
             TimerStruct tempTimer = this.registerTimer[timerName];
+            bool wasPlaying = tempTimer.isPlaying;
             tempTimer.isPlaying = false;
             tempTimer.AddFunction(callBack);
-            tempTimer.isPlaying = true;
+            tempTimer.isPlaying = wasPlaying;
             return true;
         }
         return false;
@@ -197,9 +197,10 @@ public sealed class UIGlobalTimer : MonoSingleton<UIGlobalTimer>
         if (this.registerTimer.ContainsKey(timerName))
         {
             TimerStruct tempTimer = this.registerTimer[timerName];
+            bool wasPlaying = tempTimer.isPlaying;
             tempTimer.isPlaying = false;
             tempTimer.RemoveFunction(callBack);
-            tempTimer.isPlaying = true;
+            tempTimer.isPlaying = wasPlaying;
             return true;
         }
         return false;
@@ -211,9 +212,10 @@ public sealed class UIGlobalTimer : MonoSingleton<UIGlobalTimer>
         if (this.registerTimer.ContainsKey(timerName))
         {
             TimerStruct tempTimer = this.registerTimer[timerName];
+            bool wasPlaying = tempTimer.isPlaying;
             tempTimer.isPlaying = false;
             tempTimer.ClearFunction();
-            tempTimer.isPlaying = true;
+            tempTimer.isPlaying = wasPlaying;
         }
     }
 
@@ -242,7 +244,7 @@ public sealed class UIGlobalTimer : MonoSingleton<UIGlobalTimer>
                     enumerator.Current.Value.RemoveNullFunction();//등록된 콜백메서드가 사라진 것을 삭제시킴.                                              
 
                     //이벤트 메서드 실행.
-                    foreach (var fun in enumerator.Current.Value.callBackList)
+                    foreach (var fun in enumerator.Current.Value.callBackList.ToArray())
                     {
                         fun(new TimeSpan(0, 0, enumerator.Current.Value.tick));
                     }
