@@ -38,6 +38,7 @@ public class UILabelSplitShow : MonoBehaviour
             {
                 if (OnFinished != null)
                     OnFinished();
+                IEnumSwitch = false;
                 break;
             }
             yield return new WaitForSeconds(time);
@@ -58,6 +59,7 @@ public class UILabelSplitShow : MonoBehaviour
     /// <param name="text"></param>
     public void SetText(string text)
     {
+        StopAllCoroutines();
         IEnumSwitch = true;
         splitLabel.text = string.Empty;
         splitText = text;
@@ -80,6 +82,7 @@ public class UILabelSplitShow : MonoBehaviour
         }
         
         // interval 마다 실행.
+        StopAllCoroutines();
         IEnumSwitch = true;
         splitText = text;
         StartCoroutine(ShowSplitText(interval));
