@@ -93,6 +93,7 @@ public class WrapContentController2
 	{
 		if (isInfiniteScroll)
 		{
+			wrapContentVP.WrapContent.enabled = true;
 			wrapContentVP.WrapContent.minIndex = 0;
 			wrapContentVP.WrapContent.maxIndex = 0;
 		}
