@@ -123,7 +123,7 @@ public sealed class EventPageModel {
             return true;
         }
         else {
-            int temp1 = PlayerPrefs.GetInt(EventPage_Event, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
+            int temp1 = PlayerPrefs.GetInt(EventPage_Package, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
             int temp2 = (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays);
 
             int Gap = temp2 - temp1;
@@ -196,7 +196,7 @@ public sealed class EventPageModel {
                     return true;
                 }
                 else {
-                    int temp1 = PlayerPrefs.GetInt(EventPage_Event, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
+                    int temp1 = PlayerPrefs.GetInt(EventPage_Package, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
                     int temp2 = (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays);
 
                     int Gap = temp2 - temp1;
@@ -283,7 +283,7 @@ public sealed class EventPageModel {
                     target.gameObject.SetActive(true);
                 }
                 else {
-                    int temp1 = PlayerPrefs.GetInt(EventPage_Event, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
+                    int temp1 = PlayerPrefs.GetInt(EventPage_Package, (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays));
                     int temp2 = (int)System.Math.Round((DateTime.Now - new DateTime(1970, 1, 1)).TotalDays);
 
                     int Gap = temp2 - temp1;
