@@ -363,7 +363,7 @@ public struct Vect {
 	public static double ComputeDistance(Vect a, Vect b, Vect p) {
 		Vect ba = b - a;
 		Vect ap = p - a;
-		double cosine = Dot(Normalize(ba), Normalize(ap));
+		double cosine = Math.Max(-1.0, Math.Min(1.0, Dot(Normalize(ba), Normalize(ap))));
 		double angle = Math.Acos(cosine);
 		double distance = vec_abs(ap);
 		double result = Math.Abs(distance*Math.Sin(angle));
