@@ -246,7 +246,7 @@ namespace LordeTec
             if (!IsMissionStageMatch())
             {
                 bool change_turn = true;
-                if (!this.isRaceMatch() || !this.isClubTourneyPrematch())
+                if (!this.isRaceMatch() && !this.isClubTourneyPrematch())
                 {
                     if (GlobalGameData.Instant.gameMode == GameMode.Mode4Ball)
                     {
