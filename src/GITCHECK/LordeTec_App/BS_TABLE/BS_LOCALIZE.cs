@@ -34,7 +34,12 @@ namespace LordeTec
                 localize_korean = reader.ReadString();
                 localize_english = reader.ReadString();
                 localize_japanese = reader.ReadString();
-
+                localize_chinese = reader.ReadString();
+                localize_thai = reader.ReadString();
+                localize_french = reader.ReadString();
+                localize_dutch = reader.ReadString();
+                localize_russian = reader.ReadString();
+                localize_descNote = reader.ReadString();
             }
             catch (Exception exception)
             {
