@@ -150,7 +150,7 @@ public sealed class LibraryMenuController : ComponentMenuController
                 else if (defaultMenu == characterController) ShowCharGradeCategory();
                 else if(defaultMenu != cueController && defaultMenu != characterController) HideCategory();
 
-                if (cueFamilyActive && !cueFamilyController.IsActive) cueFamilyController.ShowView();
+                if (cueFamilyActive && defaultMenu == cueController && !cueFamilyController.IsActive) cueFamilyController.ShowView();
                 else if (cueFamilyActive && cueFamilyController.IsActive) HideCueFamilyController();
 
                 defaultMenu.ShowView();
