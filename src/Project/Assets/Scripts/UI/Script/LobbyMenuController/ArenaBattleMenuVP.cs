@@ -246,7 +246,10 @@ public class ArenaBattleMenuVP : ComponentMenuVP
     public void Net_rs_arena_info(rs_arena_info Protocol)
     {
         RefreshArenaStatus(currStatus);
-        RefreshMyInfo(currStatus);
+        if (myInfo != null)
+        {
+            RefreshMyInfo(currStatus);
+        }
         RefreshArenaMenu(currStatus);
         RefreshRoomInfo(currStatus, this.sendRoomNumber);
 
@@ -579,6 +582,14 @@ public class ArenaBattleMenuVP : ComponentMenuVP
     void RefreshArenaStatus(ArenaStatus status)
     {
         myInfo = NetData.Instant.ArenaMatchInfo.GetMyArenaInfo();        
+
+        if (myInfo == null)
+        {
+            currStatus = ArenaStatus.Closed;
+            currRound = LordeTec.ArenaRound.ArenaEnd;
+            oldStatus = currStatus;
+            return;
+        }
 
         serverRemainTime = myInfo.remainTime;
         serverElapTime = -myInfo.elapsedOpenTime;
