@@ -325,7 +325,7 @@ public class MyShotClipMenuModel
    {
        if (!PlayerPrefsX.GetBool(key, false)) return false;
 
-       return PlayerPrefsX.GetInt(key + "date") >= DateTime.Now.Month * 100 + DateTime.Now.Day;
+       return PlayerPrefsX.GetInt(key + "date") == DateTime.Now.Month * 100 + DateTime.Now.Day;
    }
 
    public void ForceReturnToPopup()
