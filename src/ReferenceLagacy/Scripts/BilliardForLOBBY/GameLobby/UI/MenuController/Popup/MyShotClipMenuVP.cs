@@ -63,15 +63,15 @@ public class MyShotClipMenuVP : PopupVP
         switch (rewardType)
         {
             case 1:
-                chatBoxRewordIcon.name = "gold";
+                chatBoxRewordIcon.spriteName = "gold";
                 chatBoxRewordCount.text = string.Format("X{0}", rewardAmount);
                 break;
             case 2:
-                chatBoxRewordIcon.name = "rubi";
+                chatBoxRewordIcon.spriteName = "rubi";
                 chatBoxRewordCount.text = string.Format("X{0}", rewardAmount);
                 break;
             case 3:
-                chatBoxRewordIcon.name = "crystal";
+                chatBoxRewordIcon.spriteName = "crystal";
                 chatBoxRewordCount.text = string.Format("X{0}", rewardAmount);
                 break;
         }
