@@ -392,7 +392,7 @@ public class CenterLobbyController : LobbyMenuController
 		{
 			ContentLocks()[contentLockIndex].transform.FindChild("LockLabel").GetComponent<UILabel>().text = Localization.Get("22000262");
 		}
-		if (PAM.Instant.GetContentsStatus(content) != ConfigContentsStatus.Dev || NetData.Instant.LobbyBlock[contentLockIndex])
+		if (PAM.Instant.GetContentsStatus(content) == ConfigContentsStatus.Dev || NetData.Instant.LobbyBlock[contentLockIndex])
 		{
 			ContentLocks()[contentLockIndex].transform.FindChild("LockLabel").GetComponent<UILabel>().text = UIDefine.ProductionLockString;
 		}
