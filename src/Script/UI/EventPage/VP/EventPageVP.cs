@@ -432,6 +432,8 @@ public class EventPageVP : PopupVP
                     day.text = string.Format(Localization.Get("22050043"), data[i].Attendance_Day);
                     break;
                 case AttendanceModel.AttedanceEventType.ATTEND_DIVIDE_EVENT:
+                    if (i >= Data.AttendEventBeginDate.Count)
+                        break;
                     DateTime date = Data.AttendEventBeginDate[i];
                     day.text = string.Format(Localization.Get("22050042"), date.Month, date.Day);
                     break;
@@ -667,6 +669,8 @@ public class EventPageVP : PopupVP
 
                     CharacterData character = CharacterModel.CreateLibraryCharacterData(tableChar, Data.param1[i]);
                     BS_CHAR_EVOLUTION evol = TableUtil.CharEvolutionTable(character);
+                    if (evol == null)
+                        break;
                     string charFile = "GUI/UI_Table/UI_Char/" + evol.Portrait_Image + ".png";
                     RouletteItems[i].Texture_Img.mainTexture = ScriptSingleton<AssetFiles>.Instant.LoadAsset(charFile) as Texture2D;
 
@@ -1099,7 +1103,7 @@ public class EventPageVP : PopupVP
     // ROULETTE ACTIVE
     public void OnClick_Roulette_Once()
     {
-        if (_currentRoulette != RouletteState.IDLE && IsActive == true)
+        if (_currentRoulette != RouletteState.IDLE && _currentRoulette != RouletteState.NOTSET && IsActive == true)
         {
             PopupManager.Instant.AddToastMsg(null, Localization.Get("22050027")); //ROULLET DUPLICATION RUN
             return;
@@ -1137,7 +1141,7 @@ public class EventPageVP : PopupVP
     }
     public void OnClick_Roulette_Multiple()
     {
-        if (_currentRoulette != RouletteState.IDLE && IsActive == true)
+        if (_currentRoulette != RouletteState.IDLE && _currentRoulette != RouletteState.NOTSET && IsActive == true)
         {
             PopupManager.Instant.AddToastMsg(null, Localization.Get("22050027")); //ROULLET DUPLICATION RUN
             return;
@@ -1469,7 +1473,7 @@ public class EventPageVP : PopupVP
             return;
 
         //LOGO INFO CHECK.
-        if (UIModelManager.EventPagePopupModel.ItemList.Exists(x => x.mainID == id) && UIModelManager.EventPagePopupModel.ItemList.Exists(x => x.mainID == NowMainTextureID))
+        if (id == NowMainTextureID && UIModelManager.EventPagePopupModel.ItemList.Exists(x => x.mainID == id))
         {
             int index = UIModelManager.EventPagePopupModel.ItemList.FindIndex(x => x.mainID == id);
             if (_currentPage == CurrentMainPage.EventPage)
@@ -1640,6 +1644,7 @@ public class EventPageVP : PopupVP
                 return;
         }
         MySilverTrophy.text = String.Format(Localization.Get("22050023"), NetData.Instant.AccountProfile.money.SilverTrophy);
+        RouletteTargets.Clear();
         for (int i = 0; i < Protocol.itemIndex.Count; i++)
         {
             for (int j = 0; j < RouletteItems.Count; j++)
@@ -1664,6 +1669,8 @@ public class EventPageVP : PopupVP
                 _currentRoulette = RouletteState.ROLLING_MULTIPLE;
                 break;
             default:
+                ReferenceManager.ShowEventObtainPopup();
+                UIControllerManager.Instant.EventObtainVP.Setting_ObtainGrid(s_rs_roulette, rouletteEventNameTemp);
                 return; ;
         }
         UIModelManager.EventPagePopupModel.CheckEventPageAlarm(CurrentMainPage.RoulettePage, TapButtons[4].transform.FindChild("AlarmIcon"));
@@ -1712,8 +1719,6 @@ public class EventPageVP : PopupVP
                     TapButtons[(int)CurrentMainPage.AttendancePage].transform.FindChild("EventLabel").gameObject.SetActive(true);
                     TapButtons[(int)CurrentMainPage.AttendancePage].transform.FindChild("EventLabel").GetComponent<UILabel>().text = Localization.Get(event_list.Event_Name.ToString());
                     tabOrders[3] = event_list.Tab_Order;
-                    rouletteRemainTime = (long)(GeneralUtils.GetDate(Data.endDate[i]) - DateTime.Now).TotalSeconds;
-                    rouletteEventNameTemp = Localization.Get(event_list.Event_Name.ToString());   //EventObtainPopup event name
                     break;
                 case 5: //Roulete
                     if (tabOrders[4] < event_list.Tab_Order)
@@ -1721,6 +1726,8 @@ public class EventPageVP : PopupVP
                     TapButtons[(int)CurrentMainPage.RoulettePage].transform.FindChild("EventLabel").gameObject.SetActive(true);
                     TapButtons[(int)CurrentMainPage.RoulettePage].transform.FindChild("EventLabel").GetComponent<UILabel>().text = Localization.Get(event_list.Event_Name.ToString());  // LASTUPDATE 2015-11-06
                     tabOrders[4] = event_list.Tab_Order;
+                    rouletteRemainTime = (long)(GeneralUtils.GetDate(Data.endDate[i]) - DateTime.Now).TotalSeconds;
+                    rouletteEventNameTemp = Localization.Get(event_list.Event_Name.ToString());   //EventObtainPopup event name
                     break;
                 default:
                     LogFile.Write("NET_RS_EVENT_LIST TYPE ERROR!!!");
