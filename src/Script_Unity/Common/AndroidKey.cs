@@ -52,6 +52,10 @@ public class AndroidKey : MonoSingleton<AndroidKey>
             {
                 LogFile.Write("Exception occurred while processing back key " + e.ToString());        
             }
+            finally
+            {
+                isUpdate = true;
+            }
         }
     }
 
