@@ -63,7 +63,7 @@ public class DepthManager : MonoSingleton<DepthManager>
             thisCategory.Insert(insertIndex, new DepthManagerData(insertedObject, 0));
         }
 
-        InsertProcess(insertedObject, thisCategory, (firstGameDepthExceed < tempIndex ? firstGameDepthExceed : tempIndex));
+        InsertProcess(insertedObject, thisCategory, Mathf.Min((firstGameDepthExceed < tempIndex ? firstGameDepthExceed : tempIndex), insertIndex));
     }
 
     private List<DepthManagerData> GetCategory(ListCategory listCategory)
