@@ -149,7 +149,9 @@ public class EveryplayManager : MonoBehaviour
         texture.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
         yield return 0;
 
-        texture = texture.ResizeTexture(aspectRatio);
+        Texture2D resized = texture.ResizeTexture(aspectRatio);
+        UnityEngine.Object.DestroyObject(texture);
+        texture = resized;
 
         File.WriteAllBytes(filePath, texture.EncodeToPNG());
         UnityEngine.Object.DestroyObject(texture);
