@@ -230,7 +230,7 @@ public class PlayerUI : MonoBehaviour
                     Create3CushionChipEffect(chipEffList[i].objChip, "InGame_3cushion_chip_tail_fx.prefab", Vector3.one);
                 }
 
-                chipEffList.RemoveAt(0);
+                chipEffList.RemoveAt(i);
             }
         }
 
@@ -243,7 +243,7 @@ public class PlayerUI : MonoBehaviour
             {
                 Create3CushionScoreEffect(scoreEffList[i].objParent, "InGame_score_1_fx.prefab", scoreEffList[i].addScore);
 
-                scoreEffList.RemoveAt(0);
+                scoreEffList.RemoveAt(i);
             }
         }
 
