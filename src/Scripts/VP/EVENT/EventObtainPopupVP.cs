@@ -586,6 +586,12 @@ public class EventObtainPopupVP : PopupVP
 
                     CharacterData CharData = CharacterModel.CreateLibraryCharacterData(Data_Char, Data.param1[i]);
                     BS_CHAR_EVOLUTION Data_Evolution = TableUtil.CharEvolutionTable(CharData);
+                    if (Data_Evolution == null)
+                    {
+                        Debug.Log("Setting_ObtainGrid CHARACTER ERROR!!! idx = " + Data.values[i]);
+                        Destroy(objTemp);
+                        break;
+                    }
 
                     string CharResources = "GUI/UI_Table/UI_Char/" + Data_Evolution.Portrait_Image + ".png";
                     objTemp.transform.FindChild("texture").GetComponent<UITexture>().mainTexture = ScriptSingleton<AssetFiles>.Instant.LoadAsset(CharResources) as Texture2D;
