@@ -208,6 +208,7 @@ public class ClubBattleMenuModel
         for (int i = 0; i < rankClubList.Count; i++)
         {
             rankClubList[i].TotalRank = i + 1;
+            rankClubList[i].LowRankMarkType = ParseLowRankMarkType(rankClubList[i]);
         }
 
         // 순위 증가값 저장
