@@ -1,6 +1,7 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace LordeTec
@@ -85,52 +86,52 @@ namespace LordeTec
             switch (parse_token)
             {
                 case "QUEUEBALL_MINSPEED":
-                    conP.B8_QB_MinSpeed = (float)Convert.ToDouble(value);
+                    conP.B8_QB_MinSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "QUEUEBALL_MAXSPEED":
-                    conP.B8_QB_MaxSpeed = (float)Convert.ToDouble(value);
+                    conP.B8_QB_MaxSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "QUEUEBALL_MAXSPEED_ADDEXTRA":
-                    conP.B8_QB_MaxSpeed_AddExtra = (float)Convert.ToDouble(value);
+                    conP.B8_QB_MaxSpeed_AddExtra = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BREAKSHOT_MINSPEED":
-                    conP.B8_BS_MinSpeed = (float)Convert.ToDouble(value);
+                    conP.B8_BS_MinSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BREAKSHOT_MAXSPEED":
-                    conP.B8_BS_MaxSpeed = (float)Convert.ToDouble(value);
+                    conP.B8_BS_MaxSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BREAKSHOT_MINSPEED_DELTA":
-                    conP.B8_BS_MinSpeed_Delta = (float)Convert.ToDouble(value);
+                    conP.B8_BS_MinSpeed_Delta = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BREAKSHOT_MAXSPEED_DELTA":
-                    conP.B8_BS_MaxSpeed_Delta = (float)Convert.ToDouble(value);
+                    conP.B8_BS_MaxSpeed_Delta = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUEBALL_MINSPEED":
-                    conP.C3_QB_MinSpeed = (float)Convert.ToDouble(value);
+                    conP.C3_QB_MinSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUEBALL_MAXSPEED":
-                    conP.C3_QB_MaxSpeed = (float)Convert.ToDouble(value);
+                    conP.C3_QB_MaxSpeed = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUEBALL_MAXSPEED_ADDEXTRA":
-                    conP.C3_QB_MaxSpeed_AddExtra = (float)Convert.ToDouble(value);
+                    conP.C3_QB_MaxSpeed_AddExtra = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MINSPIN_X":
-                    conP.C3_MinSpin_X = (float)Convert.ToDouble(value);
+                    conP.C3_MinSpin_X = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MINSPIN_Y":
-                    conP.C3_MinSpin_Y = (float)Convert.ToDouble(value);
+                    conP.C3_MinSpin_Y = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MAXSPIN_X":
-                    conP.C3_MaxSpin_X = (float)Convert.ToDouble(value);
+                    conP.C3_MaxSpin_X = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MAXSPIN_Y":
-                    conP.C3_MaxSpin_Y = (float)Convert.ToDouble(value);
+                    conP.C3_MaxSpin_Y = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MAXSPIN_X_ADDEXTRA":
-                    conP.C3_MaxSpin_X_AddExtra = (float)Convert.ToDouble(value);
+                    conP.C3_MaxSpin_X_AddExtra = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_QUEUE_MAXSPIN_Y_ADDEXTRA":
-                    conP.C3_MaxSpin_Y_AddExtra = (float)Convert.ToDouble(value);
+                    conP.C3_MaxSpin_Y_AddExtra = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CUSHION3_AIM_MIN":
                     conP.AIM_C3_Min = Convert.ToInt32(value);
@@ -142,7 +143,7 @@ namespace LordeTec
                     conP.AIM_C3_Max_AddExtra = Convert.ToInt32(value);
                     break;
                 case "CUSHION3_AIM_CIRCLE_MAX_DIST":
-                    conP.AIM_C3_Circle_MaxDist = (float)Convert.ToDouble(value);
+                    conP.AIM_C3_Circle_MaxDist = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BALL4_RANDOM_ROLL":
                     conP.B4_RandomRoll = Convert.ToInt32(value) != 0;
@@ -151,19 +152,19 @@ namespace LordeTec
                     conP.Race_RandomRoll = Convert.ToInt32(value) != 0;
                     break;
                 case "TURN_MIN_TIME":
-                    conP.TURN_Min_Time = (float)Convert.ToDouble(value);
+                    conP.TURN_Min_Time = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "TURN_MAX_TIME":
-                    conP.TURN_Max_Time = (float)Convert.ToDouble(value);
+                    conP.TURN_Max_Time = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "MASSE_MIN_ANGLE":
-                    conP.MASSE_Min_Angle = (float)Convert.ToDouble(value);
+                    conP.MASSE_Min_Angle = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "MASSE_MAX_ANGLE":
-                    conP.MASSE_Max_Angle = (float)Convert.ToDouble(value);
+                    conP.MASSE_Max_Angle = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "MASSE_SPIN_WEIGHT":
-                    conP.MASSE_Spin_Weight = (float)Convert.ToDouble(value);
+                    conP.MASSE_Spin_Weight = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "BALL_DIE_VALID_CHECK":
                     conP.BALL_Die_Valid_Check = Convert.ToInt32(value) != 0;
@@ -256,13 +257,13 @@ namespace LordeTec
                     conP.allInLimitTime = Convert.ToInt32(value);
                     break;
                 case "CUE_CONTROL_ACCEL_VALUE":
-                    conP.cueControlAccel = (float)Convert.ToDouble(value);
+                    conP.cueControlAccel = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "FINE_CONTROL_ACCEL_VALUE":
-                    conP.fineControlAccel = (float)Convert.ToDouble(value);
+                    conP.fineControlAccel = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "NET_CUEMOVE_SYNC_TIME":
-                    conP.netCueMoveSyncTime = (float)Convert.ToDouble(value);
+                    conP.netCueMoveSyncTime = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "GAMEROOM_UNLOCK_COUNT":
                     conP.gameRoomUnlockCount = Convert.ToInt32(value);
@@ -308,7 +309,7 @@ namespace LordeTec
                     conP.cueAimKissShow = Convert.ToInt32(value) != 0;
                     break;
                 case "UI_SPIN_INPUT_ALPHA":
-                    conP.uiSpinInputAlpha = (float)Convert.ToDouble(value);
+                    conP.uiSpinInputAlpha = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "CRYSTAL_HELP_URL":
                     conP.helpCrystalURL = value;
@@ -338,7 +339,7 @@ namespace LordeTec
                     conP.msgSendTurnCount = Convert.ToInt32(value);
                     break;
                 case "MSG_SEND_WAIT_TIME":
-                    conP.msgSendWaitTime = (float)Convert.ToDouble(value);
+                    conP.msgSendWaitTime = (float)Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     break;
                 case "RACE_SHOT_BACK_ENABLE":
                     conP.raceShotBackEnable = Convert.ToInt32(value) != 0;
