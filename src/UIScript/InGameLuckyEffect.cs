@@ -167,7 +167,7 @@ public class InGameLuckyEffect : MonoBehaviour
             element = MonoSingleton<NetData>.Instant.isMyObserver() ? CueModel.Player2Cue : CueModel.OpponentCue;
         }
         var charTable = TableUtil.CharTable(charIndex);
-        b_SetEffect = charTable.Use_Set_Effect && charTable.Set_Effect_Cue == element.ThisCueData.Index;
+        b_SetEffect = charTable.Use_Set_Effect && element != null && charTable.Set_Effect_Cue == element.ThisCueData.Index;
         if (MatchHelper.isVideoOrGameReplay())
         {
             b_SetEffect = false;
