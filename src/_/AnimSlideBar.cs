@@ -84,63 +84,71 @@ public class AnimSlideBar : MonoBehaviour
 
 	public IEnumerator cAnimForword()
 	{
-		int tempcurrValue = currValue;
-		int temptargetValue = targetValue;
-		float tempfValue = (float)(((float)tempcurrValue) / (float)temptargetValue);
-		
-		Debug.Log(tempfValue);
-		if (tempcurrValue < temptargetValue)
+		while (true)
 		{
-			tempcurrValue += 1 + (int)((temptargetValue - tempcurrValue) * tempfValue * 0.01f);
-		}
-		else if (tempcurrValue >= temptargetValue)
-		{
-			tempcurrValue = temptargetValue;
-		}
-		
-		currValue = tempcurrValue;
-		SlideBar.value = ScrollBarValue();
-		Debug.Log(SlideBar.value);
+			int tempcurrValue = currValue;
+			int temptargetValue = targetValue;
+			float tempfValue = (float)(((float)tempcurrValue) / (float)temptargetValue);
+			
+			Debug.Log(tempfValue);
+			if (tempcurrValue < temptargetValue)
+			{
+				tempcurrValue += 1 + (int)((temptargetValue - tempcurrValue) * tempfValue * 0.01f);
+			}
+			else if (tempcurrValue >= temptargetValue)
+			{
+				tempcurrValue = temptargetValue;
+			}
+			
+			currValue = tempcurrValue;
+			SlideBar.value = ScrollBarValue();
+			Debug.Log(SlideBar.value);
 
-		if (currValue >= targetValue)
-		{
-			currValue = targetValue;
-			yield return (int)0;
-		}
-		else
-		{
-			yield return new WaitForFixedUpdate();
+			if (currValue >= targetValue)
+			{
+				currValue = targetValue;
+				yield return (int)0;
+				yield break;
+			}
+			else
+			{
+				yield return new WaitForFixedUpdate();
+			}
 		}
 	}
 
 	public IEnumerator cAnimBackword()
 	{
-		int tempcurrValue = currValue;
-		int temptargetValue = targetValue;
-		float tempfValue = (float)(((float)temptargetValue) / (float)tempcurrValue);
-		Debug.Log(tempfValue);
-		if (tempcurrValue > temptargetValue)
+		while (true)
 		{
-			if (temptargetValue == 0) targetValue = 1;
-			tempcurrValue -= 1 + (int)((tempcurrValue - temptargetValue) * (1-tempfValue) * 0.01);
-		}
-		else if (tempcurrValue <= temptargetValue)
-		{
-			tempcurrValue = temptargetValue;
-		}
+			int tempcurrValue = currValue;
+			int temptargetValue = targetValue;
+			float tempfValue = (float)(((float)temptargetValue) / (float)tempcurrValue);
+			Debug.Log(tempfValue);
+			if (tempcurrValue > temptargetValue)
+			{
+				if (temptargetValue == 0) targetValue = 1;
+				tempcurrValue -= 1 + (int)((tempcurrValue - temptargetValue) * (1-tempfValue) * 0.01);
+			}
+			else if (tempcurrValue <= temptargetValue)
+			{
+				tempcurrValue = temptargetValue;
+			}
 
-		currValue = tempcurrValue;
-		SlideBar.value = ScrollBarValue();
-		Debug.Log(SlideBar.value);
+			currValue = tempcurrValue;
+			SlideBar.value = ScrollBarValue();
+			Debug.Log(SlideBar.value);
 
-		if (currValue <= targetValue)
-		{
-			currValue = targetValue;
-			yield return (int)0;
-		}
-		else
-		{
-			yield return new WaitForFixedUpdate();
+			if (currValue <= targetValue)
+			{
+				currValue = targetValue;
+				yield return (int)0;
+				yield break;
+			}
+			else
+			{
+				yield return new WaitForFixedUpdate();
+			}
 		}
 	}
 
