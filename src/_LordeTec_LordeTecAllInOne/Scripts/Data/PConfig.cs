@@ -402,6 +402,7 @@ namespace LordeTec
 			this.C3_MaxSpin_Y = con.C3_MaxSpin_Y;
 			this.C3_MaxSpin_X_AddExtra = con.C3_MaxSpin_X_AddExtra;
 			this.C3_MaxSpin_Y_AddExtra = con.C3_MaxSpin_Y_AddExtra;
+			this.AIM_Rate = con.AIM_Rate;
 			this.AIM_C3_Min = con.AIM_C3_Min;
 			this.AIM_C3_Max = con.AIM_C3_Max;
 			this.AIM_C3_Max_AddExtra = con.AIM_C3_Max_AddExtra;
