@@ -293,4 +293,28 @@ public class NetworkSessionTests : IDisposable
 		Assert.Equal("Kim", Sent<rq_register_recommender>().nickname);
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	// Register tapped before a nickname is typed, the input still showing its prompt, is refused with the code's own
+	// message; the prompt is not sent as the nickname, the name typed then is.
+	[Fact]
+	public void NewPlayerTappingRegisterBeforeTypingANicknameIsAskedForOne()
+	{
+		JsonNode script = JsonNode.Parse(DefaultScript());
+		script["rq_uid_login"][0]["rs_login"]["location"] = 0;
+		script["rq_create_nickname"][0]["rs_create_nickname"]["nickName"] = "Cue Master";
+		GuestLogin(script.ToJsonString());
+		IntroUI intro = null;
+		Assert.True(UnityHost.RunUntil(() => (intro = IntroUI.Instant) != null && intro.gameObject.activeInHierarchy, 300));
+		UnityHost.RunFrames(2);
+
+		intro.IntroButton.Tap();
+		Assert.Equal(Localization.Get("22000121"), intro.NicknameLabel_iOS.text);
+		intro.RegisterNicknameButton_iOS.Tap();
+		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000124")), 30));
+		intro.NicknameRegister_iOS.GetComponentInChildren<UIInput>().value = "Cue Master";
+		intro.RegisterNicknameButton_iOS.Tap();
+		Assert.True(UnityHost.RunUntil(() => Shows(Localization.Get("22000125")), 150));
+		Assert.Equal("Cue Master", Sent<rq_create_nickname>().nickName);
+		Assert.Empty(UnityHost.Errors);
+	}
 }

@@ -209,7 +209,7 @@ public class IntroUI : MonoBehaviour
     {
         if (NotUseRecommenderNicknameFunction)
         {
-            if (string.IsNullOrEmpty(NicknameLabel_iOS.text))
+            if (string.IsNullOrEmpty(NicknameLabel_iOS.text) || NicknameLabel_iOS.text.Equals(Localization.Get("22000121")))
             {
                 PopupManager.Instant.AddToastMsg(null, Localization.Get("22000124"));
                 return;
@@ -225,7 +225,7 @@ public class IntroUI : MonoBehaviour
         }
         else
         {
-            if (string.IsNullOrEmpty(NicknameLabel.text))
+            if (string.IsNullOrEmpty(NicknameLabel.text) || NicknameLabel.text.Equals(Localization.Get("22000121")))
             {
                 PopupManager.Instant.AddToastMsg(null, Localization.Get("22000124"));
                 return;
