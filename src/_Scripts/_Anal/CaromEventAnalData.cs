@@ -571,8 +571,8 @@ namespace LordeTec {
 
             // 진행샷, 스톱샷, 끌어치기
             var maxSpinY = BallSpinUI.GetSpinMaxY ();
-            _isFollowShot = ((evt.spinY / maxSpinY) < 0.8f);
-			_isDrawShot = ((evt.spinY / maxSpinY) > -0.8f);
+            _isFollowShot = ((evt.spinY / maxSpinY) <= -0.8f);
+			_isDrawShot = ((evt.spinY / maxSpinY) >= 0.8f);
 		}
 
 
