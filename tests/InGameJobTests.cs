@@ -929,4 +929,23 @@ public class InGameJobTests : IDisposable
 		Assert.Equal(AGSceneManager.SceneType.LobbyScene, ScriptSingleton<AGSceneManager>.Instant.CurrScene);
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	// Single missions: the server's step answer that the wave's try failed (result 2, tries left) shows the fail, not the next wave.
+	[Fact]
+	public void SingleMissionFailedTryShowsTheFail()
+	{
+		script = "{ " + Alive + ", \"rq_step_mission_stage\": [ { \"rs_step_mission_stage\": { \"groupid\": 1, \"stageid\": 1, \"stepid\": 1, \"tryremains\": 3, \"result\": 1 } } ] }";
+		UIControllerManager ui = InLobby();
+		ui.MainLobbyVP.CenterLobbyVP.SingleMissionButton.Tap();
+		UnityHost.RunFrames(30);
+		ui.SingleMissionMenuVP.CushionStageMenuVP.StartMissionButton.Tap();
+		UnityHost.RunFrames(30, 0.02f);
+		Cushion3Match match = Cushion3Match.Instant;
+		Assert.True(UnityHost.RunUntil(() => match.GetMatchState() == MatchState.ShotWait, 3000, 0.02f));
+
+		Assert.False(NotifyDisplayUI.Instant.failText.activeSelf);
+		StepAnswer(1, 2, 2);
+		Assert.True(NotifyDisplayUI.Instant.failText.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
 }

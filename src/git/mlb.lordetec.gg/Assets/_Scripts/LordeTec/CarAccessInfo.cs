@@ -787,7 +787,7 @@ namespace LordeTec
 
 				if (Protocol.result != 1)
 				{
-					NotifyDisplayUI.Instant.SuccessFail(Protocol.result == 2, stagedata.GetWaveIndex() + 1);
+					NotifyDisplayUI.Instant.SuccessFail(Protocol.result == 3, stagedata.GetWaveIndex() + 1);
 				}
 
 				if (Protocol.tryremains > 0)
