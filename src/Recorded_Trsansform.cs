@@ -161,5 +161,23 @@ public class Recorded_Trsansform : MonoBehaviour
             }
             RecordedCount = files.Length;
         }
+        else
+        {
+            TextAsset[] assets = Resources.LoadAll<TextAsset>("Recorded_Transform");
+            for (int i = 0; i < assets.Length; ++i)
+            {
+                // 줄바꿈이나 콜론으로 나누기.
+                string[] proplist = assets[i].text.Split('\n', ':');
+                List<string> proplist2 = new List<string>();
+                // 짝수 번째는 키이므로 1번부터 값만 취한다.
+                for (int j = 1; j < proplist.Length; j += 2)
+                {
+                    // 공백 제거.
+                    proplist2.Add(proplist[j].TrimEnd());
+                }
+                BackupDict.Add(assets[i].name, proplist2);
+            }
+            RecordedCount = assets.Length;
+        }
     }
 }
