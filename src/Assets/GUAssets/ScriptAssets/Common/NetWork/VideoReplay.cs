@@ -84,17 +84,17 @@ public class VideoReplay
 
         if (cushio3Match != null)
         {
-			mySerialID = matchInfo["my_serial_id"].AsInt;
+			mySerialID = matchInfo["my_serial_id"].AsLong;
             totMatchTime = matchInfo["tot_match_time"].AsFloat;
             currMatchTime = matchInfo["curr_match_time"].AsFloat;
-            currTurnSerialId = matchInfo["curr_turn_serial_id"].AsInt;
-            cushion3TableMoney = matchInfo["table_money"].AsInt;
+            currTurnSerialId = matchInfo["curr_turn_serial_id"].AsLong;
+            cushion3TableMoney = matchInfo["table_money"].AsLong;
 
             cushio3Match.AssignVideoReplayData(totMatchTime, currMatchTime, currTurnSerialId, cushion3TableMoney);
         }
         else if (ball8Match != null)
         {
-            currTurnSerialId = matchInfo["curr_turn_serial_id"].AsInt;
+            currTurnSerialId = matchInfo["curr_turn_serial_id"].AsLong;
             breakingStep = matchInfo["breaking_step"].AsBool;
             breakCueBall = matchInfo["break_cue_ball"].AsBool;
 
@@ -573,7 +573,7 @@ public class VideoReplay
             rEvent.eventId = ReplayEvent.Score;
             rEvent.currTime = 0;
             rEvent.delayTime = 0.25f;
-            rEvent.serialID = eventData["event_score_serial_id"].AsInt;
+            rEvent.serialID = eventData["event_score_serial_id"].AsLong;
             rEvent.score = eventData["event_score_score"].AsInt;
             eventList.Add(rEvent);
         }
@@ -585,12 +585,12 @@ public class VideoReplay
             rEvent.eventId = ReplayEvent.TakeMoney;
             rEvent.currTime = 0;
             rEvent.delayTime = 0.20f;
-            rEvent.serialID = eventData["event_money_serial_id"].AsInt;
+            rEvent.serialID = eventData["event_money_serial_id"].AsLong;
             rEvent.score = eventData["event_money_score"].AsInt;
-            rEvent.tableMoney = eventData["event_money_table_money"].AsInt;
-            rEvent.takeMoney = eventData["event_money_take_money"].AsInt;
-            rEvent.otherMoney = eventData["event_money_other_money"].AsInt;
-            rEvent.changeMoney = eventData["event_money_change_money"].AsInt;
+            rEvent.tableMoney = eventData["event_money_table_money"].AsLong;
+            rEvent.takeMoney = eventData["event_money_take_money"].AsLong;
+            rEvent.otherMoney = eventData["event_money_other_money"].AsLong;
+            rEvent.changeMoney = eventData["event_money_change_money"].AsLong;
             eventList.Add(rEvent);
         }
 
@@ -624,7 +624,7 @@ public class VideoReplay
             rEvent.eventId = ReplayEvent.CharSkill;
             rEvent.currTime = 0;
             rEvent.delayTime = 0.25f;
-            rEvent.serialID = eventData["event_skill_serial_id"].AsInt;
+            rEvent.serialID = eventData["event_skill_serial_id"].AsLong;
             rEvent.skillCount = eventData["event_skill_count"].AsInt;
             if (rEvent.skillCount > 0)
             {
