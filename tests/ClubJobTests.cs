@@ -790,4 +790,23 @@ public class ClubJobTests : IDisposable
 		Assert.Equal(new[] { true, false }, rewards.Content.Select(c => c.gameObject.activeSelf));
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	// In a running round of 32 the server lists no club: the league's list shows its notice.
+	[Fact]
+	public void ClubLeagueListWithNoClubShowsTheNotice()
+	{
+		UIControllerManager ui = Lobby(77);
+		Serve(("rq_guild_league_info", new rs_guild_league_info { leagueID = 1, roundID = 1, leagueState = 32, elapseOpenTime = 60, remainTime = 3600 }),
+			("rq_league_guildlist", new rs_league_guildlist { type = 0, guildSerial = new List<int>(), name = new List<string>(), level = new List<int>(),
+				membercount = new List<int>(), maxMembercount = new List<int>(), emblem = new List<int>(), leagueScore = new List<int>(),
+				leagueRank = new List<int>(), weeklyScore = new List<int>(), emblemBorder = new List<int>() }));
+		ClubBattleChoiceMenuVP choice = OpenClubBattleChoice(ui);
+		UnityHost.RunFrames(10);    // the menu has moved in
+		choice.ClubBattleButton.Tap();
+		ClubBattleListVP list = ui.ClubBattleLobbyMenuVP.ClubBattleMenuVP.ClubBattleListVP;
+		Assert.True(EventJobTests.Wait(() => list.NoDataLabel.text == Localization.Get("22000600")));
+		UnityHost.RunFrames(30);
+		Assert.True(list.NoDataLabel.gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
 }

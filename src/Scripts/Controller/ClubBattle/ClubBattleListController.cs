@@ -64,7 +64,8 @@ public class ClubBattleListController : WrapContentController2
     {
         for (int i = 0; i < VP.ClubBattleCards().Length; i++)
         {
-            VP.ClubBattleCards()[i].Set(Data.CurrClubData[VP.ClubBattleCards()[i].Rank]);
+            if (VP.ClubBattleCards()[i].Rank < Data.CurrClubData.Count)
+                VP.ClubBattleCards()[i].Set(Data.CurrClubData[VP.ClubBattleCards()[i].Rank]);
         }
     }
     
