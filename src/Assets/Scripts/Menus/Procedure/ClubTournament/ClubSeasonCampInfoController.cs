@@ -10,6 +10,7 @@ public class ClubSeasonCampInfoController : PopupController
 
     public override void Unsubscribe()
     {
+        ReferenceManager.OpenClubSeasonCampInfoPopup -= ShowView;
         base.Unsubscribe();
     }
 
