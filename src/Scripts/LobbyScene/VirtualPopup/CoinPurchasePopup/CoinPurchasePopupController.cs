@@ -43,6 +43,7 @@ public class CoinPurchasePopupController : PopupController
 
 	public override void Unsubscribe()
 	{
+		ReferenceManager.OpenCoinShopPopup -= ShowView;
 		ReferenceManager.PurchaseItemData -= OnPurchaseSuccess;
 		base.Unsubscribe();
 	}
