@@ -96,6 +96,8 @@ public class CashPurchasePopupController : PopupController
 
 	public override void Unsubscribe()
 	{
+		ReferenceManager.OpenCashShopPopup -= ShowView;
+
 		ReferenceManager.PurchaseItemData -= OnPurchaseSuccess;
 
 		ReferenceManager.DailyCash -= DailyPurchaseSetting;
