@@ -57,7 +57,7 @@ public class RatioScale : MonoBehaviour, ISerializationCallbackReceiver
     #region ISerializationCallbackReceiver
     public void OnBeforeSerialize()
     {
-        if (rescaleDict.Count == 0)
+        if (rescaleDict.Count == 0 || rescaleDict.Count != _keys.Count)
             return;
 
         _keys.Clear();
@@ -83,7 +83,8 @@ public class RatioScale : MonoBehaviour, ISerializationCallbackReceiver
         // Add items to your rescaleDict dictionary from the serialized lists
         for (int i = 0; i < _keys.Count; i++)
         {
-            rescaleDict.Add(_keys[i], _values[i]);
+            if (!rescaleDict.ContainsKey(_keys[i]))
+                rescaleDict.Add(_keys[i], _values[i]);
         }
     }
     #endregion
