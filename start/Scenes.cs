@@ -1,5 +1,5 @@
 // The scene builders: what each Unity scene file held, its root objects with their scripts, built from start/<Scene>.view
-// and wired as views are (see DESIGN.md "Views"). The start registers them; the tests enter scenes through them.
+// and wired as views are (see README.md "Scenes and views"). The start registers them; the tests enter scenes through them.
 // A scene file holds one section a root: "=== Name" (or "=== Parent/Name", placed under a root built before it), then the
 // root's view lines ("- path" switches that object of the root off, as the scene saved it, as in any view file).
 using System;

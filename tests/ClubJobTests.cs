@@ -9,7 +9,7 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Club jobs I1–I7 in the lobby the program builds (start/LobbyScene.view), done by the player's taps and typing into the
+// Club jobs in the lobby the program builds (start/LobbyScene.view), done by the player's taps and typing into the
 // inputs, with the server stand-in answering the club requests.
 public class ClubJobTests : IDisposable
 {
@@ -122,7 +122,7 @@ public class ClubJobTests : IDisposable
 		};
 	}
 
-	// I1: with no club the club button shows the recommended clubs; joining one takes me into my club.
+	// With no club the club button shows the recommended clubs; joining one takes me into my club.
 	[Fact]
 	public void NoClubListsRecommendedClubsAndJoiningOneOpensMyClub()
 	{
@@ -148,7 +148,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I1: a new club needs a name of its own: the default name is refused, and so is the default typed again in the
+	// A new club needs a name of its own: the default name is refused, and so is the default typed again in the
 	// name popup; named (typed), described and with its notice typed, it is created and becomes my club.
 	[Fact]
 	public void ClubCreationRefusesTheDefaultNameAndCreatesTheClubWithTheTypedNameAndTexts()
@@ -209,7 +209,7 @@ public class ClubJobTests : IDisposable
 		};
 	}
 
-	// I2: my club shows its info and members; I attend (donate) and then leave the club.
+	// My club shows its info and members; I attend (donate) and then leave the club.
 	[Fact]
 	public void MyClubShowsInfoAndMembersTakesAttendanceAndLeaves()
 	{
@@ -241,7 +241,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I3: as leader I open management from my club; I can't kick myself, and I make Rival my agent.
+	// As leader I open management from my club; I can't kick myself, and I make Rival my agent.
 	[Fact]
 	public void LeaderAppointsAnAgentButCannotKickHimself()
 	{
@@ -280,7 +280,7 @@ public class ClubJobTests : IDisposable
 		return ui.ClubMenuVP.ManagementMenuVP.ManagementInfoVP;
 	}
 
-	// I3: as leader I type the club's new description and notice and rename it (the rename's price asked first); the
+	// As leader I type the club's new description and notice and rename it (the rename's price asked first); the
 	// save button sends what the inputs show.
 	[Fact]
 	public void LeaderChangesTheClubsDescriptionNoticeAndNameByTyping()
@@ -310,7 +310,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I3: as leader I pick a new emblem in the emblem popup; its price is asked first, and the save button sends it.
+	// As leader I pick a new emblem in the emblem popup; its price is asked first, and the save button sends it.
 	[Fact]
 	public void LeaderChangesTheClubEmblemForItsPrice()
 	{
@@ -334,7 +334,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I2: my club's history tab asks the server once and lists its entries, newest first as the server sends them.
+	// My club's history tab asks the server once and lists its entries, newest first as the server sends them.
 	[Fact]
 	public void MyClubHistoryListsTheServersEntries()
 	{
@@ -355,7 +355,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I4: the club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
+	// The club shop from my club: the club gacha shows today's buys left; the point buff is bought for gems, and
 	// a buff with 25 days left can't be bought again (it would pass 30 days); a club gacha is bought and counted down,
 	// its prize of gold and a material showing both cards.
 	[Fact]
@@ -420,7 +420,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I6: the club battle choice shows the club race's round from the server and my tournament qualification; its
+	// The club battle choice shows the club race's round from the server and my tournament qualification; its
 	// club battle button leads on to the league menu.
 	[Fact]
 	public void ClubBattleChoiceShowsTheRaceRoundAndLeadsToTheLeague()
@@ -441,7 +441,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I5: in a running round of 32 my club's board shows its rank and members; I register for the league match and leave it.
+	// In a running round of 32 my club's board shows its rank and members; I register for the league match and leave it.
 	[Fact]
 	public void ClubLeagueBoardRegistersForTheMatchAndLeavesIt()
 	{
@@ -502,7 +502,7 @@ public class ClubJobTests : IDisposable
 		Assert.True(UnityHost.RunUntil(() => Sent("rq_pvp_shot_result_b") == 1, 3000, 0.02f));
 	}
 
-	// I6: registered in the round of 32, the server's league match takes me into the club race: its board shows the clubs'
+	// Registered in the round of 32, the server's league match takes me into the club race: its board shows the clubs'
 	// marks and the goal score, the club chat button opens the club chat; my shots score, and the server's result shows
 	// the club race's result, then the lobby loads again.
 	[Fact]
@@ -557,7 +557,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: the tournament from the club battle choice: the bracket's round-of-32 match under way opens to observe with
+	// The tournament from the club battle choice: the bracket's round-of-32 match under way opens to observe with
 	// both players and the round's observer limit, and its observe button asks the server to watch it in the round's room.
 	[Fact]
 	public void ClubTournamentBracketOpensAMatchToObserve()
@@ -592,7 +592,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: the tournament menu's representatives button: my club's members load with the current representatives marked;
+	// The tournament menu's representatives button: my club's members load with the current representatives marked;
 	// adding one who already represents the club is refused without asking the server; Rival is added (his member card
 	// marked) and taken off by his member card right away, then again by his representative card; the chat button opens
 	// the club chat.
@@ -642,7 +642,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I6: the tournament menu shows the round's remaining time, lists the prematch ranking the server sends (a card's
+	// The tournament menu shows the round's remaining time, lists the prematch ranking the server sends (a card's
 	// replay button asks for that player's clip), and its my-match button registers for the round's room.
 	[Fact]
 	public void ClubTournamentMenuListsThePrematchRankingAndEntersMyMatch()
@@ -674,7 +674,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: during the prematch the tournament menu's my-match button enters the prematch room (2401): its board shows the
+	// During the prematch the tournament menu's my-match button enters the prematch room (2401): its board shows the
 	// goal score; my shot reaches the goal (the server's score), the server's ranking and result show my rank and time on
 	// the prematch result, then the lobby loads again on the tournament menu.
 	[Fact]
@@ -720,7 +720,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: the tournament menu's season champion button lists the past champions the server sends, pages through them
+	// The tournament menu's season champion button lists the past champions the server sends, pages through them
 	// and asks for the shown final's replay; the menu's exit leads back to the tournament.
 	[Fact]
 	public void ClubTournamentSeasonChampionsPageAndAskForTheReplay()
@@ -753,7 +753,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I7: with no past champions the season champion menu shows its notice, with its text.
+	// With no past champions the season champion menu shows its notice, with its text.
 	[Fact]
 	public void ClubTournamentSeasonChampionsNoneShowsTheNotice()
 	{
@@ -767,7 +767,7 @@ public class ClubJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// I6/I7: the choice menu's info buttons: the league's info popup, and the tournament's reward popup whose tabs
+	// The choice menu's info buttons: the league's info popup, and the tournament's reward popup whose tabs
 	// switch its contents.
 	[Fact]
 	public void ClubBattleChoiceInfoButtonsOpenTheLeagueInfoAndTheTournamentRewardsTabs()

@@ -290,7 +290,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M2: in my turn the fine control's buttons (on once the power bar is in) turn the cue by a small step each press; the
+	// In my turn the fine control's buttons (on once the power bar is in) turn the cue by a small step each press; the
 	// masse button opens the slider, a touch on it tilts the cue (sent to the rival); the cut shot button turns the slider
 	// to the cut; the shot carries both.
 	[Fact]
@@ -378,7 +378,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M7: the practice options (their button shows in practice): the aim check hides the aim line and the aim circles (the
+	// The practice options (their button shows in practice): the aim check hides the aim line and the aim circles (the
 	// cue ball's path, shown while aiming, also with the cue turned to a cushion, where the aim circle then stands); free
 	// ball puts the marks on the balls, and a ball pressed on the table follows the drag to where it is let go; the shot
 	// back undoes a shot.
@@ -482,7 +482,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M4, 8-ball call: room 1103 (all call), entered by its card in the 8-ball button's room list. My break, from the kitchen
+	// 8-ball call: room 1103 (all call), entered by its card in the 8-ball button's room list. My break, from the kitchen
 	// as the server's first turn says, calls nothing; when the server gives me the turn again, my shot asks for a pocket:
 	// the six call marks show, and a press on one calls it (rq_pvp_call_pocket) and shows my mark on it.
 	[Fact]
@@ -647,7 +647,7 @@ public class InGameJobTests : IDisposable
 		NetworkSession.Instant.On_rs_step_mission_stage(UiKitTests.Packet(new rs_step_mission_stage { groupid = 1, stageid = 1, stepid = (sbyte)step, tryremains = (byte)tries, result = (sbyte)result }));
 	}
 
-	// M10, in a match entered by room 2101's card, the server's pushes after my turn's start: its lucky gauge fills my
+	// In a match entered by room 2101's card, the server's pushes after my turn's start: its lucky gauge fills my
 	// panel's gauge; its drop of three shows the materials in their slots with icon, kind and count (a non-material shows
 	// none); my character's active skill shows its lucky effect: the character, the skill's icon and its count; the gauge
 	// shows 40 of the login's maximum 100 filled 40%.
@@ -680,7 +680,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M1, in a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message, pushed after the turn's
+	// In a match entered by room 2101's card: the rival's quick message (rs_pvp_send_message, pushed after the turn's
 	// start) shows in the balloon of their panel, which hides again when its tween ends.
 	[Fact]
 	public void RivalsQuickMessageShowsInTheirBalloon()
@@ -694,9 +694,9 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M1, in a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
-	// tapped one goes to the server (rq_pvp_send_message) and the list closes. M2: the intro showed the room's match time
-	// in minutes, and the aim circles show while I aim (the room has the guide line). L1: with the 600 gold the server's
+	// In a match entered by room 2101's card: my panel's chat button shows the quick messages of my message pack; a
+	// tapped one goes to the server (rq_pvp_send_message) and the list closes. The intro showed the room's match time
+	// in minutes, and the aim circles show while I aim (the room has the guide line). With the 600 gold the server's
 	// user info gives, the beginner room is open once the stage list has set the rooms' locks.
 	[Fact]
 	public void ChatButtonShowsTheQuickMessagesAndSendsTheTappedOne()
@@ -749,7 +749,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M9: card mode, entered by room 2191's card in the room list: the cards the server deals with the match go to each
+	// Card mode, entered by room 2191's card in the room list: the cards the server deals with the match go to each
 	// side before the match starts (the rival's face down); a tapped card of mine shows its mini info with its name, and the
 	// card-mode info button opens the card-mode popup, which lists the cards by name and closes by its exit button.
 	[Fact]
@@ -822,7 +822,7 @@ public class InGameJobTests : IDisposable
 		return UIControllerManager.Instant;
 	}
 
-	// M11: a won 1:1 match: the result screen shows the win, the lobby's match screen the prize on my card; its rematch
+	// A won 1:1 match: the result screen shows the win, the lobby's match screen the prize on my card; its rematch
 	// button asks the server again (rq_pvp_reentry), and its exit leaves the room (rq_pvp_leave) for the room list.
 	[Fact]
 	public void WonMatchShowsThePrizeOffersTheRematchAndReturnsToTheRoomList()
@@ -844,7 +844,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L4, M11: a race entered from the room list (during the server's race event room 2102 holds the race 2201), three
+	// A race entered from the room list (during the server's race event room 2102 holds the race 2201), three
 	// racers playing at once: another racer's score moves their mark on the race board, its balloon showing the score;
 	// after my shot the second chance asks its price, and its OK sends rq_pvp_second_chance; the server's winner ends the race.
 	[Fact]
@@ -892,7 +892,7 @@ public class InGameJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M14: the myth cue at grade 8 (CueEvolution row 18) carries an effect: on my turn the game's cue shows the equipped
+	// The myth cue at grade 8 (CueEvolution row 18) carries an effect: on my turn the game's cue shows the equipped
 	// cue with its effect (FX/Cue_FX/FX_Cue_Myth.prefab) attached under the cue's texture and tinted with the row's colour.
 	[Fact]
 	public void EquippedCuesEffectIsAttachedToTheCueInGame()

@@ -8,7 +8,7 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Cue and character jobs (D1-D6, E1-E3) and the library (F1), driven in the lobby the program builds
+// Cue and character jobs and the library, driven in the lobby the program builds
 // (start/LobbyScene.view); what a button sends is read off the wire, the server's answer comes through the session.
 public class ItemJobTests : IDisposable
 {
@@ -197,7 +197,7 @@ public class ItemJobTests : IDisposable
 		return OpenUpgradeMenu(ui, "5001");
 	}
 
-	// D2: growth cards level a cue up; the code's own message when none is chosen.
+	// Growth cards level a cue up; the code's own message when none is chosen.
 	[Fact]
 	public void CueLevelUpFillsGrowthCardsSendsThemAndShowsTheNewLevel()
 	{
@@ -233,7 +233,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// D2: auto fill without growth cards shows the code's message and the three cards' info: each card and the rooms it
+	// Auto fill without growth cards shows the code's message and the three cards' info: each card and the rooms it
 	// drops in (Drop rows by the rooms' game_DropIndex, three at most, as room logos); its exit button closes it.
 	[Fact]
 	public void AutoFillWithoutGrowthCardsShowsTheCardsAndWhereTheyDrop()
@@ -255,7 +255,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// D2: a cue at its grade's top level takes the same cue at the same grade (CueEvolution's material) to grade up.
+	// A cue at its grade's top level takes the same cue at the same grade (CueEvolution's material) to grade up.
 	[Fact]
 	public void MaxLevelCueUpgradesItsGradeWithTheSameCueAsMaterial()
 	{
@@ -276,7 +276,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// D6: a cue's disassemble button; the equipped one stays.
+	// A cue's disassemble button; the equipped one stays.
 	[Fact]
 	public void DisassemblingACueShowsWhatItGivesBackAndRemovesItOnceTheServerAgrees()
 	{
@@ -312,7 +312,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// F1: the library lists the table's cues, the myth cue in its own grid (a card opens its details), every character,
+	// The library lists the table's cues, the myth cue in its own grid (a card opens its details), every character,
 	// message pack and rune with their texts.
 	[Fact]
 	public void LibraryListsEveryEntryOfEachTabAndOpensACuesDetails()
@@ -346,7 +346,7 @@ public class ItemJobTests : IDisposable
 		Tap(myth.CardButton);
 		Assert.True(ui.CueDetailPopupVP.gameObject.activeSelf);
 		Assert.Equal(1122, UIModelManager.CueDetailPopup.CurrentCueData.Index);
-		Tap(ui.CueDetailPopupVP.DetailInfoButton);   // D1: the details' info button opens the cue info with its texts
+		Tap(ui.CueDetailPopupVP.DetailInfoButton);   // the details' info button opens the cue info with its texts
 		Assert.True(ui.CueInfoPopupVP.gameObject.activeSelf);
 		Assert.Equal("파워: 공을 더 세게 칠 수 있습니다.", ui.CueInfoPopupVP.transform.Find("Power").GetComponent<UILabel>().text);
 		Assert.Empty(UnityHost.Errors);
@@ -498,7 +498,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// E1: the level-up page's clear takes the chosen material characters back, the main card lets the chosen one go; one tap
+	// The level-up page's clear takes the chosen material characters back, the main card lets the chosen one go; one tap
 	// on the basic tab shows the basic page again (the two tabs one group); the shop and library buttons lead to those screens.
 	[Fact]
 	public void CharacterScreenButtonsClearTheChosenCardsAndLeadToTheShopAndTheLibrary()
@@ -526,7 +526,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// E1: the library button.
+	// The library button.
 	[Fact]
 	public void CharacterScreenLibraryButtonOpensTheLibrary()
 	{
@@ -540,7 +540,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// E1: the chosen character levels up with the experience cards it can take; none owned: the code's message.
+	// The chosen character levels up with the experience cards it can take; none owned: the code's message.
 	[Fact]
 	public void CharacterLevelsUpWithExperienceCards()
 	{
@@ -589,7 +589,7 @@ public class ItemJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// E/D5: my characters' transcend button opens the transcend menu on its character tab, with the max-level grade-6 cards;
+	// My characters' transcend button opens the transcend menu on its character tab, with the max-level grade-6 cards;
 	// the chosen card transcends with character transcend stones.
 	[Fact]
 	public void MaxGradeCharacterTranscendsWithTranscendStones()

@@ -72,7 +72,7 @@ public class LobbyJobTests : IDisposable
 		}
 	}
 
-	// A5: the back key closes the top popup first; at the lobby's root it opens the exit popup, whose button quits.
+	// The back key closes the top popup first; at the lobby's root it opens the exit popup, whose button quits.
 	[Fact]
 	public void BackKeyClosesTheTopPopupThenOffersToQuitAtTheLobbyRoot()
 	{
@@ -95,7 +95,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A4: the option switches show the kept options; a tapped switch flips its option, keeps it and tells the server
+	// The option switches show the kept options; a tapped switch flips its option, keeps it and tells the server
 	// (invite option -> rq_option), and the switches are held for half a second; CS mail opens a mailto, withdrawal asks and
 	// sends.
 	[Fact]
@@ -134,7 +134,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B1: the 3-cushion button opens its room list (the server's stage list asked for) with a tip at its bottom, and its back
+	// The 3-cushion button opens its room list (the server's stage list asked for) with a tip at its bottom, and its back
 	// button leads back to the main lobby.
 	[Fact]
 	public void RoomListOpensFromTheLobbyAndItsBackButtonLeavesIt()
@@ -157,7 +157,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B2: the money the server sends (rs_user_update) shows on every bar; the bar's + buttons open the coin and gem pages
+	// The money the server sends (rs_user_update) shows on every bar; the bar's + buttons open the coin and gem pages
 	// of the purchase popup and the crystal shop.
 	[Fact]
 	public void CurrencyBarShowsTheServersMoneyAndItsPlusButtonsOpenTheShops()
@@ -190,7 +190,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B4: a level-up won in a 1:1 match waits in the queue; back in the lobby it shows first (new level, prize, new title),
+	// A level-up won in a 1:1 match waits in the queue; back in the lobby it shows first (new level, prize, new title),
 	// and closing it lets the queue go on to the matching screen's result.
 	[Fact]
 	public void AfterAMatchTheQueuedLevelUpShowsFirstThenTheMatchResult()
@@ -218,7 +218,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B4: after login the lobby's queue shows the daily rank reward, then last season's end (its league and the other rank
+	// After login the lobby's queue shows the daily rank reward, then last season's end (its league and the other rank
 	// lists), then the new season (its rank prizes from RankPrize), each when the one before is closed.
 	[Fact]
 	public void AfterLoginTheDailyRewardSeasonEndAndNewSeasonPopupsShowInTurn()
@@ -268,7 +268,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M12: a new player with the tutorial's materials comes from the title: after the login queue's attendance check the
+	// A new player with the tutorial's materials comes from the title: after the login queue's attendance check the
 	// lobby guide starts (Tutorial_Table): the NPC's lines, then an arrow on the single mission button, lifted onto the
 	// tutorial layer; tapping it puts it back, and the next step (0.3 s on) enters the first mission stage (the
 	// game scene loads it); the guide goes on into the match (the table's last step, Custom), whose lessons run in
@@ -363,7 +363,7 @@ public class LobbyJobTests : IDisposable
 		}
 	}
 
-	// G5: my profile's nickname change opens the nickname popup showing my name; the typed name goes to the server after the
+	// My profile's nickname change opens the nickname popup showing my name; the typed name goes to the server after the
 	// price box; a taken name gets the code's message and the popup stays, an accepted one shows on my profile and closes it.
 	// The picture change leaves the profile for the trophy shop's avatar tab.
 	[Fact]
@@ -412,7 +412,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B1: with the arena closed (the server's arena info has no open round), the arena shows its closed page with the
+	// With the arena closed (the server's arena info has no open round), the arena shows its closed page with the
 	// arena room's entry fee and prize (GameTable room 4000).
 	[Fact]
 	public void ClosedArenaShowsItsRoomsFeeAndPrize()
@@ -433,7 +433,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// P6: the lobby's Google Play button signs in first: the stand-in never signs in, so the tap reaches its Login and the
+	// The lobby's Google Play button signs in first: the stand-in never signs in, so the tap reaches its Login and the
 	// inner menu (achievements, leaderboards) stays closed.
 	[Fact]
 	public void GoogleButtonAsksForTheSignInAndTheInnerMenuStaysClosed()
@@ -450,7 +450,7 @@ public class LobbyJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// P6: the Google Play stand-in never signs in: a registered achievement whose level is reached is marked done, but
+	// The Google Play stand-in never signs in: a registered achievement whose level is reached is marked done, but
 	// nothing is reported to the service.
 	[Fact]
 	public void AchievementsAreNotReportedWithoutAGooglePlaySignIn()

@@ -5,7 +5,7 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Jobs L1-L4 (matchmaking): from the lobby the program builds (start/LobbyScene.view through Start.Scenes), the player
+// Matchmaking jobs: from the lobby the program builds (start/LobbyScene.view through Start.Scenes), the player
 // taps a mode, a room card, the matching screen's and the notifications' buttons; the server stand-in answers.
 public class MatchJobTests : IDisposable
 {
@@ -71,7 +71,7 @@ public class MatchJobTests : IDisposable
 		return list;
 	}
 
-	// L1, L2 (and the UI kit's matching screen): the 3-cushion button opens the room list with the players the server
+	// With the UI kit's matching screen: the 3-cushion button opens the room list with the players the server
 	// counts (2101 shows locked: more than three rooms below the dearest one the gold pays); tapping room 2102 registers
 	// for it and opens the matching screen with my card; the server's match brings the opponent's card, the client says
 	// it is ready, and once the entry and found-match clips have played (their animation events) the game scene loads.
@@ -103,7 +103,7 @@ public class MatchJobTests : IDisposable
 		Assert.True(EventJobTests.Wait(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene));
 	}
 
-	// L1: a room whose fee the player can't pay shows the code's "not enough gold" box and registers nothing; the 4-ball
+	// A room whose fee the player can't pay shows the code's "not enough gold" box and registers nothing; the 4-ball
 	// room of the 3-cushion list registers as a 4-ball match; leaving the matching screen cancels the registration.
 	[Fact]
 	public void RoomBeyondTheGoldIsRefusedAndAFourBallRoomRegistersUntilLeft()
@@ -130,7 +130,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L1, L2: the 8-ball button's list registers room 1101 as an 8-ball match, which the server's match leads into the game.
+	// The 8-ball button's list registers room 1101 as an 8-ball match, which the server's match leads into the game.
 	[Fact]
 	public void EightBallRoomIsRegisteredAndMatchedIntoTheGame()
 	{
@@ -145,7 +145,7 @@ public class MatchJobTests : IDisposable
 		Assert.Equal(1101, GlobalGameData.Instant.CurrentRoomIndex);
 	}
 
-	// L1, O1: the room cards read their rules: the front the mode's rule, with "노 라인" and its mark only where no guide
+	// The room cards read their rules: the front the mode's rule, with "노 라인" and its mark only where no guide
 	// line is shown; the info button turns a card to its back: the mode's rules title, how one wins and loses, and the
 	// fouls under their title. The room info shows the match time in minutes (300 s).
 	[Fact]
@@ -172,7 +172,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L1, geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
+	// Geo-match: room 2192 matches by area: tapping its card registers with rq_pvp_register_geomatch (not the plain
 	// registration), whatever the gold, and opens the matching screen. With the 10000 gold the server's user info gives,
 	// 2192 is the dearest room it pays: the two lowest rooms, more than three below it, show locked.
 	[Fact]
@@ -191,7 +191,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M9 in the lobby: with a legend cue whose owner's-mark slot is empty, room 2191's card opens the card-mode preparation
+	// In the lobby: with a legend cue whose owner's-mark slot is empty, room 2191's card opens the card-mode preparation
 	// instead of registering; its closed second option slot asks for the price of opening it, and the characters button
 	// leaves the room list for the character menu.
 	[Fact]
@@ -217,7 +217,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// M9 in the lobby: room 2191's info button opens the card-mode info: the mission cards (BPConfig's list) with their
+	// In the lobby: room 2191's info button opens the card-mode info: the mission cards (BPConfig's list) with their
 	// combos on the first tab; the second tab shows its page in place of the cards; the close button closes it.
 	[Fact]
 	public void CardModeRoomInfoShowsTheMissionCardsAndSwitchesTabs()
@@ -241,7 +241,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L3: two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
+	// Two friends' invitations pop up with their rooms' prizes; declining one answers that friend, accepting the other
 	// answers it and opens the matching screen for its room.
 	[Fact]
 	public void FriendInvitationIsDeclinedOrAcceptedByItsNotificationButtons()
@@ -267,7 +267,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L3: from the game friends' list the challenge button opens the friend room choice; tapping room 2101 invites the
+	// From the game friends' list the challenge button opens the friend room choice; tapping room 2101 invites the
 	// friend (rq_pvp_invite), and the server's answer that the friend declined shows as a result notification.
 	[Fact]
 	public void FriendIsChallengedToARoomAndTheAnswerIsShown()
@@ -292,7 +292,7 @@ public class MatchJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// L4: during the server's race event the 3-cushion room 2102 holds the race 2201: tapping it registers for the race
+	// During the server's race event the 3-cushion room 2102 holds the race 2201: tapping it registers for the race
 	// (rq_pvp_register_b) and opens the race's waiting screen, which counts the players the server reports; leaving it
 	// cancels the registration and goes back to the room list.
 	[Fact]

@@ -172,7 +172,7 @@ public class NetworkSessionTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// B4: a login in the silver league (grade 102): the lobby shows last season's end, and once it is closed the new season
+	// A login in the silver league (grade 102): the lobby shows last season's end, and once it is closed the new season
 	// in that league with its VIP benefits (LeagueVipInfo row 2).
 	[Fact]
 	public void SilverLeagueLoginShowsTheNewSeasonInItsLeague()
@@ -208,7 +208,7 @@ public class NetworkSessionTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A2: the server refuses the new account: the message says so, the login buttons come back and guest login can be tapped
+	// The server refuses the new account: the message says so, the login buttons come back and guest login can be tapped
 	// again.
 	[Fact]
 	public void RefusedRegistrationShowsItsMessageAndGuestLoginCanBeTappedAgain()
@@ -226,7 +226,7 @@ public class NetworkSessionTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A3: a new player (location 0) meets the intro after login: the nickname typed into its input is the one registered, an
+	// A new player (location 0) meets the intro after login: the nickname typed into its input is the one registered, an
 	// area must be chosen (the code's own message otherwise) and is registered, and the reward leads on to the lobby.
 	[Fact]
 	public void NewPlayerRegistersANicknameAndAnAreaAndTakesTheRewardIntoTheLobby()
@@ -270,7 +270,7 @@ public class NetworkSessionTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// A3: with the recommender on (the server's features say so), the intro's form takes a recommender with the nickname:
+	// With the recommender on (the server's features say so), the intro's form takes a recommender with the nickname:
 	// both go to the server, and the toast says the nickname and the recommender are registered.
 	[Fact]
 	public void NewPlayerNamesARecommenderWithTheNickname()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using LordeTec;
 using Xunit;
 
-// Issue 9 (enums): the rules that rest on the enum values — a shipped room row's type giving the match type and mode,
+// The rules that rest on the enum values — a shipped room row's type giving the match type and mode,
 // MatchHelper's decisions by match type and room rule, and the 3-cushion pattern a shot's events are named by.
 public class RuleTests
 {

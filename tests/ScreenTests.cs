@@ -28,7 +28,7 @@ public class ScreenTests
 		return UnityEngine.Object.FindObjectOfType<SplashUI>();
 	}
 
-	// A1: the terms screen at the splash's end: both texts shown, each agreement can be taken back, and agreeing to both
+	// The terms screen at the splash's end: both texts shown, each agreement can be taken back, and agreeing to both
 	// keeps the choice and opens the title scene.
 	[Fact]
 	public void TermsScreenShowsTheTermsAndGoesToTitleWhenBothAreAgreed()

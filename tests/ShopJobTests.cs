@@ -8,7 +8,7 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Shop jobs (C1–C7) as a player does them: the lobby the start builds (start/LobbyScene.view, through TestWorld.EnterLobby),
+// Shop jobs as a player does them: the lobby the start builds (start/LobbyScene.view, through TestWorld.EnterLobby),
 // the shop's sale list as the login gave it, every step a tap on the screens' controls, and the server stand-in answering
 // the purchases (what it was sent is in server.Received).
 public class ShopJobTests : IDisposable
@@ -106,7 +106,7 @@ public class ShopJobTests : IDisposable
 		return Popup<GenericToast>().PopupText.text;
 	}
 
-	// C1: the recommended tab lists the cues on sale; the cue is bought through the confirmation, the server's answer
+	// The recommended tab lists the cues on sale; the cue is bought through the confirmation, the server's answer
 	// counts it down, shows the cue obtained and moves the currency bar; sold out, the button only says so; a cue paid in
 	// gems the player lacks gets the code's own message.
 	[Fact]
@@ -146,7 +146,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C1: the recommended tab opens on the rare cues sold for crystals; one is bought through the confirmation and the
+	// The recommended tab opens on the rare cues sold for crystals; one is bought through the confirmation and the
 	// server's answer shows the cue obtained. The card draws' odds button (the tab the shop opens on) opens the odds page.
 	[Fact]
 	public void RecommendedTabSellsARareCueForCrystals()
@@ -173,7 +173,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C2: the daily tab lists today's offers; one is bought through the confirmation and the server's answer counts it
+	// The daily tab lists today's offers; one is bought through the confirmation and the server's answer counts it
 	// down, so the second buy only gets the code's message.
 	[Fact]
 	public void DailyShopSellsTodaysItemOnce()
@@ -202,7 +202,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C2: a free refresh is asked for and counted by the server's answer; once the free ones are used up the paid refresh
+	// A free refresh is asked for and counted by the server's answer; once the free ones are used up the paid refresh
 	// takes its place and clears the sale list at the server.
 	[Fact]
 	public void DailyShopRefreshesFreeUntilUsedUpThenForGems()
@@ -253,7 +253,7 @@ public class ShopJobTests : IDisposable
 
 	static readonly int[][] CharacterSale = { new[] { 801, 9801, 1 }, new[] { 802, 9802, 5 }, new[] { 803, 9803, 1 }, new[] { 804, 9804, 1 }, new[] { 805, 9805, 1 } };
 
-	// C3: the character tab offers the free gold draw; drawing asks, sends it, and the server's answer plays the box's
+	// The character tab offers the free gold draw; drawing asks, sends it, and the server's answer plays the box's
 	// reveal (its clip's events raised as it plays), then shows the character drawn; the free draw then waits for its
 	// timer and the paid draw takes the button.
 	[Fact]
@@ -308,7 +308,7 @@ public class ShopJobTests : IDisposable
 		Assert.False(popup.activeSelf);
 	}
 
-	// C1 and C6: the upgrade cards' ten-card draw for gems: the reveal ends in the items popup, which turns the cards over
+	// The upgrade cards' ten-card draw for gems: the reveal ends in the items popup, which turns the cards over
 	// one after another and can't be closed before the last is shown (of the list the server sends for a card draw, every
 	// second entry is a card); the gems go as the server says.
 	[Fact]
@@ -331,7 +331,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C3: the character tab's ten-draw for gems: the reveal ends in the ten character cards, turned one after another.
+	// The character tab's ten-draw for gems: the reveal ends in the ten character cards, turned one after another.
 	[Fact]
 	public void CharacterTenDrawRevealsTenCharacters()
 	{
@@ -346,7 +346,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C1 and C3: the character tab's sub-tabs switch between direct buy, the character draws and the chat packs; a chat
+	// The character tab's sub-tabs switch between direct buy, the character draws and the chat packs; a chat
 	// pack is bought for gold and, the server's answer giving it, shows as owned. The draws' odds button opens the odds page.
 	[Fact]
 	public void CharacterTabSubTabsSwitchAndTheMessageTabSellsAChatPack()
@@ -392,7 +392,7 @@ public class ShopJobTests : IDisposable
 		card.Find("BG").GetComponent<UIButtonX>().Tap();
 	}
 
-	// C4: the coin pack is bought with gems through the money bar's coin button: the tap asks, the server's answer
+	// The coin pack is bought with gems through the money bar's coin button: the tap asks, the server's answer
 	// plays the coins' animation with the amount it gave, and the bar follows the server.
 	[Fact]
 	public void CoinPackIsBoughtWithGemsFromTheMoneyBar()
@@ -412,7 +412,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C4: a gem pack for real money: the tap asks the server to open a transaction, and the billing stand-in answers
+	// A gem pack for real money: the tap asks the server to open a transaction, and the billing stand-in answers
 	// unpaid, so the transaction is closed, no receipt goes out and nothing is granted.
 	[Fact]
 	public void GemPackEndsUnpaidAndItsTransactionIsClosed()
@@ -432,7 +432,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C4: when billing does report a payment (the test's own call), the receipt goes to the server and is kept until the
+	// When billing does report a payment (the test's own call), the receipt goes to the server and is kept until the
 	// server settles it; refused as an unknown item (2), nothing is granted and the receipt stays to be sent again.
 	[Fact]
 	public void PaidReceiptGrantsNothingUntilTheServerConfirmsIt()
@@ -453,7 +453,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C5: the event package the login offered shows after the login; buying it sends its sale, the server's answer is
+	// The event package the login offered shows after the login; buying it sends its sale, the server's answer is
 	// told and the offer closes.
 	[Fact]
 	public void EventPackageOfferedAtLoginIsBought()
@@ -484,7 +484,7 @@ public class ShopJobTests : IDisposable
 	static readonly (string, object)[] StarterOffer = { ("rs_starterpack_list", new { result = 0, titles = new[] { "Starter" }, msgs = new[] { "starter_601.png" },
 		param1 = new[] { 9601L }, param2 = new[] { 601 }, readCount = new[] { 0 } }) };
 
-	// C1: opening the shop asks for the starter packs; the server's offer shows, and its purchase button buys the pack
+	// Opening the shop asks for the starter packs; the server's offer shows, and its purchase button buys the pack
 	// offered, and the offer closes on the server's answer.
 	[Fact]
 	public void StarterPackOfferedOnOpeningTheShopIsBought()
@@ -508,7 +508,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C1: the starter pack offer, once it has moved in, closes with one tap on its close button.
+	// The starter pack offer, once it has moved in, closes with one tap on its close button.
 	[Fact]
 	public void StarterPackOfferClosesWithOneTap()
 	{
@@ -521,7 +521,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C5: the player loses a 1:1 match (room 2101, picked from the lobby's list) and the server offers two packs and a gold
+	// The player loses a 1:1 match (room 2101, picked from the lobby's list) and the server offers two packs and a gold
 	// recharge: back in the lobby, once the match's money is counted, the offer shows; the packs' prices come from the
 	// shop sheet and buying one sends its index; declining the offer leads to the recharge, which is asked of the server.
 	[Fact]
@@ -567,7 +567,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C7: the trophy shop opens on the cue tab and lists the cues sold for gold trophies; short of trophies the button
+	// The trophy shop opens on the cue tab and lists the cues sold for gold trophies; short of trophies the button
 	// only says so; with enough it asks and sends the sale, and the server's answer is told and moves the trophies; the
 	// tabs switch the lists.
 	[Fact]
@@ -602,7 +602,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C7: the trophy shop's avatar tab lists the basic avatar and the table's two (each its own name); one is bought for
+	// The trophy shop's avatar tab lists the basic avatar and the table's two (each its own name); one is bought for
 	// gold trophies, the server's answer gives it and the card offers to equip it; equipping it goes to the server, whose
 	// answer equips it: only its card says so, and the lobby's profile picture is the avatar's.
 	[Fact]
@@ -639,7 +639,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C7: the trophy shop's message tab lists its two chat packs; one is bought for gold trophies and shows as owned.
+	// The trophy shop's message tab lists its two chat packs; one is bought for gold trophies and shows as owned.
 	// Its roulette button opens the event page on the roulette.
 	[Fact]
 	public void TrophyShopSellsAChatPackAndItsRouletteButtonOpensTheRoulette()
@@ -668,7 +668,7 @@ public class ShopJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// C2: the cue option item popup's shop button (my equipment, a myth cue's open option slot) leads to the daily shop's
+	// The cue option item popup's shop button (my equipment, a myth cue's open option slot) leads to the daily shop's
 	// option tab, which lists the two option items on sale; one is bought through the confirmation and shows sold out.
 	[Fact]
 	public void OptionItemPopupLeadsToTheDailyShop()

@@ -7,9 +7,9 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Social and mail jobs (G1–G6, H1–H2) in the lobby the program builds (start/LobbyScene.view), done by the player's
+// Social and mail jobs in the lobby the program builds (start/LobbyScene.view), done by the player's
 // taps and typing: requests go to the game server stand-in and its answers come back through the session to the screens.
-// No tap reaches the gift menu (H2: ReferenceManager.ShowSendPostMenu): it opens through its public call, then acts by taps.
+// No tap reaches the gift menu (ReferenceManager.ShowSendPostMenu): it opens through its public call, then acts by taps.
 public class SocialJobTests : IDisposable
 {
 	GameServer server;
@@ -129,7 +129,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G1_GameFriendsAreListedAddedByATypedNicknameRemovedAndChallenged()
+	public void GameFriendsAreListedAddedByATypedNicknameRemovedAndChallenged()
 	{
 		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
 			""rq_invite_friend_nickname"": [ { ""rs_invite_friend_nickname"": { ""nickname"": ""Park"", ""userSerial"": 2004 } } ],
@@ -177,12 +177,12 @@ public class SocialJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// G1, friend passed: the friend ranking knew me second (behind Lee), my row's picture opening my profile; after a won
+	// Friend passed: the friend ranking knew me second (behind Lee), my row's picture opening my profile; after a won
 	// 1:1 match my friend rank is first, so the lobby opens the friend-passed popup with my card and the passed friend's,
 	// each with its name and medal. The server's answers for my row differ before and after the match, so the test hands
 	// them to the session.
 	[Fact]
-	public void G1_AfterAWonMatchThatPassesAFriendTheFriendPassedPopupShowsBothCards()
+	public void AfterAWonMatchThatPassesAFriendTheFriendPassedPopupShowsBothCards()
 	{
 		UIControllerManager ui = MatchLobby("{" + WonMatch + "," + FriendAnswers + @",
 			""rq_facebook_friend_list_end"": [ { ""rs_facebook_friend_list_end"": { } } ] }");
@@ -220,7 +220,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G2_FacebookTabOfALoggedOutPlayerOffersLoginAndACancelledLoginSendsNothing()
+	public void FacebookTabOfALoggedOutPlayerOffersLoginAndACancelledLoginSendsNothing()
 	{
 		UIControllerManager ui = Lobby("{}");
 		UIModelManager.SendPostMenu.sentPresentFBFriendCount = 3;
@@ -244,7 +244,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G3_ShareLinkPopupOpensWithTheFriendMenuShowsInviteRewardsCappedAtTheMaximumAndSharesThroughTheServerLink()
+	public void ShareLinkPopupOpensWithTheFriendMenuShowsInviteRewardsCappedAtTheMaximumAndSharesThroughTheServerLink()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_invite_info"": [ { ""rs_invite_info"": { ""inviteCount"": 7, ""maxInviteCount"": 5, ""inviteRewardType"": 2, ""inviteRewardAmount"": 100 } } ],
@@ -272,7 +272,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G4_TheShareButtonAfterAWonMatchOpensTheWinnerBoastPopupAndAPublishRefusedByFacebookKeepsItOpen()
+	public void TheShareButtonAfterAWonMatchOpensTheWinnerBoastPopupAndAPublishRefusedByFacebookKeepsItOpen()
 	{
 		PlayRoom2101(MatchLobby("{" + WonMatch + "}"));
 		UnityHost.Realtime = false;   // the rest needs no answer: frames as fast as they run
@@ -302,10 +302,10 @@ public class SocialJobTests : IDisposable
 		Assert.Empty(UnityHost.Errors);
 	}
 
-	// G4: after a lost match the 1:1 screen offers the rematch but no share button; M11: a player yet to win a 3-cushion match
+	// After a lost match the 1:1 screen offers the rematch but no share button; a player yet to win a 3-cushion match
 	// (the server's counts: 1 played, none won) is sent to the single missions by a popup with its message.
 	[Fact]
-	public void G4_AfterALostMatchTheShareButtonStaysHidden()
+	public void AfterALostMatchTheShareButtonStaysHidden()
 	{
 		PlayRoom2101(MatchLobby("{" + WonMatch.Replace("\"winnerSerial\": 1001", "\"winnerSerial\": 2002")
 			.Replace("[ 4, 0, 4 ], \"playCnt\": [ 9, 0, 9 ]", "[ 4, 0, 0 ], \"playCnt\": [ 9, 0, 1 ]") + "}"));
@@ -321,7 +321,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G5_MyProfileShowsStatsAndOwnedAvatarsAndAFriendsProfileOffersTheClubInvite()
+	public void MyProfileShowsStatsAndOwnedAvatarsAndAFriendsProfileOffersTheClubInvite()
 	{
 		UIControllerManager ui = Lobby("{" + FriendAnswers + @",
 			""rq_avatar_load"": [ { ""rs_avatar_load"": { ""avatarSerial"": [9001], ""avatarIndex"": [4001], ""createDate"": [0] } } ],
@@ -361,7 +361,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G6_TheLobbysChatButtonOpensTheClubChatWithTheServersHistoryAndSendsWhatIsTypedAFilteredWordMasked()
+	public void TheLobbysChatButtonOpensTheClubChatWithTheServersHistoryAndSendsWhatIsTypedAFilteredWordMasked()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_guild_chat_list"": [
@@ -398,7 +398,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void G6_WithoutAClubTheChatButtonSaysSoAndOpensNothing()
+	public void WithoutAClubTheChatButtonSaysSoAndOpensNothing()
 	{
 		UIControllerManager ui = Lobby("{}");
 		ui.MainLobbyVP.CenterLobbyVP.ClubChatButton.Tap();
@@ -412,10 +412,10 @@ public class SocialJobTests : IDisposable
 		return keys.Select(k => Localization.Get(k.ToString())).ToArray();
 	}
 
-	// D1/G6: the two message packs the login brings show on my equipment's message tab; its order button lists their
+	// The two message packs the login brings show on my equipment's message tab; its order button lists their
 	// messages, a move and a hidden one are kept on close and listed so when the popup opens again.
 	[Fact]
-	public void G6_ChatPackOrderListsMyPacksMessagesMovesOneAndKeepsTheOrderAndHiddenOnes()
+	public void ChatPackOrderListsMyPacksMessagesMovesOneAndKeepsTheOrderAndHiddenOnes()
 	{
 		UIControllerManager ui = Lobby("{}", () => NetworkSession.Instant.On_rs_message_pack_load(UiKitTests.Packet(new rs_message_pack_load
 			{ packSerial = new List<long> { 801, 802 }, packIndex = new List<int> { 90060001, 90060006 }, createDate = new List<long> { 0, 0 } })));
@@ -449,7 +449,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void H1_PostBoxListsPostsClaimsOneThenTheRestAndTheBadgesCountDown()
+	public void PostBoxListsPostsClaimsOneThenTheRestAndTheBadgesCountDown()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_post_list"": [
@@ -497,7 +497,7 @@ public class SocialJobTests : IDisposable
 	}
 
 	[Fact]
-	public void H2_GiftsGoToFriendsWhoseDailyCooldownIsOverAndSendAllDisablesEveryButton()
+	public void GiftsGoToFriendsWhoseDailyCooldownIsOverAndSendAllDisablesEveryButton()
 	{
 		UIControllerManager ui = Lobby(@"{
 			""rq_facebook_friend_list_end"": [

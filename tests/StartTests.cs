@@ -50,7 +50,7 @@ public class StartTests
 		Assert.Contains("Reached the lobby as Guest1001", second);
 	}
 
-	// A3 from the start: the server's login says the player has no area yet; the start goes through the intro by its controls.
+	// From the start: the server's login says the player has no area yet; the start goes through the intro by its controls.
 	[Fact]
 	public void NewPlayerGoesThroughTheIntroToTheLobby()
 	{

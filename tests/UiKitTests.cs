@@ -6,7 +6,7 @@ using LordeTec;
 using UnityEngine;
 using Xunit;
 
-// Issue 8 (UI kit): the labels the lobby shows from GeneralUtils and the 1v1 matching screen's result and refusal (its way
+// The labels the lobby shows from GeneralUtils and the 1v1 matching screen's result and refusal (its way
 // from a room to the game is MatchJobTests'; the shops' "not enough money" messages are ShopJobTests' and ItemJobTests').
 public class UiKitTests
 {
