@@ -1,16 +1,16 @@
 // Protocol ids and values that code names outside the rq_/rs_ classes.
 public static class NetProtocolProfile
 {
-	public const short rs_pvp_shot_b = -6553;
-	public const short rs_pvp_shot_result_b = -6545;
-	public const short rs_pvp_turn_start = -6629;
+	public const short rs_pvp_shot_b = PROTOCOL.RS_PVP_SHOT_B;
+	public const short rs_pvp_shot_result_b = PROTOCOL.RS_PVP_SHOT_RESULT_B;
+	public const short rs_pvp_turn_start = PROTOCOL.RS_PVP_TURN_START;
 }
 
 public static class ProtocolManager
 {
-	public const short rq_pvp_start = -6649;
-	public const short rq_pvp_rejoinable_match = -6609;
-	public const short rq_pvp_rejoin_match = -6607;
+	public const short rq_pvp_start = PROTOCOL.RQ_PVP_START;
+	public const short rq_pvp_rejoinable_match = PROTOCOL.RQ_PVP_REJOINABLE_MATCH;
+	public const short rq_pvp_rejoin_match = PROTOCOL.RQ_PVP_REJOIN_MATCH;
 }
 
 public static class protocol

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 
-// protocol 30217
 public class rq_send_post : XProtocol
 {
 	public long toUserSerial;
 
 	public rq_send_post()
 	{
-		m_Protocol = 30217;
+		m_Protocol = PROTOCOL.RQ_SEND_POST;
 	}
 
 	public override void Sync()
@@ -18,14 +17,13 @@ public class rq_send_post : XProtocol
 	}
 }
 
-// protocol 30218
 public class rs_send_post : XProtocol
 {
 	public int presentFriendCount;
 
 	public rs_send_post()
 	{
-		m_Protocol = 30218;
+		m_Protocol = PROTOCOL.RS_SEND_POST;
 	}
 
 	public override void Sync()
@@ -36,12 +34,11 @@ public class rs_send_post : XProtocol
 	}
 }
 
-// protocol 30219
 public class rq_send_post_all : XProtocol
 {
 	public rq_send_post_all()
 	{
-		m_Protocol = 30219;
+		m_Protocol = PROTOCOL.RQ_SEND_POST_ALL;
 	}
 
 	public override void Sync()
@@ -51,7 +48,6 @@ public class rq_send_post_all : XProtocol
 	}
 }
 
-// protocol 30220
 public class rs_send_post_all : XProtocol
 {
 	public List<long> toUserSerial;
@@ -59,7 +55,7 @@ public class rs_send_post_all : XProtocol
 
 	public rs_send_post_all()
 	{
-		m_Protocol = 30220;
+		m_Protocol = PROTOCOL.RS_SEND_POST_ALL;
 	}
 
 	public override void Sync()
