@@ -213,10 +213,10 @@ public class MyCharacterSalesPopupVP : PopupVP
 	{
 		long serial = 0;
 
-		var charcarad = target.GetComponent<CharacterCardMiniVP>();
-		if (charcarad != null)
+		var charCard = target.GetComponent<CharacterCardMiniVP>();
+		if (charCard != null)
 		{
-			serial = charcarad.CharData.charSerial;
+			serial = charCard.CharData.charSerial;
 		}
 
 		if (serial == 0) return;
@@ -241,7 +241,7 @@ public class MyCharacterSalesPopupVP : PopupVP
 			fin_Gold += _table_Sell.Gold[_table_Grade] + _table_Sell.Gold[_table_Grade] * Data.charLevel / 10;
 			fin_Crystal += _table_Sell.Crystal[_table_Grade];
 			fin_Dia += _table_Sell.Dia[_table_Grade];
-			charcarad.SelectBasic(true);
+			charCard.SelectBasic(true);
 			CharSerial.Add(Data.charSerial);
 		}
 		else
@@ -258,7 +258,7 @@ public class MyCharacterSalesPopupVP : PopupVP
 			{
 				fin_Dia -= _table_Sell.Dia[_table_Grade];
 			}
-			charcarad.SelectBasic(false);
+			charCard.SelectBasic(false);
 			CharSerial.Remove(Data.charSerial);
 		}
 		

@@ -135,9 +135,9 @@ public class FriendPopupMenu : MonoBehaviour
 
         OpenPopup(NotificationPopup);
 
-        string nicken = LordeTec.NetData.Instant.MatchPlayer2.nickName;
+        string nickName = LordeTec.NetData.Instant.MatchPlayer2.nickName;
 
-        NotificationPopup.GetComponentInChildren<UILabel>().text = nicken + Localization.Get("12000403");//님과 친구가 되었습니다.
+        NotificationPopup.GetComponentInChildren<UILabel>().text = nickName + Localization.Get("12000403");//님과 친구가 되었습니다.
 
         TweenPosition tweenPos = NotificationPopup.GetComponent<TweenPosition>();
 
