@@ -398,8 +398,8 @@ public struct Vect {
 		bool betweenly = Math.Abs (angletoball) < 90 && c2ball > 0;
 		if (betweenly) {
 			int ret = 0;
-			bool metra = ComputeDistance (a, b, p) < ballradius*2;
-			if (metra) {
+			bool touches = ComputeDistance (a, b, p) < ballradius*2;
+			if (touches) {
 				ret |= 4;
 			}
 			if (tradius > 0.0) {

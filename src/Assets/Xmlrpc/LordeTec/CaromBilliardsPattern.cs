@@ -736,22 +736,22 @@ namespace LordeTec
 		{
 			string match = GetMatchPatternTag();
 
-			bool hasclen = match.Contains("-");
+			bool hasDash = match.Contains("-");
 
 			if(patterns.Length == 0 || 
 				patterns.Equals(match) || 
-				(hasclen == true && match.Contains(patterns)) ||
+				(hasDash == true && match.Contains(patterns)) ||
 				(is4ball == true && IsShot(match)))
 			{
 				Debug.Log(string.Format("IsPatternMatch: {0} == {1}", patterns, match));
 				return true;
 			}
 
-			string[] orpattens = patterns.Split(',');
-			foreach(string pat in orpattens)
+			string[] orPatterns = patterns.Split(',');
+			foreach(string pat in orPatterns)
 			{
 				if(pat.Equals(match) || 
-					(hasclen == true && match.Contains(pat)) ||
+					(hasDash == true && match.Contains(pat)) ||
 					(is4ball == true && IsShot(pat)))
 				{
 					Debug.Log(string.Format("IsPatternMatch: {0} == {1} [{2}]", pat, match, patterns));

@@ -1195,20 +1195,20 @@ public class MyCharacterVP : ComponentMenuVP
 		
 		NextLv_TotalExp = NeedRemainExp = CharacterUtils.GetRemainingMaxLvlExp(Data);
 		
-		int[] testtest = {InventoryModel.MaterialCount( CharacterUtils.CharUseMaterialIndex( Data.CharacterType, 1)),
+		int[] materialCounts = {InventoryModel.MaterialCount( CharacterUtils.CharUseMaterialIndex( Data.CharacterType, 1)),
 			InventoryModel.MaterialCount( CharacterUtils.CharUseMaterialIndex( Data.CharacterType, 2)),
 			InventoryModel.MaterialCount( CharacterUtils.CharUseMaterialIndex( Data.CharacterType, 3))};
 		
 		int[] needMat = new int[3];
 		
-		for( int c = testtest.Length - 1 ; c >= 0 ; --c)
+		for( int c = materialCounts.Length - 1 ; c >= 0 ; --c)
 		{
 			// ID
-			BS_MATERIAL TestMat = TableUtil.materialTable(CharacterUtils.CharUseMaterialIndex( Data.CharacterType, c + 1));
+			BS_MATERIAL material = TableUtil.materialTable(CharacterUtils.CharUseMaterialIndex( Data.CharacterType, c + 1));
 			// 아이템당 경험치
-			long mat_Exp = TestMat.Param1;
+			long mat_Exp = material.Param1;
 			
-			for( int j = 0; j < testtest[c] && NeedRemainExp > 0; j++)
+			for( int j = 0; j < materialCounts[c] && NeedRemainExp > 0; j++)
 			{//사용수만큼
 				NeedRemainExp -= mat_Exp;
 				
@@ -1222,7 +1222,7 @@ public class MyCharacterVP : ComponentMenuVP
 			
 			if( needMat[c] > 0 )
 			{
-				Use_Material_Serial.Add( InventoryModel.MyMaterialsIndex[TestMat.index].Serial);
+				Use_Material_Serial.Add( InventoryModel.MyMaterialsIndex[material.index].Serial);
 				Use_Material_Amount.Add( needMat[c]);
 			}
 			CurTotalExp += mat_Exp * needMat[c];

@@ -6,7 +6,7 @@ using UnityEngine;
 
 
 [AddComponentMenu("NGUI/Recorded_Transform")]
-public class Recorded_Trsansform : MonoBehaviour
+public class Recorded_Transform : MonoBehaviour
 {
     /// <summary>
     /// 위젯 데코레이터의 번호.
