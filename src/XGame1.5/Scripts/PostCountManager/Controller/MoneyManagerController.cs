@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class MoneyManagerCountroller : Controller 
+public class MoneyManagerController : Controller 
 {
-	public MoneyManagerCountroller ()
+	public MoneyManagerController ()
 	{
         
 	}
