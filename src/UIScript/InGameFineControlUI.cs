@@ -181,7 +181,7 @@ public class InGameFineControlUI : MonoBehaviour
 			btnStateTime = 0f;
 			break;
 		case FineBtnState.LeftPress:
-			CueController.Instant.AddDeltaTargetAngle((float)MIN_DELTA_ANGLE);
+			CueController.Instant.AddDeltaTargetAngle(MIN_DELTA_ANGLE);
 			btnStateTime = 0f;
 			break;
 		case FineBtnState.RightPress:

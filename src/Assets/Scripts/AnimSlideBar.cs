@@ -107,7 +107,7 @@ public class AnimSlideBar : MonoBehaviour
 			if (currValue >= targetValue)
 			{
 				currValue = targetValue;
-				yield return (int)0;
+				yield return 0;
 				yield break;
 			}
 			else
@@ -142,7 +142,7 @@ public class AnimSlideBar : MonoBehaviour
 			if (currValue <= targetValue)
 			{
 				currValue = targetValue;
-				yield return (int)0;
+				yield return 0;
 				yield break;
 			}
 			else
@@ -161,7 +161,7 @@ public class AnimSlideBar : MonoBehaviour
 		}
 		else
 		{
-			fValue = (float)((float)currValue / maxValue);
+			fValue = ((float)currValue / maxValue);
 		}
 
 		return fValue;

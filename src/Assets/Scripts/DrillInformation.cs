@@ -134,8 +134,8 @@ namespace LordeTec
             {
                 _corners = new List<Vect>();
                 BordersType gbordersT = GameManager.Instant.GetBordesType();
-                double xx = (double)gbordersT.border[0].r1.x;
-                double yy = (double)gbordersT.border[0].r1.y;
+                double xx = gbordersT.border[0].r1.x;
+                double yy = gbordersT.border[0].r1.y;
                 _corners.Add(new Vect(xx, yy, 0.0));
                 _corners.Add(new Vect(xx, -yy, 0.0));
                 _corners.Add(new Vect(-xx, -yy, 0.0));

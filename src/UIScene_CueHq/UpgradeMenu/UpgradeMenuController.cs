@@ -714,10 +714,10 @@ public class UpgradeMenuController : AnimatedController
 		}
 
 		if (cueMaterial.Count < originalCueTable.Material_Count) {
-			Data.MaterialCueGradeNumber = (int)requiredCueMaterialTable.Grade;
+			Data.MaterialCueGradeNumber = requiredCueMaterialTable.Grade;
 			Data.MaterialCueName = Localization.Get(requiredCueMaterialTable.Cue_Name.ToString());
 			Data.MaterialCueImage = CueUtils.CueTextureByEvolutionTable(requiredCueMaterialTable, true);
-			Data.MaterialRequiredNumber = (int)originalCueTable.Material_Count;
+			Data.MaterialRequiredNumber = originalCueTable.Material_Count;
 			Data.Arena_Type = TableUtil.cueTable(cueData.Index).Arena_Type;
 			ReferenceManager.ShowCueNotEnoughPopup();
 		}

@@ -1549,9 +1549,9 @@ namespace LordeTec
             {
                 for (int ii = 0; ii < recvRotInfo.Count; ii++)
                 {
-                    int index = (int)ii / 3;
+                    int index = ii / 3;
                     int basketBallIndex = (int)recvPosInfo[index].z;
-                    int subIndex = (int)ii % 3;
+                    int subIndex = ii % 3;
                     balls.ball[basketBallIndex].b[subIndex] = new Vect(recvRotInfo[ii].x, recvRotInfo[ii].y, recvRotInfo[ii].z);
                 }
             }

@@ -582,7 +582,7 @@ public static class CharacterUtils
 			if (InventoryModel.MyMaterialsSerial[value.Serial].Count > 0 && TableUtil.materialTable(value.Index) != null)
 			{
 				BS_MATERIAL bS_MATERIAL = TableUtil.materialTable(value.Index);
-				if ((int)charData.charType == bS_MATERIAL.Material_Type && bS_MATERIAL.Grade != 0 && bS_MATERIAL.Grade <= 3)
+				if (charData.charType == bS_MATERIAL.Material_Type && bS_MATERIAL.Grade != 0 && bS_MATERIAL.Grade <= 3)
 				{
 					tableMaterialListTemp.Add(bS_MATERIAL);
 				}
@@ -603,7 +603,7 @@ public static class CharacterUtils
 			if (InventoryModel.MyMaterialsSerial[value.Serial].Count > 0 && TableUtil.materialTable(value.Index) != null)
 			{
 				BS_MATERIAL bS_MATERIAL = TableUtil.materialTable(value.Index);
-				if ((int)charData.charType == bS_MATERIAL.Material_Type && bS_MATERIAL.Grade != 0 && bS_MATERIAL.Grade <= 3)
+				if (charData.charType == bS_MATERIAL.Material_Type && bS_MATERIAL.Grade != 0 && bS_MATERIAL.Grade <= 3)
 				{
 					tableMaterialDataListTemp.Add(value);
 				}

@@ -106,7 +106,7 @@ public class LastWeekRankPopupController : PopupController
 			}
 			else
 			{
-				NetworkSession.Instant.On_rq_rb_weekresult((int)i);
+				NetworkSession.Instant.On_rq_rb_weekresult(i);
 			}
 		}
 

@@ -298,15 +298,15 @@ namespace LordeTec
 				myArenaInfo = new MyArenaInfoData();
 			}
 
-			myArenaInfo.arenaScore = (int)info.arenaScore;
-			myArenaInfo.arenaRank = (int)info.arenaRank;
-			myArenaInfo.arenaRankRate = (int)info.arenaRankRate;
-			myArenaInfo.groupId  = (int)info.groupId ;
-			myArenaInfo.arenaIndex  = (int)info.arenaIndex;
-			myArenaInfo.stageIndex  = (int)info.stageIndex;
-			myArenaInfo.openTime  = (long)info.openTime;
-			myArenaInfo.elapsedOpenTime   = (long)info.elapseOpenTime;
-			myArenaInfo.remainTime   = (long)info.remainTime;
+			myArenaInfo.arenaScore = info.arenaScore;
+			myArenaInfo.arenaRank = info.arenaRank;
+			myArenaInfo.arenaRankRate = info.arenaRankRate;
+			myArenaInfo.groupId  = info.groupId ;
+			myArenaInfo.arenaIndex  = info.arenaIndex;
+			myArenaInfo.stageIndex  = info.stageIndex;
+			myArenaInfo.openTime  = info.openTime;
+			myArenaInfo.elapsedOpenTime   = info.elapseOpenTime;
+			myArenaInfo.remainTime   = info.remainTime;
             myArenaInfo.arenaWinCount = new List<int>(info.arenaWinCount);
             myArenaInfo.arenaPlayCount = new List<int>(info.arenaPlayCount);
             myArenaInfo.arenaPoint = new List<int>(info.arenaPoint);
@@ -339,8 +339,8 @@ namespace LordeTec
 				arenaList = arenaRankList;
 			}
 
-			arenaList.totalRanker = (int)(Protocol.totalRanker);
-			arenaList.start = (int)(Protocol.start);
+			arenaList.totalRanker = (Protocol.totalRanker);
+			arenaList.start = (Protocol.start);
 
 			arenaList.userSerial = new List<long>(Protocol.userSerial);
 			arenaList.nickname = new List<string>(Protocol.nickname);

@@ -372,7 +372,7 @@ namespace LordeTec
 			this.table_cue_url = string.Empty;
 			this.table_char_url = string.Empty;
 
-			for (int i = 0; i < (int)this.CONTENTS_Status.Length; i++)
+			for (int i = 0; i < this.CONTENTS_Status.Length; i++)
 			{
 				this.CONTENTS_Status[i] = ConfigContentsStatus.Service;
 				this.COTENTS_UnlockLv[i] = 1;
@@ -419,7 +419,7 @@ namespace LordeTec
 			this.Club_Tournament_Score1 = con.Club_Tournament_Score1;
 			this.Club_Tournament_MasseUse = con.Club_Tournament_MasseUse;
 			this.GameType_MyTurn_Quit = con.GameType_MyTurn_Quit;
-			for (int i = 0; i < (int)this.CONTENTS_Status.Length; i++)
+			for (int i = 0; i < this.CONTENTS_Status.Length; i++)
 			{
 				this.CONTENTS_Status[i] = con.CONTENTS_Status[i];
 				this.COTENTS_UnlockLv[i] = con.COTENTS_UnlockLv[i];
@@ -444,7 +444,7 @@ namespace LordeTec
 			this.shopCharacterGachaSalePercent = con.shopCharacterGachaSalePercent;
 			this.shopCharacterGachaNewSalePercent = con.shopCharacterGachaNewSalePercent;
 			this.shopLegendCueSaleMark = con.shopLegendCueSaleMark;
-			for (int i = 0; i < (int)this.cueOp.Length; i++)
+			for (int i = 0; i < this.cueOp.Length; i++)
 			{
 				this.cueOp[i].op = con.cueOp[i].op;
 				this.cueOp[i].rareness = con.cueOp[i].rareness;

@@ -110,8 +110,8 @@ public class RoomMenuNormalVP : RoomMenuVP
 
         FrontFaceButton.Clicked += OnClickEnterMatch;
 
-        SetChampionMode((BS_GAMETABLE)gametable);
-        SetNewModeAlarm((BS_GAMETABLE)gametable);
+        SetChampionMode(gametable);
+        SetNewModeAlarm(gametable);
 
         BackFaceSet();
     }

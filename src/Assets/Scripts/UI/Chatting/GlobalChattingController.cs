@@ -362,7 +362,7 @@ public class GlobalChattingController : PopupController
 
     private void On_rs_receive_chat_list_end(rs_guild_chat_list_end Protocol)
     {
-        switch ((int)Protocol.result)
+        switch (Protocol.result)
         {
             case (int)rs_guild_chat_list_end.result_flag.OK:
                 if (ScriptSingleton<GlobalChattingManager>.Verify() == true)
@@ -395,11 +395,11 @@ public class GlobalChattingController : PopupController
             message.chatSerial = Protocol.chatSerial;
             message.profileURL = Protocol.strArgs[0];
             message.nickName = Protocol.strArgs[1];
-            message.level = (int)Protocol.intArgs[0];
+            message.level = Protocol.intArgs[0];
             message.msg = Protocol.strArgs[2];
             message.time = DateTime.Now;
-            message.profileBorder = (int)Protocol.intArgs[1];
-            message.avatar = (int)Protocol.intArgs[2];
+            message.profileBorder = Protocol.intArgs[1];
+            message.avatar = Protocol.intArgs[2];
 
             AddChatMessage(message);
         }

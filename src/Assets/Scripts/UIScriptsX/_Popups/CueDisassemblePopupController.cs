@@ -77,7 +77,7 @@ public class CueDisassemblePopupController : PopupController
         cueExp = Mathf.FloorToInt(cueExp * UIDefine.DisassembleReturnRate);
                 
         int gold = (int)(cueExp * 0.5f / LordeTec.TableUtil.materialTable(UIDefine.CueUpgradeMaterialIndex[1]).Param1);
-        int expcard = (int)((cueExp - gold * LordeTec.TableUtil.materialTable(UIDefine.CueUpgradeMaterialIndex[1]).Param1)
+        int expcard = ((cueExp - gold * LordeTec.TableUtil.materialTable(UIDefine.CueUpgradeMaterialIndex[1]).Param1)
             / LordeTec.TableUtil.materialTable(UIDefine.CueUpgradeMaterialIndex[0]).Param1);
 
         expcard = (UIDefine.DisassembleSmallCard.Length <= currentCueData.Grade - 1) ? expcard : expcard + UIDefine.DisassembleSmallCard[currentCueData.Grade - 1];

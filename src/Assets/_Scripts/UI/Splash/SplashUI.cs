@@ -319,7 +319,7 @@ public class SplashUI : MonoBehaviour
         }
         for (j = 0; j < data_blk_size; j++)
         {
-            i = ((uint)(crc_accum >> 24) ^ data_blk_ptr[j]) & 0xff;
+            i = ((crc_accum >> 24) ^ data_blk_ptr[j]) & 0xff;
             crc_accum = (crc_accum << 8) ^ crc_table[i];
         }
         return crc_accum;

@@ -2838,7 +2838,7 @@ namespace LordeTec
                 ScriptSingleton<FirebaseManager>.Instant.Get().AdWordsConversionReporter(FirebaseType.Adwords.Level_3);
                 ScriptSingleton<FirebaseManager>.Instant.Get().SendLogEvent(FirebaseType.Adwords.Level_3);
             }
-            check_levelup_to_flurry((int)Protocol.level);
+            check_levelup_to_flurry(Protocol.level);
         }
 
         private void check_levelup_to_flurry(int lv)

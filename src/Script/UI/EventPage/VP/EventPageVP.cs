@@ -1651,7 +1651,7 @@ public class EventPageVP : PopupVP
             {
                 if (RouletteItems[j].gachaindex == Protocol.itemIndex[i])
                 {
-                    RouletteTargets.Add((int)RouletteItems[j].orderNum);
+                    RouletteTargets.Add(RouletteItems[j].orderNum);
                 }
             }
         }

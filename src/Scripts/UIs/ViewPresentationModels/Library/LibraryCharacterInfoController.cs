@@ -26,10 +26,10 @@ public class LibraryCharacterInfoController : Controller
 		this.VP.CharacterIntro.text = data.Introduction;
 		this.VP.ActiveSkillName.text = data.ActiveSkill.Name;
 		this.VP.ActiveSkillRate.text = data.ActiveSkill.Info;
-		this.VP.ActiveSkillSlider.value = (float)data.ActiveSkill.GaugeValue;
+		this.VP.ActiveSkillSlider.value = data.ActiveSkill.GaugeValue;
 		this.VP.PassiveSkillName.text = data.PassiveSkill.Name;
 		this.VP.PassiveSkillRate.text = data.PassiveSkill.Info;
-		this.VP.PassiveSkillSlider.value = (float)data.PassiveSkill.GaugeValue;
+		this.VP.PassiveSkillSlider.value = data.PassiveSkill.GaugeValue;
 		int get_Type = TableUtil.CharTable(data.charIndex).Get_Type;
 		if (get_Type > 0)
 		{

@@ -215,7 +215,7 @@ public class ClubBattleMenuModel
         requsetSendCount++;
 
         if (this.ReceivedGuildLeagueListData != null)
-            ReceivedGuildLeagueListData((int)listType);
+            ReceivedGuildLeagueListData(listType);
     }
 
     private void ParseGuildLeagueListData(rs_league_guildlist Data)
@@ -456,7 +456,7 @@ public class ClubBattleMenuModel
 
         if (LeagueState != (int)GuildLeagueState.GUILD_LEAGUE_BEFORE && (GuildLeagueState)LeagueState != GuildLeagueState.LEAGUE_FINISH)
         {
-            ClubLeagueTable = TableUtil.clubLeagueTable((int)LeagueState);
+            ClubLeagueTable = TableUtil.clubLeagueTable(LeagueState);
         }
 
         switch ((GuildLeagueState)leagueState)

@@ -171,7 +171,7 @@ public class VideoReplay
             return;
 
         BallsType BallInfo = GameManager.Instant.GetBallsType();
-        for (int i = 0; i < (int)BallInfo.nr; i++)
+        for (int i = 0; i < BallInfo.nr; i++)
         {
             JSONNode ball = root["balls"][i];
 

@@ -84,7 +84,7 @@ public class AccumulateAttendVP : PopupVP {
                 rewardName = cueData.Name;
 
                 for (int j = 0; j < LastRewardGrade.transform.childCount; j++) {
-                    LastRewardGrade.transform.GetChild(j).gameObject.SetActive(j + 1 <= (int)cueData.Grade);
+                    LastRewardGrade.transform.GetChild(j).gameObject.SetActive(j + 1 <= cueData.Grade);
                 }
                 LastRewardGrade.Reposition();
             }

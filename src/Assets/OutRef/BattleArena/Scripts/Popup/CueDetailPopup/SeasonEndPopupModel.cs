@@ -53,30 +53,30 @@ public class SeasonEndPopupModel {
 			}
 			//==========랭킹 보상
 			if(Protocol.rewardGroup[i] == 1) {
-				KakaoRankPrizeType.Add((int)Protocol.rewardType[i]);
+				KakaoRankPrizeType.Add(Protocol.rewardType[i]);
 				KakaoRankPrizeValue.Add(Protocol.rewardValue[i]);
 			} else if(Protocol.rewardGroup[i] == 2) {
-				LeagueRankPrizeType.Add((int)Protocol.rewardType[i]);
+				LeagueRankPrizeType.Add(Protocol.rewardType[i]);
 				LeagueRankPrizeValue.Add(Protocol.rewardValue[i]);
 			} else if(Protocol.rewardGroup[i] == 3) {
-				AreaRankPrizeType.Add((int)Protocol.rewardType[i]);
+				AreaRankPrizeType.Add(Protocol.rewardType[i]);
 				AreaRankPrizeValue.Add(Protocol.rewardValue[i]);
 			} else if(Protocol.rewardGroup[i] == 4) {
-				FriendRankPrizeType.Add((int)Protocol.rewardType[i]);
+				FriendRankPrizeType.Add(Protocol.rewardType[i]);
 				FriendRankPrizeValue.Add(Protocol.rewardValue[i]);
 			}
 			//==========승강 보상
 			else if(Protocol.rewardGroup[i] == 5) {
 				ThisSeasonResult = SeasonResult.Promotion;
-				RankResultPrizeType.Add((int)Protocol.rewardType[i]);
+				RankResultPrizeType.Add(Protocol.rewardType[i]);
 				RankResultPrizeValue.Add(Protocol.rewardValue[i]);
 			} else if(Protocol.rewardGroup[i] == 6) {
 				ThisSeasonResult = SeasonResult.Stay;
-				RankResultPrizeType.Add((int)Protocol.rewardType[i]);
+				RankResultPrizeType.Add(Protocol.rewardType[i]);
 				RankResultPrizeValue.Add(Protocol.rewardValue[i]);
 			} else if(Protocol.rewardGroup[i] == 7) {
 				ThisSeasonResult = SeasonResult.Demotion;
-				RankResultPrizeType.Add((int)Protocol.rewardType[i]);
+				RankResultPrizeType.Add(Protocol.rewardType[i]);
 				RankResultPrizeValue.Add(Protocol.rewardValue[i]);
 			}
 		}

@@ -124,8 +124,8 @@ public class BallSpinButtonUI : MonoBehaviour
         if( NetworkSession.Instant.isActivated() == true ) {
             int spin_stat = BallSpinUI.GetCurrentSpinStatValue();
 
-            spin_x = (float)PAM.Instant.GetAbilitySpinX(GlobalGameData.Instant.gameMode, (int) spin_stat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
-            spin_y = (float)PAM.Instant.GetAbilitySpinY(GlobalGameData.Instant.gameMode, (int) spin_stat, MatchHelper.GetCurrTunrPlayer_CharSpin() );        
+            spin_x = (float)PAM.Instant.GetAbilitySpinX(GlobalGameData.Instant.gameMode, spin_stat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
+            spin_y = (float)PAM.Instant.GetAbilitySpinY(GlobalGameData.Instant.gameMode, spin_stat, MatchHelper.GetCurrTunrPlayer_CharSpin() );        
         }
         else {
             spin_x = (float)PAM.Instant.GetC3_MinSpinX();

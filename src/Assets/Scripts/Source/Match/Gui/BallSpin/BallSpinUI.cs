@@ -228,7 +228,7 @@ public class BallSpinUI : MonoBehaviour {
     {
         int spinStat = GetCurrentSpinStatValue();
         const float MaxRate = 1.10f;
-        float maxControlRate = (float)PAM.Instant.GetAbilitySpinRate( (int) spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin()) * MaxRate;
+        float maxControlRate = (float)PAM.Instant.GetAbilitySpinRate( spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin()) * MaxRate;
         maxControlRate = Mathf.Min( maxControlRate, 1.0f );
         return maxControlRate;
     }
@@ -247,7 +247,7 @@ public class BallSpinUI : MonoBehaviour {
         if( NetworkSession.Instant.isActivated() == true ) {
             int spinStat = GetCurrentSpinStatValue();
 
-            return (float)PAM.Instant.GetAbilitySpinX(GlobalGameData.Instant.gameMode, (int) spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
+            return (float)PAM.Instant.GetAbilitySpinX(GlobalGameData.Instant.gameMode, spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
         }
         else {
             return (float)PAM.Instant.GetC3_MinSpinX();
@@ -258,7 +258,7 @@ public class BallSpinUI : MonoBehaviour {
         if( NetworkSession.Instant.isActivated() == true ) {
             int spinStat = GetCurrentSpinStatValue();
             
-            return (float)PAM.Instant.GetAbilitySpinY(GlobalGameData.Instant.gameMode, (int) spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
+            return (float)PAM.Instant.GetAbilitySpinY(GlobalGameData.Instant.gameMode, spinStat, MatchHelper.GetCurrTunrPlayer_CharSpin() );
         }
         else {
             return (float)PAM.Instant.GetC3_MinSpinY();

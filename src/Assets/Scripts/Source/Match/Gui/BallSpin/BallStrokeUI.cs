@@ -93,7 +93,7 @@ public class BallStrokeUI : MonoBehaviour {
                     if( strokeList[i].activeSelf == false ) {
                         strokeList[i].SetActive( true );
                     }
-                    Vector2 uiPos = BPUIHelper.BallToUIPosition( (int)i );
+                    Vector2 uiPos = BPUIHelper.BallToUIPosition( i );
                     strokeList[i].transform.position = uiPos;
                 }
             }

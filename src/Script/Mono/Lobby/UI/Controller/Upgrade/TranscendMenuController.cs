@@ -210,7 +210,7 @@ public class TranscendMenuController : AnimatedController
 
     void OnClickDirectionButton()
     {
-        currButton = (UIButtonX)UIButtonX.current;
+        currButton = UIButtonX.current;
 
         for (int i = 0; i < VP.buttons.Length; i++)
         {

@@ -59,7 +59,7 @@ public class PrepareCardmodePopupVP : PopupVP
 			destroyEffect = true;
 		}
 
-		CueGradeSprite.spriteName = CueUtils.UpgradeGradeSprite((int)currCue.Grade);
+		CueGradeSprite.spriteName = CueUtils.UpgradeGradeSprite(currCue.Grade);
 		CueLevel.text = "Lv." + currCue.CurrLvl.ToString();
 
 		switch (currCue.TranscendRank)
@@ -68,7 +68,7 @@ public class PrepareCardmodePopupVP : PopupVP
 				CueName.text = CueUtils.CueName(currCue);
 				for (int i = 0; i < CueGradeStarGrid.transform.childCount; i++)
 				{
-					if (i < (int)currCue.Grade)
+					if (i < currCue.Grade)
 					{
 						CueGradeStarGrid.transform.GetChild(i).GetComponent<UISprite>().spriteName = "cue_grade_on";
 					}
@@ -113,7 +113,7 @@ public class PrepareCardmodePopupVP : PopupVP
 		{
 			destroyEffect = false;
 			NGUITools.DestroyChildren(CueTexture.transform);
-			BS_CUE_EVOLUTION evo = TableUtil.EvolutionTable(currCue.CueIndex, (int)currCue.Grade);
+			BS_CUE_EVOLUTION evo = TableUtil.EvolutionTable(currCue.CueIndex, currCue.Grade);
 			CueUtils.AddCueEffect(CueTexture.transform, evo);
 			CueTexture.GetComponent<CueEffectMananger>().UpdateDepth();
 		}
@@ -183,12 +183,12 @@ public class PrepareCardmodePopupVP : PopupVP
 
 			if (currCue.CardmodeSlot[i] > 2)
 			{
-				if (InventoryModel.MyMaterialsIndex.ContainsKey((int)currCue.CardmodeSlot[i]) && InventoryModel.MyMaterialsIndex[(int)currCue.CardmodeSlot[i]].Count > 0)
+				if (InventoryModel.MyMaterialsIndex.ContainsKey(currCue.CardmodeSlot[i]) && InventoryModel.MyMaterialsIndex[currCue.CardmodeSlot[i]].Count > 0)
 				{
 					OptionEnableList[i].FindChild("OptionGrade").gameObject.SetActive(true);
 					OptionEnableList[i].FindChild("OptionImage").gameObject.SetActive(true);
 
-					BS_MATERIAL materialTable = TableUtil.materialTable((int)currCue.CardmodeSlot[i]);
+					BS_MATERIAL materialTable = TableUtil.materialTable(currCue.CardmodeSlot[i]);
 
 					OptionEnableList[i].FindChild("OptionGrade").GetComponent<UISprite>().spriteName = GeneralUtils.OptionItemBorderSetting(materialTable.Grade);
 					OptionEnableList[i].FindChild("OptionImage").GetComponent<UISprite>().spriteName = materialTable.Icon_Name;
