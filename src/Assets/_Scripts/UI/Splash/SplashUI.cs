@@ -198,6 +198,7 @@ public class SplashUI : MonoBehaviour
             FileStream fs = new FileStream(GetPatchFilePath(), FileMode.Open, FileAccess.Read, FileShare.Read);
             ZipInputStream zipStream = new ZipInputStream(fs);
             ZipEntry fileEntry;
+            string rootFull = Path.GetFullPath(extractPath) + Path.DirectorySeparatorChar;
 
             while ((fileEntry = zipStream.GetNextEntry()) != null)
             {
@@ -205,8 +206,8 @@ public class SplashUI : MonoBehaviour
                 {
                     string fileName = Path.GetFileName(fileEntry.Name);
                     string writePath = Path.Combine(extractPath, Path.GetDirectoryName(fileEntry.Name));
-                    string rootFull = Path.GetFullPath(extractPath) + Path.DirectorySeparatorChar;
-                    if (!Path.GetFullPath(Path.Combine(writePath, fileName)).StartsWith(rootFull, StringComparison.Ordinal))
+                    string filePath = Path.Combine(writePath, fileName);
+                    if (!Path.GetFullPath(filePath).StartsWith(rootFull, StringComparison.Ordinal))
                     {
                         LogFile.Write("Skip Entry : " + fileEntry.Name);
                         continue;
@@ -216,7 +217,6 @@ public class SplashUI : MonoBehaviour
                     {
                         Directory.CreateDirectory(writePath);
                     }
-                    string filePath = Path.Combine(writePath, fileName);
                     FileStream writeFile = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.Write);
                     byte[] _data = new byte[2048];
                     int size;
