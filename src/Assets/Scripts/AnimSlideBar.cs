@@ -161,7 +161,7 @@ public class AnimSlideBar : MonoBehaviour
 		}
 		else
 		{
-			fValue = ((float)currValue / maxValue);
+			fValue = (float)currValue / maxValue;
 		}
 
 		return fValue;

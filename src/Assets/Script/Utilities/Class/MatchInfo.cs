@@ -339,8 +339,8 @@ namespace LordeTec
 				arenaList = arenaRankList;
 			}
 
-			arenaList.totalRanker = (Protocol.totalRanker);
-			arenaList.start = (Protocol.start);
+			arenaList.totalRanker = Protocol.totalRanker;
+			arenaList.start = Protocol.start;
 
 			arenaList.userSerial = new List<long>(Protocol.userSerial);
 			arenaList.nickname = new List<string>(Protocol.nickname);

@@ -39,7 +39,7 @@ public class EventAllInPopupVP : PopupVP
             return;
         }
 
-        TimeBarSprite.fillAmount = (MonoSingleton<LordeTec.NetData>.Instant.AllInPopupRemainingTime) / fullTime;
+        TimeBarSprite.fillAmount = MonoSingleton<LordeTec.NetData>.Instant.AllInPopupRemainingTime / fullTime;
         RemainingTimeLabel.text = GeneralUtils.ParseTimeKorean((long)MonoSingleton<LordeTec.NetData>.Instant.AllInPopupRemainingTime);
 
     }
