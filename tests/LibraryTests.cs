@@ -78,6 +78,23 @@ public class LibraryTests
 	}
 
 	[Fact]
+	public void ChatAndClubScoreRecordsKeepTheirTextsWhenReadBack()
+	{
+		var chat = new GameRecordUnit { xp = new rs_send_chat { chatIndex = 3, intArgs = new List<int> { 5 }, strArgs = new List<string> { "Good shot, \"pro\"", "Kim Lee" } } };
+		var read = new GameRecordUnit();
+		read.ParseJson(JSON.Parse(chat.MakeJson()));
+		Assert.Equal(new List<string> { "Good shot, \"pro\"", "Kim Lee" }, Assert.IsType<rs_send_chat>(read.xp).strArgs);
+
+		var score = new GameRecordUnit { xp = new rs_clubtm_pre_score { myName = "Blue Cue", record = new List<long> { 900 }, rank = new List<int> { 1 }, level = new List<int> { 2 }, grade = new List<int> { 3 }, name = new List<string> { "Blue Cue" }, nickname = new List<string> { "Kim Lee" }, totalRanker = 7 } };
+		read.ParseJson(JSON.Parse(score.MakeJson()));
+		var x = Assert.IsType<rs_clubtm_pre_score>(read.xp);
+		Assert.Equal("Blue Cue", x.myName);
+		Assert.Equal(new List<string> { "Blue Cue" }, x.name);
+		Assert.Equal(new List<string> { "Kim Lee" }, x.nickname);
+		Assert.Equal(7, x.totalRanker);
+	}
+
+	[Fact]
 	public void SharedClipSurvivesCompressionAndIsParsedByTheRecordManager()
 	{
 		GameRecordManager manager = GameRecordManager.Instant;

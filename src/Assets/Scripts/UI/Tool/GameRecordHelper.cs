@@ -500,7 +500,7 @@ public class GameRecordUnit
 
                     json += pivotting + string.Format("\"my_rec\" : {0},", x.myRecord);
                     json += pivotting + string.Format("\"my_rank\" : {0},", x.myRank);
-                    json += pivotting + string.Format("\"my_n\" : {0},", x.myName);
+                    json += pivotting + string.Format("\"my_n\" : {0},", new JSONData(x.myName).ToString());
                     json += pivotting + GameRecordHelper.SaveListLong("rec", x.record, false);
                     json += pivotting + GameRecordHelper.SaveListInt("rank", x.rank, false);
                     json += pivotting + GameRecordHelper.SaveListInt("lv", x.level, false);
@@ -761,17 +761,17 @@ public class GameRecordHelper
         {
             if (i < ds.Count - 1)
             {
-                res += string.Format("{0},", ds[i]);
+                res += string.Format("{0},", new JSONData(ds[i]).ToString());
             }
             else
             {
                 if (last)
                 {
-                    res += string.Format("{0}]", ds[i]);
+                    res += string.Format("{0}]", new JSONData(ds[i]).ToString());
                 }
                 else
                 {
-                    res += string.Format("{0}],", ds[i]);
+                    res += string.Format("{0}],", new JSONData(ds[i]).ToString());
                 }
             }
         }
