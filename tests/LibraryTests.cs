@@ -78,7 +78,7 @@ public class LibraryTests
 	}
 
 	[Fact]
-	public void ChatAndClubScoreRecordsKeepTheirTextsWhenReadBack()
+	public void ChatClubScoreAndCueMoveRecordsAreReadBackEqual()
 	{
 		var chat = new GameRecordUnit { xp = new rs_send_chat { chatIndex = 3, intArgs = new List<int> { 5 }, strArgs = new List<string> { "Good shot, \"pro\"", "Kim Lee" } } };
 		var read = new GameRecordUnit();
@@ -92,6 +92,10 @@ public class LibraryTests
 		Assert.Equal(new List<string> { "Blue Cue" }, x.name);
 		Assert.Equal(new List<string> { "Kim Lee" }, x.nickname);
 		Assert.Equal(7, x.totalRanker);
+
+		var move = new GameRecordUnit { xp = new rs_pvp_cue_move_b { userSerial = 1234567890123L, cueDir = new List<byte> { 4 } } };
+		read.ParseJson(JSON.Parse(move.MakeJson()));
+		Assert.Equal(1234567890123L, Assert.IsType<rs_pvp_cue_move_b>(read.xp).userSerial);
 	}
 
 	[Fact]

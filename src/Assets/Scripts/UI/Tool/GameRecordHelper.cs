@@ -68,7 +68,7 @@ public class GameRecordUnit
             case -6555:
                 {
                     var x = new rs_pvp_cue_move_b();
-                    x.userSerial = node["user_s"].AsInt;
+                    x.userSerial = node["user_s"].AsLong;
                     x.cueDir = GameRecordHelper.LoadByteFromJSON(node, "cd");
                     xp = x;
                 }
