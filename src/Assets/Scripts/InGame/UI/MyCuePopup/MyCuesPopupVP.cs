@@ -4,8 +4,3 @@ public class MyCuesPopupVP : PopupVP
 {
   public MyCuesVP GridVP;
 }
-
-public class MyCuesVP : ListVP
-{
-  public GameObject CueTemplate;
-}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MyCuesVP : ListVP
+{
+  public GameObject CueTemplate;
+}
