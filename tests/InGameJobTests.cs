@@ -864,7 +864,7 @@ public class InGameJobTests : IDisposable
 		RoomMenuNormalVP room = ui.RoomSelectionMenuVP.Select3Cushion1V1VP.UIGridTransform.Find("2102").GetComponent<RoomMenuNormalVP>();
 		Assert.True(ServerAnswers(() => room.RaceMode.activeInHierarchy));
 		room.FrontFaceButton.Tap();
-		Assert.True(ServerAnswers(() => MatchingRaceUI.Instant.StartLayout.activeInHierarchy));
+		Assert.True(ServerAnswers(() => MatchingRaceUI.Instant.StartLayout.activeInHierarchy && MatchingRaceUI.Instant.CountdownLabel.text != ""));	// the racers came: the countdown runs
 		Assert.True(UnityHost.RunUntil(() => MatchingRaceUI.Instant.CountdownLabel.text == "4" + Localization.Get("10800002"), 100, 0.02f));	// "4초 후 시작"
 		Assert.True(UnityHost.RunUntil(() => ScriptSingleton<AGSceneManager>.Instant.CurrScene == AGSceneManager.SceneType.GameScene, 600, 0.02f));
 		Assert.Equal(LordeTec.MatchType.Race, GlobalGameData.Instant.matchType);
