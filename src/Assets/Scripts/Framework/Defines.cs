@@ -1,6 +1,3 @@
-using System;
-using UnityEngine;
-
 // 작은 상수 / 열거형 모음.
 
 public static class PackageInfo
